@@ -1,0 +1,9 @@
+namespace Dravarix.Core.Listing.Description
+{
+    public enum TextType
+    {
+        R,
+        S,
+        T
+    }
+}

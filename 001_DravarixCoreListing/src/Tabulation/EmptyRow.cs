@@ -1,0 +1,6 @@
+namespace Dravarix.Core.Listing.Tabulation
+{
+    public class EmptyRow : IRow
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Dravarix.Core.Listing.Tabulation
+{
+    public class SubheaderRow(string header) : IRow
+    {
+        public string Header { get; } = header;
+    }
+}

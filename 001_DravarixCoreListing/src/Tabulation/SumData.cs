@@ -1,0 +1,7 @@
+namespace Dravarix.Core.Listing.Tabulation
+{
+    public class SumData(SumType sumType) : IRow
+    {
+        public SumType SumType { get; } = sumType;
+    }
+}

@@ -1,0 +1,7 @@
+namespace Dravarix.Dralavik.Constructor.Coordination
+{
+	interface ICooordinator
+	{
+		void Execute();
+	}
+}

@@ -1,0 +1,9 @@
+namespace Dravarix.Dralavik.Constructor
+{
+	public enum Severity
+	{
+		Information,
+		Warning,
+		Error
+	}
+}

@@ -1,0 +1,10 @@
+/*
+ * Parameter that derives a filled parameter from one cleaned item or from several.
+ */
+namespace Dravarix.Dralavik.Constructor.SingleParts;
+
+internal interface IFillableParameter : IParameter
+{
+    Func<IParameter, CleanedItemData, IParameter> GetFor { get; }
+    Func<IParameter, ICollection<CleanedItemData>, IParameter> GetForMany { get; }
+}

@@ -1,0 +1,9 @@
+using Dravarix.Base.Catalog.Steelwork;
+
+namespace Dravarix.Base.Catalog.Configuration
+{
+    public interface IComputedPositionalProxyState : IState
+    {
+        double GetValue(Positioning positioning,StateSet stateSet);
+    }
+}

@@ -1,0 +1,7 @@
+namespace Dravarix.Base.Catalog.Configuration
+{
+    public interface IComputedProxyState : IState
+    {
+        double GetValue(StateSet stateSet);
+    }
+}

@@ -1,0 +1,7 @@
+namespace Dravarix.Base.Catalog.Configuration
+{
+    public interface IDemander : IMultiRequirement
+    {
+        void Demand(IRequirable requirable);
+    }
+}

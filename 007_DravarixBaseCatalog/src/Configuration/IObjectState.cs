@@ -1,0 +1,7 @@
+namespace Dravarix.Base.Catalog.Configuration
+{
+    public interface IObjectState<out T> : IObjectState
+    {
+        T Object { get; }
+    }
+}

@@ -1,0 +1,11 @@
+namespace Dravarix.Base.Catalog.Configuration
+{
+    public interface IPresentProperty : IRequirableProperty
+    {
+        IPropertyGroup Group { get; }
+
+        IPresentState Present { get; }
+
+        IRequirement Forbid { get; }
+    }
+}

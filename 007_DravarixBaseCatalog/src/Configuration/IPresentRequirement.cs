@@ -1,0 +1,7 @@
+namespace Dravarix.Base.Catalog.Configuration
+{
+    public interface IPresentRequirement : IPropertyRequirement
+    {
+        IPresentProperty Property { get; }
+    }
+}

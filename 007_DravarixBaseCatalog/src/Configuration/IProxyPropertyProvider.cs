@@ -1,0 +1,7 @@
+namespace Dravarix.Base.Catalog.Configuration
+{
+    public interface IProxyPropertyProvider<in T>
+    {
+        IPositionalProxyProperty For(T criteria);
+    }
+}

@@ -1,0 +1,7 @@
+namespace Dravarix.Base.Catalog.Configuration
+{
+    public interface IProxyState : IState
+    {
+        IProperty[] Properties { get; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Dravarix.Base.Catalog.Configuration
+{
+    public interface IRequirement : IRequirable
+    {
+        string Caption { get; }
+
+        bool IsFulfilledBy(StateSet states);
+    }
+}

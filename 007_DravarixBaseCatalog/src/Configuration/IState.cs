@@ -1,0 +1,9 @@
+namespace Dravarix.Base.Catalog.Configuration
+{
+    public interface IState
+    {
+        string Caption { get; }
+
+        IProperty Property { get; }
+    }
+}

@@ -1,0 +1,90 @@
+using System.Collections.Generic;
+using Dravarix.Base.Catalog.Combination;
+using Dravarix.Base.Catalog.Configuration;
+using Dravarix.Base.Catalog.Elements;
+using Dravarix.Base.Catalog.Elements.Helper;
+using Dravarix.Base.Catalog.Owning;
+using Dravarix.Base.Catalog.Profiles;
+using Dravarix.Base.Catalog.Steelwork;
+using Dravarix.Base.Catalog.Steelwork.SmallParts;
+using Dravarix.Base.Geometry;
+
+namespace Dravarix.Base.Catalog.ConnectionPoint
+{
+    public interface IConnectionData
+    {
+        IAddinSectionElement Attached { get; }
+
+        IOwning Owning { get; }
+        IAddinJointElement Connector { get; }
+
+        ICollection<IAddinFittingElement> Fittings { get; }
+
+        ConnectionSide Side { get; }
+
+        string PackageName { get; }
+
+        IPackage SelectedPackage { get; }
+
+        SmallPartSetting SelectedEndSmallPart { get; }
+
+        IEnumerable<IPackage> AvailableUserPackages { get; }
+
+        double Cutback { get; }
+
+        IDirection Cutplane { get; }
+
+        bool CutplaneIsPlaneOnOwning { get; }
+
+        IPosition PositionOnAttached { get; }
+
+        IPosition PositionOnOwning { get; }
+
+        IPosition NeutralPositionOnOwning { get; }
+
+        IProfile OwningProfileOrNull { get; }
+
+        IDirection OwningPlaneNormal { get; }
+
+        double Angle { get; }
+
+        IRangeRequirement RequiredAngleOrNull { get; }
+
+        double PreBracingFeed { get; }
+
+        double BracingHingeHeight { get; }
+
+        double PostBracingFeed { get; }
+
+        double CrossTouchGap { get; }
+
+        double CrossPackageGap { get; }
+
+        double AttachedProfileDepth { get; }
+
+        double OwningProfileDepth { get; }
+
+        bool IsMovable { get; }
+
+        IProfileData RequiredAttachedSubProfile { get; }
+
+        IProfileData RequiredOwningSubProfile { get; }
+
+        IPosition AidPosition { get; }
+
+        IDirection AidDirection { get; }
+
+        IDirection TopDirection { get; }
+
+        bool FirstSideAligned { get; }
+        bool SecondSideAligned { get; }
+
+        SteelBuildPackage BuildPackage { get; }
+
+        double GetExtendTowards(IDirection direction);
+
+        bool HasAsAttached(IAddinSectionElement section);
+
+        bool HasAsOwning(IAddinSectionElement section);
+    }
+}

@@ -1,0 +1,9 @@
+using Dravarix.Base.Catalog.Data.Errors;
+
+namespace Dravarix.Base.Catalog.Data.Description.Item
+{
+    public interface IOrderLengthResolver
+    {
+        bool TryGetOrderLength(int actualLength, out double orderLength);
+    }
+}

@@ -1,0 +1,10 @@
+namespace Dravarix.Base.Catalog.Data
+{
+	public class RegularSteelworkData : SteelworkData
+	{
+		public RegularSteelworkData(string dravarixId)
+			: base(dravarixId)
+		{
+		}
+	}
+}

@@ -1,0 +1,7 @@
+namespace Dravarix.Base.Catalog.Elements.Helper
+{
+	public static class ConnectionSideConfiguration
+	{
+		public static bool AllowCoupling { get; set; }
+	}
+}

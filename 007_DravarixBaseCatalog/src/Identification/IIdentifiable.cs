@@ -1,0 +1,7 @@
+namespace Dravarix.Base.Catalog.Identification
+{
+    public interface IIdentifiable
+    {
+        IIdentifier IdentifierOrNull { get; }
+    }
+}

@@ -1,0 +1,15 @@
+using Dravarix.Base.Catalog.Data.Json;
+using Dravarix.Base.Catalog.Configuration;
+using System.Collections.Generic;
+using static Dravarix.Base.Catalog.Configuration.ConfigEntry;
+using Dravarix.Base.Utils;
+
+namespace Dravarix.Base.Catalog.Pipework.Fullblock
+{
+    public interface IFullblockGeometryProvider
+    {
+        IList<IFullblockGeometry> GetGeometries(
+            string familyDravarixId,
+            double doubleClampStart);
+    }
+}

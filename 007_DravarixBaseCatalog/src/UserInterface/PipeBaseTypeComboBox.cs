@@ -1,0 +1,6 @@
+namespace Dravarix.Base.Catalog.UserInterface
+{
+    public class PipeBaseTypeComboBox : MaskedPipeBaseComboBox
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using Dravarix.Base.Addin.Elements;
+using System.Collections.Generic;
+
+namespace Dravarix.Base.Tools
+{
+    public interface ITool
+    {
+        IEnumerable<IAddinElement> TouchedElements { get; }
+        void Reload();
+    }
+}

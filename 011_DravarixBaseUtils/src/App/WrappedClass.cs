@@ -1,0 +1,12 @@
+namespace Dravarix.Base.Utils.App
+{
+    public class WrappedClass
+    {
+        protected WrappedClass(object obj)
+        {
+            Object = obj;
+        }
+
+        protected object Object { get; }
+    }
+}

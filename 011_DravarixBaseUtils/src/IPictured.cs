@@ -1,0 +1,10 @@
+using System;
+using System.Drawing;
+
+namespace Dravarix.Base.Utils
+{
+    public interface IPictured
+    {
+        Func<Bitmap> GetPic { get; }
+    }
+}

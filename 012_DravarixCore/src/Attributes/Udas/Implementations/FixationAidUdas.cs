@@ -1,0 +1,37 @@
+using Dravarix.Base.Addin.Elements;
+using Dravarix.Base.Catalog.Elements;
+using Dravarix.Core.Attributes.Udas.Definitions;
+using Dravarix.Core.Elements.Design;
+using Dravarix.Core.Elements.Helper;
+
+namespace Dravarix.Core.Attributes.Udas.Implementations
+{
+    public static class FixationAidUdas
+    {
+        private static IUdaFactory FixationReferenceUdaFactory { get; }
+
+        private static IUdaFactory FixationProfileUdaFactory { get; }
+
+        static FixationAidUdas()
+        {
+            _ = CoreUdas.Instance;
+
+            FixationReferenceUdaFactory = UdaFactory.Create(FixationUdas.Instance.FixationReference);
+            FixationProfileUdaFactory = UdaFactory.Create(FixationUdas.Instance.FixationProfile);
+        }
+
+        #region SectionUdas
+        public static IElementUda<IAddinElement> FixationReferenceUda(this IFreeDesignElement fixing) =>
+            FixationReferenceUdaFactory.GetElementUda<IAddinElement>(fixing);
+
+        public static IElementUda<IFreeDesignElement> FixationReferenceUda(this IAddinSectionElement section) =>
+            FixationReferenceUdaFactory.GetElementUda<IFreeDesignElement>(section);
+
+        public static IElementUda<IFreeDesignElement> FixationReferenceUda(this IPanel panel) =>
+            FixationReferenceUdaFactory.GetElementUda<IFreeDesignElement>(panel);
+
+        public static IElementUda<ICatSpec> FixationProfileUda(this IFreeDesignElement fixing) =>
+            FixationProfileUdaFactory.GetElementUda<ICatSpec>(fixing);
+        #endregion SectionUdas
+    }
+}

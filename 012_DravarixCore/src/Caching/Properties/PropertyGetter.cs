@@ -1,0 +1,6 @@
+namespace Dravarix.Core.Caching.Properties
+{
+    class PropertyGetter
+    {
+    }
+}

@@ -1,0 +1,38 @@
+namespace Dravarix.Core.Data {
+
+   public enum AvevaPLine {
+      INVALID,
+      TOS,
+      BOS,
+      NAR,
+      NAL,
+      NAGG,
+      NASS,
+      NAAA,
+      NAMM,
+      NA,
+      NB,
+      NC,
+      ND,
+      NARO,
+      NALO,
+      NAT,
+      NAB,
+      TNA,
+      BNA,
+      LNA,
+      RNA,
+      CTOP,
+      CBOT,
+      LEFT,
+      RIGH,
+      LMID,
+      RMID,
+      TOC,
+      BOC,
+      FOC,
+      ROC,
+      IOC,
+      IMID
+   }
+}

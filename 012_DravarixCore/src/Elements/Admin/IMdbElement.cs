@@ -1,0 +1,18 @@
+using Dravarix.Core.Attributes;
+using Dravarix.Core.Elements.Admin;
+using Dravarix.Core.Elements.Helper;
+using System;
+using System.Collections.Generic;
+using System.Diagnostics.CodeAnalysis;
+using static Dravarix.Core.Addin;
+using Arrays = System.Array;
+
+namespace Dravarix.Core.Elements.Admin
+{
+	public interface IMdbElement : IElement, Dravarix.Base.Addin.Elements.IAddinContainerElement, Dravarix.Base.Addin.Elements.IAddinElement, IEquatable<Dravarix.Base.Addin.Elements.IAddinElement>
+	{
+		ICollection<IDatabaseElement> Databases { get; }
+
+		ICollection<IDatabaseElement> DeferredDatabases { get; }
+	}
+}

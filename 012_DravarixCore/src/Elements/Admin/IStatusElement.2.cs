@@ -1,0 +1,19 @@
+using Dravarix.Core.Attributes;
+using Dravarix.Core.Elements.Admin;
+using Dravarix.Core.Elements.Helper;
+using Dravarix.Core.Utils;
+using System;
+using System.ComponentModel;
+using System.Diagnostics.CodeAnalysis;
+using static Dravarix.Core.Addin;
+using Arrays = System.Array;
+
+namespace Dravarix.Core.Elements.Admin
+{
+	public interface IStatusElement : IElement, Dravarix.Base.Addin.Elements.IAddinContainerElement, Dravarix.Base.Addin.Elements.IAddinElement, IEquatable<Dravarix.Base.Addin.Elements.IAddinElement>
+	{
+		string Description { get; }
+
+		string ProjectName { get; }
+	}
+}

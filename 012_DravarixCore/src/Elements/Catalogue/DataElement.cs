@@ -1,0 +1,44 @@
+using Aveva.Core.Database;
+using Aveva.Core.Database.Filters;
+using Aveva.Core.Utilities.CollectionExtensions;
+using Aveva.Core.Utilities.Utility;
+using Dravarix.Base.Attributes;
+using Dravarix.Base.Elements;
+using Dravarix.Core.Base;
+using Dravarix.Core.Elements.Helper;
+using Dravarix.Core.PmlFunctions.Catalogue;
+using Dravarix.Core.Utils;
+using PMLNet;
+using Dravarix.Base.Text;
+using Dravarix.Core.Utils.Pml;
+using Dravarix.Core.Utils.Pml.Settings;
+
+namespace Dravarix.Core.Elements.Catalogue
+{
+    internal class DataElement : Element, IDataElement
+    {
+        public DataElement(DbElement element) : base(element, DbElementTypeInstance.DATA)
+        {
+            
+        }
+
+        public string Key => DbElement.GetString(DbAttributeInstance.DKEY);
+
+        public string PropertyType => DbElement.GetString(DbAttributeInstance.PTYP);
+
+        public ExpressionString Property => new ExpressionString(DbElement.GetString(DbAttributeInstance.PPRO));
+
+        public ExpressionString DefaultProperty => new ExpressionString(DbElement.GetString(DbAttributeInstance.DPRO));
+
+        public string Purpose => DbElement.GetString(DbAttributeInstance.PURP);
+
+        public int Number => DbElement.GetInteger(DbAttributeInstance.NUMB);
+
+        public string Units => DbElement.GetString(DbAttributeInstance.PUNI);
+
+        public bool UseAsReal => DbElement.GetInteger(DbAttributeInstance.RUSE) != 0;
+        
+       internal static string DesignParameterPurpose = "DESP";
+       internal static string ParameterPurpose = "PARA";
+    }
+}

@@ -1,0 +1,17 @@
+using Dravarix.Core.Attributes;
+using Dravarix.Core.Elements.Catalogue;
+using Dravarix.Core.Elements.Databases;
+using Dravarix.Core.Elements.Helper;
+using System;
+using System.Collections.Generic;
+using System.Diagnostics.CodeAnalysis;
+using static Dravarix.Core.Addin;
+using Arrays = System.Array;
+
+namespace Dravarix.Core.Elements.Catalogue
+{
+	public interface IPointset : ICatalogueComponentSet, IElement, Dravarix.Base.Addin.Elements.IAddinContainerElement, Dravarix.Base.Addin.Elements.IAddinElement, IEquatable<Dravarix.Base.Addin.Elements.IAddinElement>
+	{
+		IEnumerable<IPPointElement> Members { get; }
+	}
+}

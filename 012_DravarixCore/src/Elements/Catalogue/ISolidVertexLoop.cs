@@ -1,0 +1,15 @@
+using Dravarix.Core.Attributes;
+using Dravarix.Core.Elements.Catalogue;
+using System;
+using System.Collections.Generic;
+using System.Diagnostics.CodeAnalysis;
+using static Dravarix.Core.Addin;
+using Arrays = System.Array;
+
+namespace Dravarix.Core.Elements.Catalogue
+{
+	public interface ISolidVertexLoop : IElement, Dravarix.Base.Addin.Elements.IAddinContainerElement, Dravarix.Base.Addin.Elements.IAddinElement, IEquatable<Dravarix.Base.Addin.Elements.IAddinElement>
+	{
+		IEnumerable<ISolidVertex> Vertices { get; }
+	}
+}

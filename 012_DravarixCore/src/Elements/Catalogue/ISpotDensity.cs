@@ -1,0 +1,14 @@
+using Dravarix.Core.Attributes;
+using Dravarix.Core.Elements.Catalogue;
+using System;
+using System.Diagnostics.CodeAnalysis;
+using static Dravarix.Core.Addin;
+using Arrays = System.Array;
+
+namespace Dravarix.Core.Elements.Catalogue
+{
+	internal interface ISpotDensity : IElement, Dravarix.Base.Addin.Elements.IAddinContainerElement, Dravarix.Base.Addin.Elements.IAddinElement, IEquatable<Dravarix.Base.Addin.Elements.IAddinElement>
+	{
+		double Density { get; }
+	}
+}

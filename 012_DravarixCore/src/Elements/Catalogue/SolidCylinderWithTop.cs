@@ -1,0 +1,20 @@
+using Dravarix.Core.Utils;
+using Aveva.Core.Database;
+
+namespace Dravarix.Core.Elements.Catalogue
+{
+	internal abstract class SolidCylinderWithTop : GeometryElement, ISolidCylinderWithTop
+	{
+		public SolidCylinderWithTop(DbElement dbElement, DbElementType expectedType) : base(dbElement, expectedType)
+		{
+		}
+
+		public ExpressionString Axis => new(DbElement.GetString(DbAttributeInstance.PAXI));
+
+		public ExpressionString Diameter => new(DbElement.GetString(DbAttributeInstance.PDIA));
+
+		public ExpressionString BottomDistance => new(DbElement.GetString(DbAttributeInstance.PBDI));
+
+		public ExpressionString TopDistance => new(DbElement.GetString(DbAttributeInstance.PTDI));
+	}
+}

@@ -1,0 +1,33 @@
+using Aveva.Core.Database;
+using Dravarix.Base.Math.Geometry;
+using Dravarix.Core.Attributes;
+using Dravarix.Core.Elements.Helper;
+using Dravarix.Core.Elements.UsefulQueries;
+using Dravarix.Core.Evaluators.Implementations;
+using Dravarix.Core.Utils.MatrixUtils;
+using Aveva.Core.Geometry;
+using Dravarix.Core.Utils.GeometryUtils;
+
+namespace Dravarix.Core.Elements.Catalogue
+{
+    internal class SpecificationComponent : SpcoLikeCatSpec, ISpecificationComponent
+    {
+        public SpecificationComponent(DbElement element) : base(element, DbElementTypeInstance.SPCOMPONENT)
+        {
+        }
+
+        public double Answer
+        {
+            get => DbElement.GetDouble(DbAttributeInstance.ANSW);
+            set => DbElement.SetAttribute(DbAttributeInstance.ANSW, value);
+        }
+
+        public string TextAnswer
+        {
+            get => DbElement.GetString(DbAttributeInstance.TANS);
+            set=> DbElement.SetAttribute(DbAttributeInstance.TANS, value);
+        }
+
+        public string Icon => DbElement.GetString(DbAttributeInstance.ICON);
+    }
+}

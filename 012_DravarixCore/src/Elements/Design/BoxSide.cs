@@ -1,0 +1,12 @@
+namespace Dravarix.Core.Elements.Design
+{
+	internal enum BoxSide
+	{
+		PositiveX,
+		PositiveY,
+		PositiveZ,
+		NegativeX,
+		NegativeY,
+		NegativeZ
+	}
+}

@@ -1,0 +1,21 @@
+using Dravarix.Core.Attributes;
+using Dravarix.Core.Elements.Databases;
+using Dravarix.Core.Elements.Design;
+using Dravarix.Core.Elements.Helper;
+using Dravarix.Core.Utils;
+using System;
+using System.Diagnostics.CodeAnalysis;
+using static Dravarix.Core.Addin;
+using Arrays = System.Array;
+
+namespace Dravarix.Core.Elements.Design
+{
+	public interface IBox : IOrientedElement, IElement, Dravarix.Base.Addin.Elements.IAddinContainerElement, Dravarix.Base.Addin.Elements.IAddinElement, IEquatable<Dravarix.Base.Addin.Elements.IAddinElement>, Dravarix.Base.Addin.Elements.IAddinOrientedElement, Dravarix.Base.Catalog.Elements.IAddinWallElement
+	{
+		double XLength { get; set; }
+
+		double YLength { get; set; }
+
+		double ZLength { get; set; }
+	}
+}

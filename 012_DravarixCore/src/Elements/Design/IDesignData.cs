@@ -1,0 +1,23 @@
+using Dravarix.Core.Attributes;
+using Dravarix.Core.Elements.Databases;
+using Dravarix.Core.Elements.Design;
+using Dravarix.Core.Elements.Helper;
+using Dravarix.Core.Utils;
+using System;
+using System.Diagnostics.CodeAnalysis;
+using static Dravarix.Core.Addin;
+using Arrays = System.Array;
+
+namespace Dravarix.Core.Elements.Design
+{
+	public interface IDesignData : IElement, Dravarix.Base.Addin.Elements.IAddinContainerElement, Dravarix.Base.Addin.Elements.IAddinElement, IEquatable<Dravarix.Base.Addin.Elements.IAddinElement>
+	{
+		string Purpose { get; }
+
+		string PropertyType { get; }
+
+		string Property { get; }
+
+		IDesignDataset Owner { get; }
+	}
+}

@@ -1,0 +1,16 @@
+using Dravarix.Core.Attributes;
+using Dravarix.Core.Elements.Admin;
+using Dravarix.Core.Elements.Helper;
+using System;
+using System.ComponentModel;
+using System.Diagnostics.CodeAnalysis;
+using static Dravarix.Core.Addin;
+using Arrays = System.Array;
+
+namespace Dravarix.Core.Elements.Design
+{
+	public interface IDesignWorld : IWorld, IElement, Dravarix.Base.Addin.Elements.IAddinContainerElement, Dravarix.Base.Addin.Elements.IAddinElement, IEquatable<Dravarix.Base.Addin.Elements.IAddinElement>
+	{
+		ISite CreateSite();
+	}
+}

@@ -1,0 +1,27 @@
+using Dravarix.Base.Addin.Elements;
+using Dravarix.Base.Addin.Elements.Schema;
+
+using Dravarix.Core.Orchestration.CommandsAndQueries.Pdms;
+using Dravarix.Core.Elements.Helper;
+
+namespace Dravarix.Core.Elements.Design
+{
+    /// <summary>
+    ///     Interface for an oriented site element.
+    /// </summary>
+    public interface ISite :
+        IOrientedElement
+    {
+        #region Commands
+
+        /// <summary>
+        ///     Creates a zone.
+        /// </summary>
+        /// <returns>
+        ///     Zone created.
+        /// </returns>
+        IZone CreateZone();
+
+        #endregion
+    }
+}

@@ -1,0 +1,31 @@
+using Dravarix.Base.Addin.Elements;
+using Dravarix.Base.Addin.Elements.Schema;
+using Dravarix.Base.Geometry;
+using Dravarix.Base.Utils;
+using Dravarix.Core.Elements.Helper;
+using Dravarix.Core.Attributes;
+using Dravarix.Core.Orchestration.CommandsAndQueries.Pdms;
+
+namespace Dravarix.Core.Elements.Draft
+{
+    /// <summary>
+    ///     Interface for an ellipse element.
+    /// </summary>
+    public interface IEllipse : ISimpleShapeElement
+    {
+        /// <summary>
+        ///     Gets or sets origin code (default value is <see cref="EllipseShapeAnchor.ParentOrigin" />).
+        /// </summary>
+        EllipseShapeAnchor OriginCode { get; set; }
+
+        /// <summary>
+        ///     Gets or sets width (default value is 0).
+        /// </summary>
+        double Width { get; set; }
+
+        /// <summary>
+        ///     Gets or sets height (default value is 0).
+        /// </summary>
+        double Height { get; set; }
+    }
+}

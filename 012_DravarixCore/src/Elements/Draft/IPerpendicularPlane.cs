@@ -1,0 +1,10 @@
+namespace Dravarix.Core.Elements.Draft
+{
+    internal interface IPerpendicularPlane : ISectionPlane
+    {
+        Dravarix.Base.Geometry.IPosition AnchorPosition
+        {
+            get; set;
+        }
+    }
+}

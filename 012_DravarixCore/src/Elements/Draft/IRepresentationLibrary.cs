@@ -1,0 +1,10 @@
+namespace Dravarix.Core.Elements.Draft
+{
+    public interface IRepresentationLibrary : IElement
+    {
+
+
+
+        IRepresentationRuleset CreateRuleset();
+    }
+}

@@ -1,0 +1,7 @@
+namespace Dravarix.Core.Elements.Draft
+{
+    public interface IRepresentationRuleset : IElement
+    {
+        IRepresentationRule CreateRule();
+    }
+}

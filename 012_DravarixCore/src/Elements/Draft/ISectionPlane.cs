@@ -1,0 +1,7 @@
+namespace Dravarix.Core.Elements.Draft
+{
+    public interface ISectionPlane : IElement
+    {
+        IPlaneLibrary Owner { get; }
+    }
+}

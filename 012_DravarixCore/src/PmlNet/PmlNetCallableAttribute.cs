@@ -1,0 +1,9 @@
+using System;
+
+namespace Dravarix.Core.PmlNet
+{
+    [AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
+    public class PmlNetCallableAttribute : Aveva.Core.PMLNet.PMLNetCallable
+    {
+    }
+}

@@ -1,0 +1,18 @@
+ using Dravarix.Core.Arrangement.Steelwork;
+ 
+ namespace Dravarix.Core.Arrangement.Cache
+ {
+   public class CrossCentralCachedSteelwork : CachedSteelwork
+   {
+     public CrossCentralCachedSteelwork(string catSpecName, string descriptionOrNull = null)
+         : base(catSpecName, descriptionOrNull)
+     {
+       Extends[Extend.Up] = SteelworkProperties.GetUpExtendOrNaN(this);
+       Extends[Extend.Down] = SteelworkProperties.GetDownExtendOrNaN(this);
+       Extends[Extend.Left] = SteelworkProperties.GetLeftExtendOrNaN(this);
+       Extends[Extend.Right] = SteelworkProperties.GetRightExtendOrNaN(this);
+       Extends[Extend.Through] = SteelworkProperties.GetThroughExtendOrNaN(this);
+       Extends[Extend.Against] = SteelworkProperties.GetAgainstExtendOrNaN(this);
+     }
+   }
+ }

@@ -1,0 +1,12 @@
+ using Dravarix.Core.Arrangement.Configuration;
+ 
+ namespace Dravarix.Core.Arrangement.Cache
+ {
+   public interface ICachedPipework : ICachedCatSpec
+   {
+     string Caption { get; }
+     double PhysicalHeight { get; }
+     double RoutingHeight { get; }
+     StateSet ProvidedStates { get; }
+   }
+ }

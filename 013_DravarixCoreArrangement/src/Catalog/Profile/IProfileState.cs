@@ -1,0 +1,10 @@
+ using Dravarix.Core.Arrangement.Configuration;
+ 
+ namespace Dravarix.Core.Arrangement.Catalog.Profile
+ {
+   public interface IProfileState
+   {
+     IState AttachedState { get; }
+     IState OwningState { get; }
+   }
+ }

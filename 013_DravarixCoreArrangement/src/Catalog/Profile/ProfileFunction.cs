@@ -1,0 +1,8 @@
+ namespace Dravarix.Core.Arrangement.Catalog.Profile
+ {
+     public enum ProfileFunction
+   {
+     Attached,
+     Owning,
+   }
+ }

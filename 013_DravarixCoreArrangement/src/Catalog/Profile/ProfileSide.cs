@@ -1,0 +1,10 @@
+ namespace Dravarix.Core.Arrangement.Catalog.Profile
+ {
+   public enum ProfileSide
+   {
+     Tos, // Top of Steel
+     Bos, // Bottom of Steel
+     Nar, // Narrow side (First)
+     Nal // Narrow side (Second)
+   }
+ }

@@ -1,0 +1,26 @@
+using System.Linq;
+using Dravarix.Core.Arrangement.Configuration;
+using Dravarix.Core.Arrangement.Identification;
+using Dravarix.Core.Arrangement.Steelwork;
+
+namespace Dravarix.Core.Arrangement.Combinatorics
+{
+	public static class HelperBricks
+	{
+
+		public static IBrick WithParallelNaZ(this IBrick brick)
+		{
+			return new DemandBrick(brick, CentralConnectorProperties.OwningZIsSameOrOppositeToAttachedNa);
+		}
+	}
+
+	public class DemandBrick : Brick
+	{
+		public DemandBrick(IBrick successor, params IRequirable[] requirables):
+			base("Demand `" + string.Join(", ", requirables.Select(r => r.Require.Caption).ToArray()) + "`")
+		{
+			this.Demand(requirables);
+			AddSuccessors(successor);
+		}
+	}
+}

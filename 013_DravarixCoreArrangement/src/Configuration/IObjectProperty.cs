@@ -1,0 +1,10 @@
+ 
+ namespace Dravarix.Core.Arrangement.Configuration
+ {
+   public interface IObjectProperty<T> : IObjectProperty
+   {
+     IObjectRequirement<T> GetRequirement(T obj);
+     IObjectRequirement<T> GetAnyRequirement(T obj);
+     IObjectState<T> GetState(T obj);
+   }
+ }

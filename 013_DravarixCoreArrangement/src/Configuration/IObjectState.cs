@@ -1,0 +1,7 @@
+ namespace Dravarix.Core.Arrangement.Configuration
+ {
+   public interface IObjectState<out T> : IObjectState
+   {
+     T Object { get; }
+   }
+ }

@@ -1,0 +1,8 @@
+ 
+ namespace Dravarix.Core.Arrangement.Configuration
+ {
+   public interface IPresentRequirement : IPropertyRequirement
+   {
+     IPresentProperty Property { get; }
+   }
+ }

@@ -1,0 +1,7 @@
+ namespace Dravarix.Core.Arrangement.Configuration
+ {
+   public interface IProperty
+   {
+     string Caption { get; }
+   }
+ }

@@ -1,0 +1,7 @@
+ namespace Dravarix.Core.Arrangement.Configuration
+ {
+   public interface IPropertyGroup
+   {
+     string Caption { get; }
+   }
+ }

@@ -1,0 +1,7 @@
+ namespace Dravarix.Core.Arrangement.Identification
+ {
+   public interface IIdentifiable
+   {
+     IIdentifier IdentifierOrNull { get; }
+   }
+ }

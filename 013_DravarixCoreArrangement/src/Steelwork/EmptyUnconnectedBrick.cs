@@ -1,0 +1,14 @@
+using Dravarix.Core.Arrangement.Combinatorics;
+
+namespace Dravarix.Core.Arrangement.Steelwork
+{
+    public class EmptyUnconnectedBrick : Brick
+    {
+        private EmptyUnconnectedBrick() : base("Nothing")
+        {
+            AddSuccessors(SteelEndBricks.UnconnectedEnd);
+        }
+        
+        public static EmptyUnconnectedBrick DefaultUnconnectedEnd = new EmptyUnconnectedBrick();
+    }
+}

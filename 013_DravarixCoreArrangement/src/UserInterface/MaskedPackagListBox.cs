@@ -1,0 +1,19 @@
+using Dravarix.Base.Utils;
+using Dravarix.Base.Catalog.Combination;
+using Dravarix.Core.Arrangement.UserInterface.DetailProviders;
+using Dravarix.Core.Arrangement.UserInterface.PictureProvider;
+using Dravarix.Core.Interop.WindowsForms;
+using System.Windows.Forms;
+
+namespace Dravarix.Core.Arrangement.UserInterface
+{
+    /// <summary>
+    /// List box typed to packages; it adds nothing to the base class.
+    /// </summary>
+    public class MaskedPackagListBox : Dravarix.Core.Arrangement.UserInterface.DetailedListBox<Dravarix.Base.Catalog.Combination.IPackage>
+    {
+    }
+    public class PackageListBox : MaskedPackagListBox
+	{
+	}
+}

@@ -1,0 +1,12 @@
+using Dravarix.Core.Elements.Helper;
+
+namespace Dravarix.Core.Construction.Girder
+{
+    public static class GirderExtensions
+    {
+        public static ISectionLike GetAvevaSection(this IGirder girder)
+        {
+            return (ISectionLike)(object)girder.Section;
+        }
+    }
+}

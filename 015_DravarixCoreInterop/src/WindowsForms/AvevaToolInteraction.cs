@@ -1,0 +1,40 @@
+using System;
+using System.Windows.Forms;
+using Dravarix.Base.Addin;
+using Dravarix.Base.Addin.Elements;
+using Dravarix.Base.Utils.App;
+using Dravarix.Core.PmlNet;
+
+namespace Dravarix.Core.Interop.WindowsForms
+{
+    public static class AvevaToolInteraction
+    {
+        public static void OpenPipeworkTool(IAddinElement element)
+        {
+            if (!element.IsUsable())
+            {
+                return;
+            }
+
+            ExceptionHandling.WarnAndIgnoreException(() =>
+                                                     {
+                                                         new PmlToolLoader().LoadAndShow(AppTools.GetOrNull("Pipework"));
+                                                         Current.Element = element;
+                                                     }, "Unhandled Exception");
+        }
+
+        public static void OpenSteelworkTool(IAddinElement element)
+        {
+            if (!element.IsUsable())
+            {
+                return;
+            }
+
+            ExceptionHandling.WarnAndIgnoreException(() =>
+                                                     {
+                                                         new PmlToolLoader().LoadAndShow(AppTools.GetOrNull("Steelwork"));
+                                                         Current.Element = element;
+                                                     }, "Unhandled Exception");
+        }
+    }
+}
