@@ -1,0 +1,10 @@
+namespace Dravarix.Base.Catalog.Steelwork
+{
+    public enum RelativePositioning
+    {
+        Top,
+        Bottom,
+        Left,
+        Right
+    }
+}

@@ -1,0 +1,9 @@
+namespace Dravarix.Base.Catalog.Steelwork
+{
+    public enum SidePositioning
+    {
+        None,
+        FirstSide,
+        SecondSide
+    }
+}
