@@ -1,0 +1,7 @@
+namespace Dravarix.Base.Utils.App
+{
+    public interface ILogger
+    {
+        void Print(string message);
+    }
+}

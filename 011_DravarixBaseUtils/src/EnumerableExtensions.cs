@@ -1,0 +1,25 @@
+using System.Collections.Generic;
+
+namespace Dravarix.Base.Utils
+{
+    public static class EnumerableExtensions
+    {
+        /// <summary>
+        /// the items as their base type
+        /// </summary>
+        public static IEnumerable<TOutput> SafeCast<TItem, TOutput>(this IEnumerable<TItem> items) where TItem : TOutput
+        {
+            foreach (var item in items)
+            {
+                yield return item;
+            }
+        }
+
+        public static IDravarixReadOnlyList<T> ToDravarixList<T>(this IEnumerable<T> items)
+        {
+            var list = new ReadOnlyBackingList<T>();
+            list.AddRange(items);
+            return list;
+        }
+    }
+}

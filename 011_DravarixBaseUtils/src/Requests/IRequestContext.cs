@@ -1,0 +1,6 @@
+namespace Dravarix.Base.Utils.Requests
+{
+    public interface IRequestContext
+    {
+    }
+}
