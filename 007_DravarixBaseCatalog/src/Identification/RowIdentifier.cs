@@ -141,4 +141,25 @@ namespace Dravarix.Base.Catalog.Identification {
     }
 
   }
+
+  public class LazyStringArray {
+    private string[] _strings;
+
+    private Func<IEnumerable<string>> FillFunction { get; }
+
+    private string[] Strings => _strings ?? (_strings = FillFunction().ToArray());
+
+    private Dictionary<string, string> CachedResults { get; } = new Dictionary<string, string>();
+
+    public LazyStringArray(Func<IEnumerable<string>> fillFunction) {
+      FillFunction = fillFunction;
+    }
+
+    public string GetWith(string seperator) {
+      if (CachedResults.TryGetValue(seperator, out var result)) return result;
+      result = string.Join(seperator, Strings);
+      CachedResults[seperator] = result;
+      return result;
+    }
+  }
 }

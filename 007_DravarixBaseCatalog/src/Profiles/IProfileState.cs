@@ -1,4 +1,4 @@
- using Dravarix.Core.Arrangement.Configuration;
+ using Dravarix.Base.Catalog.Configuration;
  
  namespace Dravarix.Core.Arrangement.Catalog.Profile
  {

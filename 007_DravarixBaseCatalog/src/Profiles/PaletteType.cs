@@ -1,0 +1,20 @@
+namespace Dravarix.Base.Catalog.Profiles
+{
+    public enum PaletteType
+    {
+        NoPalette,
+        Single,
+        Pair,
+        CrossPair,
+        Line,
+        Rectangle,
+        Diamond,
+        Parade,
+        OutwardsLine,
+        OutwardsTurnedLine,
+        InwardsTurnedLine,
+        SquareWithAngles,
+        Flange,
+        StartEndPair
+    }
+}

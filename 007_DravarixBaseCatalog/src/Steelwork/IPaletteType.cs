@@ -1,0 +1,7 @@
+namespace Dravarix.Base.Catalog.Steelwork
+{
+    public interface IPaletteType
+    {
+        int Pieces { get; }
+    }
+}

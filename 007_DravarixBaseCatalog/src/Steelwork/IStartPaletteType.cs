@@ -1,0 +1,6 @@
+namespace Dravarix.Base.Catalog.Steelwork
+{
+    public interface IStartPaletteType : IPaletteType
+    {
+    }
+}
