@@ -37,6 +37,8 @@ namespace System.Windows.Media.Media3D
         public static Vector3D operator -(Point3D point1, Point3D point2) =>
             new Vector3D(point1.X - point2.X, point1.Y - point2.Y, point1.Z - point2.Z);
 
+        public static explicit operator Vector3D(Point3D point) => new Vector3D(point.X, point.Y, point.Z);
+
         public override string ToString() => Format(X, Y, Z);
 
         /// <summary>"x,y,z" in the current culture; ';' separates where ',' is the decimal separator.</summary>
