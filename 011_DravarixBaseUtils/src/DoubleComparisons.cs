@@ -1,0 +1,22 @@
+using System;
+
+namespace Dravarix.Base.Utils
+{
+    public static class DoubleComparisons
+    {
+        public static bool IsEqualWith(this double value, double other, double tolerance)
+        {
+            return Math.Abs(value - other) <= tolerance;
+        }
+
+        public static bool IsGreaterOrEqualThen(this double value, double other, double tolerance)
+        {
+            return value >= other - tolerance;
+        }
+
+        public static bool IsLessOrEqualThen(this double value, double other, double tolerance)
+        {
+            return value <= other + tolerance;
+        }
+    }
+}
