@@ -37,4 +37,8 @@ namespace Dravarix.Base.Catalog.Owning
     {
         IAddinJointElement Joint { get; }
     }
+
+    public interface IPipeOwning : IOwning
+    {
+    }
 }

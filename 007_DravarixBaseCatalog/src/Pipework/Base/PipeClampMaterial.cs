@@ -1,0 +1,8 @@
+namespace Dravarix.Base.Catalog.Pipework.Base
+{
+    public enum PipeClampMaterial
+    {
+        Steel,
+        StainlessSteel
+    }
+}

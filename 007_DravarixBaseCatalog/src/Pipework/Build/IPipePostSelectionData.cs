@@ -1,0 +1,6 @@
+namespace Dravarix.Base.Catalog.Pipework.Build
+{
+    public interface IPipePostSelectionData
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Dravarix.Base.Catalog.Steelwork
+{
+    public interface IPositionedSteelBrickInstanceProvider
+    {
+        IPositionedSteelBrick GetBrickInstance();
+    }
+}
