@@ -1,3 +1,4 @@
+using System.Numerics;
 using System.Collections.Generic;
 
 namespace Dravarix.Habitus.Geometry.Curves;
