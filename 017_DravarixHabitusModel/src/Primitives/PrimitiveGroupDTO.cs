@@ -4,7 +4,6 @@ using System.Linq;
 using System.Xml.Serialization;
 using Dravarix.Habitus.Model.Evaluation;
 using Dravarix.Habitus.Model.Expressions.Syntax;
-using Dravarix.Habitus.Model.Exceptions;
 
 namespace Dravarix.Habitus.Model.Primitives;
 

@@ -260,6 +260,26 @@ public partial class RectangleForSpineData
         => this.PointAt(relZ: relativeZ, relX: 1, relY: -1);
 
     /// <summary>
+    /// The center at <paramref name="relativeZ"/>, clamped to the range 0..1 and interpolated like
+    /// <see cref="SizeAt"/>.
+    /// </summary>
+    public Point2D CenterAt(double relativeZ)
+    {
+        if (relativeZ <= 0)
+        {
+            return this.StartCenter;
+        }
+        else if (relativeZ < 1)
+        {
+            return this.StartCenter + (relativeZ * this.CenterChange);
+        }
+        else
+        {
+            return this.StartCenter + this.CenterChange;
+        }
+    }
+
+    /// <summary>
     /// <para>
     /// Calculates the absolute size at the specified point in the
     /// relative extent of the spine, that lies on the plane of this instance.

@@ -211,7 +211,7 @@ namespace Dravarix.Habitus.Model.Primitives
                 {
                     // One vertex that fails to evaluate aborts the whole revolution. A partial
                     // profile is never painted, and the failure is logged once.
-                    if (vertex.Evaluate(context, out var v))
+                    if (vertex.Evaluate(context, out PositionWithFillet v))
                     {
                         vertices.Add(v);
                     }
