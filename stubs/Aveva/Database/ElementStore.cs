@@ -1,0 +1,123 @@
+// Stand-in of the CAD host's API (Aveva.Core.Database): where the in-memory elements live, and the
+// attributes the database works out from the tree instead of storing them (names, reference, owner
+// data, database data, world transform). Nothing here is canned: each answer comes from the elements.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Aveva.Core.Geometry;
+using Aveva.Core.Maths.Geometry;
+
+namespace Aveva.Core.Database
+{
+    internal static class ElementStore
+    {
+        internal static ElementData Create(Db db, DbElementType type, ElementData owner, int index)
+        {
+            var data = new ElementData { Db = db, Sequence = ++db.LastSequence, Type = type, Owner = owner };
+            owner?.Members.Insert(index, data);
+            return data;
+        }
+
+        internal static IEnumerable<Db> Databases => MDB.CurrentMDB?.Databases ?? Enumerable.Empty<Db>();
+
+        /// <summary>The element and everything below it, depth first.</summary>
+        internal static IEnumerable<ElementData> Below(ElementData data)
+        {
+            yield return data;
+            foreach (var member in data.Members.ToArray())
+                foreach (var below in Below(member))
+                    yield return below;
+        }
+
+        internal static IEnumerable<ElementData> All => Databases.SelectMany(db => db.Elements);
+
+        internal static ElementData Find(int dbNumber, int sequence) =>
+            All.FirstOrDefault(e => e.Db.Number == dbNumber && e.Sequence == sequence);
+
+        internal static ElementData FindByName(string name) =>
+            All.FirstOrDefault(e => e.Values.TryGetValue(DbAttributeInstance.NAME, out var n)
+                                    && string.Equals((string)n, name, StringComparison.OrdinalIgnoreCase));
+
+        internal static ElementData Find(string name)
+        {
+            if (string.IsNullOrEmpty(name)) return null;
+            name = name.Trim();
+            if (name == "/*M") return MDB.CurrentMDB?.Admin?.Worlds.FirstOrDefault(w => w.Type == DbElementTypeInstance.MDBW);
+            if (name == "/*") return Databases.FirstOrDefault(db => db.Type == (CurrentElement.Element.IsValid
+                ? CurrentElement.Element.Data.Db.Type : DbType.DESI))?.Worlds[0];
+            if (name.StartsWith("="))
+            {
+                var parts = name.Substring(1).Split('/');
+                return parts.Length == 2 && int.TryParse(parts[0], out var db) && int.TryParse(parts[1], out var seq)
+                    ? Find(db, seq) : null;
+            }
+            return FindByName(name);
+        }
+    }
+
+    /// <summary>Attributes worked out from the tree when they are not stored.</summary>
+    internal static class Derived
+    {
+        internal static object Value(DbElement element, DbAttribute attribute)
+        {
+            var data = element.Data;
+            if (attribute == DbAttributeInstance.NAME || attribute == DbAttributeInstance.FLNM) return FullName(data);
+            if (attribute == DbAttributeInstance.ISNAME) return false;
+            if (attribute == DbAttributeInstance.NAMTYP) return data.Type.Name + " " + FullName(data);
+            if (attribute == DbAttributeInstance.REF) return element;
+            if (attribute == DbAttributeInstance.DBFI) return data.Db.FileName;
+            if (attribute == DbAttributeInstance.DBAC) return "UPDATE";
+            if (attribute == DbAttributeInstance.DBWRIT || attribute == DbAttributeInstance.WRITABLE) return true;
+            if (attribute == DbAttributeInstance.WTRANS) return WorldTransform(data).ToArray();
+            if (attribute == DbAttributeInstance.TYSEQU)
+                return data.Owner == null ? 0 : data.Owner.Members.Where(m => m.Type == data.Type).ToList().IndexOf(data) + 1;
+            if (attribute == DbAttributeInstance.ORI) return Orientation.Create();
+            return attribute.Default;
+        }
+
+        internal static string FullName(ElementData data)
+        {
+            if (data.Values.TryGetValue(DbAttributeInstance.NAME, out var name) && ((string)name).Length > 0)
+                return (string)name;
+            if (data.Owner == null) return "/*";
+            var index = data.Owner.Members.Where(m => m.Type == data.Type).ToList().IndexOf(data) + 1;
+            return $"{data.Type.Name} {index} of {FullName(data.Owner)}";
+        }
+
+        /// <summary>Element to world: the owners' positions (POS) and orientations (ORI) chained.</summary>
+        internal static D3Transform WorldTransform(ElementData data)
+        {
+            var local = D3Transform.Create();
+            if (data.Values.TryGetValue(DbAttributeInstance.POS, out var pos) || data.Values.ContainsKey(DbAttributeInstance.ORI))
+            {
+                var p = Values.ToPosition(pos);
+                var o = Values.ToOrientation(data.Values.TryGetValue(DbAttributeInstance.ORI, out var ori) ? ori : null);
+                local = D3Transform.Create(o.XDir(), o.YDir(), o.ZDir(), p);
+            }
+            return data.Owner == null ? local : WorldTransform(data.Owner).Multiply(local);
+        }
+
+        /// <summary>A value read with a "wrt" qualifier: from the owner's frame into the frame of the qualifier's element.</summary>
+        internal static Position Wrt(DbElement element, DbQualifier qualifier, Position value)
+        {
+            if (qualifier?.wrtQualifier == null || !qualifier.wrtQualifier.IsValid) return value;
+            var toWorld = element.Data.Owner == null ? D3Transform.Create() : WorldTransform(element.Data.Owner);
+            var p = WorldTransform(qualifier.wrtQualifier.Data).Inverse().Multiply(toWorld.Multiply(D3Point.Create(value.X, value.Y, value.Z)));
+            return Position.Create(p.X, p.Y, p.Z);
+        }
+
+        internal static Direction Wrt(DbElement element, DbQualifier qualifier, Direction value)
+        {
+            if (qualifier?.wrtQualifier == null || !qualifier.wrtQualifier.IsValid) return value;
+            var toWorld = element.Data.Owner == null ? D3Transform.Create() : WorldTransform(element.Data.Owner);
+            var v = WorldTransform(qualifier.wrtQualifier.Data).Inverse().Multiply(toWorld.Multiply(D3Vector.Create(value.East, value.North, value.Up)));
+            return Direction.Create(v.X, v.Y, v.Z);
+        }
+
+        internal static Orientation Wrt(DbElement element, DbQualifier qualifier, Orientation value)
+        {
+            if (qualifier?.wrtQualifier == null || !qualifier.wrtQualifier.IsValid) return value;
+            return Orientation.Create(Wrt(element, qualifier, value.XDir()), Wrt(element, qualifier, value.YDir()), Wrt(element, qualifier, value.ZDir()));
+        }
+    }
+}
