@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 namespace Dravarix.Base.Utils
 {
-    public static class EnumerableExtensions
+    public static class ReadOnlyListExtensions
     {
         /// <summary>
         /// the items as their base type
