@@ -55,6 +55,9 @@ namespace System.Windows.Media.Media3D
 
         public static Vector3D operator *(double scalar, Vector3D vector) => vector * scalar;
 
+        public static Vector3D operator /(Vector3D vector, double scalar) =>
+            new Vector3D(vector.X / scalar, vector.Y / scalar, vector.Z / scalar);
+
         public static Vector3D operator *(Vector3D vector, Matrix3D matrix) => matrix.Transform(vector);
 
         public static Vector3D operator +(Vector3D vector1, Vector3D vector2) =>

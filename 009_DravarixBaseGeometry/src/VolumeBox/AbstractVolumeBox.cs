@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows.Media.Media3D;
 
 using Dravarix.Base.Utils;
+using Dravarix.Core.Utils;
 
 namespace Dravarix.Base.Geometry.VolumeBox {
     /// <summary>

@@ -1,6 +1,7 @@
 using System.Linq;
 
 using Dravarix.Base.Utils;
+using Dravarix.Core.Utils;
 
 namespace Dravarix.Base.Geometry.VolumeBox {
     public static class VolumeBoxExtensions {

@@ -1,0 +1,14 @@
+namespace Dravarix.Base.Geometry.Geometry2D;
+
+/// <summary>
+/// A position in the plane.
+/// </summary>
+public interface IR2Position
+{
+    double X { get; }
+    double Y { get; }
+
+    IR2Position Offset(IR2Direction direction, double distance);
+
+    IR2Direction AsDirectionTo(IR2Position to);
+}

@@ -1,0 +1,7 @@
+namespace Dravarix.Base.Geometry;
+
+public interface ICoordinateSystem
+{
+    IPosition Origin { get; }
+    IOrientation Orientation { get; }
+}

@@ -1,0 +1,6 @@
+namespace Dravarix.Base.Geometry;
+
+public interface ILineLike
+{
+    IPosition IntersectionOrNull(IPlane plane);
+}

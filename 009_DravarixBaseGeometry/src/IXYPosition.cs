@@ -1,0 +1,10 @@
+namespace Dravarix.Base.Geometry;
+
+/// <summary>
+/// x, y coordinates
+/// </summary>
+public interface IXYPosition
+{
+    double X { get; }
+    double Y { get; }
+}
