@@ -36,7 +36,7 @@ namespace Dravarix.Dralavik.Constructor
         /// </summary>
         public static void AddCrossAt(ConstructionGroup group, Point3D point, string? caption = null, bool withZAxis = true, int halfCrossLength = 400, int size = 5)
         {
-            group.Add(
+            foreach (var arm in new[] {
                 new ConstructionPart
                 {
                     Name = $"(debug) cross x at ({point.X}, {point.Y}, {point.Z})" + (caption == null ? "" : $" for {caption}"),
@@ -61,7 +61,7 @@ namespace Dravarix.Dralavik.Constructor
                         size
                     }
                 }
-            );
+            }) group.Add(arm);
 
             // Without the z arm the cross lies flat in the plane z = point.Z.
             if (withZAxis)

@@ -8,7 +8,6 @@
  * every member is shifted by the support height.
  */
 using Dravarix.Habitus.Model.Catalogs;
-using Catalog = Dravarix.Dralavik.Catalog.DralavikCatalog;
 using Dravarix.Dralavik.Constructor.SingleParts;
 using Dravarix.Dralavik.Constructor.Coordination;
 using DRALAVIK.Support.Interface;
@@ -23,6 +22,8 @@ using System.Linq;
 
 namespace Dravarix.Dralavik.Constructor
 {
+	using Catalog = Dravarix.Dralavik.Catalog.DralavikCatalog;
+
 	internal class SupportBuilder
 	{
 		/// <summary>
@@ -311,9 +312,9 @@ namespace Dravarix.Dralavik.Constructor
 					return null;
 				}
 				partForConversion = ret.Template.Name;
-				// Uses the six characters starting at index 11 of the template name as the code
+				// Uses the six characters after "/DRALAVIK3.0/" in the template name as the code
 				// that the type checks below read.
-				partForConversion = partForConversion.Substring(11,6);
+				partForConversion = partForConversion.Substring(13,6);
 			}
 
 			// Defaults are evaluated first, so the size from the lookup below overrides design

@@ -52,14 +52,14 @@ namespace Dravarix.Dralavik.Constructor.Coordination
 
                 if (closestBase == null)
                 {
-                    Habitus.Model.Catalogs.Constructor.Log(Severity.Warning, $"Warning: No base available for {extPart.CPart.Template.Name} at position {extPart.CPart.Position}");
+                    Constructor.Log(Severity.Warning, $"Warning: No base available for {extPart.CPart.Template.Name} at position {extPart.CPart.Position}");
                     continue;
                 }
                 else
                 {
                     if (closestDist > 100 * 100)
                     {
-                        Habitus.Model.Catalogs.Constructor.Log(Severity.Warning, $"Warning: Distance from {extPart.CPart.Template.Name} to {closestBase.CPart.Template.Name} greater than 100mm");
+                        Constructor.Log(Severity.Warning, $"Warning: Distance from {extPart.CPart.Template.Name} to {closestBase.CPart.Template.Name} greater than 100mm");
                     }
                     Construct(closestBase, extPart);
                     bases.Remove(closestBase);

@@ -7,6 +7,9 @@
  */
 using Dravarix.Habitus.Geometry;
 using Dravarix.Habitus.Model.Catalogs;
+using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Media.Media3D;
 namespace Dravarix.Dralavik.Constructor.Coordination;
 

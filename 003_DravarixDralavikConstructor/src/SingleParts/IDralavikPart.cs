@@ -1,4 +1,5 @@
 using Dravarix.Habitus.Model.Catalogs;
+using System.Collections.Generic;
 
 namespace Dravarix.Dralavik.Constructor.SingleParts;
 

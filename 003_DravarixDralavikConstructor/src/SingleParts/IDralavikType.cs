@@ -2,6 +2,9 @@
  * Catalog type in a tree of items, with caption, parameters, child parts and a picture supplied on
  * demand.
  */
+using System;
+using System.Collections.Generic;
+
 namespace Dravarix.Dralavik.Constructor.SingleParts;
 
 /// <summary>

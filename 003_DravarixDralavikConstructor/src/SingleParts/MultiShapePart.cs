@@ -3,7 +3,6 @@
  * and chooses one from the first parameter's value.
  */
 using Dravarix.Habitus.Model.Catalogs;
-using DralavikConfigurator.Utility;
 using System;
 using System.Collections.Generic;
 using System.Linq;

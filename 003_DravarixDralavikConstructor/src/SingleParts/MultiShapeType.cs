@@ -3,7 +3,6 @@
  * in ascending key order and all sharing this type's parameter list.
  */
 using Dravarix.Habitus.Model.Catalogs;
-using DralavikConfigurator.Utility;
 using System.Collections.Generic;
 using System.Linq;
 

@@ -8,9 +8,10 @@
 using Dravarix.Habitus.Model.Catalogs;
 using System.Collections.Generic;
 using System.Linq;
-using Catalog = Dravarix.Dralavik.Catalog.DralavikCatalog;
 
 namespace Dravarix.Dralavik.Constructor.SingleParts;
+
+using Catalog = Dravarix.Dralavik.Catalog.DralavikCatalog;
 
 internal static class OrderNumberExtractor
 {

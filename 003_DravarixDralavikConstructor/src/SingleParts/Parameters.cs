@@ -8,7 +8,6 @@
  */
 using Dravarix.Habitus.Model.Catalogs;
 using Dravarix.Habitus.Model.Evaluation;
-using Dravarix.Habitus.Model.Parameters;
 using System;
 using System.Collections.Generic;
 using System.Linq;

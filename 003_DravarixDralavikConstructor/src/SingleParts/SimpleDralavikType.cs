@@ -3,7 +3,6 @@
  * part's caption. The type's parameter definitions are passed on to its base.
  */
 using Dravarix.Habitus.Model.Catalogs;
-using Dravarix.Habitus.Model.Types;
 using System.Collections.Generic;
 using System.Linq;
 

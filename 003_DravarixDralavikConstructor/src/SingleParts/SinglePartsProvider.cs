@@ -109,7 +109,7 @@ namespace Dravarix.Dralavik.Constructor.SingleParts {
             new SimpleDralavikType("Type 29..[15][6789]", "Typ29_1");
 
         private static IDralavikType Type29_9 { get; } =
-            new SimpleDralavikType("Type 29.9[15]5", "Typ29_9", Parameters.LAsLengthFor29x9);
+            new SimpleDralavikType("Type 29.9[15]5", "Typ29_9", Parameters.LAsEFor29x9);
 
         private static IDralavikType Type29_2 { get; } =
             new SimpleDralavikType("Type 29..2.", "Typ29_2",
