@@ -65,7 +65,11 @@ namespace Stubs.Aveva
         /// <summary>An element type; a user-defined one (":NAME") is based on a hard type.</summary>
         public static DbElementType DefineElementType(string name, DbElementType hardType = null) => DbElementType.Define(name, hardType);
 
-        /// <summary>The members' types may then be created only below these owner types (and the others declared).</summary>
+        /// <summary>
+        /// The members' types may then be created only below these owner types (and the others declared),
+        /// and DbElementType.OwnerTypes() lists them. Declare the rules before the add-in's code first
+        /// sorts elements by type: its type filters take the owner types when they are made.
+        /// </summary>
         public static void AllowMembers(DbElementType owner, params DbElementType[] members)
         {
             foreach (var member in members) member.AddOwnerType(owner);

@@ -62,7 +62,8 @@ namespace Aveva.Core.Database
         {
             var data = element.Data;
             if (attribute == DbAttributeInstance.NAME || attribute == DbAttributeInstance.FLNM) return FullName(data);
-            if (attribute == DbAttributeInstance.ISNAME) return false;
+            if (attribute == DbAttributeInstance.ISNAME)
+                return data.Values.TryGetValue(DbAttributeInstance.NAME, out var name) && ((string)name).Length > 0;
             if (attribute == DbAttributeInstance.NAMTYP) return data.Type.Name + " " + FullName(data);
             if (attribute == DbAttributeInstance.REF) return element;
             if (attribute == DbAttributeInstance.DBFI) return data.Db.FileName;
