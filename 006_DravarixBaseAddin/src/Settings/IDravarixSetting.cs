@@ -11,4 +11,9 @@ namespace Dravarix.Base.Addin.Settings
 
         bool TrySetValue(string valueString);
     }
+
+    public interface IDravarixSetting<T> : IDravarixSetting
+    {
+        T Value { get; }
+    }
 }

@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
 using Dravarix.Base.Geometry;
+using Dravarix.Core.Interop.WindowsForms.AttributeControls;
 
 namespace Dravarix.Base.Addin.UserInterface
 {
