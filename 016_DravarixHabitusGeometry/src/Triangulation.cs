@@ -55,17 +55,22 @@ public static class Triangulation
         var result = new List<TriangleReference>(n - 2);
         while (remaining.Count > 3)
         {
+            // Ears with area go first: clipping a corner that lies on a line with its neighbours would
+            // leave that corner in the middle of an edge of the next triangle.
             var clipped = false;
-            for (int i = 0; i < remaining.Count && !clipped; i++)
+            for (int pass = 0; pass < 2 && !clipped; pass++)
             {
-                var a = remaining[(i + remaining.Count - 1) % remaining.Count];
-                var b = remaining[i];
-                var c = remaining[(i + 1) % remaining.Count];
-                if (IsEar(points, remaining, a, b, c))
+                for (int i = 0; i < remaining.Count && !clipped; i++)
                 {
-                    result.Add(new TriangleReference(a, b, c));
-                    remaining.RemoveAt(i);
-                    clipped = true;
+                    var a = remaining[(i + remaining.Count - 1) % remaining.Count];
+                    var b = remaining[i];
+                    var c = remaining[(i + 1) % remaining.Count];
+                    if (IsEar(points, remaining, a, b, c, flat: pass == 1))
+                    {
+                        result.Add(new TriangleReference(a, b, c));
+                        remaining.RemoveAt(i);
+                        clipped = true;
+                    }
                 }
             }
 
@@ -79,18 +84,18 @@ public static class Triangulation
         return result.ToArray();
     }
 
-    private static bool IsEar(IList<Point2D> points, List<int> remaining, int a, int b, int c)
+    /// <summary>True if the corner b can be cut off; a corner in line with its neighbours only if <paramref name="flat"/>.</summary>
+    private static bool IsEar(IList<Point2D> points, List<int> remaining, int a, int b, int c, bool flat)
     {
         var pa = points[a];
         var pb = points[b];
         var pc = points[c];
-        var turn = Polygons.Cross(pa, pb, pc);
         if (Polygons.IsCollinear(ref pa, ref pb, ref pc))
         {
-            return true;
+            return flat;
         }
 
-        if (turn < 0)
+        if (Polygons.Cross(pa, pb, pc) < 0)
         {
             return false;
         }

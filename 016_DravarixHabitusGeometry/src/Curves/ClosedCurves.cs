@@ -9,7 +9,7 @@ public static class ClosedCurves
 {
     private const double EpsilonSquared = 1e-06;
 
-    public static IEnumerable<CurveSegment> ToCurveSegments(IEnumerable<PositionWithFillet> vertices)
+    public static IEnumerable<CurveSegment> ToCurveSegments(this IEnumerable<PositionWithFillet> vertices)
     {
         var segments = vertices
             .RepeatFirstTwo()
