@@ -121,6 +121,30 @@ public class ProfileForSpineData
     }
 
     /// <summary>
+    /// The outline of an annulus section: its outer arc from <see cref="AnnulusForSpineData.Axis"/> through
+    /// <see cref="AnnulusForSpineData.Angle"/> degrees, then its inner arc back, each arc in steps of at most
+    /// 10 degrees. Each vertex carries its change between the two ends of the extent along the spine.
+    /// </summary>
+    public ProfileForSpineData(AnnulusForSpineData annulus)
+    {
+        this.Axis = annulus.Axis;
+        var steps = Math.Max(1, (int)Math.Ceiling(annulus.Angle / 10));
+        var vertices = new List<PositionWithFilletDelta>();
+        foreach (var relRadius in new[] { 1.0, 0.0 })
+        {
+            for (int i = 0; i <= steps; i++)
+            {
+                var angle = annulus.Angle * (relRadius == 1 ? i : steps - i) / steps;
+                var start = annulus.StartCenter + annulus.CenterToPointAt(angle, relRadius, 0);
+                var end = annulus.StartCenter + annulus.CenterChange + annulus.CenterToPointAt(angle, relRadius, 1);
+                vertices.Add(new PositionWithFilletDelta(start, 0, end - start, 0));
+            }
+        }
+
+        this.Vertices = vertices;
+    }
+
+    /// <summary>
     /// <para>
     /// Gets a textual representation of this instance.
     /// </para>
