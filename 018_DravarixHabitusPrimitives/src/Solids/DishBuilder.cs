@@ -32,7 +32,7 @@ namespace Dravarix.Habitus.Primitives.Solids
             var normals = new Vector2D[numHeightSections + 3];
             for (var i = 0; i <= numHeightSections; i++)
             {
-                var phi = (numHeightSections - i) * dPhi / numHeightSections;
+                var phi = i * dPhi / numHeightSections;
                 var cos = Math.Cos(phi);
                 var sin = Math.Sin(phi);
                 points[i] = new Point2D(R * sin, R * cos);
@@ -62,7 +62,7 @@ namespace Dravarix.Habitus.Primitives.Solids
             var dPhi = Math.PI / 2;
             for (var i = 0; i <= numHeightSections; i++)
             {
-                var phi = (numHeightSections - i) * dPhi / numHeightSections;
+                var phi = i * dPhi / numHeightSections;
                 var theta = phi;
                 points[i] = new Point2D(a * Math.Sin(phi), b * Math.Cos(phi));
                 normals[i] = new Vector2D(Math.Sin(theta), Math.Cos(theta));
