@@ -9,7 +9,7 @@ namespace Dravarix.Base.Addin.Settings
 	{
 		private static readonly string[] InvalidCharacters = new[] { " ", "=" };
 
-		public static string GetFullKey(this IDravarixSettingContainer container, string separator, string? rootName = null)
+		public static string GetFullKey(this IDravarixSettingContainer container, string separator = " ", string? rootName = null)
 		{
 			return GetFullKey(new List<string> { container.Id }, container.OwningContainer, separator, rootName);
 		}

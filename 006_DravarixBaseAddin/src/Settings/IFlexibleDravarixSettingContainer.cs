@@ -2,7 +2,7 @@ namespace Dravarix.Base.Addin.Settings
 {
     public interface IFlexibleDravarixSettingContainer : IDravarixSettingContainer
     {
-        string GetId(string enumerator);
+        string GetId(string enumerator = "");
         IDravarixSettingContainer CreateOrGetChild(string enumerator);
     }
 }
