@@ -1,4 +1,4 @@
- namespace Dravarix.Core.Arrangement.Catalog.Profile
+ namespace Dravarix.Base.Catalog.Profiles
  {
      public enum ProfileFunction
    {
