@@ -7,6 +7,7 @@ using Dravarix.Base.Catalog.Elements;
 using Dravarix.Base.Catalog.Girder;
 using Dravarix.Base.Catalog.Owning;
 using Dravarix.Base.Catalog.Steelwork;
+using Dravarix.Base.Catalog.Steelwork.SmallParts;
 using Dravarix.Base.Utils;
 
 namespace Dravarix.Base.Catalog.ConnectionPoint

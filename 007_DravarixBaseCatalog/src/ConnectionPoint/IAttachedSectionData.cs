@@ -3,7 +3,6 @@ using Dravarix.Base.Catalog.Elements.Helper;
 using Dravarix.Base.Catalog.Profiles;
 using Dravarix.Base.Catalog.Steelwork;
 using Dravarix.Base.Geometry;
-using Dravarix.Base.Geometry.Implementation;
 
 namespace Dravarix.Base.Catalog.ConnectionPoint
 {

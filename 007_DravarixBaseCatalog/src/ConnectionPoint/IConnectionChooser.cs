@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Dravarix.Base.Catalog.BasicBricks;
 using Dravarix.Base.Catalog.Combination;
 using Dravarix.Base.Catalog.Elements;
 using Dravarix.Base.Catalog.Steelwork.SmallParts;

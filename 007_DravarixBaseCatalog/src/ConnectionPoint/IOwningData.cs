@@ -5,7 +5,6 @@ using Dravarix.Base.Catalog.Owning;
 using Dravarix.Base.Catalog.Profiles;
 using Dravarix.Base.Catalog.Steelwork;
 using Dravarix.Base.Geometry;
-using Dravarix.Base.Geometry.Implementation;
 using Dravarix.Base.Utils.Registration;
 
 namespace Dravarix.Base.Catalog.ConnectionPoint

@@ -5,7 +5,6 @@ using Dravarix.Base.Catalog.Profiles;
 using Dravarix.Base.Catalog.Steelwork;
 using Dravarix.Base.Catalog.Steelwork.SmallParts;
 using Dravarix.Base.Geometry;
-using Dravarix.Base.Geometry.Implementation;
 
 namespace Dravarix.Base.Catalog.ConnectionPoint
 {

@@ -1,7 +1,6 @@
 using Dravarix.Base.Catalog.Configuration;
 using Dravarix.Base.Catalog.Profiles;
 using Dravarix.Base.Geometry;
-using Dravarix.Base.Geometry.Implementation;
 
 namespace Dravarix.Base.Catalog.ConnectionPoint
 {

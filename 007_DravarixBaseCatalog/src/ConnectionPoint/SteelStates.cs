@@ -1,5 +1,4 @@
 using System;
-using Dravarix.Base.Addin.Toolbox.Bases.Catalog;
 using Dravarix.Base.Catalog.Configuration;
 using Dravarix.Base.Catalog.Elements.Helper;
 using Dravarix.Base.Catalog.Girder;

@@ -3,7 +3,6 @@ using System.Linq;
 using Dravarix.Base.Catalog.ConnectionPoint;
 using Dravarix.Base.Catalog.Elements;
 using Dravarix.Base.Catalog.Elements.Helper;
-using Dravarix.Base.Catalog.Elements.JointType;
 using Dravarix.Base.Catalog.PipeSupport;
 using Dravarix.Base.Catalog.Synchronizing;
 

@@ -15,13 +15,6 @@ namespace Dravarix.Base.Catalog.Girder
     using System.Linq;
     using Dravarix.Base.Catalog.Infrastructure;
     using Dravarix.Base.Addin.Elements;
-    using Dravarix.Base.Catalog.Profiles.Overheads;
-    using Dravarix.Base.Catalog.Elements.Primaries;
-    using Dravarix.Base.Catalog.Common;
-    using Dravarix.Base.Catalog.Profiles.Helper;
-    using Dravarix.Base.Catalog.Elements.PipeSupports;
-    using Dravarix.Base.Catalog.Profiles.Secondary;
-    using Dravarix.Base.Catalog.Girder.ByContext;
 
     internal static class SectionCalculator
     {

@@ -1,5 +1,4 @@
 using Dravarix.Base.Addin;
-using Dravarix.Base.Addin.Configuration;
 using Dravarix.Base.Addin.Elements;
 using Dravarix.Base.Catalog.Elements;
 using Dravarix.Base.Catalog.Owning;
@@ -7,7 +6,6 @@ using Dravarix.Base.Catalog.Pipework;
 using Dravarix.Base.Catalog.Pipework.Inlay;
 using Dravarix.Base.Catalog.Settings;
 using Dravarix.Base.Catalog.Steelwork;
-using Dravarix.Base.Catalog.Structures;
 using Dravarix.Base.Geometry;
 using System.Collections;
 using System.Collections.Generic;

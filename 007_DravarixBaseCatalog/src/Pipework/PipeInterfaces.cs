@@ -4,9 +4,9 @@ using Dravarix.Base.Utils;
 using System.Collections.Generic;
 using System.Drawing;
 using Dravarix.Base.Addin.UserInterface;
+using Dravarix.Core.Interop.WindowsForms.AttributeControls;
 using Dravarix.Base.Utils.App;
 using System.Linq;
-using Dravarix.Base.Utils.Registration.Bases;
 using System;
 
 namespace Dravarix.Base.Catalog.Pipework

@@ -1,6 +1,5 @@
 using System;
 using Dravarix.Base.Catalog.Elements;
-using Dravarix.Base.Catalog.Infrastructure.Blueprints;
 using Dravarix.Base.Catalog.Pipework.Build;
 using Dravarix.Base.Catalog.Pipework.Fullblock;
 using Dravarix.Base.Geometry;

@@ -5,7 +5,6 @@
  * the special-length option do not alter it.
  */
 using Dravarix.Base.Catalog.Configuration;
-using Dravarix.Base.Catalog.Configuration.Requirables;
 using Dravarix.Base.Catalog.Infrastructure;
 using Dravarix.Base.Catalog.Settings;
 using Dravarix.Base.Utils.Registration.Base;

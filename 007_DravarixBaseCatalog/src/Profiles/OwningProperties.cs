@@ -1,6 +1,5 @@
 using Dravarix.Base.Catalog.Combination;
 using Dravarix.Base.Catalog.Configuration;
-using Dravarix.Base.Utils.Validating;
 
 namespace Dravarix.Base.Catalog.Profiles
 {

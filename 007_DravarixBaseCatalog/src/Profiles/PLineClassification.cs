@@ -5,7 +5,6 @@
  * KeyNotFoundException. The distance lookup is the exception: it logs a warning and returns NaN.
  */
 using Dravarix.Base.Catalog.Configuration;
-using Dravarix.Base.Catalog.Configuration.Requirables;
 using Dravarix.Base.Catalog.Elements.Helper;
 using Dravarix.Base.Utils.App;
 using System.Collections.Generic;

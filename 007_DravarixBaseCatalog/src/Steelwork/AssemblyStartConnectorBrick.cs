@@ -1,7 +1,6 @@
 using Dravarix.Base.Catalog.Data;
 using Dravarix.Base.Catalog.Steelwork.Assembler;
 using Dravarix.Base.Catalog.Combination;
-using Dravarix.Base.Catalog.Styling;
 using Dravarix.Base.Catalog.Builder;
 using Dravarix.Base.Catalog.Identification;
 using Dravarix.Base.Catalog.Infrastructure;

@@ -170,7 +170,7 @@ namespace Dravarix.Base.Catalog.Steelwork
                 "No caption for combination " + first + " and " + second + " available");
         }
 
-        public static string GetAngleCaption(Positioning positioning, SidePositioning side)
+        public static string GetAngleCaption(this Positioning positioning, SidePositioning side)
         {
             if (side == SidePositioning.None) return positioning.GetCaption();
             switch (positioning)

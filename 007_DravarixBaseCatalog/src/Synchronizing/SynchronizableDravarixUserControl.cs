@@ -5,7 +5,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using ToolTip = Dravarix.Base.Addin.WindowsForms.ToolTip;
 
 namespace Dravarix.Base.Catalog.Synchronizing
 {

@@ -4,11 +4,10 @@ using Dravarix.Base.Catalog.Configuration;
 using Dravarix.Base.Catalog.Identification;
 using Dravarix.Base.Utils;
 using Dravarix.Base.Geometry;
-using Dravarix.Base.Catalog.Powergrid;
 using Dravarix.Base.Catalog.ConnectionPoint;
 using Dravarix.Base.Catalog.Steelwork;
-using Dravarix.Base.Catalog.Powergrid.ConnectionPoint;
 using Dravarix.Base.Catalog.PipeSupport;
+using Dravarix.Base.Catalog.Pipework.Inlay;
 using System;
 
 namespace Dravarix.Base.Catalog.Pipework.Build

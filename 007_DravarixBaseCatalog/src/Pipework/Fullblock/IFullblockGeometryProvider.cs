@@ -1,4 +1,3 @@
-using Dravarix.Base.Catalog.Data.Json;
 using Dravarix.Base.Catalog.Configuration;
 using System.Collections.Generic;
 using static Dravarix.Base.Catalog.Configuration.ConfigEntry;

@@ -8,7 +8,6 @@
 using Dravarix.Base.Catalog.Combination;
 using Dravarix.Base.Catalog.Combinatorics;
 using Dravarix.Base.Catalog.Data;
-using Dravarix.Base.Catalog.Geometry;
 using Dravarix.Base.Catalog.Identification;
 
 namespace Dravarix.Base.Catalog.Steelwork.Palettes

@@ -7,7 +7,7 @@ using Dravarix.Base.Utils;
 using Dravarix.Base.Catalog.Combinatorics;
 using Dravarix.Base.Catalog.Configuration;
 using Dravarix.Base.Catalog.Profiles;
-using static Dravarix.Base.Catalog.Steelwork.Regular.PositioningExtensions;
+using static Dravarix.Base.Catalog.Steelwork.PositioningExtensions;
 
 
 namespace Dravarix.Base.Catalog.Steelwork.Regular

@@ -1,6 +1,6 @@
- using Dravarix.Core.Arrangement.Configuration;
+ using Dravarix.Base.Catalog.Configuration;
  
- namespace Dravarix.Core.Arrangement.Catalog.Profile
+ namespace Dravarix.Base.Catalog.Profiles
  {
    public interface IProfileProperty
    {
