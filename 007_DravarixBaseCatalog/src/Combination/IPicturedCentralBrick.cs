@@ -1,0 +1,6 @@
+namespace Dravarix.Base.Catalog.Combination
+{
+    public interface IPicturedCentralBrick : IPicturedBrick
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Dravarix.Base.Catalog.Configuration
+{
+    public interface IDemanderPresentProperty : IPresentProperty, IDemander
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Dravarix.Base.Catalog.Configuration
+{
+    public interface IRequirableProperty : IProperty, IRequirable
+    {
+    }
+}
