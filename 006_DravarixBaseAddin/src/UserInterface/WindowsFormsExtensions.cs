@@ -1,4 +1,5 @@
 using System.ComponentModel;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace Dravarix.Base.Addin.UserInterface
@@ -24,6 +25,20 @@ namespace Dravarix.Base.Addin.UserInterface
             }
 
             return false;
+        }
+
+        /// <summary>
+        ///     Shows the current texts of the items, keeping the selection.
+        /// </summary>
+        public static void RefreshItems(this ComboBox comboBox)
+        {
+            var selected = comboBox.SelectedItem;
+            var items = comboBox.Items.Cast<object>().ToArray();
+            comboBox.BeginUpdate();
+            comboBox.Items.Clear();
+            comboBox.Items.AddRange(items);
+            comboBox.SelectedItem = selected;
+            comboBox.EndUpdate();
         }
     }
 }
