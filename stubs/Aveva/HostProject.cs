@@ -19,12 +19,13 @@ namespace Stubs.Aveva
     public static class HostProject
     {
         /// <summary>
-        /// Starts a new project in a folder, forgetting the previous one: the project, its MDB (in an
-        /// administration database with an MDB world and a team world) and the folder's "pmllib"
-        /// directory, which is made and returned.
+        /// Starts a new project in a folder, forgetting the previous one (its elements become invalid):
+        /// the project, its MDB (in an administration database with an MDB world and a team world) and
+        /// the folder's "pmllib" directory, which is made and returned.
         /// </summary>
         public static string Open(string projectName, string folder, string mdbName = "/MDB")
         {
+            foreach (var old in ElementStore.All.ToArray()) old.Deleted = true;
             var mdb = new MDB();
             mdb.Admin = new Db(0, DbType.ADMIN, Path.Combine(folder, "admin"), DbElementTypeInstance.MDBW);
             mdb.Admin.Worlds.Add(ElementStore.Create(mdb.Admin, DbElementTypeInstance.TEAMWORLD, null, 0));
