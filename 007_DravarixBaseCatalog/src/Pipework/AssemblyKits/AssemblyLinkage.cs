@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Dravarix.Base.Catalog.Combination;
 using Dravarix.Base.Catalog.Configuration;
 using Dravarix.Base.Catalog.Data;
 using Dravarix.Base.Catalog.Data.Pipework;

@@ -1,6 +1,5 @@
 using Dravarix.Base.Catalog.Configuration;
 using System.Collections.Generic;
-using static Dravarix.Base.Catalog.Configuration.ConfigEntry;
 using Dravarix.Base.Utils;
 
 namespace Dravarix.Base.Catalog.Pipework.Fullblock
