@@ -1,3 +1,5 @@
+using System.Numerics;
+
 namespace Dravarix.Base.Geometry.Geometry2D;
 
 /// <summary>
@@ -7,6 +9,10 @@ public interface IR2Position
 {
     double X { get; }
     double Y { get; }
+
+    Vector2 Vector { get; }
+
+    double Distance(IR2Position other);
 
     IR2Position Offset(IR2Direction direction, double distance);
 

@@ -28,6 +28,13 @@ namespace Dravarix.Base.Geometry.Geometry2D {
             get;
         }
 
+        public double Distance(IR2Position position) {
+            var direction = Center.AsDirectionTo(position);
+            return StartDirection.AntiClockwiseAngle(direction) <= Angle
+                ? System.Math.Abs(Center.Distance(position) - Radius)
+                : System.Math.Min(StartPosition.Distance(position), EndPosition.Distance(position));
+        }
+
         public R2CircleSegment(IR2Position center, IR2Direction startDirection, IR2Direction endDirection, double radius) {
             Center = center;
             StartDirection = startDirection;

@@ -1,3 +1,4 @@
+using System;
 using System.Numerics;
 
 namespace Dravarix.Base.Geometry.Geometry2D;
@@ -17,6 +18,10 @@ public class R2Position : IR2Position
     public double X { get; }
 
     public double Y { get; }
+
+    public Vector2 Vector => new Vector2((float)X, (float)Y);
+
+    public double Distance(IR2Position other) => Math.Sqrt((other.X - X) * (other.X - X) + (other.Y - Y) * (other.Y - Y));
 
     public IR2Position Offset(IR2Direction direction, double distance)
         => new R2Position(X + direction.X * distance, Y + direction.Y * distance);
