@@ -4,7 +4,7 @@ namespace Dravarix.Base.Catalog.Combination
 
     public static class BrickTypeExtensions
     {
-        public static BrickType ToQuattro(int index)
+        public static BrickType ToQuattro(this int index)
         {
             switch (index)
             {

@@ -27,7 +27,7 @@ namespace Dravarix.Base.Catalog.ConnectionPoint
 
         public IList<IStatesCollector> ConnectedCollectors { get; } = new List<IStatesCollector>();
 
-        public StateSet States { get; set; } = new StateSet(null);
+        public StateSet States { get; set; } = new StateSet();
 
         public void Apply()
         {

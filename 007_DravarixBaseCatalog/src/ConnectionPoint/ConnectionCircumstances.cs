@@ -8,7 +8,7 @@ namespace Dravarix.Base.Catalog.ConnectionPoint
 {
     public class ConnectionCircumstances 
     {
-        public StateSet States { get; } = new StateSet(null);
+        public StateSet States { get; } = new StateSet();
 
         public ConnectionCircumstances(ISteelPreSelectionData dat)
         {

@@ -4,11 +4,14 @@ using System.Linq;
 using Dravarix.Base.Addin.Elements;
 using Dravarix.Base.Catalog.Combination;
 using Dravarix.Base.Catalog.Elements;
+using Dravarix.Base.Catalog.Elements.Helper;
 using Dravarix.Base.Catalog.Girder;
 using Dravarix.Base.Catalog.Owning;
 using Dravarix.Base.Catalog.Steelwork;
 using Dravarix.Base.Catalog.Steelwork.SmallParts;
 using Dravarix.Base.Utils;
+using Dravarix.Core.Utils;
+using App = Dravarix.Base.Utils.App;
 
 namespace Dravarix.Base.Catalog.ConnectionPoint
 {

@@ -7,6 +7,7 @@ using Dravarix.Base.Catalog.Profiles;
 using Dravarix.Base.Catalog.Steelwork;
 using Dravarix.Base.Geometry;
 using Dravarix.Base.Utils;
+using Dravarix.Base.Utils.Extensions;
 using Dravarix.Base.Utils.App;
 
 namespace Dravarix.Base.Catalog.ConnectionPoint;

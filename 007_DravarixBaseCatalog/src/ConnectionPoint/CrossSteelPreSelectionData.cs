@@ -3,6 +3,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Dravarix.Base.Catalog.Elements;
+using Dravarix.Base.Catalog.Elements.Helper;
+using Dravarix.Base.Geometry;
+using Dravarix.Base.Utils;
+using Dravarix.Base.Utils.Extensions;
 
 using Geom = Dravarix.Base.Geometry;
 using Cat = Dravarix.Base.Catalog;

@@ -12,6 +12,7 @@ using Dravarix.Base.Catalog.Steelwork;
 using Dravarix.Base.Catalog.Steelwork.SmallParts;
 using Dravarix.Base.Geometry;
 using Dravarix.Base.Utils;
+using Dravarix.Base.Utils.Extensions;
 using JetBrains.Annotations;
 
 namespace Dravarix.Base.Catalog.ConnectionPoint
@@ -59,8 +60,8 @@ namespace Dravarix.Base.Catalog.ConnectionPoint
 
 			double angleBetweenAttachedWebPlaneAndOwningWebPlane =
 				AttachedOrientation.Y
-				.OrientedAngle(otherRay: OwningOrientation.Z,
-					towardsRay: AttachedOrientation.Z);
+				.OrientedAngle(OwningOrientation.Z,
+					AttachedOrientation.Z);
 
 			if(OwningType == OwningType.Regular
 				&& Math.Abs(angleBetweenAttachedWebPlaneAndOwningWebPlane) > 45
@@ -91,7 +92,7 @@ namespace Dravarix.Base.Catalog.ConnectionPoint
 				FirstOwningSide = ProfileSide.Nar;
 
 				TouchPositionsOnOwning[OwningFactory.WallPLine] =
-					owning.GetTouchOn(positioning: null);
+					owning.GetTouchOn(null);
 
 				// The alignment of a wall connection does not depend on the owning element
 				//  but only on the angle within the pre-selection workflow.
@@ -115,8 +116,8 @@ namespace Dravarix.Base.Catalog.ConnectionPoint
 					: OwningOrientation.Z;
 
 				double angleBetweenAttachedZAxisAndOwningZAxis =
-					OwningOrientation.Y.OrientedAngle(otherRay: OwningPlaneNormal,
-						towardsRay: effectiveOwningPlaneNormal);
+					OwningOrientation.Y.OrientedAngle(OwningPlaneNormal,
+						effectiveOwningPlaneNormal);
 
 				if(-45 <= angleBetweenAttachedZAxisAndOwningZAxis &&
 					angleBetweenAttachedZAxisAndOwningZAxis <= 45)
@@ -139,8 +140,8 @@ namespace Dravarix.Base.Catalog.ConnectionPoint
 				}
 
 				double angleBetweenAttachedZAxisAndOwningZAxisInSyncWithPositioning =
-					OwningOrientation.Y.OrientedAngle(otherRay: AttachedDirections[Positioning.FirstSide],
-						towardsRay: effectiveOwningPlaneNormal);
+					OwningOrientation.Y.OrientedAngle(AttachedDirections[Positioning.FirstSide],
+						effectiveOwningPlaneNormal);
 
 				if(-45 <= angleBetweenAttachedZAxisAndOwningZAxisInSyncWithPositioning &&
 					angleBetweenAttachedZAxisAndOwningZAxisInSyncWithPositioning <= 45)
@@ -166,13 +167,13 @@ namespace Dravarix.Base.Catalog.ConnectionPoint
 					.GetAll(side: MainOwningSide))
 				{
 					TouchPositionsOnOwning[tosPositionedPLine] =
-						owning.GetTouchOn(positioning: tosPositionedPLine);
+						owning.GetTouchOn(tosPositionedPLine);
 				}
 
 				if(!TouchPositionsOnOwning.ContainsKey(PLineIdentifiers.NA))
 				{
 					TouchPositionsOnOwning[PLineIdentifiers.NA] =
-						owning.GetTouchOn(positioning: PLineIdentifiers.NA);
+						owning.GetTouchOn(PLineIdentifiers.NA);
 				}
 
 				var firstAttachedPoslineInSyncWithPositioning =
@@ -185,14 +186,14 @@ namespace Dravarix.Base.Catalog.ConnectionPoint
 					OwningMajorProfileOrNull.PLines.GetOuter(side: FirstOwningSide.Opposite());
 
 				CenterAligned = Attached.PLines.NA.ToUnboundedLine()
-					.Distance(otherLine: Owning.PLines.NA.ToUnboundedLine()) < 1;
+					.Distance(Owning.PLines.NA.ToUnboundedLine()) < 1;
 				FirstSideAligned = Attached.PLines[firstAttachedPoslineInSyncWithPositioning]
 					.ToUnboundedLine()
-					.Distance(otherLine: Owning.PLines[firstOwningPoslineInSyncWithPositioning]
+					.Distance(Owning.PLines[firstOwningPoslineInSyncWithPositioning]
 					.ToUnboundedLine()) < 1;
 				SecondSideAligned = Attached.PLines[secondAttachedPoslineInSyncWithPositioning]
 					.ToUnboundedLine()
-					.Distance(otherLine: Owning.PLines[secondOwningPoslineInSyncWithPositioning]
+					.Distance(Owning.PLines[secondOwningPoslineInSyncWithPositioning]
 					.ToUnboundedLine()) < 1;
 			}
 		}

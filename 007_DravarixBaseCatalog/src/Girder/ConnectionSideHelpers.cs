@@ -30,7 +30,7 @@ namespace Dravarix.Base.Catalog.Girder
 			return ConnectionSide.Passing;
 		}
 
-		public static ConnectionSide GetFullSide(IAddinSectionElement attached, IAddinElement owning, ConnectionSide baseSide, out string errorMessage)
+		public static ConnectionSide GetFullSide(this IAddinSectionElement attached, IAddinElement owning, ConnectionSide baseSide, out string errorMessage)
 		{
 			if (baseSide.IsPartlyIn(ConnectionSide.Start))
 			{

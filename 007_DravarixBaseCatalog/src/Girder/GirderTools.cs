@@ -5,6 +5,7 @@ using Dravarix.Base.Catalog.Elements;
 using Dravarix.Base.Catalog.Elements.Helper;
 using Dravarix.Base.Catalog.PipeSupport;
 using Dravarix.Base.Catalog.Synchronizing;
+using Dravarix.Base.Utils;
 
 namespace Dravarix.Base.Catalog.Girder
 {

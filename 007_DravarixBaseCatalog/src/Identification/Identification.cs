@@ -78,7 +78,7 @@ namespace Dravarix.Base.Catalog.Identification
             return AddIdentifier(family.DravarixId + idExtension, iidd, family, getPic);
         }
 
-        public static IIdentifier AddIdentifier(IBaseData data, IFamily family, string idExtension = "",
+        public static IIdentifier AddIdentifier(this IBaseData data, IFamily family, string idExtension = "",
             string caption = null, Func<Image> getPic = null,
             int? pieces = null, string positioning = null)
         {

@@ -12,6 +12,11 @@ namespace Dravarix.Base.Catalog.Owning
         Section,
         Wall,
         None,
+        IfcProxy,
+
+        Regular = Section,
+        Beam = Section,
+        ProfilePhysical = Section,
     }
 
     public interface IOwning

@@ -5,9 +5,11 @@ using Dravarix.Base.Catalog.Combination;
 using Dravarix.Base.Catalog.Configuration;
 using Dravarix.Base.Catalog.Identification;
 using Dravarix.Base.Catalog.Owning;
+using Dravarix.Base.Catalog.Pipework;
 using Dravarix.Base.Catalog.Pipework.Build;
 using Dravarix.Base.Utils;
 using Dravarix.Base.Utils.App;
+using Dravarix.Core.Utils;
 
 namespace Dravarix.Base.Catalog.PipeSupport
 {
@@ -37,7 +39,7 @@ namespace Dravarix.Base.Catalog.PipeSupport
         {
             get { return PackageProvider.SelectedPackage; }
             protected set {
-                if (value == null || value.IsSpecial() && LastNormalPackage != null && !CatalogFeatures.RemoveOnInvalidConfig) {
+                if (value == null || PipePackage.IsSpecial(value) && LastNormalPackage != null && !CatalogFeatures.RemoveOnInvalidConfig) {
                     PackageProvider.SelectedPackage = LastNormalPackage;
                     return;
                 }
@@ -88,7 +90,7 @@ namespace Dravarix.Base.Catalog.PipeSupport
             }
 
             // chosen?
-            if (checkedPackage != null && !checkedPackage.IsSpecial()) {
+            if (checkedPackage != null && !PipePackage.IsSpecial(checkedPackage)) {
                 LastNormalPackage = checkedPackage;
                 SelectedPackage = checkedPackage;
             }
@@ -107,7 +109,7 @@ namespace Dravarix.Base.Catalog.PipeSupport
         {
             return package != null
                    && (AvailablePackages.Contains(package) && package.SoftRequirements.All(r => r.IsFulfilledBy(Analyser.States))
-                       || package.IsSpecial());
+                       || PipePackage.IsSpecial(package));
         }
 
         public void ChooseAnAvailablePackage()
@@ -115,10 +117,10 @@ namespace Dravarix.Base.Catalog.PipeSupport
             UpdateAvailablePackages();
 
             IPackage package = null;
-            if (SelectedPackage != null && !SelectedPackage.IsSpecial()) {
+            if (SelectedPackage != null && !PipePackage.IsSpecial(SelectedPackage)) {
                 package = SelectedPackage;
             }
-            else if (LastNormalPackage != null && !LastNormalPackage.IsSpecial()) {
+            else if (LastNormalPackage != null && !PipePackage.IsSpecial(LastNormalPackage)) {
                 package = LastNormalPackage;
             }
 

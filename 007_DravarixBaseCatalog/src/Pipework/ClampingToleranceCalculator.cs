@@ -50,9 +50,8 @@ namespace Dravarix.Base.Catalog.Pipework
         private bool TryGetAdjacentBasedTolerance(IClampingData first, IClampingData second, out double tolerance)
         {
             tolerance = 0;
-            var
-                firstTolerance = GetTolerance(first),
-                secondTolerance = GetTolerance(second);
+            var firstTolerance = GetTolerance(first);
+            var secondTolerance = GetTolerance(second);
             var gap = second.CatalogMinClampWidth - secondTolerance.MinClampWidthTolerance - (first.CatalogMaxClampWidth + firstTolerance.MaxClampWidthTolerance);
             if (Math.Abs(gap) < Precision) return true;
             if (gap < 0 && AdjustmentMode.IsPartlyIn(AdjustmentMode.Shrink))

@@ -41,7 +41,7 @@ namespace Dravarix.Base.Catalog.Pipework
         public string Caption { get; }
         public List<PipeEndBrick> PipeEndBricks { get; }
         public StateSet EmptyOwningStates { get; }
-        public Func<Bitmap> GetPic { get; }
+        public Func<Bitmap> GetPic { get; set; }
 
         public ISelectableAttribute<PipeBaseType> AsSelectableAttribute() => new SelectableAttribute<PipeBaseType>(Caption, this);
         public void AddPipeEndBricks(params PipeEndBrick[] bricks)

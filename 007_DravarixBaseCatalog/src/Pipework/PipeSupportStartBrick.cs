@@ -14,7 +14,7 @@ namespace Dravarix.Base.Catalog.Pipework
 		{
 			Data = data;
 			IdentifierOrNull = data.AddIdentifier(family);
-			data.Blueprint.Register(this);
+			IdentificationRegistry.Register(data.Blueprint, this);
 			ConfigEntry = configEntry;
 			var requirement = otherSupportTypeThanPipeSupport ?? PipeSupportProperties.PipeSupport;
 			InformationStates.Add(requirement);

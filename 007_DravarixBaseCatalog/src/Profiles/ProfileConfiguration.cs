@@ -17,50 +17,50 @@ namespace Dravarix.Base.Catalog.Profiles
 
             this.States[ProfileSide.Tos][ProfileSide.Nar] = new Dictionary<ProfileFunction, StateSet>
                                                       {
-                                                          {ProfileFunction.Attached, new StateSet(null)},
-                                                          {ProfileFunction.Owning, new StateSet(null)}
+                                                          {ProfileFunction.Attached, new StateSet()},
+                                                          {ProfileFunction.Owning, new StateSet()}
                                                       };
 
             this.States[ProfileSide.Tos][ProfileSide.Nal] = new Dictionary<ProfileFunction, StateSet>
                                                   {
-                                                      {ProfileFunction.Attached, new StateSet(null)},
-                                                      {ProfileFunction.Owning, new StateSet(null)}
+                                                      {ProfileFunction.Attached, new StateSet()},
+                                                      {ProfileFunction.Owning, new StateSet()}
                                                   };
 
             this.States[ProfileSide.Bos][ProfileSide.Nar] = new Dictionary<ProfileFunction, StateSet>
                                                   {
-                                                      {ProfileFunction.Attached, new StateSet(null)},
-                                                      {ProfileFunction.Owning, new StateSet(null)}
+                                                      {ProfileFunction.Attached, new StateSet()},
+                                                      {ProfileFunction.Owning, new StateSet()}
                                                   };
 
             this.States[ProfileSide.Bos][ProfileSide.Nal] = new Dictionary<ProfileFunction, StateSet>
                                                   {
-                                                      {ProfileFunction.Attached, new StateSet(null)},
-                                                      {ProfileFunction.Owning, new StateSet(null)}
+                                                      {ProfileFunction.Attached, new StateSet()},
+                                                      {ProfileFunction.Owning, new StateSet()}
                                                   };
 
             this.States[ProfileSide.Nar][ProfileSide.Tos] = new Dictionary<ProfileFunction, StateSet>
                                                   {
-                                                      {ProfileFunction.Attached, new StateSet(null)},
-                                                      {ProfileFunction.Owning, new StateSet(null)}
+                                                      {ProfileFunction.Attached, new StateSet()},
+                                                      {ProfileFunction.Owning, new StateSet()}
                                                   };
 
             this.States[ProfileSide.Nar][ProfileSide.Bos] = new Dictionary<ProfileFunction, StateSet>
                                                   {
-                                                      {ProfileFunction.Attached, new StateSet(null)},
-                                                      {ProfileFunction.Owning, new StateSet(null)}
+                                                      {ProfileFunction.Attached, new StateSet()},
+                                                      {ProfileFunction.Owning, new StateSet()}
                                                   };
 
             this.States[ProfileSide.Nal][ProfileSide.Tos] = new Dictionary<ProfileFunction, StateSet>
                                                   {
-                                                      {ProfileFunction.Attached, new StateSet(null)},
-                                                      {ProfileFunction.Owning, new StateSet(null)}
+                                                      {ProfileFunction.Attached, new StateSet()},
+                                                      {ProfileFunction.Owning, new StateSet()}
                                                   };
 
             this.States[ProfileSide.Nal][ProfileSide.Bos] = new Dictionary<ProfileFunction, StateSet>
                                                   {
-                                                      {ProfileFunction.Attached, new StateSet(null)},
-                                                      {ProfileFunction.Owning, new StateSet(null)}
+                                                      {ProfileFunction.Attached, new StateSet()},
+                                                      {ProfileFunction.Owning, new StateSet()}
                                                   };
         }
 

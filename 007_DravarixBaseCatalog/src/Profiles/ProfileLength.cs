@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using Dravarix.Base.Catalog.Configuration;
 using Dravarix.Base.Utils;
+using Dravarix.Base.Addin.Infrastructure;
 
 namespace Dravarix.Base.Catalog.Profiles
 {

@@ -12,7 +12,7 @@ namespace Dravarix.Base.Catalog.Profiles
     public static class ProfileProvider
     {
         public static bool ContainsProfileOf(IAddinSectionElement section) => AddinProfileProvider.ContainsProfileOf(section?.Blueprint?.CatalogId);
-        public static AddinProfile GetAddinProfileOrNull(IAddinSectionElement section) => AddinProfileProvider.GetProfileOrNull(section?.Blueprint?.CatalogId);
+        public static AddinProfile GetAddinProfileOrNull(this IAddinSectionElement section) => AddinProfileProvider.GetProfileOrNull(section?.Blueprint?.CatalogId);
         public static IProfileData GetAddinProfileDataOrNull(IAddinSectionElement section) => AddinProfileProvider.GetProfileDataOrNull(section?.Blueprint?.CatalogId);
         private static INormProfile GetNormProfileOrNull(IAddinSectionElement section)
         {

@@ -6,6 +6,7 @@ using Dravarix.Base.Catalog.Elements.Helper;
 using Dravarix.Base.Catalog.Profiles;
 using Dravarix.Base.Geometry;
 using Dravarix.Base.Utils;
+using Dravarix.Core.Utils;
 using System;
 using System.Linq;
 

@@ -203,7 +203,7 @@ namespace Dravarix.Base.Catalog.Steelwork
             }
         }
 
-        public static string GetSideCaption(Positioning side)
+        public static string GetSideCaption(this Positioning side)
         {
             switch (side)
             {

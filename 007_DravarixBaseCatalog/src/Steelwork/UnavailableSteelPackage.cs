@@ -9,7 +9,7 @@ namespace Dravarix.Base.Catalog.Steelwork
         public static IPackage Instance { get; } = new UnavailableSteelPackage();
 
         private UnavailableSteelPackage()
-            : base(null)
+            : base()
         {
             Caption = "UnavailableSteelBrickRowInfo";
             Id = new RowIdentifier(

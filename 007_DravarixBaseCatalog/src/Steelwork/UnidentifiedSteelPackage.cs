@@ -9,7 +9,7 @@ namespace Dravarix.Base.Catalog.Steelwork
         public static IPackage Instance { get; } = new UnidentifiedSteelPackage();
 
         private UnidentifiedSteelPackage()
-            : base(null)
+            : base()
         {
             Caption = "UnidentifiedSteelBrickRowInfo";
             Id = new RowIdentifier(

@@ -14,5 +14,18 @@ namespace Dravarix.Base.Utils.Extensions
                 dictionary[key] = value;
             }
         }
+
+        /// <summary>
+        /// the dictionary from each value to its key; of keys with the same value the last one stays
+        /// </summary>
+        public static IDictionary<TValue, TKey> MirrorDictionary<TKey, TValue>(this IDictionary<TKey, TValue> dictionary)
+        {
+            var mirrored = new Dictionary<TValue, TKey>();
+            foreach (var pair in dictionary)
+            {
+                mirrored[pair.Value] = pair.Key;
+            }
+            return mirrored;
+        }
     }
 }

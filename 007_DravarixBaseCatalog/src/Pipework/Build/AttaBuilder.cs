@@ -1,6 +1,7 @@
 using Dravarix.Base.Catalog.Combination;
 using Dravarix.Base.Catalog.Elements;
 using Dravarix.Base.Catalog.Infrastructure;
+using Dravarix.Base.Catalog.Owning;
 using Dravarix.Base.Geometry;
 
 namespace Dravarix.Base.Catalog.Pipework.Build

@@ -68,7 +68,7 @@ namespace Dravarix.Base.Catalog.Pipework.Build
             
             if (routingTypes.Any(r => r != PipeSupportProperties.CableWaySupport))
             {
-                data.Blueprint.Register<RestingAttaBrick>(this);
+                IdentificationRegistry.Register<RestingAttaBrick>(data.Blueprint, this);
             }
         }
     

@@ -3,6 +3,8 @@ using System.Linq;
 using Dravarix.Base.Catalog.Combination;
 using Dravarix.Base.Catalog.Identification;
 using Dravarix.Base.Utils;
+using Dravarix.Core.Utils;
+using App = Dravarix.Base.Utils.App;
 
 namespace Dravarix.Base.Catalog.Pipework.Build
 {

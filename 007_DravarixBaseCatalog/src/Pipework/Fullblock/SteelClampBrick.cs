@@ -12,7 +12,7 @@ namespace Dravarix.Base.Catalog.Pipework.Fullblock
         {
             BrickType = brickType;
             IdentifierOrNull = Identification.Identification.AddIdentifier(Data, family, brickType.ToIdExtension());
-            data.Blueprint.Register<SteelClampBrick>(this);
+            IdentificationRegistry.Register<SteelClampBrick>(data.Blueprint, this);
         }
 
         public BrickType BrickType { get; }

@@ -1,5 +1,8 @@
+using System;
+using System.Drawing;
 using Dravarix.Base.Catalog.Builder;
 using Dravarix.Base.Catalog.Combination;
+using Dravarix.Base.Catalog.Combinatorics;
 using Dravarix.Base.Catalog.Configuration;
 using Dravarix.Base.Catalog.ConnectionPoint;
 using Dravarix.Base.Catalog.Identification;
@@ -12,6 +15,19 @@ namespace Dravarix.Base.Catalog.Steelwork.Passing
 {
     public class CrossAngleBrick : BuildableSteelBrick, IOrientablePassingSteelBrick
     {
+        public CrossAngleBrick(IBaseData data, IFamily family, BrickType brickType, bool isNormalOriented, string idExtension, string caption, Func<Bitmap> getPic)
+            : base(data, data.AddIdentifier(family, idExtension, caption, getPic), brickType, Positioning.Bottom)
+        {
+            IsNormalOriented = isNormalOriented;
+            IdentificationRegistry.Register<CrossAngleBrick>(data.Blueprint, this);
+            Build = context =>
+            {
+                var result = SteelworkDataProvider.Instance.GetData(context, this);
+                result.NormalOrientation = IsNormalOriented;
+                return result;
+            };
+        }
+
         public bool IsNormalOriented { get; }
     }
 

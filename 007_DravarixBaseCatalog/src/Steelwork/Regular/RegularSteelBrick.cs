@@ -16,7 +16,7 @@ namespace Dravarix.Base.Catalog.Steelwork.Regular
         {
         }
         public RegularSteelBrick(IBaseData data, IFamily family, BrickType brickType, Positioning positioning, string idExtension = "", string caption = null, Func<Image> getPic = null) 
-            : base(data, family, brickType, positioning, idExtension: idExtension, caption: caption)
+            : base(data, family, brickType, positioning, idExtension: idExtension, description: caption)
         {
             Demand(SteelConnectionProperties.Regular);
         }

@@ -46,6 +46,8 @@ namespace Dravarix.Base.Catalog.Steelwork.SmallParts
 
             return null;
         }
+        public static IBlueprint GetSmallPartOrNull(this IBlueprint blueprint) => GetDataOrNull(blueprint)?.Blueprint;
+
         public static SmallPartSetting GetSettingOrNull(string dravarixId)
         {
             foreach (var category in SmallPartsRegistry.Categories)
