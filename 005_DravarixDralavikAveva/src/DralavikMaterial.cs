@@ -11,6 +11,7 @@ using System.Text.RegularExpressions;
 using Dravarix.Base.Addin.Elements;
 using System.Windows.Forms;
 using System.Linq;
+using ElementProvider = Dravarix.Base.Addin.Elements.ElementProvider;
 
 namespace Dravarix.Dralavik.Aveva
 {

@@ -6,7 +6,6 @@ using Dravarix.Core.Elements.Catalogue;
 using Dravarix.Base.Addin;
 using Dravarix.Base.Addin.Elements;
 using Dravarix.Core.Arrangement.Catalog;
-using Dravarix.Core.Arrangement.Layouts;
 using Dravarix.Core.Arrangement.Naming;
 using Dravarix.Core.Attributes.Udas.Implementations;
 using Dravarix.Core.Elements.Helper;
@@ -14,8 +13,9 @@ using Dravarix.Core.Hierarchy;
 using Dravarix.Core.Naming;
 using Dravarix.Core.App;
 using Dravarix.Core.Interop;
-using Dravarix.Core.Attributes.Properties;
 using Naming = Dravarix.Base.Addin.Naming.Namer;
+using ConstructionUdas = Dravarix.Core.Attributes.Udas.Implementations.ConstructionUdas;
+using ElementProvider = Dravarix.Base.Addin.Elements.ElementProvider;
 
 namespace Dravarix.Dralavik.Aveva
 {
@@ -88,7 +88,7 @@ namespace Dravarix.Dralavik.Aveva
             var allWorlds = new[] { palContinental, palUk, palMjrc, palAme };
 
             DravarixLog.Debug("Loading Material Information");
-            Dravarix.Base.Utils.App.Startup.LoadStaticConstructors(new[] { typeof(MaterialData) });
+            Dravarix.Base.Utils.App.Startup.LoadStaticConstructors(new[] { typeof(Dravarix.Dralavik.Addin.MaterialData) });
             
             DravarixLog.Debug("Start assigning materials");
             foreach (var world in allWorlds)

@@ -6,7 +6,7 @@ using Dravarix.Core.Elements.Catalogue;
 
 namespace Dravarix.Dralavik.Addin
 {
-	static partial class MaterialData
+	public static partial class MaterialData
 	{
         public static IDictionary<string, int> EurData { get; } = new Dictionary<string, int>
         {

@@ -1,0 +1,52 @@
+// Example: does the host's part and no more. It opens a project in the host stand-in in the folder
+// given first, creates the add-in as PML does, calls Startup with the project's pmllib directory, then
+// the PML-callable method named next, and prints what came back:
+//   HostStart <project folder> SetCatalogCode <code> | Test | PmlToolLoader.Show <tool id>
+using System;
+using Dravarix.Core.PmlNet;
+using Dravarix.Dralavik.Aveva;
+using Stubs.Aveva;
+
+internal static class Program
+{
+    private static int Main(string[] args)
+    {
+        if (args.Length < 2)
+        {
+            Console.WriteLine("Usage: HostStart <project folder> SetCatalogCode <code> | Test | PmlToolLoader.Show <tool id>");
+            return 2;
+        }
+
+        var pmllib = HostProject.Open("LIS", args[0]);
+        Console.WriteLine($"Project LIS opened, pmllib {pmllib}");
+
+        var addin = new LisAddin();
+        addin.Startup(pmllib);
+        Console.WriteLine("Startup returned");
+
+        var argument = args.Length > 2 ? args[2] : "";
+        switch (args[1])
+        {
+            case "SetCatalogCode":
+                addin.SetCatalogCode(argument);
+                break;
+            case "Test":
+                addin.Test();
+                break;
+            case "PmlToolLoader.Show":
+                new PmlToolLoader().Show(argument);
+                break;
+            default:
+                Console.WriteLine($"Unknown call {args[1]}");
+                return 2;
+        }
+
+        Console.WriteLine($"{args[1]} {argument} returned");
+        foreach (var command in HostProject.Commands)
+        {
+            Console.WriteLine($"PML: {command}");
+        }
+
+        return 0;
+    }
+}
