@@ -10,6 +10,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Text;
+using DatabaseCheck = Dravarix.Core.Setup.DatabaseCheck;
+using StartupWarnings = Dravarix.Core.App.StartupWarnings;
 
 namespace Dravarix.Core.PmlNet
 {
