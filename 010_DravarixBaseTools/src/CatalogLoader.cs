@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Dravarix.Base.Tools.WindowsForms.ProgressControls;
 using Dravarix.Base.Utils.App;
+using Dravarix.Core.Interop.WindowsForms.ProgressControls;
 
 namespace Dravarix.Base.Tools
 {

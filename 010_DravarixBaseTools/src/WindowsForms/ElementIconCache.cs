@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
-using Dravarix.Base.Addin.AddinConfiguration;
+using Dravarix.Base.Addin;
 using Dravarix.Base.Tools.Properties;
 using Dravarix.Base.Utils.App;
 using Point = System.Drawing.Point;

@@ -7,4 +7,12 @@ namespace Dravarix.Base.Tools.WindowsForms.ProgressControls
         string Title { get; }
         ICollection<IStep> Steps { get; }
     }
+
+    /// <summary>
+    ///     An operation whose steps leave a result behind, read once they have run.
+    /// </summary>
+    public interface IOperation<out TResult> : IOperation
+    {
+        TResult Result { get; }
+    }
 }

@@ -9,6 +9,8 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
+using Dravarix.Base.Addin;
+using Dravarix.Base.Tools.WindowsForms.ProgressControls;
 
 namespace Dravarix.Core.Interop.WindowsForms.ProgressControls
 {
@@ -27,7 +29,7 @@ namespace Dravarix.Core.Interop.WindowsForms.ProgressControls
         {
             var form = new ProgressForm(operation.Steps);
             form.Text = operation.Title;
-            form.Show(MainForm.Instance);
+            form.Show(AddinConfiguration.GetMainWindow());
             form.Execute();
             form.Close();
         }

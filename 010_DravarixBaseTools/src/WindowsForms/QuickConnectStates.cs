@@ -1,0 +1,10 @@
+namespace Dravarix.Base.Tools.WindowsForms
+{
+    /// <summary>
+    ///     A configuration of the OneClick (quick connect) states the template ribbon offers, see
+    ///     <see cref="Templates.TemplatesFeatures.AvailableQuickConnectConfigurations"/>.
+    /// </summary>
+    public class QuickConnectStates
+    {
+    }
+}
