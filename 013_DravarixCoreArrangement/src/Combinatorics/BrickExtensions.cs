@@ -171,7 +171,7 @@ namespace Dravarix.Core.Arrangement.Combinatorics
         /// Finds the matching start connector for the explicit positioning. If none matches,
         /// nothing is added.
         /// </summary>
-        public static void AddPredecessors(this IPositionedBrick brick, AbstractConnectorPalette<StartConnectorBrick> palette, Positioning explicitPositioning, params AddinProfile[] attachedProfiles)
+        public static void AddPredecessors(this IPositionedSteelBrick brick, AbstractConnectorPalette<StartConnectorBrick> palette, Positioning explicitPositioning, params AddinProfile[] attachedProfiles)
         {
             IBrick predecessor = palette.GetMatchingBrick(brick, explicitPositioning);
 
@@ -197,7 +197,7 @@ namespace Dravarix.Core.Arrangement.Combinatorics
         /// <summary>
         /// Uses the brick's own positioning when no explicit positioning is given.
         /// </summary>
-        public static void AddPredecessors(this IPositionedBrick brick, AbstractConnectorPalette<StartConnectorBrick> palette, params AddinProfile[] attachedProfiles)
+        public static void AddPredecessors(this IPositionedSteelBrick brick, AbstractConnectorPalette<StartConnectorBrick> palette, params AddinProfile[] attachedProfiles)
         {
             brick.AddPredecessors(palette, brick.Positioning, attachedProfiles);
         }
@@ -267,7 +267,7 @@ namespace Dravarix.Core.Arrangement.Combinatorics
         /// If the palette has no matching brick for the positioning, no successor is added and
         /// nothing fails.
         /// </summary>
-        public static void AddSuccessors(this IPositionedBrick brick, IMatchablePalette palette, Positioning positioning)
+        public static void AddSuccessors(this IPositionedSteelBrick brick, IMatchablePalette palette, Positioning positioning)
         {
             IBrick successor = palette.GetMatchingBrick(brick, positioning);
 
@@ -277,7 +277,7 @@ namespace Dravarix.Core.Arrangement.Combinatorics
             }
         }
 
-        public static void AddSuccessors(this IPositionedBrick brick, IMatchablePalette palette)
+        public static void AddSuccessors(this IPositionedSteelBrick brick, IMatchablePalette palette)
         {
             brick.AddSuccessors(palette, brick.Positioning);
         }
@@ -291,7 +291,7 @@ namespace Dravarix.Core.Arrangement.Combinatorics
             brick.AddSuccessor(new DemandSuccessorBrick(successor, requirables));
         }
 
-        public static void AddSuccessorsForTopBottomWith(this IPositionedBrick brick, IMatchablePalette palette, params IRequirable[] requirables)
+        public static void AddSuccessorsForTopBottomWith(this IPositionedSteelBrick brick, IMatchablePalette palette, params IRequirable[] requirables)
         {
             // Applies only when the positioning touches a top or bottom position at the begin or
             // end. Otherwise nothing is added.
@@ -301,7 +301,7 @@ namespace Dravarix.Core.Arrangement.Combinatorics
             }
         }
 
-        public static void AddSuccessorsWith(this IPositionedBrick brick, IMatchablePalette palette, params IRequirable[] requirables)
+        public static void AddSuccessorsWith(this IPositionedSteelBrick brick, IMatchablePalette palette, params IRequirable[] requirables)
         {
             // Matches on the brick's own positioning. If no brick matches, nothing is added.
             IBrick successor = palette.GetMatchingBrick(brick, brick.Positioning);

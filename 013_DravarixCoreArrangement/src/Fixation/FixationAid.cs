@@ -5,6 +5,7 @@ using Dravarix.Core.Elements;
 using Dravarix.Core.Elements.Helper;
 using Dravarix.Core.Elements.Design;
 using Dravarix.Core.Interop.GraphicalAid;
+using Dravarix.Core.Arrangement.FixationAid;
 using Dravarix.Base.Geometry;
 using Dravarix.Base.Utils;
 
@@ -57,9 +58,9 @@ namespace Dravarix.Core.Arrangement.Fixation
     }
 
 
-    public FixationMode Mode
+    public FixationAidMode Mode
     {
-      get => (FixationMode)Fixation.DesignParameter.GetByIndex(0);
+      get => (FixationAidMode)Fixation.DesignParameter.GetByIndex(0);
       set => Fixation.DesignParameter.ExtendWith(0, (double)value);
     }
 
@@ -84,7 +85,7 @@ namespace Dravarix.Core.Arrangement.Fixation
 
 
     public string DisplayString =>
-      $"{(Building?.IsUsable() == true ? "Shown" : "Hidden")} {(Mode == FixationMode.Wall ? "Wall" : Profile?.EvaluateRText() ?? "Section")} at {this.Fixation}";
+      $"{(Building?.IsUsable() == true ? "Shown" : "Hidden")} {(Mode == FixationAidMode.Wall ? "Wall" : Profile?.EvaluateRText() ?? "Section")} at {this.Fixation}";
 
 
 
@@ -114,7 +115,7 @@ namespace Dravarix.Core.Arrangement.Fixation
     }
 
 
-    public bool IsCreatable() => Mode != FixationMode.Section || Profile != null;
+    public bool IsCreatable() => Mode != FixationAidMode.Section || Profile != null;
 
 
     public void Visualize(StyledGraphicalAids aid)
@@ -131,7 +132,7 @@ namespace Dravarix.Core.Arrangement.Fixation
     {
       if (!IsCreatable()) return null;
 
-      IElement elm = Mode != FixationMode.Section
+      IElement elm = Mode != FixationAidMode.Section
                        ? CreateWall() as IElement
                        : CreateSection() as IElement;
       

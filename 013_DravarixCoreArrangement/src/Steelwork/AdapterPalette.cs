@@ -25,13 +25,13 @@ namespace Dravarix.Core.Arrangement.Steelwork
 		private IBaseData Data { get; }
 		private string Caption { get; }
 
-		public IPositionedBrick LonelyCenterTop { get; }
-		public IPositionedBrick LonelyCenterBottom { get; }
-		public IPositionedBrick LonelyTop { get; }
-		public IPositionedBrick LonelyBottom { get; }
+		public IPositionedSteelBrick LonelyCenterTop { get; }
+		public IPositionedSteelBrick LonelyCenterBottom { get; }
+		public IPositionedSteelBrick LonelyTop { get; }
+		public IPositionedSteelBrick LonelyBottom { get; }
 
-		public IList<IPositionedBrick> Lonelys { get; }
-		public IEnumerable<IPositionedBrick> All { get { return this.Lonelys; } }
+		public IList<IPositionedSteelBrick> Lonelys { get; }
+		public IEnumerable<IPositionedSteelBrick> All { get { return this.Lonelys; } }
 
 		public AdapterPalette(IBaseData data, IFamily family)
 		{
@@ -43,14 +43,14 @@ namespace Dravarix.Core.Arrangement.Steelwork
 			this.LonelyCenterBottom = new FlexibleAdapterSteelBrick(data, family, Positioning.CenterBottom);
 			// The lookup in GetMatchingBrick picks the first brick by positioning, so each
 			// positioning must appear only once in this list.
-			this.Lonelys = new List<IPositionedBrick> { LonelyTop, LonelyBottom, LonelyCenterTop, LonelyCenterBottom };
+			this.Lonelys = new List<IPositionedSteelBrick> { LonelyTop, LonelyBottom, LonelyCenterTop, LonelyCenterBottom };
 		}
 
 		/// <summary>
 		/// Only lonely bricks get a match. Every other brick type, and any positioning outside the
 		/// four above, logs an error and returns null, so callers must handle null.
 		/// </summary>
-		public IBrick GetMatchingBrick(IPositionedBrick brick, Positioning positioning)
+		public IBrick GetMatchingBrick(IPositionedSteelBrick brick, Positioning positioning)
 		{
 			IBrick returnBrick = null;
 

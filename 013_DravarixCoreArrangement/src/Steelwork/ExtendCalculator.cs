@@ -44,7 +44,7 @@ namespace Dravarix.Core.Arrangement.Steelwork
 			// distance.
 			var currentExtLength = distToCenter;
 
-			foreach (var brick in package.Bricks.OfType<IPositionedBrick>())
+			foreach (var brick in package.Bricks.OfType<IPositionedSteelBrick>())
 			{
 				var extend = 0.0;
 				// Bricks on the main side or the opposite side start from their outer edge. Side

@@ -150,6 +150,6 @@ namespace Dravarix.Core.Arrangement.Steelwork.Palettes
             return brick;
         }
 
-        public abstract IBrick GetMatchingBrick(IPositionedBrick brick, Positioning positioning);
+        public abstract IBrick GetMatchingBrick(IPositionedSteelBrick brick, Positioning positioning);
     }
 }

@@ -20,7 +20,7 @@ namespace Dravarix.Core.Arrangement.Steelwork.Palettes
             : base(data, family, paletteType)
         {
             // This covers All, not just EndBricks, so start-side bricks also get a slot demand.
-            foreach (IPositionedBrick brick in All)
+            foreach (IPositionedSteelBrick brick in All)
             {
                 // IsPartlyIn is tried in this order. The first matching group decides which slot
                 // is demanded.

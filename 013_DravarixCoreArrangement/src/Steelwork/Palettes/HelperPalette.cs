@@ -14,17 +14,17 @@ namespace Dravarix.Core.Arrangement.Steelwork.Palettes
     {
         private string Caption { get; }
 
-        public IPositionedBrick LonelyCenterTop { get; }
-        public IPositionedBrick LonelyCenterBottom { get; }
-        public IPositionedBrick LonelyCenterFirstSide { get; }
-        public IPositionedBrick LonelyCenterSecondSide { get; }
-        public IPositionedBrick LonelyTop { get; }
-        public IPositionedBrick LonelyBottom { get; }
-        public IPositionedBrick LonelyFirstSide { get; }
-        public IPositionedBrick LonelySecondSide { get; }
+        public IPositionedSteelBrick LonelyCenterTop { get; }
+        public IPositionedSteelBrick LonelyCenterBottom { get; }
+        public IPositionedSteelBrick LonelyCenterFirstSide { get; }
+        public IPositionedSteelBrick LonelyCenterSecondSide { get; }
+        public IPositionedSteelBrick LonelyTop { get; }
+        public IPositionedSteelBrick LonelyBottom { get; }
+        public IPositionedSteelBrick LonelyFirstSide { get; }
+        public IPositionedSteelBrick LonelySecondSide { get; }
 
-        public IList<IPositionedBrick> Lonelys { get; }
-        public IEnumerable<IPositionedBrick> All { get { return Lonelys; } }
+        public IList<IPositionedSteelBrick> Lonelys { get; }
+        public IEnumerable<IPositionedSteelBrick> All { get { return Lonelys; } }
         
         public HelperPalette(string caption)
         {
@@ -50,7 +50,7 @@ namespace Dravarix.Core.Arrangement.Steelwork.Palettes
 
             // The list order fixes the order of All. Each position occurs exactly once, so a
             // positioning lookup has at most one hit.
-            Lonelys = new List<IPositionedBrick>
+            Lonelys = new List<IPositionedSteelBrick>
             {
                 LonelyTop, LonelyBottom, LonelyFirstSide, LonelySecondSide,
                 LonelyCenterTop, LonelyCenterBottom,
@@ -62,7 +62,7 @@ namespace Dravarix.Core.Arrangement.Steelwork.Palettes
         /// Only lonely requests are answered, and only by exact positioning equality. Every other
         /// brick type gets null and an error log.
         /// </summary>
-        public IBrick GetMatchingBrick(IPositionedBrick brick, Positioning positioning)
+        public IBrick GetMatchingBrick(IPositionedSteelBrick brick, Positioning positioning)
         {
             IBrick result = null;
 

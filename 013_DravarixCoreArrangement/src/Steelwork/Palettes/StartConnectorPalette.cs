@@ -30,7 +30,7 @@ namespace Dravarix.Core.Arrangement.Steelwork.Palettes
                                            brickType, mainPositioning, subPositioning);
         }
 
-        public override IBrick GetMatchingBrick(IPositionedBrick brick, Positioning positioning)
+        public override IBrick GetMatchingBrick(IPositionedSteelBrick brick, Positioning positioning)
         {
             IBrick result = null;
 

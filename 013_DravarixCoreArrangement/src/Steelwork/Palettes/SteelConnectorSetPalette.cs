@@ -64,7 +64,7 @@ namespace Dravarix.Core.Arrangement.Steelwork.Palettes
         /// Lonely requests match by exact positioning. Any other brick type returns null and is
         /// logged.
         /// </summary>
-        public override IBrick GetMatchingBrick(IPositionedBrick brick, Positioning positioning)
+        public override IBrick GetMatchingBrick(IPositionedSteelBrick brick, Positioning positioning)
         {
             IBrick result = null;
 

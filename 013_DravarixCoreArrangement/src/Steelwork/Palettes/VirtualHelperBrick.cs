@@ -7,7 +7,7 @@ namespace Dravarix.Core.Arrangement.Steelwork.Palettes
     /// Placeholder brick that carries just a caption, a brick type and a position. It defaults to
     /// SubPositioning.All.
     /// </summary>
-    public class VirtualHelperBrick : Brick, IPositionedBrick
+    public class VirtualHelperBrick : Brick, IPositionedSteelBrick
     {
         public BrickType BrickType { get; }
         public Positioning Positioning { get; }
