@@ -7,6 +7,8 @@ using Dravarix.Core.Arrangement.ConnectionPoint;
 using Dravarix.Core.Arrangement.Steelwork;
 using Dravarix.Core.Data;
 using Dravarix.Core.Elements.Helper;
+using Dravarix.Base.Catalog.ConnectionPoint;
+using Dravarix.Base.Catalog.Elements.Helper;
 
 namespace Dravarix.Core.Arrangement.Builder {
     public class BaseFittingBuilder {

@@ -6,6 +6,8 @@ using Dravarix.Base.Utils;
 using Dravarix.Core.Arrangement.ConnectionPoint;
 using Dravarix.Core.Arrangement.Steelwork;
 using Dravarix.Core.Elements.Helper;
+using Dravarix.Base.Catalog.ConnectionPoint;
+using Dravarix.Base.Catalog.Elements.Helper;
 using static Dravarix.Base.Catalog.Steelwork.EndConnectorProperties;
 using static System.Math;
 using static Dravarix.Base.Catalog.Steelwork.Positioning;

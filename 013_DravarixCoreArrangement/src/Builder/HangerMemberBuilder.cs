@@ -11,6 +11,8 @@
  using Dravarix.Core.Elements.Design;
  using Dravarix.Core.Elements.Helper;
  using Dravarix.Core.Geometry;
+ using Dravarix.Base.Catalog.Combination;
+ using Dravarix.Base.Catalog.Pipework.Build;
  
  namespace Dravarix.Core.Arrangement.Builder
  {

@@ -8,6 +8,7 @@ using Dravarix.Core.ModelObject;
 using Dravarix.Core.ModelObject.Assembly;
 using Dravarix.Core.Math;
 using Dravarix.Core.Metrics;
+using Dravarix.Base.Catalog.Pipework.Build;
 
 namespace Dravarix.Core.Arrangement.Builder {
     public class PclaBuilder : HangerMemberBuilder {

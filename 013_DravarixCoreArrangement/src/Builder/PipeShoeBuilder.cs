@@ -8,6 +8,8 @@ using System.Linq;
 using Dravarix.Core.Arrangement.Combinatorics;
 using Dravarix.Core.Math;
 using Dravarix.Core.Metrics;
+using Dravarix.Base.Catalog.Combination;
+using Dravarix.Base.Catalog.Pipework.Build;
 
 
 namespace Dravarix.Core.Arrangement.Builder {

@@ -3,6 +3,7 @@ using Dravarix.Base.Catalog.Steelwork;
 using Dravarix.Core.Arrangement.ConnectionPoint;
 using Dravarix.Core.Arrangement.Steelwork;
 using Dravarix.Core.Elements.Helper;
+using Dravarix.Base.Catalog.ConnectionPoint;
 
 namespace Dravarix.Core.Arrangement.Builder {
     public class SteelworkBuilder {

@@ -1,6 +1,7 @@
  using Dravarix.Core.Arrangement.Identification;
  using Dravarix.Core.Elements;
  using Dravarix.Core.Elements.Helper;
+ using Dravarix.Base.Catalog.Identification;
  
  namespace Dravarix.Core.Arrangement.Cache
  {

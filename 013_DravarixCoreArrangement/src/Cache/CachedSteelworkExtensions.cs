@@ -1,4 +1,6 @@
  using Dravarix.Core.Arrangement.Identification;
+ using Dravarix.Base.Catalog.Identification;
+ using Dravarix.Base.Catalog.Identification.Reconstruction.Reconstructor;
  
  namespace Dravarix.Core.Arrangement.Cache
  {

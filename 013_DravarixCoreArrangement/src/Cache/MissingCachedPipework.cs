@@ -1,6 +1,7 @@
  using Dravarix.Core.Arrangement.Configuration;
  using Dravarix.Core.Elements.Helper;
  using Dravarix.Core.PmlNet;
+ using Dravarix.Base.Catalog.Configuration;
  
  namespace Dravarix.Core.Arrangement.Cache
  {

@@ -1,4 +1,5 @@
  using Dravarix.Core.Arrangement.Steelwork;
+ using Dravarix.Base.Catalog.Data;
  
  namespace Dravarix.Core.Arrangement.Cache
  {

@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using Dravarix.Base.Utils;
 using Dravarix.Core.App;
 using Dravarix.Core.Interop.WindowsForms.ProgressControls;
+using Dravarix.Base.Utils.App;
 
 namespace Dravarix.Core.Arrangement.Catalog
 {

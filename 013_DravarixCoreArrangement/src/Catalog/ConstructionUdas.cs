@@ -13,6 +13,7 @@ using System.Linq;
 using Dravarix.Base.Catalog.Elements;
 using Dravarix.Base.Catalog.Infrastructure;
 using Dravarix.Core.Arrangement.Fixation;
+using Dravarix.Base.Addin.Elements;
 
 namespace Dravarix.Core.Arrangement.Catalog
 {

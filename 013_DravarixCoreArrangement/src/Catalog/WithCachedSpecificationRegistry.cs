@@ -1,4 +1,5 @@
 using Dravarix.Base.Utils;
+using Dravarix.Base.Utils.Registration;
 
 namespace Dravarix.Core.Arrangement.Catalog
 {

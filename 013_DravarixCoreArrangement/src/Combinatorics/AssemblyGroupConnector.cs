@@ -3,6 +3,7 @@ using Dravarix.Core.Arrangement.PipeSupport;
 using Dravarix.Core.Arrangement.Steelwork;
 using Dravarix.Core.PmlNet;
 using System.Collections.Generic;
+using Dravarix.Base.Catalog.Combination;
 
 namespace Dravarix.Core.Arrangement.Combinatorics
 {

@@ -2,6 +2,10 @@ using System.Linq;
 using Dravarix.Core.Arrangement.Configuration;
 using Dravarix.Core.Arrangement.Identification;
 using Dravarix.Core.Arrangement.Steelwork;
+using Dravarix.Base.Catalog.Combination;
+using Dravarix.Base.Catalog.Configuration;
+using Dravarix.Base.Catalog.Identification;
+using Dravarix.Base.Catalog.Steelwork;
 
 namespace Dravarix.Core.Arrangement.Combinatorics
 {

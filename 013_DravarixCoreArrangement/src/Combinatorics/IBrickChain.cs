@@ -1,6 +1,9 @@
  using Dravarix.Core.Arrangement.Configuration;
  using Dravarix.Core.Arrangement.Identification;
  using System.Collections.Generic;
+ using Dravarix.Base.Catalog.Combination;
+ using Dravarix.Base.Catalog.Configuration;
+ using Dravarix.Base.Catalog.Identification;
  
  namespace Dravarix.Core.Arrangement.Combinatorics
  {

@@ -1,4 +1,5 @@
  using Dravarix.Core.Elements.Helper;
+ using Dravarix.Base.Catalog.Combination;
  
  namespace Dravarix.Core.Arrangement.Combinatorics
  {

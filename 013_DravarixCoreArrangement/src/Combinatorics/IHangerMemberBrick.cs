@@ -8,6 +8,11 @@ using Dravarix.Core.Arrangement.Identification;
 using Dravarix.Core.Arrangement.PipeSupport;
 using Dravarix.Core.Utils;
 using Dravarix.Core.Elements.Helper;
+using Dravarix.Base.Catalog.Combination;
+using Dravarix.Base.Catalog.Configuration;
+using Dravarix.Base.Catalog.Identification;
+using Dravarix.Base.Catalog.Identification.Reconstruction.Reconstructor;
+using Dravarix.Base.Catalog.Pipework.Build;
 
 namespace Dravarix.Core.Arrangement.Combinatorics
 {

@@ -8,6 +8,7 @@ using Dravarix.Core.Interop.GraphicalAid;
 using Dravarix.Core.Arrangement.FixationAid;
 using Dravarix.Base.Geometry;
 using Dravarix.Base.Utils;
+using Dravarix.Base.Addin.Elements;
 
 namespace Dravarix.Core.Arrangement.Fixation
 {

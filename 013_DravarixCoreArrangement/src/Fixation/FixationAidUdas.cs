@@ -4,6 +4,7 @@ using Dravarix.Core.Attributes.Udas.Definitions;
 using Dravarix.Core.Elements.Declarative;
 using Dravarix.Core.Elements.Design;
 using Dravarix.Core.Elements.Helper;
+using Dravarix.Base.Addin.Elements;
 
 namespace Dravarix.Core.Arrangement.Fixation
 {

@@ -8,6 +8,7 @@ using Dravarix.Base.Catalog.Elements;
 using Dravarix.Base.Catalog.Identification;
 using Dravarix.Base.Catalog.Identification.Reconstruction;
 using Dravarix.Core.Elements.Helper;
+using Dravarix.Base.Catalog.Identification.Reconstruction.Reconstructor;
 
 namespace Dravarix.Core.Arrangement.Identification
 {

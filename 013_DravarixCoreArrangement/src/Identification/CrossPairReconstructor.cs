@@ -5,6 +5,9 @@ using Dravarix.Base.Utils;
 using Dravarix.Core.Arrangement.Steelwork.Cross;
 using Dravarix.Core.Data;
 using Dravarix.Core.Elements.Helper;
+using Dravarix.Base.Catalog.Identification.Reconstruction.Reconstructor;
+using Dravarix.Base.Catalog.Steelwork.Passing;
+using Dravarix.Base.Utils.App;
 
 namespace Dravarix.Core.Arrangement.Identification
 {

@@ -1,5 +1,7 @@
 using Dravarix.Core.Arrangement.Configuration;
 using Dravarix.Core.Arrangement.Identification;
+using Dravarix.Base.Catalog.Configuration;
+using Dravarix.Base.Catalog.Identification;
 
 namespace Dravarix.Core.Arrangement.PipeSupport
 {

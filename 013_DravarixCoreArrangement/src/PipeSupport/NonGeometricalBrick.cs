@@ -8,6 +8,7 @@ using Dravarix.Core.App;
 using Dravarix.Core.Arrangement.Identification;
 using Dravarix.Core.Arrangement.Pipework;
 using Dravarix.Core.Data;
+using Dravarix.Base.Catalog.Pipework.Build;
 
 namespace Dravarix.Core.Arrangement.PipeSupport
 {

@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using Dravarix.Core.Arrangement.Configuration;
 using Dravarix.Core.Arrangement.Identification;
+using Dravarix.Base.Catalog.Configuration;
+using Dravarix.Base.Catalog.Identification;
 
 namespace Dravarix.Core.Arrangement.PipeSupport
 {

@@ -13,6 +13,7 @@ using Dravarix.Core.Elements.Design;
 using Dravarix.Core.Elements.Design.Cabling;
 using Dravarix.Core.Elements.Helper;
 using Dravarix.Core.Hierarchy;
+using Dravarix.Base.Utils.App;
 
 namespace Dravarix.Core.Arrangement.PipeSupport
 {

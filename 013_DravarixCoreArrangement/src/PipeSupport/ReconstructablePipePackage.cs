@@ -2,6 +2,9 @@ using System;
 using Dravarix.Core.Arrangement.Combinatorics;
 using Dravarix.Core.Arrangement.Configuration;
 using System.Collections.Generic;
+using Dravarix.Base.Catalog.Combination;
+using Dravarix.Base.Catalog.Configuration;
+using Dravarix.Base.Catalog.Identification;
 
 namespace Dravarix.Core.Arrangement.PipeSupport
 {

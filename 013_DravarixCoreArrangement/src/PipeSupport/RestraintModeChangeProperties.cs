@@ -1,4 +1,5 @@
 using Dravarix.Core.Arrangement.Configuration;
+using Dravarix.Base.Catalog.Configuration;
 
 namespace Dravarix.Core.Arrangement.PipeSupport
 {

@@ -11,6 +11,7 @@ using Dravarix.Core.Data;
 using Dravarix.Core.Elements.Helper;
 using System;
 using System.Drawing;
+using Dravarix.Base.Catalog.ConnectionPoint;
 
 namespace Dravarix.Core.Arrangement.Steelwork
 {

@@ -1,4 +1,6 @@
 using Dravarix.Core.Arrangement.Combinatorics;
+using Dravarix.Base.Catalog.Combination;
+using Dravarix.Base.Catalog.Steelwork;
 
 namespace Dravarix.Core.Arrangement.Steelwork
 {

@@ -2,6 +2,8 @@ namespace Dravarix.Core.Arrangement.Steelwork
 {
     using Dravarix.Core.Arrangement.Catalog.Profile;
     using Dravarix.Core.Arrangement.Configuration;
+    using Dravarix.Base.Catalog.Configuration;
+    using Dravarix.Base.Catalog.Elements.Helper;
 
     public static class EndConnectorProperties
     {

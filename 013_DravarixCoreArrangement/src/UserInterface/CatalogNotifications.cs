@@ -1,6 +1,7 @@
 using System.Windows.Forms;
 using Dravarix.Base.Utils;
 using Dravarix.Core.Elements.Helper;
+using Dravarix.Base.Utils.App;
 
 namespace Dravarix.Core.Arrangement.UserInterface {
     public static class CatalogNotifications {

@@ -4,6 +4,7 @@ using Dravarix.Core.Arrangement.UserInterface.DetailProviders;
 using Dravarix.Core.Arrangement.UserInterface.PictureProvider;
 using Dravarix.Core.Interop.WindowsForms;
 using System.Windows.Forms;
+using Dravarix.Base.Catalog.UserInterface;
 
 namespace Dravarix.Core.Arrangement.UserInterface
 {

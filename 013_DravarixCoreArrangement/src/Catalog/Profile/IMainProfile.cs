@@ -7,6 +7,8 @@
  using Dravarix.Core.Elements.Catalogue;
  using Dravarix.Core.Elements.Helper;
  using Dravarix.Core.Geometry;
+ using Dravarix.Base.Catalog.Identification;
+ using Dravarix.Base.Catalog.Profiles;
  
  namespace Dravarix.Core.Arrangement.Catalog.Profile
  {

@@ -2,6 +2,7 @@ using Dravarix.Core.Arrangement.Cache;
 using Dravarix.Core.Elements.Helper;
 using System.Collections.Generic;
 using System.Drawing;
+using Dravarix.Base.Catalog.Profiles;
 
 namespace Dravarix.Core.Arrangement.Catalog.Profile
 {

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Dravarix.Core.Arrangement.Steelwork;
+using Dravarix.Base.Catalog.Profiles;
 
 namespace Dravarix.Core.Arrangement.Catalog.Profile
 {

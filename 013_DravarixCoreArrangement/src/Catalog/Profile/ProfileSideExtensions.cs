@@ -1,4 +1,5 @@
 using System;
+using Dravarix.Base.Catalog.Profiles;
 
 namespace Dravarix.Core.Arrangement.Catalog.Profile
 {

@@ -1,5 +1,7 @@
 using Dravarix.Core.Arrangement.Identification;
 using Dravarix.Core.Utils;
+using Dravarix.Base.Catalog.Identification;
+using Dravarix.Base.Catalog.Steelwork.Regular;
 
 namespace Dravarix.Core.Arrangement.Steelwork.Regular
 {
