@@ -4,6 +4,7 @@ using Dravarix.Core.Arrangement.Steelwork;
 using Dravarix.Core.PmlNet;
 using System.Collections.Generic;
 using Dravarix.Base.Catalog.Combination;
+using Dravarix.Base.Catalog.Combinatorics;
 
 namespace Dravarix.Core.Arrangement.Combinatorics
 {
