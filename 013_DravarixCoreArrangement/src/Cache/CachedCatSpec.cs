@@ -1,7 +1,6 @@
  using Dravarix.Core.Arrangement.Identification;
  using Dravarix.Core.Elements;
  using Dravarix.Core.Elements.Helper;
- using Dravarix.Base.Catalog.Identification;
  
  namespace Dravarix.Core.Arrangement.Cache
  {

@@ -1,5 +1,4 @@
  using Dravarix.Core.Arrangement.Identification;
- using Dravarix.Base.Catalog.Identification;
  using Dravarix.Base.Catalog.Identification.Reconstruction.Reconstructor;
  
  namespace Dravarix.Core.Arrangement.Cache

@@ -11,6 +11,7 @@ using Dravarix.Core.Elements.Helper;
 using Dravarix.Base.Catalog.Combination;
 using Dravarix.Base.Catalog.Configuration;
 using Dravarix.Base.Catalog.Identification;
+using IdentificationRegistry = Dravarix.Core.Arrangement.Identification.IdentificationRegistry;
 using Dravarix.Base.Catalog.Identification.Reconstruction.Reconstructor;
 using Dravarix.Base.Catalog.Pipework.Build;
 

@@ -2,6 +2,7 @@ using System;
 using Dravarix.Base.Catalog.Combination;
 using Dravarix.Base.Catalog.Configuration;
 using Dravarix.Base.Catalog.Identification;
+using IdentificationRegistry = Dravarix.Core.Arrangement.Identification.IdentificationRegistry;
 using Dravarix.Base.Catalog.Infrastructure;
 using Dravarix.Base.Utils;
 using Dravarix.Core.App;

@@ -1,6 +1,7 @@
 using Dravarix.Base.Catalog.Combination;
 using Dravarix.Base.Catalog.Data;
 using Dravarix.Base.Catalog.Identification;
+using IdentificationRegistry = Dravarix.Core.Arrangement.Identification.IdentificationRegistry;
 using Dravarix.Base.Catalog.Infrastructure;
 using Dravarix.Base.Catalog.Steelwork;
 using Dravarix.Core.Arrangement.Builder;
