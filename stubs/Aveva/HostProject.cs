@@ -144,6 +144,13 @@ namespace Stubs.Aveva
         /// <summary>Removes an element from the draw list (DrawListManager.Changed).</summary>
         public static void Erase(DbElement element) => DrawListManager.Instance.Remove(element);
 
+        /// <summary>Adds a colour to the colour table (Colours.ColourTable()).</summary>
+        public static void DefineColour(int index, int red, int green, int blue) => Colours.Table.Add(new Colour(index, red, green, blue));
+
+        /// <summary>Registers a UI command under its key (CommandManager.Instance.Commands[key]).</summary>
+        public static void AddCommand(string key, global::Aveva.ApplicationFramework.Presentation.Command command) =>
+            global::Aveva.ApplicationFramework.Presentation.CommandManager.Instance.Commands.ByKey[key] = command;
+
         /// <summary>Whether the draw list shows an element highlighted.</summary>
         public static bool IsHighlighted(DbElement element) => DrawListManager.Instance.CurrentDrawList.Highlighted.Contains(element);
     }
