@@ -21,5 +21,15 @@ namespace Dravarix.Base.Utils
             list.AddRange(items);
             return list;
         }
+
+        /// <summary>
+        /// removes the first item of the collection and returns it
+        /// </summary>
+        public static T Pop<T>(this ICollection<T> items)
+        {
+            var top = System.Linq.Enumerable.First(items);
+            items.Remove(top);
+            return top;
+        }
     }
 }
