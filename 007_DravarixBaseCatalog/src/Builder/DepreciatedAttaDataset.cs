@@ -1,8 +1,6 @@
-using Dravarix.Base.Catalog.Tracebacks;
 using Dravarix.Base.Geometry;
 using Dravarix.Base.Catalog.Configuration;
 using Dravarix.Base.Catalog.Identification;
-using Dravarix.Base.Catalog.Data.Assortment;
 
 namespace Dravarix.Base.Catalog.Builder
 {

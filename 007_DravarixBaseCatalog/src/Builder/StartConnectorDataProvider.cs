@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Dravarix.Base.Catalog.ConnectionPoint;
 using Dravarix.Base.Catalog.Profiles;
 using Dravarix.Base.Catalog.Steelwork;
-using Dravarix.Base.Catalog.Vitality;
 using Dravarix.Base.Geometry;
 
 namespace Dravarix.Base.Catalog.Builder

@@ -3,7 +3,6 @@ using Dravarix.Base.Catalog.ConnectionPoint;
 using Dravarix.Base.Catalog.Infrastructure;
 using Dravarix.Base.Catalog.Profiles;
 using Dravarix.Base.Catalog.Steelwork;
-using Dravarix.Base.Catalog.Vitality;
 using Dravarix.Base.Geometry;
 
 namespace Dravarix.Base.Catalog.Builder

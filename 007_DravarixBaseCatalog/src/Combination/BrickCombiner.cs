@@ -4,6 +4,7 @@ using Dravarix.Base.Catalog.Configuration;
 using Dravarix.Base.Catalog.Pipework.AssemblyKits;
 using Dravarix.Base.Utils;
 using Dravarix.Base.Utils.App;
+using App = Dravarix.Base.Utils.App;
 
 namespace Dravarix.Base.Catalog.Combination
 {

@@ -7,6 +7,7 @@ using Dravarix.Base.Utils;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using App = Dravarix.Base.Utils.App;
 
 namespace Dravarix.Base.Catalog.Combinatorics
 {

@@ -4,6 +4,7 @@ using Dravarix.Base.Catalog.Combination;
 using Dravarix.Base.Catalog.Configuration;
 using Dravarix.Base.Utils;
 using Dravarix.Base.Utils.App;
+using App = Dravarix.Base.Utils.App;
 
 namespace Dravarix.Base.Catalog.Combinatorics
 {

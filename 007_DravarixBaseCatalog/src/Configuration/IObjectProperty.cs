@@ -1,5 +1,9 @@
 namespace Dravarix.Base.Catalog.Configuration
 {
+    public interface IObjectProperty : IProperty
+    {
+    }
+
     public interface IObjectProperty<T> : IObjectProperty
     {
         IObjectRequirement<T> GetRequirement(T obj);

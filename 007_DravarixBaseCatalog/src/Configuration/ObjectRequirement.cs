@@ -13,6 +13,12 @@ namespace Dravarix.Base.Catalog.Configuration
         public T Object { get; }
         public IObjectProperty<T> Property { get; }
         IProperty IPropertyRequirement.Property => Property;
+
+        public override bool IsFulfilledBy(StateSet states)
+        {
+            var objects = states.GetStatesOf(Property).Select(s => s.Object).ToArray();
+            return objects.Any() && objects.All(o => Equals(o, Object));
+        }
     }
 
     internal class AnyObjectRequirement<T> : ObjectRequirement<T>

@@ -30,6 +30,14 @@ namespace Dravarix.Base.Catalog.Configuration
         {
         }
 
+        /// <summary>
+        /// Without a caption, members A and B yield the caption "Require (A or B)".
+        /// </summary>
+        public OneOfManyRequirement(string caption, params IRequirable[] requirables)
+            : base(caption ?? "Require (" + string.Join(" or ", requirables.Select(r => r.ToString()).ToArray()) + ")", requirables)
+        {
+        }
+
         public override bool IsFulfilledBy(StateSet states)
         {
             return Requirements.Any(r => r.IsFulfilledBy(states));

@@ -11,7 +11,7 @@ namespace Dravarix.Base.Catalog.Data
         /// Initializes a new instance of the <see cref="AttaData"/> class without a custom picture name.
         /// </summary>
         /// <param name="dravarixId">Catalog item identifier.</param>
-        public AttaData(string dravarixId) : base(dravarixId, null) { }
+        public AttaData(string dravarixId) : base(dravarixId, (string)null) { }
 
         /// <summary>
         /// Initializes a new instance of the <see cref="AttaData"/> class with a custom picture name.

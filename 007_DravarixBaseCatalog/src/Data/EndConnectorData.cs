@@ -1,4 +1,5 @@
 using Dravarix.Base.Catalog.Infrastructure;
+using Dravarix.Base.Catalog.Steelwork;
 using Dravarix.Base.Catalog.Steelwork.Palettes;
 
 namespace Dravarix.Base.Catalog.Data

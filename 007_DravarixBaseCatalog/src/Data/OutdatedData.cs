@@ -11,6 +11,6 @@ namespace Dravarix.Base.Catalog.Data
         /// Initializes a new instance of the <see cref="OutdatedData"/> class without a custom picture name.
         /// </summary>
         /// <param name="dravarixId">Catalog item identifier.</param>
-        public OutdatedData(string dravarixId) : base(dravarixId, null) { }
+        public OutdatedData(string dravarixId) : base(dravarixId, (string)null) { }
     }
 }

@@ -2,7 +2,6 @@ namespace Dravarix.Base.Catalog.Elements
 {
     using Dravarix.Base.Addin.Elements;
     using Dravarix.Base.Catalog.Elements.Helper;
-    using Dravarix.Base.Catalog.Profiles.Overheads;
     using Dravarix.Base.Catalog.Synchronizing;
     using Dravarix.Base.Geometry;
     using System;

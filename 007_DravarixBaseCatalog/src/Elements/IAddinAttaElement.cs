@@ -1,6 +1,5 @@
 using Dravarix.Base.Addin.Elements;
 using Dravarix.Base.Catalog.Elements.Helper;
-using Dravarix.Base.Catalog.Elements.Helper.Visual;
 using Dravarix.Base.Catalog.Infrastructure;
 using Dravarix.Base.Catalog.Steelwork;
 

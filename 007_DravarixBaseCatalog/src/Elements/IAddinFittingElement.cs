@@ -1,10 +1,8 @@
 using Dravarix.Base.Addin.Elements;
 using Dravarix.Base.Catalog.Elements.Helper;
-using Dravarix.Base.Catalog.Elements.Helper.Visual;
 using Dravarix.Base.Catalog.Infrastructure;
 using Dravarix.Base.Catalog.Steelwork;
 using Dravarix.Base.Geometry;
-using Dravarix.Base.Geometry.Implementation;
 using System.Collections.Generic;
 
 namespace Dravarix.Base.Catalog.Elements

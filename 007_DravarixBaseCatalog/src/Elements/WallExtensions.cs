@@ -23,7 +23,7 @@ namespace Dravarix.Base.Catalog.Elements
 			this IAddinWallElement wall,
 			Geometry.IPosition position)
 		{
-			return Dravarix.Base.Utils.EnumerableExtensions.MaximumBy<IWallFace, double>(wall.Faces, (Func<IWallFace, double>) (f => ((Geometry.IPlane) f.Plane).DirectedDistance(position)));
+			return Dravarix.Core.Utils.EnumerableExtensions.MaximumBy<IWallFace, double>(wall.Faces, (Func<IWallFace, double>) (f => ((Geometry.IPlane) f.Plane).DirectedDistance(position)));
 		}
 
 		public static IWallFace FindNearestFace(
@@ -31,7 +31,7 @@ namespace Dravarix.Base.Catalog.Elements
 			Geometry.IPosition pointOnFace)
 		{
 			if (pointOnFace == null) throw new ArgumentNullException("pointOnFace");
-			return Dravarix.Base.Utils.EnumerableExtensions.MinimumBy<IWallFace, double>(wall.Faces, (Func<IWallFace, double>) (face => face.GetNearestPointTo(pointOnFace).DistanceSquared(pointOnFace)));
+			return Dravarix.Core.Utils.EnumerableExtensions.MinimumBy<IWallFace, double>(wall.Faces, (Func<IWallFace, double>) (face => face.GetNearestPointTo(pointOnFace).DistanceSquared(pointOnFace)));
 		}
 
 		public static IWallFace FindFaceWithNormalDirectionOrNull(
@@ -47,7 +47,7 @@ namespace Dravarix.Base.Catalog.Elements
 			Geometry.IDirection direction)
 		{
 			if (direction == null) throw new ArgumentNullException("direction");
-			return Dravarix.Base.Utils.EnumerableExtensions.MinimumBy<IWallFace, double>(wall.Faces, (Func<IWallFace, double>) (f => ((Geometry.IPlane) f.Plane).NormalDirection.Angle(direction, 1)), (Func<IWallFace>) (() =>
+			return Dravarix.Core.Utils.EnumerableExtensions.MinimumBy<IWallFace, double>(wall.Faces, (Func<IWallFace, double>) (f => ((Geometry.IPlane) f.Plane).NormalDirection.Angle(direction, 1)), (Func<IWallFace>) (() =>
 			{
 				throw new InvalidOperationException(string.Format("Wall »{0}« has no wall faces.", (object)wall));
 			}));

@@ -6,7 +6,6 @@ using Dravarix.Base.Catalog.Configuration;
 using Dravarix.Base.Catalog.Elements;
 using Dravarix.Base.Catalog.Identification.Reconstruction.Reconstructor;
 using Dravarix.Base.Catalog.Infrastructure;
-using Dravarix.Base.Geometry.Extension;
 using Dravarix.Base.Utils.App;
 
 namespace Dravarix.Base.Catalog.Identification

@@ -4,6 +4,7 @@ using Dravarix.Base.Catalog.Data.Description.Item;
 using Dravarix.Base.Catalog.Infrastructure;
 using Dravarix.Base.Utils;
 using Dravarix.Base.Utils.App;
+using Dravarix.Core.Utils;
 
 namespace Dravarix.Base.Catalog.Infrastructure
 {

@@ -1,7 +1,5 @@
 using Dravarix.Base.Addin.WindowsForms;
-using Dravarix.Base.Catalog.Configuration.Section;
 using Dravarix.Base.Catalog.Data;
-using Dravarix.Base.Catalog.Listing.Voting;
 using JetBrains.Annotations;
 using System;
 using System.Collections.Generic;

@@ -1,6 +1,5 @@
 using Dravarix.Base.Catalog.Configuration;
 using Dravarix.Base.Catalog.Infrastructure;
-using Dravarix.Base.Catalog.Infrastructure.Pictures;
 using Dravarix.Base.Catalog.Profiles;
 using Dravarix.Base.Utils;
 

@@ -1,9 +1,7 @@
 using Dravarix.Base.Catalog.ConnectionPoint;
 using Dravarix.Base.Catalog.Data.Description.Common;
-using Dravarix.Base.Catalog.Data.SteelConstruction;
 using Dravarix.Base.Catalog.Elements;
 using Dravarix.Base.Catalog.Girder;
-using Dravarix.Base.Catalog.Joints;
 using Dravarix.Base.Catalog.Listing.Description;
 using System;
 using System.Collections.Generic;

@@ -70,7 +70,7 @@ namespace Dravarix.Base.Catalog.Owning
       Attached = attached;
       Joint = joint;
 
-      var baseSide = Joint.GetBaseSide();
+      var baseSide = ConnectionSideHelpers.GetBaseSide(Joint);
       IsStart = baseSide.IsPartlyIn(ConnectionSide.Start);
       Side = baseSide & ConnectionSide.Cap;
     }

@@ -11,6 +11,8 @@ namespace Dravarix.Base.Catalog.Settings
 
         string ItemNumber { get; }
 
+        bool IsFixedLength { get; }
+
         bool IsSpecialLength { get; }
     }
 }

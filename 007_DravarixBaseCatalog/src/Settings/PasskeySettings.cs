@@ -25,7 +25,7 @@ namespace Dravarix.Base.Catalog.Settings
         {
             if (!Passkeys.TryGetValue(code, out StringDravarixSetting passkeySetting))
             {
-                passkeySetting = new StringDravarixSetting(code, Settings.RootNodes.Passkeys);
+                passkeySetting = new StringDravarixSetting(code, Settings.RootNodes.Passkeys, "");
                 Passkeys[code] = passkeySetting;
             }
             

@@ -11,11 +11,11 @@ namespace Dravarix.Base.Catalog.UserInterface
     {
         public event EventHandler AfterCheckedChanged;
 
-        private StateSet StatesForUnchecked { get; } = new StateSet(null);
+        private StateSet StatesForUnchecked { get; } = new StateSet();
 
-        private StateSet StatesForChecked { get; } = new StateSet(null);
+        private StateSet StatesForChecked { get; } = new StateSet();
 
-        [Browsable(false)] public StateSet States { get; private set; } = new StateSet(null);
+        [Browsable(false)] public StateSet States { get; private set; } = new StateSet();
 
 
         [Browsable(false)] public IList<IStatesCollector> ConnectedCollectors { get; } = new List<IStatesCollector>();

@@ -18,7 +18,7 @@ namespace Dravarix.Base.Catalog.UserInterface
             {
                 foreach (var profileData in AddinProfileRegistry.Instance.ProfileDatas[profile])
                 {
-                    if (BaseDataSetting.IsDravarixIdAllowed(profileData.DravarixId))
+                    if (BaseDataSetting.IsDravarixIdAllowed(profileData.DravarixId, true))
                     {
                         allowedProfiles.Add(profile);
                         break;

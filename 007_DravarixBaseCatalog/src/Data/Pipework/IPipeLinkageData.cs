@@ -1,5 +1,4 @@
 using Dravarix.Base.Catalog.Configuration;
-using Dravarix.Base.Catalog.Data.Assortment;
 using Dravarix.Base.Catalog.Pipework;
 using Dravarix.Base.Catalog.Pipework.AssemblyKits;
 

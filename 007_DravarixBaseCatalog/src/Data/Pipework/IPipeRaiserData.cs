@@ -1,4 +1,3 @@
-using Dravarix.Base.Catalog.Data.Assortment;
 
 namespace Dravarix.Base.Catalog.Data.Pipework
 {

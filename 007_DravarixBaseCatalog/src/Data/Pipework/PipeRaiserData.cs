@@ -1,4 +1,3 @@
-using Dravarix.Base.Catalog.Utils;
 using Dravarix.Base.Utils.App;
 using Dravarix.Base.Utils.Extensions;
 using Dravarix.Base.Utils.Registration;

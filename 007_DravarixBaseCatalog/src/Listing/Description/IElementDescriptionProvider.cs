@@ -2,7 +2,6 @@ using Dravarix.Base.Addin.Elements;
 using Dravarix.Base.Catalog.Data;
 using Dravarix.Base.Catalog.Data.Description.Common;
 using Dravarix.Base.Catalog.Data.Description.Item;
-using Dravarix.Base.Catalog.Editing;
 using Dravarix.Base.Catalog.Infrastructure;
 using Dravarix.Base.Catalog.Identification;
 

@@ -3,6 +3,7 @@ using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
+using App = Dravarix.Base.Utils.App;
 
 namespace Dravarix.Base.Catalog.UserInterface.DetailProviders
 {

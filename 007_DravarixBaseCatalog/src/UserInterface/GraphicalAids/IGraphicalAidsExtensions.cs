@@ -1,3 +1,4 @@
+using Dravarix.Base.Addin.GraphicalAids;
 using Dravarix.Base.Geometry;
 using Dravarix.Base.Geometry.VolumeBox;
 

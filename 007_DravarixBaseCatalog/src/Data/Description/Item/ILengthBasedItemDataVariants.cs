@@ -1,6 +1,5 @@
 using Dravarix.Base.Catalog.Configuration;
 using Dravarix.Base.Catalog.Data.Description.Common;
-using Dravarix.Base.Catalog.Data.Errors;
 using Dravarix.Base.Utils.Registration.Api;
 
 namespace Dravarix.Base.Catalog.Data.Description.Item

@@ -1,4 +1,3 @@
-using Dravarix.Base.Catalog.Data.Errors;
 
 namespace Dravarix.Base.Catalog.Data.Description.Item
 {

@@ -5,8 +5,12 @@ using Dravarix.Base.Utils.App;
 
 namespace Dravarix.Base.Catalog.Data.Description.Item
 {
-   public interface IItemDescriptionBase : IElementDescription
+   public interface IItemDescriptionBase
    {
+      string DravarixId { get; }
+
+      string Name { get; }
+
       /// <summary>
       /// Very useful for when equal-named objects are possible available with different extends (possible per version).
       /// </summary>

@@ -60,7 +60,7 @@ namespace Dravarix.Base.Catalog.Identification.Reconstruction.Reconstructor
 
         public override IIdentifier GetIdentifierOrNull(IAddinDesignElement element, IList<IAddinDesignElement> elements, IReconstructionData reconstructionData)
         {
-            if (!(element is IAddinFittingElement fitting) || Blueprint == null || fitting.PLineIdentifier.PLineAxis == PLineAxis.Any)
+            if (!(element is IAddinFittingElement fitting) || Blueprint == null || fitting.PLineIdentifier.PLineAxis == ModelAxis.INVALID)
             {
                 return null;
             }
