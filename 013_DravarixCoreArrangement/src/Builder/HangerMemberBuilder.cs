@@ -2,7 +2,6 @@
  using Dravarix.Core.Arrangement.Combinatorics;
  using Dravarix.Core.Arrangement.Configuration;
  using Dravarix.Core.Arrangement.FixationAid;
- using Dravarix.Core.Arrangement.FixationAid.Standard;
  using Dravarix.Core.Arrangement.PipeSupport;
  using Dravarix.Core.Elements;
  using Dravarix.Core.Elements.Building;

@@ -1,4 +1,4 @@
- using Dravarix.Core.Arrangement.FixationAid.Standard;
+ using Dravarix.Base.Addin.Elements;
  using Dravarix.Core.Elements;
  using Dravarix.Core.Elements.Catalogue;
  using Dravarix.Core.Elements.Components;
@@ -11,7 +11,7 @@
    public interface IFixationAid
    {
      IFreeDesignElement Fixation { get; }
-     IElement Building { get; }
+     IAddinElement Building { get; }
  
      IPosition Position { get; set; }
      IOrientation Orientation { get; set; }
