@@ -116,19 +116,19 @@ namespace Dravarix.Core.Interop.EventDrivenGraphics
 
             switch (Mode)
             {
-                case PickerMode.Any:
+                case PickerMode.Element:
                     PickPacketControl.AddElementPick(CreatePacket(prompt ?? DefaultPrompt, AvevaPickable.Any));
                     break;
 
-                case PickerMode.Building:
+                case PickerMode.BuildingElement:
                     PickPacketControl.AddElementPick(CreatePacket(prompt ?? DefaultPrompt, AvevaPickable.Building));
                     break;
 
-                case PickerMode.SupportRelated:
+                case PickerMode.SupportOrBuildingElement:
                     PickPacketControl.AddElementPick(CreatePacket(prompt ?? DefaultPrompt, AvevaPickable.SupportRelated));
                     break;
 
-                case PickerMode.SupportToTemplateRelated:
+                case PickerMode.SupportOrTemplateElement:
                     PickPacketControl.AddElementPick(CreatePacket(prompt ?? DefaultPrompt, AvevaPickable.SupportToTemplateRelated));
                     break;
 
