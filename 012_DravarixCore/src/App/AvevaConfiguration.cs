@@ -42,7 +42,7 @@ namespace Dravarix.Core.App
             AddinConfiguration.GetMainWindow = AvevaMainForm.GetInstance;
 
             var isInModuleExecutingThisManyLogMessages =
-                CurrentAveva.Module.IsPartlyIn(AvevaModule.ModelOrDesign, AvevaModule.DrawOrDraft);
+                CurrentAveva.Module.IsPartlyIn(AvevaModule.ModelOrDesign | AvevaModule.DrawOrDraft);
             Startup.IsLoggingModule = isInModuleExecutingThisManyLogMessages;
 
             // ReSharper disable once UselessBinding

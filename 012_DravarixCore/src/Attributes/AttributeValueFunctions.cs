@@ -4,7 +4,6 @@ using Dravarix.Base.Utils.App;
 using Dravarix.Core.Attributes.Udas.Definitions;
 using Dravarix.Core.Elements;
 using Dravarix.Core.PmlNet;
-using Dravarix.Core.Toolkit;
 using Aveva.Core.Database;
 
 namespace Dravarix.Core.Attributes

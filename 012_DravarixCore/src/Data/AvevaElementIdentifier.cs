@@ -3,7 +3,6 @@ using Aveva.Core.PMLNet;
 using Dravarix.Base.Addin.Elements;
 using Dravarix.Base.Geometry;
 using Dravarix.Core.Elements;
-using Dravarix.Core.Elements.Shapes;
 
 namespace Dravarix.Core.Data
 {

@@ -12,11 +12,8 @@ using Dravarix.Base.Catalog.Elements;
 using Dravarix.Core.Attributes.Udas.Implementations;
 using Dravarix.Core.Elements;
 using Dravarix.Core.Elements.Design;
-using Dravarix.Core.Elements.ElementHelpers;
 using Dravarix.Core.Elements.Helper;
-using Dravarix.Core.Elements.Reference;
 using Dravarix.Base.Utils;
-using Dravarix.Base.Utils.AttributeService;
 
 namespace Dravarix.Core.Hierarchy
 {

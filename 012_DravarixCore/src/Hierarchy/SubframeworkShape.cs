@@ -10,13 +10,9 @@ using Dravarix.Base.Catalog;
 using Dravarix.Base.Catalog.Elements;
 using Dravarix.Base.Catalog.Infrastructure;
 using Dravarix.Base.Geometry;
-using Dravarix.Base.Geometry.Maths;
 using Dravarix.Core.Elements;
 using Dravarix.Core.Elements.Design;
-using Dravarix.Core.Elements.ElementHelpers;
 using Dravarix.Core.Elements.Helper;
-using Dravarix.Core.Elements.Reference;
-using Dravarix.Base.Utils.AttributeService;
 
 namespace Dravarix.Core.Hierarchy
 {

@@ -5,7 +5,7 @@ using Dravarix.Core.Utils;
 using System;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
-using static Dravarix.Core.Addin;
+using static Dravarix.Core.App.Addin;
 using Arrays = System.Array;
 
 namespace Dravarix.Core.Elements.Admin

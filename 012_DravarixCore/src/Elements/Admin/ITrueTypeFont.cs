@@ -4,7 +4,7 @@ using Dravarix.Core.Elements.Helper;
 using System;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
-using static Dravarix.Core.Addin;
+using static Dravarix.Core.App.Addin;
 using Arrays = System.Array;
 
 namespace Dravarix.Core.Elements.Admin

@@ -2,16 +2,9 @@ using Aveva.Core.Database;
 using Aveva.Core.Database.Filters;
 using Aveva.Core.Utilities.CollectionExtensions;
 using Aveva.Core.Utilities.Utility;
-using Dravarix.Base.Attributes;
-using Dravarix.Base.Elements;
-using Dravarix.Core.Base;
 using Dravarix.Core.Elements.Helper;
-using Dravarix.Core.PmlFunctions.Catalogue;
 using Dravarix.Core.Utils;
 using PMLNet;
-using Dravarix.Base.Text;
-using Dravarix.Core.Utils.Pml;
-using Dravarix.Core.Utils.Pml.Settings;
 
 namespace Dravarix.Core.Elements.Catalogue
 {

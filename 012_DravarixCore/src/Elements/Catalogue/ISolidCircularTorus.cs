@@ -1,11 +1,10 @@
 using Dravarix.Core.Attributes;
 using Dravarix.Core.Elements.Catalogue;
-using Dravarix.Core.Elements.Databases;
 using Dravarix.Core.Elements.Helper;
 using Dravarix.Core.Utils;
 using System;
 using System.Diagnostics.CodeAnalysis;
-using static Dravarix.Core.Addin;
+using static Dravarix.Core.App.Addin;
 using Arrays = System.Array;
 
 namespace Dravarix.Core.Elements.Catalogue

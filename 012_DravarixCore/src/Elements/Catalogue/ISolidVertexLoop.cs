@@ -3,7 +3,7 @@ using Dravarix.Core.Elements.Catalogue;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
-using static Dravarix.Core.Addin;
+using static Dravarix.Core.App.Addin;
 using Arrays = System.Array;
 
 namespace Dravarix.Core.Elements.Catalogue

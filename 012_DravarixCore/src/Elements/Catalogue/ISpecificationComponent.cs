@@ -1,8 +1,7 @@
-using Dravarix.Core.Elements.Databases;
 using Dravarix.Core.Elements.Helper;
 using Dravarix.Core.Utils;
 using System;
-using static Dravarix.Core.Addin;
+using static Dravarix.Core.App.Addin;
 
 namespace Dravarix.Core.Elements.Catalogue
 {

@@ -2,7 +2,7 @@ using Dravarix.Core.Elements.Helper;
 using Dravarix.Core.Utils;
 using System;
 using System.Collections.Generic;
-using static Dravarix.Core.Addin;
+using static Dravarix.Core.App.Addin;
 
 namespace Dravarix.Core.Elements.Catalogue
 {

@@ -1,6 +1,5 @@
 using Aveva.Core.Database;
 using Aveva.Core.Geometry;
-using Dravarix.Base.Math.Geometry;
 using Dravarix.Core.Attributes;
 using Dravarix.Core.Elements.Helper;
 

@@ -1,12 +1,7 @@
 using Aveva.Core.Database;
-using Dravarix.Base.Math.Geometry;
 using Dravarix.Core.Attributes;
 using Dravarix.Core.Elements.Helper;
-using Dravarix.Core.Elements.UsefulQueries;
-using Dravarix.Core.Evaluators.Implementations;
-using Dravarix.Core.Utils.MatrixUtils;
 using Aveva.Core.Geometry;
-using Dravarix.Core.Utils.GeometryUtils;
 
 namespace Dravarix.Core.Elements.Catalogue
 {

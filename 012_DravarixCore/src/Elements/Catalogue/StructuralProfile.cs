@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using Aveva.Core.Database;
-using Dravarix.Base.Math.Geometry;
 using Dravarix.Core.Attributes;
 using Dravarix.Core.Elements.Helper;
 using Dravarix.Core.Utils;

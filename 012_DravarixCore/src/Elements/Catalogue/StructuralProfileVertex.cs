@@ -1,5 +1,4 @@
 using Aveva.Core.Database;
-using Dravarix.Base.Math.Geometry;
 using Dravarix.Core.Attributes;
 using Dravarix.Core.Elements.Helper;
 using Dravarix.Core.Utils;

@@ -1,6 +1,5 @@
 namespace Dravarix.Core.Elements.Design
 {
-    using Extensions;
     using System.Collections.Generic;
     using System.Linq;
     using Dravarix.Core.Elements.PPoint;

@@ -1,6 +1,5 @@
 namespace Dravarix.Core.Elements.Design
 {
-    using Extensions;
     using Dravarix.Base.Utils.App;
     using System.Collections.Generic;
     using System.Linq;

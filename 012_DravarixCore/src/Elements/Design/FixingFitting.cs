@@ -10,7 +10,6 @@ using Dravarix.Core.Converter;
 using Dravarix.Core.Data;
 using Dravarix.Core.Elements.Helper;
 using Dravarix.Core.Elements.PPoint;
-using Dravarix.Core.Profiles;
 using System;
 using System.Collections.Generic;
 using System.Linq;

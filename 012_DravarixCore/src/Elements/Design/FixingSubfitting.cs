@@ -1,11 +1,9 @@
 namespace Dravarix.Core.Elements.Design;
 
-using Dravarix.Base.Catalog.Length;
 using Dravarix.Base.Geometry;
 using Dravarix.Core.Converter;
 using Dravarix.Core.Elements.Helper;
 using Dravarix.Core.Elements.PPoint;
-using Dravarix.Core.Elements.Position;
 using System;
 using Aveva.Core.Database;
 

@@ -3,7 +3,6 @@ namespace Dravarix.Core.Elements.Design;
 using Dravarix.Base.Geometry;
 using Dravarix.Core.Converter;
 using Dravarix.Core.Elements.Helper;
-using Dravarix.Core.Profiles;
 using Aveva.Core.Database;
 
 internal class Flange : UnknownBranchMember, IFlange

@@ -3,11 +3,8 @@ namespace Dravarix.Core.Elements.Design;
 using Dravarix.Base.Catalog.Elements;
 using Dravarix.Base.Catalog.Infrastructure;
 using Dravarix.Base.Geometry;
-using Dravarix.Core.Commands.Functions;
 using Dravarix.Core.Converter;
 using Dravarix.Core.Elements.Helper;
-using Dravarix.Core.Elements.Position;
-using Dravarix.Core.Singletons;
 using Aveva.Core.Database;
 using Aveva.ApplicationFramework;
 

@@ -2,12 +2,9 @@ namespace Dravarix.Core.Elements.Design;
 
 using Dravarix.Base.Catalog.Elements;
 using Dravarix.Base.Catalog.Infrastructure;
-using Dravarix.Base.Catalog.Length;
 using Dravarix.Base.Geometry;
-using Dravarix.Core.Commands.Functions;
 using Dravarix.Core.Converter;
 using Dravarix.Core.Elements.Helper;
-using Dravarix.Core.Elements.Position;
 using Aveva.Core.Database;
 
 internal class FreeFixing : StructuralCatalogDefinedElement, IFreeDesignElement

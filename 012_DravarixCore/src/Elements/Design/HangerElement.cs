@@ -4,7 +4,6 @@ using Dravarix.Base.Addin.Elements;
 using Dravarix.Base.Catalog.Elements;
 using Dravarix.Base.Geometry;
 using Dravarix.Core.Attributes;
-using Dravarix.Core.Data.Routines;
 using Dravarix.Core.Elements.Catalogue;
 using Dravarix.Core.Elements.Helper;
 

@@ -1,5 +1,4 @@
 using Dravarix.Core.Attributes;
-using Dravarix.Core.Elements.Databases;
 using Dravarix.Core.Elements.Design;
 using Dravarix.Core.Elements.Design.Supports;
 using Dravarix.Core.Elements.Helper;
@@ -7,7 +6,7 @@ using Dravarix.Core.Elements.PPoint;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
-using static Dravarix.Core.Addin;
+using static Dravarix.Core.App.Addin;
 using Arrays = System.Array;
 
 namespace Dravarix.Core.Elements.Design

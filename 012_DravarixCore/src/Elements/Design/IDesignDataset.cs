@@ -1,12 +1,11 @@
 using Dravarix.Core.Attributes;
-using Dravarix.Core.Elements.Databases;
 using Dravarix.Core.Elements.Design;
 using Dravarix.Core.Elements.Helper;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
-using static Dravarix.Core.Addin;
+using static Dravarix.Core.App.Addin;
 using Arrays = System.Array;
 
 namespace Dravarix.Core.Elements.Design

@@ -1,5 +1,4 @@
 using Dravarix.Base.Addin.Elements;
-using Dravarix.Base.Addin.Elements.Schema;
 using Dravarix.Base.Geometry;
 using Dravarix.Base.Utils;
 using System.Collections.Generic;

@@ -1,10 +1,8 @@
 using Dravarix.Base.Addin.Elements;
-using Dravarix.Base.Addin.Elements.Schema;
 using Dravarix.Base.Catalog.Elements.Helper;
 using Dravarix.Base.Geometry;
 using Dravarix.Base.Utils;
 using Dravarix.Core.Attributes;
-using Dravarix.Core.Elements.Design.Foundations;
 using Dravarix.Core.Elements.Helper;
 
 namespace Dravarix.Core.Elements.Design

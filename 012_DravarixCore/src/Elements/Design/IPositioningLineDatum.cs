@@ -1,8 +1,6 @@
 using Dravarix.Base.Addin.Elements;
-using Dravarix.Base.Addin.Elements.Schema;
 using Dravarix.Core.Attributes;
 using Dravarix.Core.Elements.Helper;
-using Dravarix.Core.Orchestration.CommandsAndQueries.PositioningLineDatums;
 using Dravarix.Base.Catalog.Elements.Helper;
 using Dravarix.Base.Geometry;
 using Dravarix.Base.Utils;

@@ -1,7 +1,5 @@
 using Dravarix.Base.Addin.Elements;
-using Dravarix.Base.Addin.Elements.Schema;
 
-using Dravarix.Core.Orchestration.CommandsAndQueries.Pdms;
 using Dravarix.Core.Elements.Helper;
 
 namespace Dravarix.Core.Elements.Design

@@ -1,10 +1,8 @@
 using Dravarix.Base.Addin.Elements;
-using Dravarix.Base.Addin.Elements.Schema;
 using Dravarix.Base.Geometry;
 using Dravarix.Base.Utils;
 using Dravarix.Core.Elements.Helper;
 using Aveva.Core.Utilities;
-using Dravarix.Core.Orchestration.CommandsAndQueries.SpineDefinitions;
 
 namespace Dravarix.Core.Elements.Design
 {

@@ -1,6 +1,4 @@
 using Dravarix.Base.Addin.Elements;
-using Dravarix.Base.Addin.Elements.Schema;
-using Dravarix.Core.Orchestration.CommandsAndQueries.Pdms;
 using Dravarix.Core.Elements;
 using Aveva.Core.Utilities.CommandLine;
 

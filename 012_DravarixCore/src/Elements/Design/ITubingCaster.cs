@@ -1,5 +1,4 @@
 using Dravarix.Base.Addin.Elements;
-using Dravarix.Base.Addin.Elements.Schema;
 
 namespace Dravarix.Core.Elements.Design
 {

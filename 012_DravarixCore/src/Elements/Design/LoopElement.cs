@@ -1,6 +1,5 @@
 namespace Dravarix.Core.Elements.Design;
 
-using Dravarix.Core.Data.Routines;
 
 using AvDbElement = Aveva.Core.Database.DbElement;
 using AvDbElementTypeInstance = Aveva.Core.Database.DbElementTypeInstance;

@@ -3,7 +3,6 @@ namespace Dravarix.Core.Elements.Design;
 using Dravarix.Base.Catalog.Elements;
 using Dravarix.Core.Attributes;
 using Dravarix.Core.Converter;
-using Dravarix.Core.Data.Routines;
 using Dravarix.Core.Elements.Catalogue;
 using Dravarix.Core.Elements.Helper;
 

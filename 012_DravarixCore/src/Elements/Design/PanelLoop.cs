@@ -3,7 +3,6 @@ namespace Dravarix.Core.Elements.Design;
 using Dravarix.Base.Geometry;
 
 using Dravarix.Core.Attributes;
-using Dravarix.Core.Data.Routines;
 
 using AvDbAttributeInstance = Aveva.Core.Database.DbAttributeInstance;
 using AvDbElement = Aveva.Core.Database.DbElement;

@@ -5,7 +5,6 @@ using Dravarix.Base.Catalog.Elements;
 using Dravarix.Base.Geometry;
 using Dravarix.Core.Attributes;
 using Dravarix.Core.Converter;
-using Dravarix.Core.Data.Routines;
 using Dravarix.Core.Elements.Catalogue;
 using Dravarix.Core.Elements.Helper;
 

@@ -1,10 +1,7 @@
 using Aveva.Core.Database;
 using Aveva.Core.Database.Filters;
 using Dravarix.Base.Addin.Elements;
-using Dravarix.Base.Addin.Filters;
 using Dravarix.Core.Elements.Helper;
-using Dravarix.Core.Elements.Validation.Helper.ElementSet;
-using Dravarix.Core.Repositories;
 using System.Text;
 
 namespace Dravarix.Core.Elements.Design

@@ -1,12 +1,8 @@
 using Aveva.Core.Database;
 using Aveva.Core.Database.Filters;
 using Dravarix.Base.Addin.Elements;
-using Dravarix.Base.Addin.Filters;
 using Dravarix.Base.Utils.App;
 using Dravarix.Core.Elements.Helper;
-using Dravarix.Core.Elements.Validation.Helper.ElementSet;
-using Dravarix.Core.Repositories;
-using Dravarix.Utils;
 
 namespace Dravarix.Core.Elements.Design
 {

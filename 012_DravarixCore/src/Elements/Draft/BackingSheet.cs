@@ -9,7 +9,6 @@ using Aveva.Core.Database;
 using Aveva.Core.Geometry;
 using Aveva.Core.Settings;
 using Dravarix.Core.Elements;
-using Dravarix.Core.Operations;
 
 namespace Dravarix.Core.Elements.Draft
 {

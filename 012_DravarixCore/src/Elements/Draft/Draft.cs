@@ -7,7 +7,6 @@ using Dravarix.Base.Geometry;
 using Dravarix.Core.Attributes;
 using Dravarix.Core.Elements.Design;
 using Dravarix.Core.Elements.PPoint;
-using Dravarix.Core.Elements.Space;
 using Dravarix.Core.Utils;
 
 namespace Dravarix.Core.Elements.Draft

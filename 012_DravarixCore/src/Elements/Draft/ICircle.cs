@@ -1,10 +1,8 @@
 using Dravarix.Base.Addin.Elements;
-using Dravarix.Base.Addin.Elements.Schema;
 using Dravarix.Base.Geometry;
 using Dravarix.Base.Utils;
 using Dravarix.Core.Elements.Helper;
 using Aveva.Core.Utilities.Collections;
-using Dravarix.Core.Orchestration.CommandsAndQueries.Pdms;
 using Dravarix.Core.Attributes;
 
 namespace Dravarix.Core.Elements.Draft

@@ -1,5 +1,4 @@
 using Dravarix.Base.Addin.Elements;
-using Dravarix.Base.Addin.Elements.Schema;
 using System.Collections.Generic;
 
 namespace Dravarix.Core.Elements.Draft

@@ -1,10 +1,8 @@
 using Dravarix.Base.Addin.Elements;
-using Dravarix.Base.Addin.Elements.Schema;
 using Dravarix.Base.Geometry;
 using Dravarix.Base.Utils;
 using Dravarix.Core.Elements.Helper;
 using Dravarix.Core.Attributes;
-using Dravarix.Core.Orchestration.CommandsAndQueries.Pdms;
 
 namespace Dravarix.Core.Elements.Draft
 {

@@ -1,8 +1,6 @@
 using Dravarix.Base.Addin.Elements;
-using Dravarix.Base.Addin.Elements.Schema;
 using Dravarix.Base.Geometry;
 using Dravarix.Base.Utils;
-using Dravarix.Core.Orchestration.CommandsAndQueries.Pdms;
 
 namespace Dravarix.Core.Elements.Draft
 {

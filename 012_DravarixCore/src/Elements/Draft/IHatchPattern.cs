@@ -1,5 +1,4 @@
 using Dravarix.Base.Addin.Elements;
-using Dravarix.Base.Addin.Elements.Schema;
 using System.Linq;
 using Dravarix.Base.Utils;
 using Dravarix.Core.Attributes;

@@ -3,7 +3,6 @@ using Dravarix.Base.Addin.Elements;
 using Dravarix.Base.Geometry;
 using Dravarix.Core.Attributes;
 using Dravarix.Core.Converter;
-using Dravarix.Core.Elements.Draft.ViewTypes;
 using Dravarix.Core.Elements.Helper;
 
 namespace Dravarix.Core.Elements.Draft

@@ -1,5 +1,4 @@
 using Dravarix.Core.Attributes;
-using Dravarix.Core.Design;
 
 using Dravarix.Base.Geometry;
 using Dravarix.Core.Elements.Catalogue;

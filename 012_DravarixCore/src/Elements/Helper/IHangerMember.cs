@@ -1,6 +1,5 @@
 using Dravarix.Core.Elements.Catalogue;
 using Dravarix.Base.Geometry;
-using Dravarix.Core.Design;
 using Dravarix.Core.Attributes;
 using Dravarix.Core.Elements.PPoint;
 using Dravarix.Core.Elements.Design;

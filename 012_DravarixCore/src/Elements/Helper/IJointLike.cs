@@ -1,7 +1,6 @@
 using Dravarix.Base.Catalog.Elements;
 using Dravarix.Base.Catalog.Elements.Helper;
 using Dravarix.Core.Attributes;
-using Dravarix.Core.Design;
 using Dravarix.Core.Elements.Catalogue;
 
 namespace Dravarix.Core.Elements.Helper

@@ -7,7 +7,6 @@ using Dravarix.Core.Elements.Design.Supports;
 using Dravarix.Core.Elements.Design.Cabling;
 using Dravarix.Base.Catalog.Pipework;
 using System.Linq;
-using Dravarix.Core.Elements.Design.PipingElements;
 
 namespace Dravarix.Core.Elements.Helper
 {

@@ -1,7 +1,6 @@
 using System;
 using Aveva.Core.Database;
 using Dravarix.Base.Addin.Elements;
-using Dravarix.Core.Data.Impl;
 using Dravarix.Core.Elements.Catalogue;
 
 namespace Dravarix.Core.Elements.Helper

@@ -2,7 +2,6 @@ using System;
 using Aveva.Core.Database;
 using Aveva.Core.Geometry;
 using Dravarix.Core.Elements.Design;
-using Dravarix.Core.Operations;
 
 namespace Dravarix.Core.Elements.Helper
 {

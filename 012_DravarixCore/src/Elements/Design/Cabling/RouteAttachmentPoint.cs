@@ -7,7 +7,6 @@ using Dravarix.Base.Catalog;
 using Dravarix.Base.Catalog.Elements;
 using Dravarix.Base.Catalog.Infrastructure;
 using Dravarix.Base.Geometry;
-using Dravarix.Core.Attributes.Udas.Helpers;
 using Dravarix.Core.Attributes.Udas.Implementations;
 using Dravarix.Core.Data;
 using Dravarix.Core.Elements.Helper;

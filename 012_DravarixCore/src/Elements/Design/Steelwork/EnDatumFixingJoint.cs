@@ -5,11 +5,7 @@ using Dravarix.Base.Addin.Elements;
 using Dravarix.Base.Catalog.Elements;
 using Dravarix.Base.Catalog.Elements.Helper;
 using Dravarix.Core.Attributes;
-using Dravarix.Core.Attributes.Udas.Typed.Interfaces;
 using Dravarix.Core.Elements.Helper;
-using Dravarix.Core.Elements.Managed;
-using Dravarix.Core.Elements.Validation.Design.Steelwork.Interfaces;
-using Dravarix.Core.Repositories;
 
 
 namespace Dravarix.Core.Elements.Design.Steelwork

@@ -7,7 +7,6 @@ using Dravarix.Base.Catalog.ConnectionPoint;
 using Dravarix.Base.Catalog.Elements;
 using Dravarix.Base.Catalog.Elements.Helper;
 using Dravarix.Base.Catalog.Girder;
-using Dravarix.Base.Catalog.PrincipalAxis;
 using Dravarix.Base.Catalog.Profiles;
 using Dravarix.Base.Geometry;
 using Dravarix.Core.Attributes.Udas.Implementations;

@@ -9,7 +9,6 @@ using Dravarix.Core.Attributes;
 using Dravarix.Core.Attributes.Udas.Implementations;
 using Dravarix.Core.Elements.Helper;
 using Dravarix.Core.Elements.PPoint;
-using Dravarix.Core.Strings;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,11 +1,9 @@
 using Dravarix.Base.Addin.Elements;
-using Dravarix.Base.Addin.Elements.Schema;
 using Dravarix.Base.Catalog.Elements;
 using Dravarix.Base.Geometry;
 using Dravarix.Base.Utils;
 
 using Aveva.Core.Utilities.CommandLine;
-using Dravarix.Core.Elements.Database;
 using Dravarix.Core.Elements.Draft;
 using Dravarix.Core.Elements.Helper;
 

@@ -5,7 +5,6 @@ using Dravarix.Base.Catalog;
 using Dravarix.Base.Geometry;
 using Dravarix.Core.Elements.Helper;
 using Dravarix.Core.Elements.PPoint;
-using Dravarix.Core.Strings;
 
 namespace Dravarix.Core.Elements.Design.Supports
 {

@@ -4,7 +4,6 @@ using Dravarix.Base.Addin.Naming;
 using Dravarix.Base.Catalog.Elements;
 using Dravarix.Base.Geometry;
 using Dravarix.Core.Elements.Helper;
-using Dravarix.Core.Elements.Managed;
 using Dravarix.Core.Elements.PPoint;
 using System.Linq;
 
