@@ -1,0 +1,9 @@
+namespace Dravarix.Core.Elements.Catalogue
+{
+    /// <summary>
+    ///     Role of the elements that implement it, as its callers use it.
+    /// </summary>
+    public interface ISpcoSeleOwner : IElement
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using Dravarix.Core.Elements.Helper;
+
+namespace Dravarix.Core.Elements.Design
+{
+    /// <summary>
+    ///     The role of <see cref="Panel"/>, with the members it offers.
+    /// </summary>
+    public interface IPanel : IPanelLike
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Dravarix.Core.Elements.Helper
+{
+    /// <summary>
+    ///     Role of the elements that implement it, as its callers use it.
+    /// </summary>
+    public interface IPipeAttaLike : IRoutedElement
+    {
+    }
+}

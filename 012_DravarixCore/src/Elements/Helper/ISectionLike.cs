@@ -1,0 +1,11 @@
+using Dravarix.Base.Catalog.Elements;
+
+namespace Dravarix.Core.Elements.Helper
+{
+    /// <summary>
+    ///     Role of the elements that implement it, as its callers use it.
+    /// </summary>
+    public interface ISectionLike : IStructuralElement, IAddinSectionElement
+    {
+    }
+}

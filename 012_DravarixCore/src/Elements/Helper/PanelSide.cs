@@ -1,0 +1,11 @@
+namespace Dravarix.Core.Elements.Helper
+{
+    /// <summary>
+    /// The side of a panel a <see cref="PanelWallFace"/> stands for.
+    /// </summary>
+    public enum PanelSide
+    {
+        Front,
+        Back
+    }
+}
