@@ -3,6 +3,8 @@ using System.Windows.Media;
 using System.Windows.Media.Media3D;
 
 namespace Dravarix.Core.Geometry;
+
+using Dravarix.Base.Geometry;
 /// <summary>
 /// Represents a line with a start and an end, i.e. distinct positions.
 /// </summary>

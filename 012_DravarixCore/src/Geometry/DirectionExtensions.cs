@@ -3,6 +3,8 @@ using Dravarix.Core.Utils;
 
 namespace Dravarix.Core.Geometry;
 
+
+using Dravarix.Base.Geometry;
 public static class DirectionExtensions
 {
     /// <summary>

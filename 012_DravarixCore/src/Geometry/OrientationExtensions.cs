@@ -4,6 +4,8 @@ using System.Windows.Media.Media3D;
 
 namespace Dravarix.Core.Geometry
 {
+    using Dravarix.Base.Geometry;
+
     /// <summary>
     /// Extension helpers that convert orientations to and from the host's types and to WPF
     /// matrices, and compare them axis by axis.

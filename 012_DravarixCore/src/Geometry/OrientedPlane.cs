@@ -3,6 +3,8 @@ using Pdms = Aveva.Core.Maths.Geometry;
 
 namespace Dravarix.Core.Geometry
 {
+    using Dravarix.Base.Geometry;
+
     static class OrientedPlaneExtensions
     {
         public static IOrientedPlane ToIOrientedPlane( this Pdms.D3OrientedPlane plane )

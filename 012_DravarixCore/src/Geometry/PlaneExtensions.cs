@@ -2,6 +2,8 @@ using Pdms = Aveva.Core.Geometry;
 
 namespace Dravarix.Core.Geometry
 {
+    using Dravarix.Base.Geometry;
+
     public static class PlaneExtensions
     {
         /// <summary>

@@ -11,6 +11,8 @@ using System.Windows.Media.Media3D;
 
 namespace Dravarix.Core.Geometry
 {
+    using Dravarix.Base.Geometry;
+
     public static class PositionExtensions
     {
         public static IPosition Offset(this IPosition position, IDirection direction, double distance)

@@ -4,6 +4,8 @@ using System.Windows.Media.Media3D;
 
 namespace Dravarix.Core.Geometry;
 
+
+using Dravarix.Base.Geometry;
 /// <summary>
 /// Represents a line with a start and a direction, i.e. no distinct end position.
 /// </summary>

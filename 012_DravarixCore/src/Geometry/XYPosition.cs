@@ -9,6 +9,8 @@ using System;
 
 namespace Dravarix.Core.Geometry
 {
+    using Dravarix.Base.Geometry;
+
     public static class XYPosition
     {
         public static IXYPosition Create(double x, double y) => new XYPositionClass(x, y);
