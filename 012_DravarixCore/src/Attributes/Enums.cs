@@ -41,14 +41,6 @@ namespace Dravarix.Core.Attributes {
       TrueType
    }
 
-   public enum GridAxisCode {
-      MeasureX,
-      MeasureY,
-      MeasureZ,
-      MeasureAngle,
-      MeasureRadius
-   }
-
    public enum LinePattern {
       Solid = 1, Dashed, Dotted, DashDotted, LongDashed, DashDashDotted, DashDotDotted, DenseDotted,
       LongShortShortDashed, LongShortShortShortDashed, AlternativeSolid = 31, AlternativeDashPattern = 32,

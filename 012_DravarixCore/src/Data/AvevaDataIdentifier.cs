@@ -1,3 +1,5 @@
+using Dravarix.Core.Arrangement.Cache;
+using Dravarix.Base.Utils.Registration;
 using System;
 using Dravarix.Core.Elements;
 using Dravarix.Core.Elements.Catalogue;

@@ -17,7 +17,7 @@ namespace Dravarix.Core.Elements
     /// </summary>
     public class CurrentElement : ICurrentElementChangedHandler
     {
-        private static EventHandler<CurrentElementEventArgs> CurrentElementChangedHandler;
+        private static EventHandler<Base.Addin.Elements.CurrentElementEventArgs> CurrentElementChangedHandler;
 
         private static readonly object EventHandlerLock = new object();
 
@@ -69,7 +69,7 @@ namespace Dravarix.Core.Elements
             if (e.Element is null || !e.Element.IsValid)
             {
                 CurrentElementChangedHandler?.Invoke(
-                    sender, new CurrentElementEventArgs(Element));
+                    sender, new Base.Addin.Elements.CurrentElementEventArgs(Element));
             }
             else
             {
@@ -79,7 +79,7 @@ namespace Dravarix.Core.Elements
                 }
 
                 CurrentElementChangedHandler?.Invoke(
-                    sender, new CurrentElementEventArgs(AvevaElementFactory.GetOrNull(e.Element)));
+                    sender, new Base.Addin.Elements.CurrentElementEventArgs(AvevaElementFactory.GetOrNull(e.Element)));
             }
 
             IgnoreNextCE = null;
@@ -208,7 +208,7 @@ namespace Dravarix.Core.Elements
         /// <summary>
         /// Occurs when the current element changes.
         /// </summary>
-        public event EventHandler<CurrentElementEventArgs> ElementChanged
+        public event EventHandler<Base.Addin.Elements.CurrentElementEventArgs> ElementChanged
         {
             add
             {

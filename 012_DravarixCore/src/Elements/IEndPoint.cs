@@ -1,20 +1,18 @@
 using Aveva.Core.Database;
 using Dravarix.Base.Geometry;
 using System;
+using Dravarix.Core.Elements.PPoint;
 
 namespace Dravarix.Core.Elements
 {
     /// <summary>
     ///     The role of <see cref="EndPointBase"/>, with the members it offers.
     /// </summary>
-    public interface IEndPoint
+    public interface IEndPoint : IPPoint
     {
-        int Number { get; set; }
-        IElement? Owner { get; }
-        string? ConnectionType { get; set; }
-        IDirection Direction { get; set; }
-        double NominalDiameter { get; set; }
-        double OutsideDiameter { get; }
+        new string? ConnectionType { get; set; }
+        new IDirection Direction { get; set; }
+        new double NominalDiameter { get; set; }
         bool IsPositioned { get; set; }
         IPosition Position { get; set; }
         IElement? ConnectedElement { get; set; }

@@ -4,6 +4,7 @@ namespace Dravarix.Core.Exceptions
     using Aveva.Core.PMLNet;
     using Aveva.Core.Utilities.Messaging;
     using Dravarix.Base.Utils;
+    using Dravarix.Base.Addin;
 
     /// <summary>
     /// Exception handling for PML.NET.

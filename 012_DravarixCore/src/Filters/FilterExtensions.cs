@@ -6,6 +6,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using TypeFilter = Aveva.Core.Database.Filters.TypeFilter;
 
 namespace Dravarix.Core.Filters
 {

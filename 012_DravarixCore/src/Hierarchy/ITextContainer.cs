@@ -1,4 +1,5 @@
 using Dravarix.Core.Elements;
+using Dravarix.Core.Elements.Design;
 
 namespace Dravarix.Core.Hierarchy
 {
@@ -7,5 +8,6 @@ namespace Dravarix.Core.Hierarchy
     /// </summary>
     public interface ITextContainer : IElement
     {
+        IText CreateText();
     }
 }

@@ -5,6 +5,7 @@ namespace Dravarix.Core.Naming
     using Dravarix.Base.Catalog.Settings;
     using Dravarix.Core.Elements;
     using Dravarix.Core.Exceptions;
+    using Dravarix.Base.Addin.Naming;
 
     /// <summary>
     /// Provides AutoNaming functionality to be used by utilities.

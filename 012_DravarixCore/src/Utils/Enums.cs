@@ -1,5 +1,9 @@
 namespace Dravarix.Core.Utils;
 
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
 public static class Enums
 {
     private static void CheckForEnum<T>() where T : struct, IConvertible

@@ -3,7 +3,7 @@ namespace Dravarix.Core.Elements.Design
     /// <summary>
     ///     The role of <see cref="PanelVertex"/>, with the members it offers.
     /// </summary>
-    public interface IPanelVertex : IVertexLike
+    internal interface IPanelVertex : IVertexLike
     {
     }
 }

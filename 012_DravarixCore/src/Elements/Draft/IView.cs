@@ -22,7 +22,7 @@ namespace Dravarix.Core.Elements.Draft
         IXYPosition Center { get; set; }
         XYSize Size { get; set; }
 
-        Rectangle Bounds { get; set; }
+        Dravarix.Base.Geometry.Rectangle Bounds { get; set; }
 
         RotationCode RotationCode { get; set; }
 

@@ -178,9 +178,9 @@ namespace Dravarix.Core.Elements.Draft
 		/// <summary>
 		///   Returns or sets the bounds.<br />
 		/// </summary>
-		public Rectangle Bounds
+		public Dravarix.Base.Geometry.Rectangle Bounds
 		{
-			get => Rectangle.FromCenterAndSize(Center, Size);
+			get => Dravarix.Base.Geometry.Rectangle.FromCenterAndSize(Center, Size);
 			set
 			{
 				Center = value.Center;

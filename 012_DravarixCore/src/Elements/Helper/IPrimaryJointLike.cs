@@ -23,17 +23,6 @@ namespace Dravarix.Core.Elements.Helper
     {
         string Description { get; set; }
         string GenericType { get; set; }
-        IPLine PositioningLine { get; set; }
-        IPLine JoiningLine { get; set; }
         bool JFree { get; set; }
-        void AdjustToSide(bool withOrientationCorrection);
-        void SetPosition(IPosition position);
-        IAddinFittingElement CreateFitting(IAddinFittingData data);
-        void Reconstitute();
-        IAddinSectionElement Attached { get; set; }
-        IAddinElement OwningOrNull { get; set; }
-        IAddinJointElement MasterJointOrNull { get; set; }
-        IEnumerable<IAddinFittingElement> Fittings { get; set; }
-        CutSetting CutSetting { get; set; }
     }
 }

@@ -19,20 +19,8 @@ namespace Dravarix.Core.Elements.Helper
     public interface ISecondaryJointLike : IJointLike
     {
         string GenericType { get; }
-        IPLine JoiningLine { get; set; }
         bool JFree { get; set; }
         ISectionLike OwningSection { get; }
         string Description { get; set; }
-        double BetaAngle { get; set; }
-        void Reconstitute();
-        void AdjustToSide(bool withOrientationCorrection);
-        void SetPosition(IPosition position);
-        IAddinFittingElement CreateFitting(IAddinFittingData data);
-        IPLine PositioningLine { get; set; }
-        IAddinSectionElement Attached { get; set; }
-        IAddinElement OwningOrNull { get; set; }
-        IAddinJointElement MasterJointOrNull { get; set; }
-        System.Collections.Generic.IEnumerable<IAddinFittingElement> Fittings { get; set; }
-        CutSetting CutSetting { get; set; }
     }
 }

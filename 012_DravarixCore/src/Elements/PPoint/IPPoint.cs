@@ -9,7 +9,7 @@ namespace Dravarix.Core.Elements.PPoint
     /// </summary>
     public interface IPPoint
     {
-        int Number { get; set; }
+        int Number { get; }
         IElement? Owner { get; }
         IPosition Position { get; set; }
         IDirection Direction { get; }
