@@ -19,7 +19,7 @@ namespace Dravarix.Core.Arrangement.PipeSupport
 		public static IPresentProperty RodPair = new PresentProperty("Rod Pair");
 		public static IPresentProperty CenterlineDistanceHeightMode = new PresentProperty("Centerline Distance Height Mode");
 		public static IPresentProperty PipeClearanceHeightMode = new PresentProperty("Pipe Clearance Height Mode");
-		public static IPresentProperty UseSectionWidthAsLeaveBore { get; } = new PresentProperty(description: "Use section width as leave bore");
-		public static IPresentProperty UseDowelSpreadAsLeaveBore { get; } = new PresentProperty(description: "Use dowel spread as leave bore");
+		public static IPresentProperty UseSectionWidthAsLeaveBore { get; } = new PresentProperty("Use section width as leave bore");
+		public static IPresentProperty UseDowelSpreadAsLeaveBore { get; } = new PresentProperty("Use dowel spread as leave bore");
 	}
 }
