@@ -8,6 +8,7 @@ using Dravarix.Base.Catalog.Profiles;
 using Dravarix.Base.Catalog.Structure.Profiles;
 using Dravarix.Base.Utils;
 using Dravarix.Base.Utils.App;
+using IProfile = Dravarix.Base.Catalog.Structure.Profiles.IProfile;
 
 namespace Dravarix.Base.Catalog.Structure.Norms;
 

@@ -6,7 +6,6 @@
  * a name and five numbers in a fixed order. Nothing is returned or kept here; the tables live
  * wherever Norms and TeeNorm store them, and tables and rows are added strictly in source order.
  */
-using Dravarix.Base.Catalog.Structure.Geometries;
 
 namespace Dravarix.Base.Catalog.Structure.Norms
 {
