@@ -3,7 +3,6 @@ using Dravarix.Base.Catalog.Combination;
 using Dravarix.Base.Catalog.Steelwork;
 using Dravarix.Base.Geometry;
 using Dravarix.Base.Utils;
-using Dravarix.Core.Arrangement.ConnectionPoint;
 using Dravarix.Core.Arrangement.Steelwork;
 using Dravarix.Core.Data;
 using Dravarix.Core.Elements.Helper;

@@ -4,9 +4,7 @@
  using Dravarix.Core.Arrangement.FixationAid;
  using Dravarix.Core.Arrangement.PipeSupport;
  using Dravarix.Core.Elements;
- using Dravarix.Core.Elements.Building;
  using Dravarix.Core.Elements.Catalogue;
- using Dravarix.Core.Elements.Components.SectionProps;
  using Dravarix.Core.Elements.Design;
  using Dravarix.Core.Elements.Helper;
  using Dravarix.Core.Geometry;

@@ -4,10 +4,6 @@
  */
 using Dravarix.Core.Arrangement.Combinatorics;
 using Dravarix.Core.Arrangement.PipeSupport;
-using Dravarix.Core.ModelObject;
-using Dravarix.Core.ModelObject.Assembly;
-using Dravarix.Core.Math;
-using Dravarix.Core.Metrics;
 using Dravarix.Base.Catalog.Pipework.Build;
 
 namespace Dravarix.Core.Arrangement.Builder {

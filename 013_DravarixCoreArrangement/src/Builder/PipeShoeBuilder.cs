@@ -3,11 +3,8 @@
  * offers a variable height.
  */
 using Dravarix.Core.Arrangement.PipeSupport;
-using Dravarix.Core.ModelObject.Assembly;
 using System.Linq;
 using Dravarix.Core.Arrangement.Combinatorics;
-using Dravarix.Core.Math;
-using Dravarix.Core.Metrics;
 using Dravarix.Base.Catalog.Combination;
 using Dravarix.Base.Catalog.Pipework.Build;
 

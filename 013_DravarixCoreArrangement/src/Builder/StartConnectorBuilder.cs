@@ -2,7 +2,6 @@ using System;
 using Dravarix.Base.Catalog.Profiles;
 using Dravarix.Base.Catalog.Steelwork;
 using Dravarix.Base.Utils;
-using Dravarix.Core.Arrangement.ConnectionPoint;
 using Dravarix.Core.Arrangement.Steelwork;
 using Dravarix.Core.Elements.Helper;
 using Dravarix.Base.Catalog.ConnectionPoint;

@@ -1,6 +1,5 @@
 using Dravarix.Base.Catalog.Combination;
 using Dravarix.Base.Catalog.Steelwork;
-using Dravarix.Core.Arrangement.ConnectionPoint;
 using Dravarix.Core.Arrangement.Steelwork;
 using Dravarix.Core.Elements.Helper;
 using Dravarix.Base.Catalog.ConnectionPoint;

@@ -1,7 +1,6 @@
 using Dravarix.Base.Catalog.Elements;
 using Dravarix.Core.Attributes.Udas;
 using Dravarix.Core.Attributes.Udas.Definitions;
-using Dravarix.Core.Elements.Declarative;
 using Dravarix.Core.Elements.Design;
 using Dravarix.Core.Elements.Helper;
 using Dravarix.Base.Addin.Elements;

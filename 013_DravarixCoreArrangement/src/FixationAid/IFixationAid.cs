@@ -1,7 +1,6 @@
  using Dravarix.Base.Addin.Elements;
  using Dravarix.Core.Elements;
  using Dravarix.Core.Elements.Catalogue;
- using Dravarix.Core.Elements.Components;
  using Dravarix.Core.Elements.Helper;
  using Dravarix.Core.Geometry;
  using Dravarix.Core.Interop.GraphicalAid;

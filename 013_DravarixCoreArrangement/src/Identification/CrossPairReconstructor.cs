@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Dravarix.Base.Catalog.Combination;
 using Dravarix.Base.Catalog.Identification;
 using Dravarix.Base.Utils;
-using Dravarix.Core.Arrangement.Steelwork.Cross;
 using Dravarix.Core.Data;
 using Dravarix.Core.Elements.Helper;
 using Dravarix.Base.Catalog.Identification.Reconstruction.Reconstructor;

@@ -7,7 +7,6 @@ using Dravarix.Base.Catalog.Infrastructure;
 using Dravarix.Base.Utils;
 using Dravarix.Core.App;
 using Dravarix.Core.Arrangement.Identification;
-using Dravarix.Core.Arrangement.Pipework;
 using Dravarix.Core.Data;
 using Dravarix.Base.Catalog.Pipework.Build;
 

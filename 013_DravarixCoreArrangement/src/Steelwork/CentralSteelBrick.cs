@@ -6,7 +6,6 @@ using Dravarix.Base.Catalog.Infrastructure;
 using Dravarix.Base.Catalog.Steelwork;
 using Dravarix.Core.Arrangement.Builder;
 using Dravarix.Core.Arrangement.Cache;
-using Dravarix.Core.Arrangement.ConnectionPoint;
 using Dravarix.Core.Arrangement.Identification;
 using Dravarix.Core.Data;
 using Dravarix.Core.Elements.Helper;

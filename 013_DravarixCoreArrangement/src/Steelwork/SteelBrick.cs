@@ -1,7 +1,7 @@
 using Dravarix.Base.Catalog.Combination;
 using Dravarix.Base.Catalog.Steelwork;
 using Dravarix.Base.Utils;
-using Dravarix.Core.Arrangement.Profile;
+using Dravarix.Core.Arrangement.Catalog.Profile;
 using Dravarix.Base.Catalog.Infrastructure;
 using Dravarix.Base.Catalog.Identification;
 using System;

@@ -9,7 +9,6 @@
 using Dravarix.Base.Addin.WindowsForms;
 using System;
 using System.Windows.Forms;
-using Dravarix.Base.Addin.UserInterface.Extensions;
 using Dravarix.Base.Catalog.Steelwork.SmallParts;
 using System.Linq;
 using Dravarix.Base.Utils;

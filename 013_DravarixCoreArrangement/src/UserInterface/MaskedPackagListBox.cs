@@ -1,7 +1,7 @@
 using Dravarix.Base.Utils;
 using Dravarix.Base.Catalog.Combination;
-using Dravarix.Core.Arrangement.UserInterface.DetailProviders;
-using Dravarix.Core.Arrangement.UserInterface.PictureProvider;
+using Dravarix.Base.Catalog.UserInterface.DetailProviders;
+using Dravarix.Base.Catalog.UserInterface.PictureProvider;
 using Dravarix.Core.Interop.WindowsForms;
 using System.Windows.Forms;
 using Dravarix.Base.Catalog.UserInterface;
