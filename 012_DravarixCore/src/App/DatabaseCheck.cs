@@ -1,3 +1,4 @@
+using Dravarix.Base.Utils.App;
 using System;
 using System.Linq;
 using System.Collections.Generic;

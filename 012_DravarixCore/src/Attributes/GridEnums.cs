@@ -1,3 +1,4 @@
+using Dravarix.Base.Utils.App;
 using Dravarix.Base.Utils;
 
 namespace Dravarix.Core.Attributes
@@ -19,7 +20,7 @@ namespace Dravarix.Core.Attributes
                 case "BYV" or "BYVS" or "BYVST" or "BYVSTY" or "BYVSTYL" or "BYVSTYLE":
                     return AutoGridAnotationMode.ByViewStyle;
                 default:
-                    App.DravarixLog.Debug("unrecognized value " + value);
+                    Base.Utils.App.DravarixLog.Debug("unrecognized value " + value);
                     return AutoGridAnotationMode.Off;
             }
         }
@@ -70,7 +71,7 @@ namespace Dravarix.Core.Attributes
                 case "INHERIT":
                     return DimensionTerminatorCode.Inherit;
                 default:
-                    App.DravarixLog.Debug("unrecognized value " + value);
+                    Base.Utils.App.DravarixLog.Debug("unrecognized value " + value);
                     return DimensionTerminatorCode.Arrows;
             }
         }
@@ -96,7 +97,7 @@ namespace Dravarix.Core.Attributes
                 case DimensionTerminatorCode.WideDarts:
                     return "WIDEDARTS";
                 case DimensionTerminatorCode.Inherit:
-                    App.DravarixLog.Debug("Warning: Inherited Dimension Terminator should never be translated to PDMS string. Using ARROWS instead.");
+                    Base.Utils.App.DravarixLog.Debug("Warning: Inherited Dimension Terminator should never be translated to PDMS string. Using ARROWS instead.");
                     return "ARROWS";
                 case DimensionTerminatorCode.Arrows:
                 default:
@@ -116,7 +117,7 @@ namespace Dravarix.Core.Attributes
                 case "BASELINE":
                     return DimensionType.Baseline;
                 default:
-                    App.DravarixLog.Debug("unrecognized value " + value);
+                    Base.Utils.App.DravarixLog.Debug("unrecognized value " + value);
                     return DimensionType.Chained;
             }
         }
@@ -133,7 +134,7 @@ namespace Dravarix.Core.Attributes
                 case "BEF" or "BEFO" or "BEFOR" or "BEFORE":
                     return DirectedOrdering.Before;
                 default:
-                    App.DravarixLog.Debug("unrecognized value " + value);
+                    Base.Utils.App.DravarixLog.Debug("unrecognized value " + value);
                     return DirectedOrdering.Before;
             }
         }

@@ -1,3 +1,4 @@
+using Dravarix.Base.Utils.App;
 using Dravarix.Core.Arrangement.Cache;
 using Dravarix.Base.Utils.Registration;
 using System;

@@ -1,3 +1,4 @@
+using Dravarix.Base.Utils.App;
 /*
  * Wraps a framework element as a support container whose shapes and revisions are both
  * subframeworks, told apart only by the REVI purpose. Shapes are every subframework without that
@@ -31,7 +32,7 @@ namespace Dravarix.Core.Hierarchy
             get { return ConstructionUdas.AttasUda(this).GetValidAfterRepair(); }
             // An unwritable element keeps its old list; the new value is dropped and only a
             // warning is logged.
-            set { if (IsWritable) ConstructionUdas.AttasUda(this).SetOrClear(value.ToArray()); else App.DravarixLog.Warning("Missing write rights on " + Name + ". Some functions might not as expected."); }
+            set { if (IsWritable) ConstructionUdas.AttasUda(this).SetOrClear(value.ToArray()); else Base.Utils.App.DravarixLog.Warning("Missing write rights on " + Name + ". Some functions might not as expected."); }
         }
 
         public IAddinContainerElement Revisions

@@ -1,3 +1,4 @@
+using Dravarix.Base.Utils.App;
 /*
  * Holds a fixed registry of hierarchy configurations keyed by integer code, and resolves a code or
  * a mode triple to one of them. The static constructor registers four distinct configurations,
@@ -62,7 +63,7 @@ namespace Dravarix.Core.Hierarchy
                 // With the keys registered here the smallest is 0, so the fallback is Framework
                 // support, Subframework shape, Atta attachment.
                 var idMin = All.Keys.Min();
-                App.DravarixLog.Error($"Cannot find Hierarchy Code »{id}«, using »{idMin}« instead.");
+                Base.Utils.App.DravarixLog.Error($"Cannot find Hierarchy Code »{id}«, using »{idMin}« instead.");
                 return All[idMin];
             }
         }
@@ -78,7 +79,7 @@ namespace Dravarix.Core.Hierarchy
             catch (InvalidOperationException)
             {
                 var idMin = All.Keys.Min();
-                App.DravarixLog.Error($"Cannot find matching Hierarchy Configuaration, using »{idMin}« instead.");
+                Base.Utils.App.DravarixLog.Error($"Cannot find matching Hierarchy Configuaration, using »{idMin}« instead.");
                 return All[idMin];
             }
         }
@@ -87,7 +88,7 @@ namespace Dravarix.Core.Hierarchy
         {
             // Registering a duplicate id replaces the earlier entry; this does not apply to the
             // alias assignments below, which bypass Add.
-            if (All.ContainsKey(id)) App.DravarixLog.Error($"Support Config with id »{id}« already registered, will be overwritten.");
+            if (All.ContainsKey(id)) Base.Utils.App.DravarixLog.Error($"Support Config with id »{id}« already registered, will be overwritten.");
             All[id] = new HierarchyConfig(id, supportMode, shapeMode, attaMode);
         }
     }

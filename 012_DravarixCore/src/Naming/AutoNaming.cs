@@ -2,7 +2,7 @@ namespace Dravarix.Core.Naming
 {
     using System.Linq;
     using Dravarix.Base.Catalog;
-    using Dravarix.Base.Catalog.Settings;
+    using Dravarix.Base.Addin.Settings;
     using Dravarix.Core.Elements;
     using Dravarix.Core.Exceptions;
     using Dravarix.Base.Addin.Naming;

@@ -1,3 +1,4 @@
+using Dravarix.Base.Utils.App;
 using Dravarix.Base.Utils;
 using System;
 using System.Collections.Generic;
@@ -151,7 +152,7 @@ namespace Dravarix.Core.PmlNet
 					if (!Reported.Add(requested))
 						return;  // already reported: no-op
 				}
-				App.DravarixLog.Debug($"Redirected bind '{requested}' -> '{resolved.GetName().FullName}'.");
+				Base.Utils.App.DravarixLog.Debug($"Redirected bind '{requested}' -> '{resolved.GetName().FullName}'.");
 			}
 			catch (Exception)
 			{

@@ -1,3 +1,4 @@
+using Dravarix.Base.Utils.App;
 using Aveva.Core.Database;
 using Dravarix.Base.Utils;
 using Dravarix.Core.Elements;
@@ -36,7 +37,7 @@ namespace Dravarix.Core.PmlNet
 				return era == "2.1" ? AvevaEra.Core10 : AvevaEra.CoreUni;
 			}
 
-			App.DravarixLog.Warning($"Unsupported AVEVA Module {moduleName} in version {version}. Assuming the unified era for {App.DravarixAddin.Name}.");
+			Base.Utils.App.DravarixLog.Warning($"Unsupported AVEVA Module {moduleName} in version {version}. Assuming the unified era for {Base.Utils.App.DravarixAddin.Name}.");
 			return AvevaEra.CoreUni;
 		}
 	}

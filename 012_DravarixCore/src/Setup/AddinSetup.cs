@@ -17,7 +17,7 @@ namespace Dravarix.Core.Setup
         public static bool TryIncludeAddinDbs(out LogSummary log)
         {
             log = new LogSummary();
-            log.AddBlock($"Including {App.DravarixAddin.Customer} databases into {AddinConfiguration.Project.Code} project", 1);
+            log.AddBlock($"Including {Base.Utils.App.DravarixAddin.Customer} databases into {AddinConfiguration.Project.Code} project", 1);
             log.AddTime();
             
             try
@@ -60,7 +60,7 @@ namespace Dravarix.Core.Setup
                             }
                         }
 
-                        var pmlCommand2 = "INCLUDE DB " + addinDatabase.FullDbName + " FROM PROJ " + App.DravarixAddin.Shortcut.ToUpperInvariant() + " USER |SYSTEM|/XXXXXX";
+                        var pmlCommand2 = "INCLUDE DB " + addinDatabase.FullDbName + " FROM PROJ " + Base.Utils.App.DravarixAddin.Shortcut.ToUpperInvariant() + " USER |SYSTEM|/XXXXXX";
                         PmlCommands.Run(pmlCommand2);
                         log.AddBlock($"Pass: Database {addinDatabase.FullDbName} ({addinDatabase.Number}) included.", 0);
                     }
@@ -78,7 +78,7 @@ namespace Dravarix.Core.Setup
         public static bool TryCreateSettingsDb(out LogSummary log)
         {
             log = new LogSummary();
-            log.AddBlock("Creating " + App.DravarixAddin.Customer + " setting database", 1);
+            log.AddBlock("Creating " + Base.Utils.App.DravarixAddin.Customer + " setting database", 1);
             log.AddTime();
 
             try
@@ -90,7 +90,7 @@ namespace Dravarix.Core.Setup
                 
                 if (existingSettingDbs.Count > 0)
                 {
-                    var answer = MessageBox.Show($"This project already contains {existingSettingDbs.Count} setting database{(existingSettingDbs.Count > 1 ? "s" : "")} for {App.DravarixAddin.Name}.\n\nDo you want to create another one anyway?",
+                    var answer = MessageBox.Show($"This project already contains {existingSettingDbs.Count} setting database{(existingSettingDbs.Count > 1 ? "s" : "")} for {Base.Utils.App.DravarixAddin.Name}.\n\nDo you want to create another one anyway?",
                          "Setting Databases already exist", MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
 
                     if (answer != DialogResult.Yes)
@@ -105,7 +105,7 @@ namespace Dravarix.Core.Setup
 
                 var dbNumberSuggestion = SettingCheck.UsualSettingDbNumbers.First().ToString();
                 var dialogResult = InputTextDialog.Show(ref dbNumberSuggestion,
-                    $"Please enter the preferred number for the {App.DravarixAddin.Customer} Settings Database (1 to 7000).",
+                    $"Please enter the preferred number for the {Base.Utils.App.DravarixAddin.Customer} Settings Database (1 to 7000).",
                     "Enter database number");
 
                 if (DialogResult.OK != dialogResult)
@@ -163,12 +163,12 @@ namespace Dravarix.Core.Setup
 
                 log.AddBlock($"User selected team {selectedTeam.Name} as owning team.", 0);
 
-                var dbName = $"{selectedTeam.Name.Substring(2)}/{App.DravarixAddin.Customer.ToUpperInvariant()}-SETTINGS";
+                var dbName = $"{selectedTeam.Name.Substring(2)}/{Base.Utils.App.DravarixAddin.Customer.ToUpperInvariant()}-SETTINGS";
                 dbName = Namer.GetFreeName("/*" + dbName, "-", true).Substring(2);
 
                 log.AddBlock($"Database name for new setting database will be {dbName}", 0);
 
-                var pmlSddb = $"CREATE DB {dbName} CATA ACCESS Update DBNO {dbNumber} with SPWLD /{App.DravarixAddin.Shortcut.ToUpperInvariant()}/CFG";
+                var pmlSddb = $"CREATE DB {dbName} CATA ACCESS Update DBNO {dbNumber} with SPWLD /{Base.Utils.App.DravarixAddin.Shortcut.ToUpperInvariant()}/CFG";
                 PmlCommands.Run(pmlSddb);
 
                 var createdDb = AvevaAdmin.Databases.FirstOrDefault(db => db.Number == dbNumber);
@@ -182,7 +182,7 @@ namespace Dravarix.Core.Setup
 
                 createdDb.Description = SettingCheck.UsualSettingDbDescriptions.FirstOrDefault();
 
-                log.AddBlock($"Pass: {App.DravarixAddin.Customer} Settings Database created.", 0);
+                log.AddBlock($"Pass: {Base.Utils.App.DravarixAddin.Customer} Settings Database created.", 0);
             }
             catch (Exception e)
             {
@@ -196,7 +196,7 @@ namespace Dravarix.Core.Setup
         public static bool TryInsertIntoMdbs(out LogSummary log)
         {
             log = new LogSummary();
-            log.AddBlock($"Inserting {App.DravarixAddin.Customer} databases into MDBs", 1);
+            log.AddBlock($"Inserting {Base.Utils.App.DravarixAddin.Customer} databases into MDBs", 1);
             log.AddTime();
 
             try
@@ -238,7 +238,7 @@ namespace Dravarix.Core.Setup
                 // Select MDBs
                 if (DialogResult.OK !=
                     InputChoiceDialog.ShowChecked(
-                        $"Please select the MDBs, you want to prepare for {App.DravarixAddin.Name}.", "Select MDBs",
+                        $"Please select the MDBs, you want to prepare for {Base.Utils.App.DravarixAddin.Name}.", "Select MDBs",
                         AvevaAdmin.Mdbs, mdb => mdb.Name, out var mdbs))
                 {
                     log.AddBlock("Fail: Aborted by user.", 0);
@@ -251,7 +251,7 @@ namespace Dravarix.Core.Setup
                     return false;
                 }
 
-                log.AddLine($"User selected the following MDBs to be prepared for the use of {App.DravarixAddin.Name}:");
+                log.AddLine($"User selected the following MDBs to be prepared for the use of {Base.Utils.App.DravarixAddin.Name}:");
 
                 foreach (var mdb in mdbs)
                 {

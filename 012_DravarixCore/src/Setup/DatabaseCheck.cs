@@ -16,7 +16,7 @@ namespace Dravarix.Core.Setup
         public static LogSummary CheckDatabases(ICollection<IDatabaseElement> availableDatabases)
         {
             var log = new LogSummary();
-            var isInternalToolbox = AddinConfiguration.Project.Code.ToUpperInvariant() == App.DravarixAddin.Shortcut.ToUpperInvariant();
+            var isInternalToolbox = AddinConfiguration.Project.Code.ToUpperInvariant() == Base.Utils.App.DravarixAddin.Shortcut.ToUpperInvariant();
 
             log.AddBlock("Checking inclusion of databases", 2);
 
@@ -48,7 +48,7 @@ namespace Dravarix.Core.Setup
                     }
                     else if (!isInternalToolbox && !database.IsForeign)
                     {
-                        log.AddLine($"Warning: Database {config.Number} is not included from a foreign {App.DravarixAddin.Shortcut.ToUpperInvariant()} project, but part of {AddinConfiguration.Project.Code}. This requires special care in case of upgrading.");
+                        log.AddLine($"Warning: Database {config.Number} is not included from a foreign {Base.Utils.App.DravarixAddin.Shortcut.ToUpperInvariant()} project, but part of {AddinConfiguration.Project.Code}. This requires special care in case of upgrading.");
                     }
                     else
                     {
@@ -60,7 +60,7 @@ namespace Dravarix.Core.Setup
             if (anyDbNotOk)
             {
                 log.AddEmptyLine();
-                log.AddLine($"One or more databases were in an incorrect state. Please re-extract them from the zip file into the folder {PmlEnvironment.AddinDatabasePath} or adjust the environment variable {App.DravarixAddin.Shortcut.ToUpperInvariant()}000 to the path with the correct databases.");
+                log.AddLine($"One or more databases were in an incorrect state. Please re-extract them from the zip file into the folder {PmlEnvironment.AddinDatabasePath} or adjust the environment variable {Base.Utils.App.DravarixAddin.Shortcut.ToUpperInvariant()}000 to the path with the correct databases.");
             }
 
 
@@ -101,7 +101,7 @@ namespace Dravarix.Core.Setup
 
                 if (CurrentAveva.Module != AvevaModule.Admin)
                 {
-                    App.StartupWarnings.Add($"Database {config.Number} is not registered in the current MDB. Did you install the {App.DravarixAddin.Customer} databases correctly?");
+                    App.StartupWarnings.Add($"Database {config.Number} is not registered in the current MDB. Did you install the {Base.Utils.App.DravarixAddin.Customer} databases correctly?");
                 }
 
                 return false;
@@ -125,7 +125,7 @@ namespace Dravarix.Core.Setup
 
                 if (CurrentAveva.Module != AvevaModule.Admin)
                 {
-                    App.StartupWarnings.Add($"The expected last session of database {config.Number} is »{config.Session}«. Your last session is »{database.Session}«. Did you install the {App.DravarixAddin.Customer} databases correctly?");
+                    App.StartupWarnings.Add($"The expected last session of database {config.Number} is »{config.Session}«. Your last session is »{database.Session}«. Did you install the {Base.Utils.App.DravarixAddin.Customer} databases correctly?");
 
                 }
 

@@ -127,11 +127,11 @@ namespace Dravarix.Core.Setup
 
 			if (error)
 			{
-				yield return $"MDB {mdb.Name} cannot use {App.DravarixAddin.Caption} properly.";
+				yield return $"MDB {mdb.Name} cannot use {Base.Utils.App.DravarixAddin.Caption} properly.";
 			}
 			else
 			{
-				yield return $"MDB {mdb.Name} contains all required databases for {App.DravarixAddin.Caption}.";
+				yield return $"MDB {mdb.Name} contains all required databases for {Base.Utils.App.DravarixAddin.Caption}.";
 			}
 			yield return "";
 		}

@@ -18,7 +18,7 @@ namespace Dravarix.Core.Setup
 		/// which are captured by default
 		/// </summary>
 		public static ICollection<string> UsualSettingDbDescriptions { get; } = new List<string> {
-			$"{App.DravarixAddin.Customer.ToUpperInvariant()} Settings Database from {App.DravarixAddin.Shortcut.ToUpperInvariant()} project."
+			$"{Base.Utils.App.DravarixAddin.Customer.ToUpperInvariant()} Settings Database from {Base.Utils.App.DravarixAddin.Shortcut.ToUpperInvariant()} project."
 		};
 
 		/// <summary>

@@ -18,8 +18,8 @@ namespace Dravarix.Core.Setup
 		{
 			var result = new LogSummary();
 			result.AddBlock("Check addin version of used files", 2);
-			string expectedVersion = GetCleanedVersion(App.DravarixAddin.Version);
-			string pmlVersionRaw = PmlCommands.RunBatch($"return !!{App.DravarixAddin.Shortcut.ToLowerInvariant()}Properties.Version").ToString();
+			string expectedVersion = GetCleanedVersion(Base.Utils.App.DravarixAddin.Version);
+			string pmlVersionRaw = PmlCommands.RunBatch($"return !!{Base.Utils.App.DravarixAddin.Shortcut.ToLowerInvariant()}Properties.Version").ToString();
 			string pmlVersion = GetCleanedVersion(pmlVersionRaw);
 
 			if (expectedVersion == pmlVersion)
@@ -31,7 +31,7 @@ namespace Dravarix.Core.Setup
 				result.AddBlock(new[] { $"Fail: Expected version of PML files is {expectedVersion}, but actual version is {pmlVersion} ({pmlVersionRaw}).", "--> Please consider to replace the pmllib folder with the content of the zip-folder." });
 			}
 
-			string dllVersionRaw = System.Reflection.Assembly.GetAssembly(typeof(App.DravarixAddin)).GetName().Version.ToString();
+			string dllVersionRaw = System.Reflection.Assembly.GetAssembly(typeof(Base.Utils.App.DravarixAddin)).GetName().Version.ToString();
 			string dllVersion = GetCleanedVersion(dllVersionRaw);
 
 			if (expectedVersion == dllVersion)

@@ -1,3 +1,4 @@
+using Dravarix.Base.Utils.App;
 using System.Collections.Generic;
 using System.Linq;
 using Dravarix.Base.Utils;
@@ -19,11 +20,11 @@ namespace Dravarix.Core.Caching.DesignParameters
                 var index = (m.Number - 1);
                 if (KeyToIndex.ContainsKey(key))
                 {
-                    App.DravarixLog.Warning($"Found key »{key}« twice in {dataset.Name}: First for index {KeyToIndex[key]} and afterwards for index {index}.");
+                    Base.Utils.App.DravarixLog.Warning($"Found key »{key}« twice in {dataset.Name}: First for index {KeyToIndex[key]} and afterwards for index {index}.");
                 }
                 if (IndexToKey.ContainsKey(index))
                 {
-                    App.DravarixLog.Warning($"Found index {index} twice in {dataset.Name}: First for »{IndexToKey[index]}« and afterwards for »{key}«.");
+                    Base.Utils.App.DravarixLog.Warning($"Found index {index} twice in {dataset.Name}: First for »{IndexToKey[index]}« and afterwards for »{key}«.");
                 }
                 KeyToIndex[key] = index;
                 IndexToKey[index] = key;

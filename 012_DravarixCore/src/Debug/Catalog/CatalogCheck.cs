@@ -1,3 +1,4 @@
+using Dravarix.Base.Utils.App;
 using Dravarix.Base.Utils;
 using Dravarix.Core.Caching.DesignParameters;
 using Dravarix.Core.Elements;

@@ -24,7 +24,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
-using CutplaneProvider = Dravarix.Base.Catalog.Connections.CutplaneProvider;
 
 namespace Dravarix.Core.Elements.Design
 {

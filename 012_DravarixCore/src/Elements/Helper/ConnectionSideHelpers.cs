@@ -1,6 +1,7 @@
 namespace Dravarix.Core.Elements.Helper
 {
     using Dravarix.Base.Catalog.Elements;
+    using Dravarix.Base.Addin.Elements;
     using Dravarix.Base.Catalog.Elements.Helper;
     using Dravarix.Base.Geometry;
     using Dravarix.Base.Utils;

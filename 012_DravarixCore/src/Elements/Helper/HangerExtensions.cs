@@ -3,7 +3,7 @@ using Dravarix.Base.Geometry;
 using Dravarix.Base.Utils.App;
 using Dravarix.Core.Elements.Design;
 using Dravarix.Core.Elements.PPoint;
-using Element=Dravarix.Core.Elements.Helper.Element;
+using Element=Dravarix.Core.Elements.Element;
 
 namespace Dravarix.Core.Elements.Helper
 {

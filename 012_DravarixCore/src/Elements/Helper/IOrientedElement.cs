@@ -8,10 +8,10 @@ namespace Dravarix.Core.Elements.Helper
     /// <summary>
     ///     The role of <see cref="OrientedElement"/>, with the members it offers.
     /// </summary>
-    public interface IOrientedElement : IElement
+    public interface IOrientedElement : IElement, Dravarix.Base.Addin.Elements.IAddinOrientedElement
     {
-        IPosition Position { get; set; }
-        IOrientation Orientation { get; set; }
+        new IPosition Position { get; set; }
+        new IOrientation Orientation { get; set; }
         void AddPositionRule(IOrientedElement seniorOrientedElement);
         void AddOrientationRule(IOrientedElement seniorOrientedElement);
     }

@@ -1,3 +1,4 @@
+using Dravarix.Base.Catalog.Elements.Helper;
 using Dravarix.Core.Attributes;
 using Dravarix.Core.Elements.Design;
 using Dravarix.Core.Geometry;

@@ -8,9 +8,9 @@ namespace Dravarix.Core.Elements.PPoint
     /// <summary>
     ///     The role of <see cref="PPoints"/>, with the members it offers.
     /// </summary>
-    public interface IPPoints
+    public interface IPPoints : IEnumerable<IPPoint>
     {
+        IPPoint this[int number] { get; }
         bool Contains(int number);
-        IEnumerator<IPPoint> GetEnumerator();
     }
 }
