@@ -1,4 +1,4 @@
-// Stand-in of the CAD host's API (Aveva.Core, Aveva.Core3D.Graphics, Aveva.Pdms.Shared,
+// Stand-in of the CAD host's API (Aveva.Core, Aveva.Core3D.Graphics, Aveva.Pdms.Shared and .Database,
 // Aveva.ApplicationFramework.Presentation): the application, graphics and UI services the code reaches,
 // as plain state and event sources. Nothing is drawn: the draw list keeps its members and highlights,
 // the 3D view keeps its camera values, and HostProject raises the events (closing, selection, ...).
@@ -168,11 +168,11 @@ namespace Aveva.Pdms.Shared
 
         public static event EventHandler<SelectionChangedEventArgs> SelectionChanged;
 
-        public DbElement[] Members { get; private set; } = new DbElement[0];
+        public Aveva.Pdms.Database.DbElement[] Members { get; private set; } = new Aveva.Pdms.Database.DbElement[0];
 
         internal void Select(DbElement[] elements)
         {
-            Members = elements;
+            Members = elements.Select(e => new Aveva.Pdms.Database.DbElement(e.Data)).ToArray();
             SelectionChanged?.Invoke(this, new SelectionChangedEventArgs());
         }
     }
@@ -180,9 +180,10 @@ namespace Aveva.Pdms.Shared
 
 namespace Aveva.Pdms.Database
 {
-    /// <summary>The namespace is imported by the code; nothing in it is used.</summary>
-    internal static class NamespaceMarker
+    /// <summary>An element handle under the older namespace, as the selection gives it; it is a DbElement.</summary>
+    public class DbElement : Aveva.Core.Database.DbElement
     {
+        internal DbElement(ElementData data) : base(data) { }
     }
 }
 

@@ -1,4 +1,5 @@
-// Stand-in of the CAD host's API (Aveva.Core.PMLNet, Aveva.Core.Utilities.*): the PML side.
+// Stand-in of the CAD host's API (Aveva.Core.PMLNet with its older namespace Aveva.PDMS.PMLNet,
+// Aveva.Core.Utilities.*): the PML side.
 // There is no PML interpreter here. Command.CreateCommand(text).RunInPdms() records the command line it
 // was given (HostProject.Commands) and answers plainly: a global variable assignment "!!NAME = value"
 // (a number, TRUE/FALSE or a quoted text) is kept for GetPMLVariable*; any other command, one the
@@ -11,13 +12,42 @@ using System.Reflection;
 using System.Text.RegularExpressions;
 using Aveva.Core.Utilities.Messaging;
 
-namespace Aveva.Core.PMLNet
+namespace Aveva.PDMS.PMLNet
 {
-    /// <summary>Marks the classes and members PML may create and call.</summary>
+    /// <summary>Marks the classes and members PML may create and call (the attribute's older namespace).</summary>
     [AttributeUsage(AttributeTargets.All, Inherited = true)]
     public class PMLNetCallable : Attribute
     {
+        /// <summary>Whether a method carries the attribute, under either namespace or a derived one.</summary>
         public static bool IsPMLNetCallable(MethodBase method) => method.IsDefined(typeof(PMLNetCallable), true);
+    }
+
+    /// <summary>An error to hand back to PML (the older namespace; Aveva.Core.PMLNet's derives from it).</summary>
+    public class PMLNetException : Exception
+    {
+        public PMLNetException(int moduleNumber, int errorNumber, string message)
+            : this(moduleNumber, errorNumber, message, null)
+        {
+        }
+
+        public PMLNetException(int moduleNumber, int errorNumber, string message, Exception innerException)
+            : base(message, innerException)
+        {
+            ModuleNumber = moduleNumber;
+            ErrorNumber = errorNumber;
+        }
+
+        public int ModuleNumber { get; }
+
+        public int ErrorNumber { get; }
+    }
+}
+
+namespace Aveva.Core.PMLNet
+{
+    /// <summary>Marks the classes and members PML may create and call.</summary>
+    public class PMLNetCallable : Aveva.PDMS.PMLNet.PMLNetCallable
+    {
     }
 
     /// <summary>A PML callback: the token of the PML object and the name of its method.</summary>
@@ -36,23 +66,17 @@ namespace Aveva.Core.PMLNet
         internal string CallbackMethod { get; }
     }
 
-    public class PMLNetException : Exception
+    public class PMLNetException : Aveva.PDMS.PMLNet.PMLNetException
     {
         public PMLNetException(int moduleNumber, int errorNumber, string message)
-            : this(moduleNumber, errorNumber, message, null)
+            : base(moduleNumber, errorNumber, message)
         {
         }
 
         public PMLNetException(int moduleNumber, int errorNumber, string message, Exception innerException)
-            : base(message, innerException)
+            : base(moduleNumber, errorNumber, message, innerException)
         {
-            ModuleNumber = moduleNumber;
-            ErrorNumber = errorNumber;
         }
-
-        public int ModuleNumber { get; }
-
-        public int ErrorNumber { get; }
     }
 }
 
@@ -185,14 +209,6 @@ namespace Aveva.Core.Utilities.Collections
 }
 
 namespace Aveva.Core.Utilities.CollectionExtensions
-{
-    /// <summary>The namespace is imported by the code; nothing in it is used.</summary>
-    internal static class NamespaceMarker
-    {
-    }
-}
-
-namespace Aveva.PDMS.PMLNet
 {
     /// <summary>The namespace is imported by the code; nothing in it is used.</summary>
     internal static class NamespaceMarker
