@@ -185,6 +185,17 @@ namespace Aveva.Pdms.Database
     {
         internal DbElement(ElementData data) : base(data) { }
     }
+
+    /// <summary>The attributes the code names under the older namespace: the same attributes.</summary>
+    public static class DbAttributeInstance
+    {
+        public static readonly DbAttribute BANG = Aveva.Core.Database.DbAttributeInstance.BANG;
+        public static readonly DbAttribute CUTP = Aveva.Core.Database.DbAttributeInstance.CUTP;
+        public static readonly DbAttribute NPOS = Aveva.Core.Database.DbAttributeInstance.NPOS;
+        public static readonly DbAttribute OPDI = Aveva.Core.Database.DbAttributeInstance.OPDI;
+        public static readonly DbAttribute ORI = Aveva.Core.Database.DbAttributeInstance.ORI;
+        public static readonly DbAttribute POS = Aveva.Core.Database.DbAttributeInstance.POS;
+    }
 }
 
 namespace Aveva.ApplicationFramework.Presentation
