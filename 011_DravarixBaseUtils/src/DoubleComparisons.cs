@@ -18,5 +18,10 @@ namespace Dravarix.Base.Utils
         {
             return value <= other + tolerance;
         }
+
+        public static int ToRoundedInt(this double value)
+        {
+            return (int)Math.Round(value);
+        }
     }
 }
