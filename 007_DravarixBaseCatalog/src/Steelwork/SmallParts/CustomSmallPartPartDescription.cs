@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace Dravarix.Base.Catalog.Steelwork.SmallParts
 {
-    public class CustomSmallPartPartDescription : IPartData, IPartDescription
+    public class CustomSmallPartPartDescription : IPartData, IPartDescription, IPartDataSource
     {
         public CustomSmallPartSetting Setting { get; set; }
 
