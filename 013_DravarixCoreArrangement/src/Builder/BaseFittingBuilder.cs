@@ -22,7 +22,7 @@ namespace Dravarix.Core.Arrangement.Builder {
 
         #region Public Methods
 
-        public IFittingLike Build(ISteelBrickBuildContext context, ISteelBrick steelBrick) {
+        public IFittingLike Build(ISteelBrickBuildContext context, IDataBrick steelBrick) {
             var fitting = context.GetNextFitting();
             FittingCleanup(fitting);
             // The catalog spec is copied only when the cache does not mark it missing, so a
@@ -46,7 +46,7 @@ namespace Dravarix.Core.Arrangement.Builder {
         /// a direction applies. Zero offset, or any other brick type or side, returns the touch
         /// position unchanged.
         /// </summary>
-        public static IPosition GetPosition(ISteelBrickBuildContext context, ISteelBrick steelBrick, double offset) {
+        public static IPosition GetPosition(ISteelBrickBuildContext context, IDataBrick steelBrick, double offset) {
             var fittingPosition = context.PreData.TouchPositionOnAttached;
             IDirection offsetDirection = null;
             if (Math.Abs(offset) > 0) {
