@@ -5,6 +5,7 @@ namespace Dravarix.Core.Interop.Design
     using System.Linq;
     using Dravarix.Core.Elements;
     using Dravarix.Core.Exceptions;
+    using Dravarix.Core.PmlNet;
 
     /// <summary>
     /// Highlights the specified <see cref="Element"/>s in the 3D-View.
@@ -61,7 +62,7 @@ namespace Dravarix.Core.Interop.Design
                     continue;
                 commands.Add($"!comEnhance.addItem( {a} )");
             }
-            PmlCommandsEx.RunBatch(commands);
+            PmlCommands.RunBatch(commands);
         }
     }
 }

@@ -16,11 +16,4 @@ namespace Dravarix.Core.Interop.Design
         void Flush();
     }
 
-    public enum AidLineStyle 
-    {
-        Solid = 1,
-        Dashed = 2,
-        Dotted = 3,
-        DashDotted = 4
-    }
 }

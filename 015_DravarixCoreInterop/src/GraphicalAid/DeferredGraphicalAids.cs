@@ -5,6 +5,7 @@
  */
 using System;
 using System.Windows.Forms;
+using Dravarix.Base.Addin.GraphicalAids;
 using Dravarix.Core.Interop.Design;
 
 namespace Dravarix.Core.Interop.GraphicalAid

@@ -4,6 +4,7 @@
  * position along the three axes of an orientation. The overloads without an orientation use one
  * built with Z Up and Y North.
  */
+using Dravarix.Base.Addin.GraphicalAids;
 using Dravarix.Base.Geometry;
 
 namespace Dravarix.Core.Interop.GraphicalAid

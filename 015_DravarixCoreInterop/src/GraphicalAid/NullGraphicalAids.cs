@@ -4,6 +4,7 @@
  * Nothing is stored, so Clear and Flush have no work.
  */
 using System;
+using Dravarix.Base.Addin.GraphicalAids;
 using Dravarix.Base.Geometry;
 
 namespace Dravarix.Core.Interop.GraphicalAid

@@ -18,7 +18,7 @@ namespace Dravarix.Core.Interop.GraphicalAid
     /// debug output.
     /// </summary>
     /// <seealso cref="IGraphicalAids" />
-    internal class StyledGraphicalAids : IGraphicalAids
+    public class StyledGraphicalAids : IGraphicalAids
     {
         #region Fields
 

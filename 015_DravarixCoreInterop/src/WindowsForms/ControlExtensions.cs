@@ -3,7 +3,6 @@ using System.Linq;
 using System.Windows.Forms;
 using Dravarix.Base.Utils;
 using Dravarix.Base.Utils.App;
-using Dravarix.Base.Utils.UserInterface;
 using Dravarix.Core.Exceptions;
 using Dravarix.Core.Interop.Design;
 using Dravarix.Core.PmlNet;

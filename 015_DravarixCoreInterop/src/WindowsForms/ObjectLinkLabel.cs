@@ -1,7 +1,7 @@
 using Dravarix.Base.Catalog.Elements;
 using Dravarix.Base.Geometry;
 using Dravarix.Base.Utils;
-using Dravarix.Base.Utils.UserInterface;
+using Dravarix.Base.Addin.Elements;
 using Dravarix.Core.Exceptions;
 using Dravarix.Core.Geometry;
 using Dravarix.Core.Interop.Design;

@@ -1,5 +1,7 @@
 using System;
 using System.Windows.Forms;
+using Dravarix.Base.Addin;
+using Dravarix.Base.Addin.WindowsForms;
 using Dravarix.Base.Utils.App;
 using Dravarix.Core.Exceptions;
 
@@ -58,7 +60,7 @@ namespace Dravarix.Core.Interop.WindowsForms
         {
             ExceptionHandling.WarnAndIgnoreException(() =>
             {
-                if (StorableToolFeatures.StoringEnabled && this is IStorableTool sTool)
+                if (AddinFeatures.StoringEnabled && this is IStorableTool sTool)
                 {
                     sTool.GetToolConfig().Save();
                 }

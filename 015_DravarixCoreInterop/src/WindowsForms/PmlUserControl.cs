@@ -2,7 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using Dravarix.Base.Catalog.Elements;
+using Dravarix.Base.Addin;
+using Dravarix.Base.Addin.Elements;
+using Dravarix.Base.Addin.UserInterface;
+using Dravarix.Base.Addin.WindowsForms;
 using Dravarix.Core.Interop.Design.Highlighting;
 
 namespace Dravarix.Core.Interop.WindowsForms
@@ -33,7 +36,7 @@ namespace Dravarix.Core.Interop.WindowsForms
                     c.MouseLeave += OnMouseLeave;
                 }
             }
-            if (StorableToolFeatures.StoringEnabled)
+            if (AddinFeatures.StoringEnabled)
                 if (this is IStorableTool storableTool)
                     ExecuteAndRefresh(() => storableTool.GetToolConfig().Load());
         }

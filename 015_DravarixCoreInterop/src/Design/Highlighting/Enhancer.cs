@@ -71,7 +71,7 @@ namespace Dravarix.Core.Interop.Design.Highlighting
             commands.Add("!comEnhance.clear()");
             commands.Add($"!comEnhance.colour = {PmlCommands.EnquoteString(Colour)}");
             commands.AddRange(add.Select(e => $"!comEnhance.addItem( {e} )"));
-            PmlCommandsEx.RunBatch(commands);
+            PmlCommands.RunBatch(commands);
             _highlightedElements.ExceptWith(remove);
             _highlightedElements.UnionWith(add);
         }

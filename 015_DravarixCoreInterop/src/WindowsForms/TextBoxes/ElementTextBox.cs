@@ -19,7 +19,7 @@ namespace Dravarix.Core.Interop.WindowsForms.TextBoxes
   using System.Windows.Forms;
   using Aveva.Core.Database;
   using Dravarix.Base.Catalog.Elements;
-  using Dravarix.Base.Utils.UserInterface;
+  using Dravarix.Base.Addin.Elements;
   using Dravarix.Core.Elements;
   using Dravarix.Core.Exceptions;
   using Dravarix.Core.Filters;

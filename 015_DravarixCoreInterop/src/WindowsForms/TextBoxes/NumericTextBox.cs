@@ -14,7 +14,6 @@ using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using System.Globalization;
 using Dravarix.Core.Exceptions;
-using Dravarix.Base.Utils.UserInterface;
 
 namespace Dravarix.Core.Interop.WindowsForms.TextBoxes
 {

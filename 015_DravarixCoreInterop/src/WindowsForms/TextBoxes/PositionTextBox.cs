@@ -11,7 +11,6 @@ using System.Windows.Forms;
 using Dravarix.Core.Exceptions;
 using System.ComponentModel;
 using Dravarix.Base.Geometry;
-using Dravarix.Base.Utils.UserInterface;
 using Dravarix.Core.Geometry;
 
 namespace Dravarix.Core.Interop.WindowsForms.TextBoxes
