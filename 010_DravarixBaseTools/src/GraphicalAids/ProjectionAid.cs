@@ -1,5 +1,4 @@
 using Dravarix.Base.Addin.GraphicalAids;
-using Dravarix.Base.Addin.Templates;
 using Dravarix.Base.Catalog.Elements;
 using Dravarix.Base.Geometry;
 using Dravarix.Base.Utils;

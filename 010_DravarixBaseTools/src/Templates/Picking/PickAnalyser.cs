@@ -9,6 +9,7 @@ using Dravarix.Base.Catalog.Profiles;
 using Dravarix.Base.Geometry;
 using Dravarix.Base.Utils;
 using Dravarix.Base.Utils.App;
+using Dravarix.Core.Utils;
 
 namespace Dravarix.Base.Tools.Templates.Picking;
 

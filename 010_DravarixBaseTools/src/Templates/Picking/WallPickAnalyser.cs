@@ -2,6 +2,7 @@ using Dravarix.Base.Addin.Picking;
 using Dravarix.Base.Catalog.Elements;
 using Dravarix.Base.Geometry;
 using Dravarix.Base.Utils;
+using Dravarix.Core.Utils;
 using System;
 using System.Linq;
 

@@ -36,6 +36,12 @@ namespace Dravarix.Base.Tools.Validation.Checks.ClashChecks
             return box;
         }
 
+        /// <summary>
+        ///     Expands the box across the girder: by <paramref name="rx"/> along its x axis and by <paramref name="ry"/>
+        ///     along its y axis, not along its length.
+        /// </summary>
+        private static void ExpandBy(this IVolumeBox box, double rx, double ry) => box.ExpandBy(rx, ry, 0);
+
         public static ICollection<IList<OccupiedSpace>> GetClashingListsAlong(this IList<OccupiedSpace> spaces, IDirection direction)
         {
             var values = spaces.ToDictionary(s => s, s => new

@@ -24,8 +24,8 @@ namespace Dravarix.Base.Tools.Validation.Checks.ClashChecks
             {
                 if (element is IConnectionPoint point && IsRelevant(point, relevanceBox))
                 {
-                    hasBracings = hasBracings || point.Data.Side.IsPartlyIn(ConnectionSide.Forward | ConnectionSide.Backward);
-                    hasCrosses = hasCrosses || point.Data.Side.IsPartlyIn(ConnectionSide.Vertical | ConnectionSide.Horizontal);
+                    hasBracings = hasBracings || point.Data.Side.IsPartlyIn(ConnectionSide.Bracing);
+                    hasCrosses = hasCrosses || point.Data.Side.IsPartlyIn(ConnectionSide.Passing);
                     spaces.AddRange(point.GetBoxes().Select(b => new OccupiedSpace(point, b)));
                 }
                 else if (element is IPipeSupport support && IsRelevant(support, relevanceBox))

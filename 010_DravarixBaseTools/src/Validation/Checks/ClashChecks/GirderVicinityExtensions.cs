@@ -9,6 +9,7 @@ using Dravarix.Base.Catalog.Elements;
 using Dravarix.Base.Catalog.Elements.Helper;
 using Dravarix.Base.Catalog.Infrastructure;
 using Dravarix.Base.Catalog.PipeSupport;
+using Dravarix.Base.Catalog.Profiles;
 using Dravarix.Base.Catalog.Steelwork.Assembler;
 using Dravarix.Base.Catalog.Steelwork.Palettes;
 using Dravarix.Base.Catalog.Synchronizing;
