@@ -46,9 +46,9 @@ namespace Dravarix.Core.App
             Startup.IsLoggingModule = isInModuleExecutingThisManyLogMessages;
 
             // ReSharper disable once UselessBinding
-            Current.GetCurrent = () => CurrentElement.Element;
-            Current.SetCurrent = e => CurrentElement.Element = e;
-            Current.CurrentElementChangedHandlers.Add(CurrentElement.Instance);
+            Base.Addin.Elements.Current.GetCurrent = () => CurrentElement.Element;
+            Base.Addin.Elements.Current.SetCurrent = e => CurrentElement.Element = e;
+            Base.Addin.Elements.Current.CurrentElementChangedHandlers.Add(CurrentElement.Instance);
 
             CatalogConfiguration.GetRoutingType = Routing.GetRoutingType;
             Initialized = true;

@@ -17,6 +17,10 @@ namespace Dravarix.Core.Elements
     {
         #region Data Access: Position / World
 
+        /// <summary>The element wrapped in its wrapper type, or null if it is invalid or not a T.</summary>
+        public static T GetOrNull<T>(this DbElement element) where T : class, IAddinElement
+            => AvevaElementFactory.GetOrNull<T>(element);
+
         public static IPosition GetWorldPosition(this DbElement element,
             DbAttribute attribute)
         {

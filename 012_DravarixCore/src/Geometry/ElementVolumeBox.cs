@@ -9,6 +9,7 @@ using Dravarix.Core.Elements.Design;
 using Dravarix.Core.Elements.Helper;
 using System.Collections.Generic;
 using System.Linq;
+using Direction = Dravarix.Base.Geometry.Direction;
 
 namespace Dravarix.Core.Geometry;
 

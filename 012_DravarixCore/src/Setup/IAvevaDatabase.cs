@@ -1,9 +1,16 @@
+using Dravarix.Core.Elements.Admin;
+
 namespace Dravarix.Core.Setup
 {
     /// <summary>
-    ///     Role of the elements that implement it, as its callers use it.
+    ///     A host database as the set-up checks compare them: one of the project (<see cref="IDatabaseElement"/>)
+    ///     or one the add-in expects (<see cref="DatabaseConfig"/>).
     /// </summary>
     public interface IAvevaDatabase
     {
+        int Number { get; }
+        int Session { get; }
+        string FullDbName { get; }
+        AvevaDbType AvevaDbType { get; }
     }
 }

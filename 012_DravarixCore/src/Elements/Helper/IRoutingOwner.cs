@@ -5,5 +5,8 @@ namespace Dravarix.Core.Elements.Helper
     /// </summary>
     public interface IRoutingOwner : IElement
     {
+        IEndPoint Head { get; }
+
+        IEndPoint Tail { get; }
     }
 }
