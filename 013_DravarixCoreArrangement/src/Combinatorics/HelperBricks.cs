@@ -3,6 +3,7 @@ using Dravarix.Core.Arrangement.Configuration;
 using Dravarix.Core.Arrangement.Identification;
 using Dravarix.Core.Arrangement.Steelwork;
 using Dravarix.Base.Catalog.Combination;
+using Dravarix.Base.Catalog.Combinatorics;
 using Dravarix.Base.Catalog.Configuration;
 using Dravarix.Base.Catalog.Identification;
 using Dravarix.Base.Catalog.Steelwork;
@@ -24,7 +25,7 @@ namespace Dravarix.Core.Arrangement.Combinatorics
 			base("Demand `" + string.Join(", ", requirables.Select(r => r.Require.Caption).ToArray()) + "`")
 		{
 			this.Demand(requirables);
-			AddSuccessors(successor);
+			this.AddSuccessors(successor);
 		}
 	}
 }

@@ -1,5 +1,6 @@
 using Dravarix.Core.Arrangement.Combinatorics;
 using Dravarix.Base.Catalog.Combination;
+using Dravarix.Base.Catalog.Combinatorics;
 using Dravarix.Base.Catalog.Steelwork;
 
 namespace Dravarix.Core.Arrangement.Steelwork
@@ -8,7 +9,7 @@ namespace Dravarix.Core.Arrangement.Steelwork
     {
         private EmptyUnconnectedBrick() : base("Nothing")
         {
-            AddSuccessors(SteelEndBricks.UnconnectedEnd);
+            this.AddSuccessors(SteelEndBricks.UnconnectedEnd);
         }
         
         public static EmptyUnconnectedBrick DefaultUnconnectedEnd = new EmptyUnconnectedBrick();
