@@ -2,45 +2,37 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Dravarix.Base.Utils;
+using Dravarix.Base.Utils.Registration;
 
 namespace Dravarix.Base.Catalog.Data.Description.Item
 {
     /// <summary>
-    /// Registry of items looked up by a string property; several items may share one key.
+    /// Gathers items under a string property of theirs; several items may share one key.
     /// </summary>
-    public class StringPropertyCollectionRegistry<T> : ICollectionRegistry<string, T> where T : class
+    public class StringPropertyCollectionRegistry<T> : Gatherer<string, T>, ICollectionRegistry<string, T> where T : class
     {
         private readonly Func<T, string> _indexFunc;
-        private readonly Dictionary<string, ReadOnlyBackingList<T>> _items = new Dictionary<string, ReadOnlyBackingList<T>>();
 
         public StringPropertyCollectionRegistry(Func<T, string> indexFunc)
         {
             _indexFunc = indexFunc;
         }
 
-        public void Register(T item) => RegisterByIndex(_indexFunc(item), item);
+        public void Register(T item) => Register(_indexFunc(item), item);
 
-        public void RegisterByIndex(string index, T item)
+        public void RegisterByIndex(string index, T item) => Register(index, item);
+
+        bool IReadonlyCollectionRegistry<string, T>.TryGet(string index, out IDravarixReadOnlyCollection<T> item)
         {
-            if (string.IsNullOrEmpty(index)) return;
-            if (!_items.TryGetValue(index, out var list)) _items[index] = list = new ReadOnlyBackingList<T>();
-            list.Add(item);
+            var found = TryGet(index, out var list);
+            item = list;
+            return found;
         }
 
-        public bool Contains(string index) => index != null && _items.ContainsKey(index);
+        IDravarixReadOnlyCollection<T> IReadonlyCollectionRegistry<string, T>.GetOrNull(string index) => GetOrNull(index);
 
-        public bool TryGet(string index, out IDravarixReadOnlyCollection<T> item)
-        {
-            item = GetOrNull(index);
-            return item != null;
-        }
+        IDravarixReadOnlyCollection<T> IReadonlyCollectionRegistry<string, T>.Get(string index) => Get(index);
 
-        public IDravarixReadOnlyCollection<T> GetOrNull(string index) =>
-            index != null && _items.TryGetValue(index, out var list) ? list : null;
-
-        public IDravarixReadOnlyCollection<T> Get(string index) =>
-            GetOrNull(index) ?? throw new KeyNotFoundException(index);
-
-        public IEnumerable<T> GetAll() => _items.Values.SelectMany(l => l);
+        IEnumerable<T> IReadonlyCollectionRegistry<string, T>.GetAll() => GetAll().SelectMany(list => list);
     }
 }
