@@ -1,6 +1,4 @@
 using System.Linq;
-using Dravarix.Base.Addin;
-using Dravarix.Base.Addin.Infrastructure;
 using Dravarix.Base.Catalog.Combination;
 using Dravarix.Base.Catalog.Combinatorics;
 using Dravarix.Base.Catalog.Configuration;
@@ -13,20 +11,7 @@ namespace Dravarix.Tests.BaseCatalog
     [Collection("007 Catalog")]
     public class CombinatoricsTests
     {
-        /// <summary>
-        ///     Lengths in plain millimetres, where the platform formats them in the project's units.
-        /// </summary>
-        internal class MillimetreConverter : IConverter<double>
-        {
-            public bool TryParse(string text, out double value) => double.TryParse(text.Replace("mm", ""), out value);
-
-            public string Format(double value) => value + "mm";
-        }
-
-        public CombinatoricsTests()
-        {
-            AddinConfiguration.DistanceConverter = new MillimetreConverter();
-        }
+        public CombinatoricsTests() => Millimetres.UseForCatalog();
 
         [Fact]
         public void PackagesAreCombinedFromStartToEndAndFilteredByTheCheckedNeed()

@@ -38,7 +38,7 @@ namespace Dravarix.Tests.Arrangement
 
         public SmallPartScreensTests()
         {
-            AddinConfiguration.DistanceConverter = new CombinatoricsTests.MillimetreConverter();
+            AddinConfiguration.DistanceConverter = new Millimetres();
         }
 
         private static T Find<T>(Control parent, string name) where T : Control => (T)parent.Controls.Find(name, true).Single();
