@@ -8,7 +8,7 @@ namespace Dravarix.Base.Catalog.Structure.Norms
         public AngleNorm(Region region, string dravarixId, string caption) : base(NormProfileType.AngleIron, region, dravarixId, caption)
         {
         }
-        public AngleProfile Add(string caption, double width, double depth, double flangeThickness, double cornerRadius, double endRadius, double? webThickness = null)
+        public AngleProfile Add(string caption, double width, double depth, double flangeThickness, double cornerRadius = 0, double endRadius = 0, double? webThickness = null)
         {
             return new AngleProfile(this, caption, width, depth, flangeThickness, cornerRadius, endRadius, webThickness);
         }

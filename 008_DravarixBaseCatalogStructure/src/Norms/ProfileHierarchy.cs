@@ -5,6 +5,7 @@ using Dravarix.Base.Catalog.Settings;
 using Dravarix.Base.Catalog.Structure;
 using Dravarix.Base.Catalog.Structure.Norms;
 using Dravarix.Base.Catalog.Structure.Profiles;
+using Dravarix.Base.Utils.App;
 
 namespace Dravarix.Base.Catalog.Structure.Norms
 {
@@ -22,6 +23,30 @@ namespace Dravarix.Base.Catalog.Structure.Norms
         /// </summary>
         public static IList<IOptionNode> Root { get; }
 
+        /// <summary>
+        /// The settings come first: the wall profile of <see cref="NormData"/> reads <see cref="MaximumWidthOrDepth"/>.
+        /// </summary>
+        static ProfileHierarchy()
+        {
+            NormProfiles = new DravarixSettingContainer("NormProfiles");
+            UseCognitio = new BooleanDravarixSetting(nameof(UseCognitio), NormProfiles, false);
+            MaximumWidthOrDepth = new DoubleDravarixSetting(nameof(MaximumWidthOrDepth), NormProfiles, 1000);
+            Startup.LoadStaticConstructors(typeof(NormData));
+
+            Root = new List<IOptionNode>();
+            foreach (var region in Regions.All)
+            {
+                var regionNode = NormProfiles.AddRegionNode(region, true);
+                Root.Add(regionNode);
+                foreach (var norm in region.Norms)
+                {
+                    var normNode = regionNode.AddNormNode(norm);
+                    foreach (var profile in norm.Profiles)
+                        normNode.AddProfileNode(profile);
+                }
+            }
+        }
+
         private static IOptionNode AddRegionNode(this IDravarixSettingContainer container, Region region, bool defaultValue)
         {
             var regionNode = OptionNodeFactory.GetCaptionNode(region.DravarixId, container, region.Caption, defaultValue: defaultValue);
@@ -31,7 +56,7 @@ namespace Dravarix.Base.Catalog.Structure.Norms
         
         private static IOptionNode AddNormNode(this IOptionNode regionNode, Norm norm)
         {
-            var normNode = regionNode.AddChild(OptionNodeFactory.GetCaptionNode(norm.DravarixId, regionNode.Container, $"{norm.Caption} ({norm.ProfileType})", combobox: true));
+            var normNode = regionNode.AddChild(OptionNodeFactory.GetCaptionNode(norm.DravarixId, regionNode.Container, $"{norm.Caption} ({norm.ProfileType})"));
             norm.OptionNode = normNode;
             return normNode;
         } 
