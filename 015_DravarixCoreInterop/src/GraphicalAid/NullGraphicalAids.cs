@@ -4,7 +4,6 @@
  * Nothing is stored, so Clear and Flush have no work.
  */
 using System;
-using Dravarix.Base.Addin.GraphicalAids;
 using Dravarix.Base.Geometry;
 
 namespace Dravarix.Core.Interop.GraphicalAid
