@@ -10,8 +10,6 @@ using Dravarix.Base.Addin.Settings;
 using Dravarix.Base.Catalog.Data.Description.Common;
 using Dravarix.Base.Catalog.Listing.Description;
 using Dravarix.Base.Utils;
-using Dravarix.Core.Environment;
-using Dravarix.Core.Interop.Validation;
 using System;
 
 namespace Dravarix.Core.Listing.Description;

@@ -1,4 +1,5 @@
 using Dravarix.Base.Catalog.Data.Description.Common;
+using Dravarix.Base.Catalog.Listing.Description;
 
 namespace Dravarix.Core.Listing.Description
 {

@@ -9,9 +9,7 @@
 using Dravarix.Base.Addin.Elements;
 using Dravarix.Base.Catalog.Listing.Description;
 using Dravarix.Base.Catalog;
-using Dravarix.Core.Elements.BaseUnit;
 using Dravarix.Core.Elements.Design;
-using Dravarix.Core.Elements.Design.Base;
 using Dravarix.Core.Elements.Design.Supports;
 using Dravarix.Core.Elements.Helper;
 using Dravarix.Core.Elements;

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using Dravarix.Base.Addin.Elements;
 using Dravarix.Base.Catalog;

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System;
 using System.Linq;
 using Dravarix.Base.Catalog.Elements;
 using Dravarix.Base.Catalog.Listing;

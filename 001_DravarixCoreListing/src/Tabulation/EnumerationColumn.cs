@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System;
 using System.Text;
 using Dravarix.Base.Catalog.Listing;
 using Dravarix.Base.Utils.App;

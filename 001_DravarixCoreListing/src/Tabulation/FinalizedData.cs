@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 namespace Dravarix.Core.Listing.Tabulation
 {
     public class FinalizedData : IRow

@@ -1,3 +1,6 @@
+using System.Linq;
+using System.Collections.Generic;
+using System;
 using Dravarix.Base.Catalog.Listing;
 
 namespace Dravarix.Core.Listing.Tabulation

@@ -1,3 +1,5 @@
+using System.Linq;
+using System.Collections.Generic;
 using Dravarix.Base.Catalog.Listing;
 
 namespace Dravarix.Core.Listing.Tabulation

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Dravarix.Base.Catalog.Listing;
 
 namespace Dravarix.Core.Listing.Tabulation

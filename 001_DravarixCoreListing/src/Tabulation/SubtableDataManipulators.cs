@@ -1,10 +1,8 @@
 using System.Linq;
 
-using Dravarix.Base.Catalog.Data.Common;
 using Dravarix.Base.Catalog.Elements;
 using Dravarix.Core.Elements.Helper;
 using Dravarix.Core.Listing.Description;
-using Dravarix.Core.Services.DravarixPluginFrontierPlus;
 
 namespace Dravarix.Core.Listing.Tabulation;
 

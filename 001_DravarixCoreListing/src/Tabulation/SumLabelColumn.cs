@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System;
 using Dravarix.Base.Catalog.Listing;
 
 namespace Dravarix.Core.Listing.Tabulation

@@ -1,13 +1,11 @@
 using Dravarix.Base.Addin;
 using Dravarix.Base.Addin.Elements;
-using Dravarix.Base.Exceptions;
 using Dravarix.Base.Geometry;
 using Dravarix.Base.Utils;
 using Dravarix.Core.Attributes;
 using Dravarix.Core.Elements.Draft;
 using Dravarix.Core.Listing.Tabulation;
 using Dravarix.Core.PmlNet;
-using Dravarix.Core.Resources;
 using Dravarix.Core.Utils;
 using System;
 using System.Collections.Generic;

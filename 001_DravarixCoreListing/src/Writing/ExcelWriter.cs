@@ -7,13 +7,13 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading;
-using Dravarix.Base.Catalog.Branding;
 using Dravarix.Base.Catalog.Listing;
 using Dravarix.Base.Utils;
 using Dravarix.Core.Listing.Tabulation;
 using Microsoft.CSharp.RuntimeBinder;
 using Microsoft.Office.Core;
 using Microsoft.Office.Interop.Excel;
+using Range = Microsoft.Office.Interop.Excel.Range;
 using XlHAlign = Microsoft.Office.Core.XlHAlign;
 
 namespace Dravarix.Core.Listing.Writing
