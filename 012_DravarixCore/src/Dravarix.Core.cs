@@ -18,7 +18,7 @@ using Dravarix.Base.Geometry;
 
 namespace Dravarix.Core
 {
-public static class MainForm
+public static class AvevaMainForm
 {
         private static EventHandler ExitingHandler;
 

@@ -1,3 +1,4 @@
+using Dravarix.Base.Addin.Elements;
 using Dravarix.Base.Utils.App;
 using System;
 using System.Linq;

@@ -39,7 +39,7 @@ namespace Dravarix.Core.App
             AddinConfiguration.DirectionConverter = new AvevaDirectionConverter();
             VolumeBoxFactory.CreateDefaultFunc = ElementVolumeBox.CreateDefault;
             VolumeBoxFactory.CreateOriented = ElementVolumeBox.CreateOriented;
-            AddinConfiguration.GetMainWindow = AvevaMainForm.GetInstance;
+            AddinConfiguration.GetMainWindow = () => AvevaMainForm.Instance;
 
             var isInModuleExecutingThisManyLogMessages =
                 CurrentAveva.Module.IsPartlyIn(AvevaModule.ModelOrDesign | AvevaModule.DrawOrDraft);

@@ -1,3 +1,4 @@
+using Aveva.Core.Database;
 using Dravarix.Core.Events;
 using Dravarix.Core.PmlNet;
 using System.Linq;

@@ -17,11 +17,15 @@ namespace Dravarix.Core.Elements
         /// <summary>
         /// The DbElement represented by this <see cref="Element"/>.
         /// </summary>
-        public readonly DbElement DbElement;
+        public DbElement DbElement { get; }
 
         /// <summary>
         /// Only for internal use only.
         /// </summary>
+        /// <summary>Wraps the element of the given name.</summary>
+        internal Element(string name, DbElementType expectedType)
+            : this(DbElement.GetElement(name), expectedType) { }
+
         internal Element(DbElement dbElement, DbElementType expectedType)
         {
             if (dbElement == null || dbElement.IsNull)
@@ -55,6 +59,9 @@ namespace Dravarix.Core.Elements
 
         public IElementIdentifier ElementIdentifier =>
             AvevaElementIdentifier.Create(this);
+
+        /// <summary>The full name (FLNM): the name, or the type and position below the owner for an unnamed element.</summary>
+        public string FullName => Name;
 
         public string Name
         {

@@ -1,3 +1,4 @@
+using Dravarix.Base.Addin.Elements;
 using System;
 using System.Runtime.InteropServices;
 using Aveva.Core.Database;

@@ -3,6 +3,10 @@ using Dravarix.Core.Attributes;
 
 namespace Dravarix.Core.Elements {
    public interface IElement : IAddinContainerElement {
+      Aveva.Core.Database.DbElement DbElement { get; }
+
+      string FullName { get; }
+
       int[] RefNo { get; }
 
       string RefNoString { get; }

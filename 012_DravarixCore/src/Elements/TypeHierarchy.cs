@@ -1,3 +1,4 @@
+using Dravarix.Core.Utils;
 namespace Dravarix.Core.Elements
 {
     using System;

@@ -1,3 +1,4 @@
+using Aveva.Core.Database;
 using System.Collections.Generic;
 using System.Linq;
 using Dravarix.Core.Elements;

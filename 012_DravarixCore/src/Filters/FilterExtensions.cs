@@ -1,3 +1,4 @@
+using Dravarix.Core.Utils;
 using Aveva.Core.Database;
 using Aveva.Core.Database.Filters;
 using Dravarix.Base.Utils;

@@ -74,7 +74,7 @@ namespace Dravarix.Core.Hierarchy
         private static bool IsOwnerConditionFulfilled(IAddinElement element)
         {
             if (!HierarchySettings.RequireOwnerCondition) return true;
-            Current.Element = element;
+            Base.Addin.Elements.Current.Element = element;
             bool result = bool.TryParse(
                 PmlCommands.RunBatch("!code = |" + HierarchySettings.OwnerCondition.Value + "|", "!ret = $!<code>",
                     "return !ret").ToString(), out bool b) && b;

@@ -6,6 +6,7 @@ namespace Dravarix.Core.Naming
     using Dravarix.Core.Elements;
     using Dravarix.Core.Exceptions;
     using Dravarix.Base.Addin.Naming;
+    using Dravarix.Base.Addin.Elements;
 
     /// <summary>
     /// Provides AutoNaming functionality to be used by utilities.

@@ -1,3 +1,4 @@
+using Dravarix.Core.Utils;
 using Aveva.Core.Database;
 using Dravarix.Base.Utils;
 using Dravarix.Core.Elements;

@@ -17,7 +17,7 @@ namespace Dravarix.Core.PmlNet
         public static IElement Element {
             get
             {
-                return CurrentElement.Element;
+                return CurrentElement.Element as IElement;
             }
             set
             {

@@ -27,8 +27,8 @@ namespace Dravarix.Core.PmlNet
                 UserMassFormat = DbFormat.GetFormat("MASSFMT");
 
                 // Trigger evaluation of PML formats, which might lead to exceptions if not deployed correctly
-                0d.FormatAsDistance();
-                0d.FormatAsAngle();
+                FormatAsDistance(0d);
+                FormatAsAngle(0d);
 
                 UserDistanceFormat.Units = UserDistanceFormat.Dimension.CurrentUnits;
                 UserAngleFormat.Units = UserAngleFormat.Dimension.CurrentUnits;

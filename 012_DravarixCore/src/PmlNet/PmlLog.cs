@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using static Dravarix.Core.App.Addin;
 
 namespace Dravarix.Core.PmlNet;

@@ -78,8 +78,8 @@ namespace Dravarix.Core.Setup
 
                 if (anyFileNotFound)
                 {
-                    log.AddBlock($"One or more required {fileType.Caption} files seem to be missing or incorrect.",
-                        $"--> It is recommended to re-extract them from the zip-file to the appropriate path or correct the {fileType.EnvVarName} environment variable:");
+                    log.AddBlock(new[] { $"One or more required {fileType.Caption} files seem to be missing or incorrect.",
+                        $"--> It is recommended to re-extract them from the zip-file to the appropriate path or correct the {fileType.EnvVarName} environment variable:" });
 
                     log.AddBlock(fileType.Paths.Select(p => "* " + p));
                 }

@@ -43,7 +43,7 @@ namespace Dravarix.Core.Setup
 						result.AddBlock($"Checking MDB {mdb.Name}", 3);
 					}
 
-					result.AddLines(CheckMdb(mdb));
+					result.AddBlock(CheckMdb(mdb));
 				}
 			}
 

@@ -1,3 +1,4 @@
+using Dravarix.Core.Utils;
 using System.Linq;
 using Dravarix.Base.Utils;
 using Dravarix.Core.Elements.Helper;

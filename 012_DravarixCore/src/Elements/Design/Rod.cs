@@ -1,3 +1,4 @@
+using System;
 namespace Dravarix.Core.Elements.Design;
 
 using Dravarix.Base.Addin.Elements;

@@ -1,3 +1,4 @@
+using Dravarix.Core.PmlNet;
 using System;
 using System.Linq;
 using Aveva.Core.Database;

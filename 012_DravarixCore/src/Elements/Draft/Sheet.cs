@@ -1,3 +1,4 @@
+using Dravarix.Core.PmlNet;
 using System;
 using Aveva.Core.Database;
 using Dravarix.Base.Geometry;

@@ -14,5 +14,7 @@ namespace Dravarix.Core.Elements.Helper
         double GetDoubleProperty(string name);
         string GetStringProperty(string name);
         bool Exists(string name);
+        double this[string name] { get; }
+        double GetOrDefault(double defaultValue, params string[] names);
     }
 }

@@ -50,6 +50,12 @@ internal class ReferenceProperties : IReferenceProperties
         return Names.Any(property => name.Equals(property, StringComparison.OrdinalIgnoreCase));
     }
 
+    public double GetOrDefault(double defaultValue, params string[] names)
+    {
+        var name = names.FirstOrDefault(n => Names.Contains(n, StringComparer.OrdinalIgnoreCase));
+        return name == null ? defaultValue : this[name];
+    }
+
     public double this[string name]
     {
         get

@@ -41,7 +41,7 @@ namespace Dravarix.Core.Elements.Helper
 			"ATHK"
 		};
 
-		internal static double FixNoTrueCutLengthBug(double tctlValue)
+		internal static double FixNoTrueCutLengthBug(this double tctlValue)
 		{
 			return Math.Abs(tctlValue) < 1e6 ? tctlValue : 0;
 		}
