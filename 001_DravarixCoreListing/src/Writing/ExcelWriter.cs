@@ -20,7 +20,7 @@ namespace Dravarix.Core.Listing.Writing
 {
     public class ExcelWriter : IWriter, IDisposable
     {
-        public static Func<string, IReportConfig, ExcelWriter> Create { get; set; }
+        public static Func<string, IReportConfig, ExcelWriter> Create { get; set; } = (fileName, reportConfig) => new ExcelWriter(fileName, reportConfig);
 
         public ExcelWriter(string fileName, IReportConfig reportConfig)
         {
