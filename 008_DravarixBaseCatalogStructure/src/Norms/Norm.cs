@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using Dravarix.Base.Catalog.Profiles;
 using Dravarix.Base.Catalog.Settings;
 using Dravarix.Base.Catalog.Structure.Profiles;
+using IProfile = Dravarix.Base.Catalog.Structure.Profiles.IProfile;
 
 namespace Dravarix.Base.Catalog.Structure.Norms;
 
