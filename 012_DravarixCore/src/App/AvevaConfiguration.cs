@@ -43,7 +43,7 @@ namespace Dravarix.Core.App
 
             var isInModuleExecutingThisManyLogMessages =
                 CurrentAveva.Module.IsPartlyIn(AvevaModule.ModelOrDesign | AvevaModule.DrawOrDraft);
-            Startup.IsLoggingModule = isInModuleExecutingThisManyLogMessages;
+            Base.Utils.App.Startup.IsLoggingModule = isInModuleExecutingThisManyLogMessages;
 
             // ReSharper disable once UselessBinding
             Base.Addin.Elements.Current.GetCurrent = () => CurrentElement.Element;

@@ -25,7 +25,7 @@ namespace Dravarix.Core.Hierarchy
         }
 
         public IEnumerable<IAddinShapeElement> Shapes =>
-            GetAllMembersOfType<ISubFramework>().WithoutPurpose("REVI").Select(s => new SubframeworkShape(s));
+            this.GetAllMembersOfType<ISubFramework>().WithoutPurpose("REVI").Select(s => new SubframeworkShape(s));
 
         public IEnumerable<IAddinAttaElement> AssignedAttas
         {
@@ -41,7 +41,7 @@ namespace Dravarix.Core.Hierarchy
             {
                 // Only the first REVI subframework counts; with none, Revisions is null until
                 // CreateRevisions is called.
-                var revisions = GetAllMembersOfType<ISubFramework>().WithPurpose("REVI").FirstOrDefault();
+                var revisions = this.GetAllMembersOfType<ISubFramework>().WithPurpose("REVI").FirstOrDefault();
                 return revisions != null ? new FrameworkLikeTextContainer(revisions) : null;
             }
         }

@@ -30,7 +30,7 @@ namespace Dravarix.Core.Hierarchy
             set => Description = value;
         }
 
-        public IEnumerable<IAddinSectionElement> Sections => GetAllMembersOfType<ISectionLike>();
+        public IEnumerable<IAddinSectionElement> Sections => this.GetAllMembersOfType<ISectionLike>();
 
         IAddinSectionElement IAddinShapeElement.CreateSection(IPosition start, IPosition end, IDirection topDirection, IBlueprint blueprint, bool withJoints)
         {

@@ -149,7 +149,7 @@ namespace Dravarix.Core.Elements.Design
                     return element;
                 var endJoint = DbElement.GetElement<IJointLike>(DbAttributeInstance.JOIE);
                 //Check if related to datum at start:
-                foreach (var member in GetDirectMembersWithType<IEnDatum>())
+                foreach (var member in this.GetDirectMembersWithType<IEnDatum>())
                 {
                     if (Math.Abs(member.ProportionalDistance) < 0.01 && member.Fixing != null && !member.Fixing.Equals(endJoint))
                         return member.Fixing;
@@ -168,7 +168,7 @@ namespace Dravarix.Core.Elements.Design
                     return element;
                 var startJoint = DbElement.GetElement<IJointLike>(DbAttributeInstance.JOIS);
                 //Check if related to datum at end:
-                foreach (var member in GetDirectMembersWithType<IEnDatum>())
+                foreach (var member in this.GetDirectMembersWithType<IEnDatum>())
                 {
                     if (Math.Abs(member.ProportionalDistance - 1) < 0.01 && member.Fixing != null && !member.Fixing.Equals(startJoint))
                         return member.Fixing;
@@ -224,7 +224,7 @@ namespace Dravarix.Core.Elements.Design
         public NormProfileType NormProfileType => this.GetNormProfileType();
 
         public IEnumerable<IFittingLike> AvevaFittings
-            => GetAllMembersOfType<IFittingLike>();
+            => this.GetAllMembersOfType<IFittingLike>();
 
         public ISpine CreateSpine(IPosition start, IPosition end, IDirection topDirection)
         {
@@ -279,7 +279,7 @@ namespace Dravarix.Core.Elements.Design
         public void SetPosition(IPosition start, IPosition end, IDirection topDirection = null)
         {
             var movedJoints = new Dictionary<IAddinJointElement, IPosition>();
-            foreach (var primaryJointLike in GetAllMembersOfType<IPrimaryJointLike>().Where(j => j.IsJlPlFixingPassingJoint()))
+            foreach (var primaryJointLike in this.GetAllMembersOfType<IPrimaryJointLike>().Where(j => j.IsJlPlFixingPassingJoint()))
                 movedJoints[primaryJointLike] = primaryJointLike.Position;
 
             Position = start;

@@ -67,7 +67,7 @@ namespace Dravarix.Core.Elements.Design
         public double TrueCutLengthWithoutWarnings => DbElement.GetDouble(DbAttributeInstance.TCTL).FixNoTrueCutLengthBug();
 
         public IEnumerable<IFittingLike> AvevaFittings
-            => GetAllMembersOfType<IFittingLike>();
+            => this.GetAllMembersOfType<IFittingLike>();
 
         public void SetPosition(IPosition start, IPosition end, IDirection topDirection = null)
         {

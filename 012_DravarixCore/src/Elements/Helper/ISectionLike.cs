@@ -1,3 +1,4 @@
+using Dravarix.Base.Geometry;
 using Dravarix.Base.Catalog.Elements;
 
 namespace Dravarix.Core.Elements.Helper
@@ -7,5 +8,10 @@ namespace Dravarix.Core.Elements.Helper
     /// </summary>
     public interface ISectionLike : IStructuralElement, IAddinSectionElement
     {
+        IPosition StartPosition { get; }
+
+        IPosition EndPosition { get; }
+
+        IFittingLike CreateFittingLike();
     }
 }
