@@ -2,7 +2,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Dravarix.Base.Catalog.Combination;
 using Dravarix.Base.Catalog.UserInterface;
-using Dravarix.Core.Construction.ConnectionPoint;
+using Dravarix.Base.Catalog.ConnectionPoint;
 
 namespace Dravarix.Core.Construction.UserInterface
 {
@@ -20,7 +20,7 @@ namespace Dravarix.Core.Construction.UserInterface
         {
             if (point is null)
             {
-                combo.RefillWith(new IPackage[] { });
+                combo.RefillWith(new IPackage[] { }, null);
             }
             else
             {
