@@ -21,23 +21,31 @@ namespace Dravarix.Base.Catalog.Structure.Norms
         /// <summary>
         /// Create all options corresponding to the norm regions and profiles.
         /// </summary>
-        public static IList<IOptionNode> Root { get; }
+        public static IList<IOptionNode> Root => _root ??= CreateRoot();
+
+        private static IList<IOptionNode>? _root;
 
         /// <summary>
-        /// The settings come first: the wall profile of <see cref="NormData"/> reads <see cref="MaximumWidthOrDepth"/>.
+        /// The settings only: the wall profile of <see cref="NormData"/> reads <see cref="MaximumWidthOrDepth"/> while the norms load.
         /// </summary>
         static ProfileHierarchy()
         {
             NormProfiles = new DravarixSettingContainer("NormProfiles");
             UseCognitio = new BooleanDravarixSetting(nameof(UseCognitio), NormProfiles, false);
             MaximumWidthOrDepth = new DoubleDravarixSetting(nameof(MaximumWidthOrDepth), NormProfiles, 1000);
-            Startup.LoadStaticConstructors(typeof(NormData));
+        }
 
-            Root = new List<IOptionNode>();
+        /// <summary>
+        /// Built on first use, when every norm is loaded, whichever of this class and <see cref="NormData"/> came first.
+        /// </summary>
+        private static IList<IOptionNode> CreateRoot()
+        {
+            Startup.LoadStaticConstructors(typeof(NormData));
+            var root = new List<IOptionNode>();
             foreach (var region in Regions.All)
             {
                 var regionNode = NormProfiles.AddRegionNode(region, true);
-                Root.Add(regionNode);
+                root.Add(regionNode);
                 foreach (var norm in region.Norms)
                 {
                     var normNode = regionNode.AddNormNode(norm);
@@ -45,6 +53,7 @@ namespace Dravarix.Base.Catalog.Structure.Norms
                         normNode.AddProfileNode(profile);
                 }
             }
+            return root;
         }
 
         private static IOptionNode AddRegionNode(this IDravarixSettingContainer container, Region region, bool defaultValue)

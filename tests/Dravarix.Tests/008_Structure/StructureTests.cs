@@ -28,7 +28,9 @@ namespace Dravarix.Tests.Structure
             // what the add-in's catalogue start (012 AvevaCatalog) sets before the norms are read
             CatalogConfiguration.GetStringIdentifier ??= id => "/LIS/CAT/" + id;
             CatalogConfiguration.GetBlueprint ??= id => new BaseBlueprint(CatalogConfiguration.GetStringIdentifier(id));
-            Startup.LoadStaticConstructors(typeof(ProfileHierarchy));
+            // the norms may be read (001's collectors) before the option tree is built
+            Startup.LoadStaticConstructors(typeof(NormData));
+            _ = ProfileHierarchy.Root;
         }
 
         private static double DistanceToOutline(AbstractProfile profile, double x, double y)
