@@ -42,7 +42,7 @@ namespace Dravarix.Core.Attributes {
    }
 
    public enum LinePattern {
-      Solid = 1, Dashed, Dotted, DashDotted, LongDashed, DashDashDotted, DashDotDotted, DenseDotted,
+      Off, Solid = 1, Dashed, Dotted, DashDotted, LongDashed, DashDashDotted, DashDotDotted, DenseDotted,
       LongShortShortDashed, LongShortShortShortDashed, AlternativeSolid = 31, AlternativeDashPattern = 32,
       AlternativeDashDotted, AlternativeDashDotDotted, AlternativeShortDashed
    }

@@ -1,3 +1,4 @@
+using Dravarix.Base.Addin.Elements;
 using System.Diagnostics.CodeAnalysis;
 using Dravarix.Base.Addin;
 using Dravarix.Base.Catalog.Infrastructure;

@@ -1,3 +1,4 @@
+using Dravarix.Base.Addin.Elements;
 using Dravarix.Base.Utils.App;
 using Dravarix.Core.Arrangement.Cache;
 using Dravarix.Base.Utils.Registration;
@@ -28,7 +29,7 @@ namespace Dravarix.Core.Data
         {
             // A failed lookup leaves the field null, so each later read tries again and may still
             // return null.
-            get => _catSpec ?? (_catSpec = ElementProvider.GetOrNull<ICatSpec>(CatalogId));
+            get => _catSpec ?? (_catSpec = ElementProvider.GetOrNullWithWarning<ICatSpec>(CatalogId));
             private set => _catSpec = value;
         }
 
@@ -75,7 +76,7 @@ namespace Dravarix.Core.Data
         {
             CatSpecName = catSpecName;
             // May hold null when no specification has this name; the instance is still registered.
-            CatSpec = ElementProvider.GetOrNull<ICatSpec>(CatSpecName);
+            CatSpec = ElementProvider.GetOrNullWithWarning<ICatSpec>(CatSpecName);
             Register(this);
         }
 

@@ -1,3 +1,4 @@
+using Dravarix.Core.Converter;
 using Aveva.Core.Maths.Geometry;
 using Dravarix.Base.Geometry;
 

@@ -1,3 +1,4 @@
+using Dravarix.Core.Converter;
 using System;
 using System.Collections.Generic;
 using System.Linq;

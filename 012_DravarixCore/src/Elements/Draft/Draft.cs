@@ -404,7 +404,7 @@ namespace Dravarix.Core.Elements.Draft
 			get => DimensionTerminatorCodeFunctions.Parse(DbElement.GetString(global::Aveva.Core.Database.DbAttributeInstance.DTER));
 			set
 			{
-				if (value == DimensionTerminatorCode.OwnerDefault)
+				if (value == DimensionTerminatorCode.Inherit)
 				{
 					DimensionLineTerminators = Owner.DefaultDimensionTerminatorCode;
 				} else

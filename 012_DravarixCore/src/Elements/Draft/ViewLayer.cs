@@ -193,7 +193,7 @@ namespace Dravarix.Core.Elements.Draft
 
         /// <summary>
         /// Gets or sets the kind of terminator of the dimension lines to the current draft view layer.
-        /// If set to <see cref="DimensionTerminatorCode.SameAsInDrafting"/>, it takes the terminator
+        /// If set to <see cref="DimensionTerminatorCode.Inherit"/>, it takes the terminator
         /// defined in the drafting.
         /// </summary>
         public DimensionTerminatorCode DefaultDimensionTerminatorCode
@@ -204,7 +204,7 @@ namespace Dravarix.Core.Elements.Draft
             }
             set
             {
-                if (value == DimensionTerminatorCode.SameAsInDrafting)
+                if (value == DimensionTerminatorCode.Inherit)
                 {
                     DefaultDimensionTerminatorCode = this.GetOwnerWithType<IDrawing>(true).DimensionLineTerminators;
                     return;

@@ -26,14 +26,14 @@ internal class PanelWallFace : PolygonWallFace
             var orientation = Panel.Orientation;
             switch (Panel.SurfaceJustification)
             {
-                case SurfaceJustification.OutwardsAtCentre:
-                case SurfaceJustification.DownwardsAtCentre:
-                case SurfaceJustification.UpwardsAtCentre:
+                case SurfaceJustification.Center:
+                case SurfaceJustification.DownwardsAtCenter:
+                case SurfaceJustification.UpwardsAtCenter:
                     position = position.Offset(orientation.Z, Panel.Height / 2);
                     break;
                 case SurfaceJustification.DownwardsAtTop:
                 case SurfaceJustification.UpwardsAtTop:
-                case SurfaceJustification.OutwardsAtTop:
+                case SurfaceJustification.Top:
                     position = position.Offset(orientation.Z, Panel.Height);
                     break;
             }

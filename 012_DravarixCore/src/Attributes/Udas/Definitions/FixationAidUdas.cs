@@ -21,7 +21,7 @@ namespace Dravarix.Core.Attributes.Udas.Definitions
                 UdaType = "REF",
                 ReporterText = "Fixation Aid Cross Reference",
                 ElementTypes = new ReadOnlyCollection<string>(new[]{"SCTN","GENSEC","FIXING","PANE"}),
-                RefferedTypes = new ReadOnlyCollection<string>(new[]{"SCTN","GENSEC","FIXING","PANE"})
+                ReferredTypes = new ReadOnlyCollection<string>(new[]{"SCTN","GENSEC","FIXING","PANE"})
             };
             // Only fixings carry this attribute; it refers to component or profile specification
             // elements.
@@ -32,7 +32,7 @@ namespace Dravarix.Core.Attributes.Udas.Definitions
                 UdaType = "REF",
                 ReporterText = "Profile to be used",
                 ElementTypes = new ReadOnlyCollection<string>(new[] { "FIXING" }),
-                RefferedTypes = new ReadOnlyCollection<string>(new[] { "SPCO", "SPRF" })
+                ReferredTypes = new ReadOnlyCollection<string>(new[] { "SPCO", "SPRF" })
             };
         }
 

@@ -30,7 +30,7 @@ namespace Dravarix.Core.Attributes.Udas.Definitions
                 UdaType = "REF",
                 UdaLength = 30,
                 ElementTypes = new ReadOnlyCollection<string>(new[] { "SDTE" }),
-                RefferedTypes = new ReadOnlyCollection<string>(new[] { "SDTE" })
+                ReferredTypes = new ReadOnlyCollection<string>(new[] { "SDTE" })
             };
         }
 

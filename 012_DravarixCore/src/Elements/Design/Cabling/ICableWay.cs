@@ -3,7 +3,7 @@ namespace Dravarix.Core.Elements.Design.Cabling
     /// <summary>
     ///     The role of <see cref="CableWay"/>, with the members it offers.
     /// </summary>
-    public interface ICableWay : IElement
+    public interface ICableWay : IAvevaRoutingMaster
     {
     }
 }
