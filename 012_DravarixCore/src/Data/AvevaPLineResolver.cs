@@ -15,45 +15,45 @@ namespace Dravarix.Core.Data
 
         private readonly IDictionary<AvevaPLine, ModelAxis> _avevaPLineToBasePline = new Dictionary<AvevaPLine, ModelAxis>()
         {
-            { AvevaPLine.TOS, ModelAxis.Position_Z},
-            { AvevaPLine.BOS, ModelAxis.Negative_Z},
-            { AvevaPLine.NAR, ModelAxis.Negative_X},
-            { AvevaPLine.NAL, ModelAxis.Position_X},
-            { AvevaPLine.NAGG, ModelAxis.Position_Y},
-            { AvevaPLine.NASS, ModelAxis.Negative_Y},
-            { AvevaPLine.NAAA, ModelAxis.Position_XY},
-            { AvevaPLine.NAMM, ModelAxis.Negative_XY},
-            { AvevaPLine.NA, ModelAxis.X},
-            { AvevaPLine.NB, ModelAxis.Y},
-            { AvevaPLine.NC, ModelAxis.Z},
-            { AvevaPLine.ND, ModelAxis.DistanceAxis},
-            { AvevaPLine.NARO, ModelAxis.RotationXY},
-            { AvevaPLine.NALO, ModelAxis.RotationZX},
+            { AvevaPLine.TOS, ModelAxis.TOS},
+            { AvevaPLine.BOS, ModelAxis.BOS},
+            { AvevaPLine.NAR, ModelAxis.NAR},
+            { AvevaPLine.NAL, ModelAxis.NAL},
+            { AvevaPLine.NAGG, ModelAxis.NAGG},
+            { AvevaPLine.NASS, ModelAxis.NASS},
+            { AvevaPLine.NAAA, ModelAxis.NAAA},
+            { AvevaPLine.NAMM, ModelAxis.NAMM},
+            { AvevaPLine.NA, ModelAxis.NA},
+            { AvevaPLine.NB, ModelAxis.NB},
+            { AvevaPLine.NC, ModelAxis.NC},
+            { AvevaPLine.ND, ModelAxis.ND},
+            { AvevaPLine.NARO, ModelAxis.NARO},
+            { AvevaPLine.NALO, ModelAxis.NALO},
 
-            { AvevaPLine.NAT, ModelAxis.Position_Z},
-            { AvevaPLine.NAB, ModelAxis.Negative_Z},
+            { AvevaPLine.NAT, ModelAxis.TOS},
+            { AvevaPLine.NAB, ModelAxis.BOS},
 
-            { AvevaPLine.CTOP, ModelAxis.Position_Z},
-            { AvevaPLine.CBOT, ModelAxis.Negative_Z},
+            { AvevaPLine.CTOP, ModelAxis.TOS},
+            { AvevaPLine.CBOT, ModelAxis.BOS},
 
-            { AvevaPLine.TNA, ModelAxis.Position_Z},
-            { AvevaPLine.BNA, ModelAxis.Negative_Z},
-            { AvevaPLine.LNA, ModelAxis.Position_X},
-            { AvevaPLine.RNA, ModelAxis.Negative_X},
+            { AvevaPLine.TNA, ModelAxis.TOS},
+            { AvevaPLine.BNA, ModelAxis.BOS},
+            { AvevaPLine.LNA, ModelAxis.NAL},
+            { AvevaPLine.RNA, ModelAxis.NAR},
 
-            { AvevaPLine.LEFT, ModelAxis.Position_X},
-            { AvevaPLine.RIGH, ModelAxis.Negative_X},
+            { AvevaPLine.LEFT, ModelAxis.NAL},
+            { AvevaPLine.RIGH, ModelAxis.NAR},
 
-            { AvevaPLine.LMID, ModelAxis.Position_X},
-            { AvevaPLine.RMID, ModelAxis.Negative_X},
+            { AvevaPLine.LMID, ModelAxis.NAL},
+            { AvevaPLine.RMID, ModelAxis.NAR},
 
-            { AvevaPLine.TOC, ModelAxis.Position_Z},
-            { AvevaPLine.BOC, ModelAxis.Negative_Z},
-            { AvevaPLine.FOC, ModelAxis.Position_X},
-            { AvevaPLine.ROC, ModelAxis.Negative_X},
+            { AvevaPLine.TOC, ModelAxis.TOS},
+            { AvevaPLine.BOC, ModelAxis.BOS},
+            { AvevaPLine.FOC, ModelAxis.NAL},
+            { AvevaPLine.ROC, ModelAxis.NAR},
 
-            { AvevaPLine.IOC, ModelAxis.Negative_X},
-            { AvevaPLine.IMID, ModelAxis.Negative_X}
+            { AvevaPLine.IOC, ModelAxis.NAR},
+            { AvevaPLine.IMID, ModelAxis.NAR}
         };
 
         private AvevaPLineResolver() { }
@@ -66,10 +66,10 @@ namespace Dravarix.Core.Data
             }
 
             DravarixLog.Error(message: string.Format("Could not translate Aveva PLine '{0}' to standard PLine", addinPLine));
-            return ModelAxis.None;
+            return ModelAxis.INVALID;
         }
 
-        public IPLineIdentifier NA { get; } = new PLineIdentifier("NA", ModelAxis.X);
+        public IPLineIdentifier NA { get; } = new PLineIdentifier("NA", ModelAxis.NA);
 
         public IPLineIdentifier GetPLineIdentifier(AvevaPLine addinPLine)
         {
@@ -78,7 +78,7 @@ namespace Dravarix.Core.Data
                 return new PLineIdentifier(addinPLine.ToString(), pLine);
             }
 
-            return new PLineIdentifier(addinPLine.ToString(), ModelAxis.UnknownAxis);
+            return new PLineIdentifier(addinPLine.ToString(), ModelAxis.CUSTOM);
         }
 
         public IPLineIdentifier GetPLineIdentifier(string addinPLine)
@@ -88,7 +88,7 @@ namespace Dravarix.Core.Data
                 return pLine;
             }
 
-            return new PLineIdentifier(addinPLine, ModelAxis.UnknownAxis);
+            return new PLineIdentifier(addinPLine, ModelAxis.CUSTOM);
         }
 
         public bool TryGetPLineIdentifier(string addinPLine, [MaybeNullWhen(false)] out IPLineIdentifier pLineIdentifier)
