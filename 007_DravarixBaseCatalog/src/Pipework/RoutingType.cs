@@ -11,5 +11,6 @@ namespace Dravarix.Base.Catalog.Pipework
         CableTray = 8,
         CableWay = 16,
         Hanger = 32,
+        Rest = 64,
     }
 }

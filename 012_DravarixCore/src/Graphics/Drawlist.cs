@@ -16,7 +16,7 @@ namespace Dravarix.Core.Graphics
 
         private static void OnDrawListChanged(object sender, DrawListEventArgs e)
         {
-            ChangedHandler?.Invoke(sender, new DrawListChangedEventArgs(e));
+            ChangedHandler?.Invoke(sender, new DrawListChangedEventArgs(e.ChangeType));
         }
 
         public static event EventHandler<DrawListChangedEventArgs>? Changed

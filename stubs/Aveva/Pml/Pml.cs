@@ -40,6 +40,8 @@ namespace Aveva.PDMS.PMLNet
         public int ModuleNumber { get; }
 
         public int ErrorNumber { get; }
+
+        public string ErrorMessage => Message;
     }
 }
 

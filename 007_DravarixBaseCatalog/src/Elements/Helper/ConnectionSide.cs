@@ -19,6 +19,22 @@ namespace Dravarix.Base.Catalog.Elements.Helper
         CouplingStart = 1024, // 0x00000400
         CouplingEnd = 2048, // 0x00000800
         PipeSupport = 4096, // 0x00001000
+        EastStart = 1 << 13,
+        EastEnd = 1 << 14,
+        WestStart = 1 << 15,
+        WestEnd = 1 << 16,
+        TopStart = 1 << 17,
+        TopEnd = 1 << 18,
+        BottomStart = 1 << 19,
+        BottomEnd = 1 << 20,
+        BackStart = 1 << 21,
+        BackEnd = 1 << 22,
+        Between = 1 << 23,
+        BelowBetween = 1 << 24,
+        OffstartLeft = 1 << 25,
+        OffstartRight = 1 << 26,
+        MidHorizontal = 1 << 27,
+        MidVertical = 1 << 28,
 
         Regular = RegularEnd | RegularStart, // 0x00000003
         Cap = CapEnd | CapStart, // 0x0000000C
@@ -32,6 +48,20 @@ namespace Dravarix.Base.Catalog.Elements.Helper
         Passing = Cross | Parallel, // 0x00000300
         Coupling = CouplingEnd | CouplingStart, // 0x00000C00
 
-        Unconnected = CapEnd | CapStart
+        Unconnected = CapEnd | CapStart,
+        None = NoConnection,
+
+        Below = EastStart | WestStart | TopStart | BottomStart | BackStart | CouplingStart,
+        Above = EastEnd | WestEnd | TopEnd | BottomEnd | BackEnd | CouplingEnd,
+        BetweenAboveBelow = Between | BelowBetween,
+        AnyStart = Start | Below,
+        AnyEnd = End | Above,
+        StartMask = AnyStart,
+        EndMask = AnyEnd,
+        CouplingLeftAndRight = Coupling,
+        InflowAndDepartLeft = WestStart | WestEnd,
+        InflowAndDepartAboveBelow = BackStart | BackEnd,
+        InflowAndDepartTopBottom = BottomStart | TopEnd,
+        InflowAndDepartAboveAndBelowTopAndBottom = InflowAndDepartAboveBelow | InflowAndDepartTopBottom,
     }
 }

@@ -18,12 +18,12 @@ namespace Dravarix.Core.Elements.Draft
                 case RectangleShapeAnchor.CenterLeft:
                 case RectangleShapeAnchor.BottomLeft:
                 case RectangleShapeAnchor.TopLeft:
-                    position = position.Offset(xOffset: +0.5 * width, yOffset: 0);
+                    position = position.Offset(x: +0.5 * width, y: 0);
                     break;
                 case RectangleShapeAnchor.CenterRight:
                 case RectangleShapeAnchor.BottomRight:
                 case RectangleShapeAnchor.TopRight:
-                    position = position.Offset(xOffset: -0.5 * width, yOffset: 0);
+                    position = position.Offset(x: -0.5 * width, y: 0);
                     break;                                                     
             }
 
@@ -32,12 +32,12 @@ namespace Dravarix.Core.Elements.Draft
                 case RectangleShapeAnchor.TopLeft:
                 case RectangleShapeAnchor.TopCenter:
                 case RectangleShapeAnchor.TopRight:
-                    position = position.Offset(xOffset: 0, yOffset: +0.5 * height);
+                    position = position.Offset(x: 0, y: +0.5 * height);
                     break;
                 case RectangleShapeAnchor.BottomLeft:
                 case RectangleShapeAnchor.BottomCenter:
                 case RectangleShapeAnchor.BottomRight:
-                    position = position.Offset(xOffset: 0, yOffset: -0.5 * height);
+                    position = position.Offset(x: 0, y: -0.5 * height);
                     break;
             }
 

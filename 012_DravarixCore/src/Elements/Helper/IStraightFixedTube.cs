@@ -13,12 +13,7 @@ namespace Dravarix.Core.Elements.Helper
     /// <summary>
     ///     The role of <see cref="StraightFixedBranchMember"/>, with the members it offers.
     /// </summary>
-    public interface IStraightFixedTube : IBranchMember
+    public interface IStraightFixedTube : ITubing
     {
-        double Length { get; }
-        IDirection Direction { get; }
-        ITubingCaster Caster { get; }
-        IAttachmentPoint CreateAttachmentAt(IPosition position, IDirection preferredZDirection = null);
-        IAncillary CreateAncillary(ISuppo suppo, IPosition position, IDirection preferredZDirection = null);
     }
 }

@@ -5,5 +5,8 @@ namespace Dravarix.Core.Elements.Helper
     /// </summary>
     public interface ITubingLike : IRoutedElement
     {
+        double Length { get; }
+
+        Dravarix.Base.Geometry.IDirection Direction { get; }
     }
 }

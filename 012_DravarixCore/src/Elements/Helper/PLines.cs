@@ -46,7 +46,7 @@ namespace Dravarix.Core.Elements.Helper
 
         public int Count => Names.Length;
 
-        public IPLine NA => this[new PLineIdentifier("NA", ModelAxis.North)];
+        public IPLine NA => this[new PLineIdentifier("NA", ModelAxis.NA)];
 
         private string[] Names => Section.GetAsStringArray(DbAttributeInstance.PLNA);
 

@@ -27,7 +27,7 @@ namespace Dravarix.Core.Elements.Helper
 				return RoutingType.Unknown;
 			}
 
-			if (ElementExtensions.TryGetOwnerWithType<IPipe>(usedElement, out IPipe owner, includeSelf: true))
+			if (ElementExtensions.TryGetOwnerWithType<IPipe>(usedElement, out IPipe owner, includingSelf: true))
 			{
 				var spec = owner.PipeSpecification;
 				if (!spec.IsUsable())
@@ -41,23 +41,23 @@ namespace Dravarix.Core.Elements.Helper
 				}
 
 				result = (spec.Purpose == "TRAY") || spec.GetDirectMembersWithType<IText>().Any(text => text.SText.ToUpperInvariant() == "TRAY")
-					? RoutingType.Tray
+					? RoutingType.CableTray
 					: RoutingType.Pipe;
 				Caching.PipingCache.Register(spec, result);
 				return result;
 			}
 
-			if (ElementExtensions.TryGetOwnerWithType<IHvac>(usedElement, out IHvac _, includeSelf: true))
+			if (ElementExtensions.TryGetOwnerWithType<IHvac>(usedElement, out IHvac _, includingSelf: true))
 			{
 				return RoutingType.Hvac;
 			}
 
-			if (ElementExtensions.TryGetOwnerWithType<ICableWayBranch>(usedElement, out ICableWayBranch _, includeSelf: true))
+			if (ElementExtensions.TryGetOwnerWithType<ICableWayBranch>(usedElement, out ICableWayBranch _, includingSelf: true))
 			{
-				return RoutingType.Electrical;
+				return RoutingType.CableWay;
 			}
 
-			if (ElementExtensions.TryGetOwnerWithType<IRestraint>(usedElement, out IRestraint _, includeSelf: true))
+			if (ElementExtensions.TryGetOwnerWithType<IRestraint>(usedElement, out IRestraint _, includingSelf: true))
 			{
 				return RoutingType.Rest;
 			}

@@ -29,7 +29,7 @@ namespace Dravarix.Core.Elements.Helper
 				throw new ArgumentNullException(nameof(position));
 			}
 
-			if (!AsBoundedLine().Contains(position))
+			if (!this.AsBoundedLine().Contains(position))
 			{
 				DravarixLog.Warning("Position lies not exactly on tubing. This might occur due to AVEVA rounding errors at unusual orientations.");
 			}
@@ -67,7 +67,7 @@ namespace Dravarix.Core.Elements.Helper
 
 		private DbElement GetPreviousElementFrom(IPosition position)
 		{
-			var centerLine = AsUnboundedLine();
+			var centerLine = this.AsUnboundedLine();
 			var bestDistanceSq = centerLine.Start.DistanceSquared(position);
 
 			var candidate = DbElement;

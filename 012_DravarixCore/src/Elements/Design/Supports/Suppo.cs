@@ -32,7 +32,7 @@ namespace Dravarix.Core.Elements.Design.Supports
             supComp.Head.NominalDiameter = supComp.Tail.NominalDiameter = tubing.ArrivePoint.NominalDiameter;
 
             if (IsNamed)
-                supComp.Name = Namer.GetFirstFreeName($"{Name}/B[NUMBER]");
+                supComp.Name = Namer.GetFirstFreeName($"{Name}/B[NUMBER]", 1);
 
             return supComp;
         }
