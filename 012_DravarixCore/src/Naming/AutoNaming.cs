@@ -45,7 +45,7 @@ namespace Dravarix.Core.Naming
                 element.Unname();
             }
 
-            string name = AutoNamer.GetNameOrNull(element);
+            string name = AutoNamer.GetNameOrNull(element, out _);
             if(name is null)
             {
                 if(memberPart != null) element.Name = memberPart;
@@ -79,7 +79,7 @@ namespace Dravarix.Core.Naming
         {
             if (string.IsNullOrEmpty(oldNamePart)) return;
 
-            foreach (var child in element.Members)
+            foreach (IElement child in element.Members)
             {
                 if(child.IsUsable())
                 {
