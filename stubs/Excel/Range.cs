@@ -31,7 +31,11 @@ namespace Microsoft.Office.Interop.Excel
         internal int LastRow { get; }
         internal int LastColumn { get; }
 
-        private IXLRange Cells => sheet.Range(FirstRow, FirstColumn, LastRow, LastColumn);
+        /// <summary>The style of the cells; whole columns and the whole sheet are styled as such, not cell by cell.</summary>
+        private IXLStyle Style =>
+            LastRow < XLHelper.MaxRowNumber ? sheet.Range(FirstRow, FirstColumn, LastRow, LastColumn).Style
+            : LastColumn < XLHelper.MaxColumnNumber ? sheet.Columns(FirstColumn, LastColumn).Style
+            : sheet.Style;
 
         /// <summary>[row, column] of a cell range, or [n] the n-th column of a Columns range.</summary>
         public object this[object RowIndex, object ColumnIndex = null]
@@ -90,7 +94,7 @@ namespace Microsoft.Office.Interop.Excel
 
         public XlHAlign HorizontalAlignment
         {
-            set => Cells.Style.Alignment.Horizontal = value switch
+            set => Style.Alignment.Horizontal = value switch
             {
                 XlHAlign.xlHAlignLeft => XLAlignmentHorizontalValues.Left,
                 XlHAlign.xlHAlignCenter => XLAlignmentHorizontalValues.Center,
@@ -101,10 +105,10 @@ namespace Microsoft.Office.Interop.Excel
 
         public string NumberFormatLocal
         {
-            set => Cells.Style.NumberFormat.Format = value;
+            set => Style.NumberFormat.Format = value;
         }
 
-        public Font Font => new Font(Cells);
+        public Font Font => new Font(Style);
 
         /// <summary>Only the last cell: the crossing of the last used row and the last used column.</summary>
         public Range SpecialCells(XlCellType Type, object Value = null)

@@ -72,11 +72,11 @@ namespace Microsoft.Office.Interop.Excel
 
     public class Font
     {
-        private readonly IXLRange range;
+        private readonly IXLStyle style;
 
-        internal Font(IXLRange range)
+        internal Font(IXLStyle style)
         {
-            this.range = range;
+            this.style = style;
         }
 
         public object ColorIndex
@@ -84,7 +84,7 @@ namespace Microsoft.Office.Interop.Excel
             set
             {
                 if (value is XlColorIndex.xlColorIndexAutomatic)
-                    range.Style.Font.FontColor = XLColor.Black;
+                    style.Font.FontColor = XLColor.Black;
             }
         }
     }
