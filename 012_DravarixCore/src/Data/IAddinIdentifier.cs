@@ -1,4 +1,3 @@
-using Dravarix.Core.Arrangement.Cache;
 using Dravarix.Base.Catalog.Infrastructure;
 using Dravarix.Base.Catalog.Profiles;
 using Dravarix.Base.Catalog;
