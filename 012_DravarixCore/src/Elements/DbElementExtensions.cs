@@ -58,7 +58,7 @@ namespace Dravarix.Core.Elements
         {
             if (element == null) throw new ArgumentNullException(nameof(element));
             if (attribute == null) throw new ArgumentNullException(nameof(attribute));
-            return element.GetDirection(attribute).ToIDirection().OwnerToWorld(element);
+            return Geometry.AvevaDirectionExtensions.ToIDirection(element.GetDirection(attribute)).OwnerToWorld(element);
         }
 
         public static IDirection GetWorldDirection(this DbElement element,
@@ -69,7 +69,7 @@ namespace Dravarix.Core.Elements
             if (qualifier == null) throw new ArgumentNullException(nameof(qualifier));
             if (qualifier.wrtQualifier != null)
                 throw new ArgumentException("Must not specify a wrt qualifier.", nameof(qualifier));
-            return element.GetDirection(attribute, qualifier).ToIDirection().OwnerToWorld(element);
+            return Geometry.AvevaDirectionExtensions.ToIDirection(element.GetDirection(attribute, qualifier)).OwnerToWorld(element);
         }
 
         public static void SetWorldDirection(this DbElement element,
@@ -78,7 +78,7 @@ namespace Dravarix.Core.Elements
             if (element == null) throw new ArgumentNullException(nameof(element));
             if (attribute == null) throw new ArgumentNullException(nameof(attribute));
             if (worldDirection == null) throw new ArgumentNullException(nameof(worldDirection));
-            element.SetAttribute(attribute, worldDirection.WorldToOwner(element).ToAvevaDirection());
+            element.SetAttribute(attribute, Geometry.AvevaDirectionExtensions.ToAvevaDirection(worldDirection.WorldToOwner(element)));
         }
 
         #endregion Data Access: Direction / World

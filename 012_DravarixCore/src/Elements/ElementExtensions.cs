@@ -43,7 +43,7 @@ namespace Dravarix.Core.Elements
         {
             if (!(element is IElement container))
             {
-                return new ElementCollection<T>(null).Where(Simplifications.TheFalseFilter);
+                return new ElementCollection<T>((IElement)null).Where(Simplifications.TheFalseFilter);
             }
             return new ElementCollection<T>(container);
         }

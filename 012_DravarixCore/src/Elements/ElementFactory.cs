@@ -8,9 +8,9 @@ namespace Dravarix.Core.Elements
 
         public static IElement GetOrNull(string name) => AvevaElementFactory.GetOrNull(name);
 
-        public static bool TryGet(string name, out IElement element)
+        public static bool TryGet<T>(string name, out T element) where T : class, IElement
         {
-            element = GetOrNull(name);
+            element = GetOrNull(name) as T;
             return element != null;
         }
     }

@@ -29,7 +29,7 @@ namespace Dravarix.Core.Geometry
         /// </summary>
         public static IXYPosition NearestOffsetTo(this IOrientedPlane plane, IPosition position)
         {
-            return plane.ToD3OrientedPlane().ToLocal(position.ToAvevaPoint()).ToIXYPosition();
+            return XYPosition.ToIXYPosition(plane.ToD3OrientedPlane().ToLocal(position.ToAvevaPoint()));
         }
     }
 }

@@ -24,12 +24,12 @@ public static class ElementVolumeBox
             && elem.DbElement.GetDoubleArray(DbAttributeInstance.WVOL) is { Length: 6 } wvol)
         {
             return new DefaultVolumeBox(
-                stXpos: wvol[0],
-                enXpos: wvol[3],
-                stYpos: wvol[1],
-                enYpos: wvol[4],
-                stZpos: wvol[2],
-                enZpos: wvol[5]);
+                xMin: wvol[0],
+                xMax: wvol[3],
+                yMin: wvol[1],
+                yMax: wvol[4],
+                zMin: wvol[2],
+                zMax: wvol[5]);
         }
         else
             return new DefaultVolumeBox();

@@ -37,7 +37,7 @@ namespace Dravarix.Core.Geometry
         /// <summary>
         /// The result always lies at Z = 0.
         /// </summary>
-        public static IPosition To3DPosition(this IXYPosition xyPosition) => new Dravarix.Core.Geometry.Position(xyPosition.X, xyPosition.Y, 0);
+        public static IPosition To3DPosition(this IXYPosition xyPosition) => new Dravarix.Base.Geometry.Position(xyPosition.X, xyPosition.Y, 0);
 
         private sealed class XYPositionClass : IXYPosition, IEquatable<IXYPosition>
         {

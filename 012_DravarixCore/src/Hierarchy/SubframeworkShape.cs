@@ -22,7 +22,7 @@ namespace Dravarix.Core.Hierarchy
         {
         }
 
-        public IAddinSupportElement Support => Owner.GetSupportOrNull(true);
+        public IAddinSupportElement Support => SupportFinder.GetSupportOrNull(Owner, true);
 
         public string Comment
         {

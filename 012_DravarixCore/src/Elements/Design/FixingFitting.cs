@@ -17,7 +17,7 @@ using Aveva.Core.Database;
 using Dravarix.Base.Utils;
 using Dravarix.Base.Utils.App;
 
-internal class FixingFitting : StructuralCatalogDefinedElement, ICompoundFittingLike
+internal class FixingFitting : StructuralCatalogDefinedElement, ICompoundFittingLike, IFittingLike
 {
 	public FixingFitting(DbElement dbElement) : base(dbElement, DbElementTypeInstance.FIXING)
 	{

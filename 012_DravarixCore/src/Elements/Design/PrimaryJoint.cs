@@ -170,6 +170,8 @@ namespace Dravarix.Core.Elements.Design
       }
     }
 
+    public ISectionLike ConnectedStructualSection => Attached as ISectionLike;
+
     public IAddinSectionElement Attached
     {
       get

@@ -155,6 +155,8 @@ namespace Dravarix.Core.Elements.Design
         internal ISecondaryNode Owner => (ISecondaryNode) base.Owner;
 
         /// <inheritdoc />
+        public ISectionLike ConnectedStructualSection => Attached as ISectionLike;
+
         public IAddinSectionElement Attached
         {
             get => DbElement.GetElement<ISectionLike>(DbAttributeInstance.CREF);

@@ -330,7 +330,7 @@ namespace Dravarix.Core.Elements.Design
                 endDatum.PositioningLine = PLines.NA;
                 joint = endDatum.CreatePrimaryJointLikeFixing();
                 joint.JoiningLine = PLines.NA;
-                joint.CutSetting = ConnectionPoint.CutProvider.FallbackSetting;
+                joint.CutSetting = CutProvider.FallbackSetting;
                 if (side.IsPartlyIn(ConnectionSide.Start))
                     StartJoint = joint;
                 else if (side.IsPartlyIn(ConnectionSide.End))

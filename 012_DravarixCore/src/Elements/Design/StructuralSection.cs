@@ -8,6 +8,7 @@ using Dravarix.Base.Catalog;
 using Dravarix.Base.Catalog.ConnectionPoint;
 using Dravarix.Base.Catalog.Elements;
 using Dravarix.Base.Catalog.Elements.Helper;
+using Dravarix.Base.Catalog.Girder;
 using Dravarix.Base.Catalog.Profiles;
 using Dravarix.Base.Geometry;
 using Dravarix.Base.Utils;

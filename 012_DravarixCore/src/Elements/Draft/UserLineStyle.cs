@@ -51,7 +51,7 @@ namespace Dravarix.Core.Elements.Draft
 
 		internal IElement DecorationGlyphElement
 		{
-			get => DbElement.GetElement(DbAttributeInstance.GLYREF).GetOrNull();
+			get => DbElement.GetElement(DbAttributeInstance.GLYREF).GetOrNull<IElement>();
 			set => DbElement.SetAttribute(DbAttributeInstance.GLYREF, value);
 		}
 

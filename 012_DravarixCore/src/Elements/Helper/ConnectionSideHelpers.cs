@@ -24,11 +24,11 @@ namespace Dravarix.Core.Elements.Helper
             {
                 return ConnectionSide.None;
             }
-            if (joint.Equals(section.JointStart))
+            if (joint.Equals(section.StartJoint))
             {
                 return ConnectionSide.Below;
             }
-            if (joint.Equals(section.JointEnd))
+            if (joint.Equals(section.EndJoint))
             {
                 return ConnectionSide.Above;
             }

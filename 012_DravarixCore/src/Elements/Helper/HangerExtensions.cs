@@ -9,7 +9,7 @@ namespace Dravarix.Core.Elements.Helper
 {
     public static class HangerExtensions
     {
-        internal static DbElementType GetAvevaElementTypeFor(string gType)
+        internal static DbElementType GetAvevaElementTypeFor(this string gType)
         {
             switch (gType) {
                 case "PCLA":

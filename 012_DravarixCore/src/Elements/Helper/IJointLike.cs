@@ -11,6 +11,8 @@ namespace Dravarix.Core.Elements.Helper
 
         IPLine JoiningLine { get; set; }
 
+        ISectionLike ConnectedStructualSection { get; }
+
 
     }
 }

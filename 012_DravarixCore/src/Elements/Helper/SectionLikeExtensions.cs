@@ -47,6 +47,14 @@ namespace Dravarix.Core.Elements.Helper
 		}
 
 		/// <summary>
+		/// Gets the true cut length the host holds for the <paramref name="section"/>, without computing its cuts.
+		/// </summary>
+		public static double FastTrueCutLength(this ISectionLike section)
+		{
+			return ((Element)section).DbElement.GetDouble(DbAttributeInstance.TCTL).FixNoTrueCutLengthBug();
+		}
+
+		/// <summary>
 		/// Checks whether a given <paramref name="position"/> is closer to the start than to the end of the <paramref name="section"/>.
 		/// </summary>
 		/// <param name="section">Is the section.</param>

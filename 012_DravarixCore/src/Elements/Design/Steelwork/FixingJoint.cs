@@ -22,6 +22,7 @@ namespace Dravarix.Core.Elements.Design.Steelwork
         }
 
         public abstract IAddinSectionElement Attached { get; protected set; }
+        public ISectionLike ConnectedStructualSection => Attached as ISectionLike;
         public abstract IPLine PositioningLine { get; set; }
 
         public virtual IAddinElement? OwningOrNull

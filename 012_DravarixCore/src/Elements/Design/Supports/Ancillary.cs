@@ -16,7 +16,7 @@ using System.Text;
 
 namespace Dravarix.Core.Elements.Design.Supports
 {
-    internal class Ancillary : CatalogueDefinedElement, IAncillary
+    internal class Ancillary : CatalogueDefinedElement, IAncillary, IAddinAttaElement
     {
         internal Ancillary(DbElement element) : base(element, DbElementTypeInstance.ANCILLARY) { }
 
