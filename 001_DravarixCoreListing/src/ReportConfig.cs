@@ -472,7 +472,7 @@ namespace Dravarix.Core.Listing {
             }
             IDictionary<string, string> resource;
             if (!Dictionarys.TryGetValue(language, out resource)) {
-                App.DravarixLog.Error(
+                Base.Utils.App.DravarixLog.Error(
                     $"Missing language “{language}” (key was “{key}”)."
                 );
             } else {
@@ -480,7 +480,7 @@ namespace Dravarix.Core.Listing {
                 if (resource.TryGetValue(key, out value)) {
                     return value;
                 }
-                App.DravarixLog.Error(
+                Base.Utils.App.DravarixLog.Error(
                     $"Missing key “{key}” in language “{language}”."
                 );
             }
