@@ -68,8 +68,10 @@ namespace Dravarix.Tests.Structure
         [Fact]
         public void NormProfilesAreKnownByTheirBlueprint()
         {
-            Assert.True(NormData.ContainsProfile(NormData.GetProfile("HEB200").GetBlueprint()));
-            Assert.False(NormData.ContainsProfile(new BaseBlueprint("/LIS/CAT/HEB200")));
+            // the catalogue id the profile was made with: other tests set the catalogue configuration anew
+            var catalogId = ((AbstractProfile)NormData.GetProfile("HEB200")).CatalogId;
+            Assert.True(NormData.ContainsProfile(new BaseBlueprint(catalogId)));
+            Assert.False(NormData.ContainsProfile(new BaseBlueprint(catalogId + "X")));
             Assert.False(NormData.ContainsProfile(null));
         }
 
