@@ -1,5 +1,6 @@
 using Dravarix.Base.Addin.Elements;
 using Dravarix.Base.Utils.App;
+using Dravarix.Core.Arrangement.Cache;
 using Dravarix.Base.Utils.Registration;
 using System;
 using Dravarix.Core.Elements;

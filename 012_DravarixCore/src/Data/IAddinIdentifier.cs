@@ -1,3 +1,4 @@
+using Dravarix.Core.Arrangement.Cache;
 using Dravarix.Base.Catalog.Infrastructure;
 using Dravarix.Base.Catalog.Profiles;
 using Dravarix.Base.Catalog;

@@ -15,7 +15,7 @@ namespace Dravarix.Core.Hierarchy
         public IAddinSupportElement CreateSupport()
         {
             var support = new FrameworkSupport(CreateFramework());
-            Base.Addin.Naming.Namer.TryName(support, true, true);
+            Namer.TryName(support, true, true);
             return support;
         }
     }

@@ -1,3 +1,4 @@
+using Dravarix.Base.Catalog.Elements;
 using Dravarix.Core.Elements;
 
 namespace Dravarix.Core.Hierarchy
@@ -7,5 +8,6 @@ namespace Dravarix.Core.Hierarchy
     /// </summary>
     public interface ISupportOwner : IElement
     {
+        IAddinSupportElement CreateSupport();
     }
 }

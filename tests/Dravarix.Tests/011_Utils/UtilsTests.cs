@@ -10,6 +10,7 @@ using Dravarix.Base.Utils.Registration;
 using Dravarix.Base.Utils.Registration.Api;
 using Dravarix.Base.Utils.Registration.Wrapper;
 using Dravarix.Core.Utils;
+using SimpleRange = Dravarix.Base.Utils.Misc.SimpleRange;
 using Xunit;
 
 namespace Dravarix.Tests.Utils

@@ -1,5 +1,7 @@
+using Dravarix.Base.Addin.Elements;
 using Dravarix.Base.Catalog.Elements;
-using Dravarix.Core.Arrangement.Catalog;
+using Dravarix.Base.Catalog;
+using Dravarix.Core.Attributes.Udas.Implementations;
 using Dravarix.Core.Elements;
 using Dravarix.Core.Elements.Helper;
 using Dravarix.Core.Hierarchy;
@@ -42,13 +44,13 @@ namespace Dravarix.Core.Construction.Synchronizing
             var usableElements = elements.Where(e => e.IsUsable());
             foreach (var element in usableElements)
             {
-                if (element.TryGetShape(out var shape))
+                if (CatalogConfiguration.TryGetShape(element, out var shape))
                     steelContainerElements.Add(shape);
 
                 if (element is IAttaLike atta)
                 {
                     var baseElement = atta.BaseUda().GetOrNullAfterRepair();
-                    if (baseElement != null && baseElement.TryGetShape(out var baseShape))
+                    if (baseElement != null && CatalogConfiguration.TryGetShape(baseElement, out var baseShape))
                         steelContainerElements.Add(baseShape);
                 }
             }
@@ -79,7 +81,7 @@ namespace Dravarix.Core.Construction.Synchronizing
                     var sections = element.GetAllMembersOfType<ISectionLike>();
                     foreach (var section in sections)
                         foreach (var branch in section.AttasUda().GetValidAfterRepair())
-                            pipeContainerElements.Add(branch.Owner);
+                            pipeContainerElements.Add(((IElement)branch).Owner);
                 }
             }
             return pipeContainerElements;
