@@ -7,6 +7,7 @@
  */
 using Dravarix.Base.Addin;
 using Dravarix.Base.Addin.Elements;
+using CurrentElementEventArgs = Dravarix.Base.Addin.Elements.CurrentElementEventArgs;
 using Dravarix.Base.Catalog;
 using Dravarix.Base.Catalog.Elements;
 using Dravarix.Base.Catalog.Infrastructure;

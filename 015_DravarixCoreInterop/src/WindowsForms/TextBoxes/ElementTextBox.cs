@@ -20,6 +20,7 @@ namespace Dravarix.Core.Interop.WindowsForms.TextBoxes
   using Aveva.Core.Database;
   using Dravarix.Base.Catalog.Elements;
   using Dravarix.Base.Addin.Elements;
+  using CurrentElementEventArgs = Dravarix.Base.Addin.Elements.CurrentElementEventArgs;
   using Dravarix.Core.Elements;
   using Dravarix.Core.Exceptions;
   using Dravarix.Core.Filters;
