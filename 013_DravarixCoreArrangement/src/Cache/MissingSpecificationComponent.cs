@@ -8,7 +8,7 @@
    {
      public string CatSpecName { get; }
      public ICatSpec CatSpec => throw new System.InvalidOperationException($"Cannot assign Missing Specification `{CatSpecName}`");
-     public IReferenceProperties ReferenceProperties { get; }
+     public IReferenceProperties ReferenceProperties { get; set; }
  
      public MissingSpecificationComponent(string name, string category)
      {

@@ -19,12 +19,12 @@ namespace Dravarix.Core.Arrangement.Naming
             {
                 foreach (var atta in pipePoint.AllAttas.Where(a => a.IsUsable()))
                 {
-                    atta.TryName(onlyIfRequired && !atta.NeedsRenaming(), silent);
+                    Namer.TryName(atta, onlyIfRequired && !Namer.NeedsRenaming(atta), silent);
                 }
             }
             else if (obj is IAddinElement element)
             {
-                element.TryName(onlyIfRequired && !element.NeedsRenaming(), silent);
+                Namer.TryName(element, onlyIfRequired && !Namer.NeedsRenaming(element), silent);
             }
 
             else

@@ -260,7 +260,7 @@ public class CoreElementNamer : IAutoNamer
     var tray = routable?.GetOwnerWithType<ICableWay>(true);
     // Branch and Routing take the pipe, else the HVAC owner, else the tray owner, else the
     // attachment's routing master.
-    var branchOwner = (IAddinElement) pipe ?? hvac ?? tray ?? atta?.RoutingMaster;
+    var branchOwner = (IAddinElement) pipe ?? (IAddinElement) hvac ?? (IAddinElement) tray ?? atta?.RoutingMaster;
 
     var support = this.GetSupportOrNull(element) as IElement;
     var structure = support.GetOwnerWithType<IStructure>(true);

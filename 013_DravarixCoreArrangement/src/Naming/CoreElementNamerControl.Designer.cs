@@ -50,7 +50,7 @@ public partial class CoreElementNamerControl : DravarixUserControl
     this.Digits.BeginInit();
     this.SuspendLayout();
 
-    this.Box.Anchor = (Top | Bottom | Left | Right);
+    this.Box.Anchor = (AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right);
     this.Box.Controls.Add((Control) this.UseLetters);
     this.Box.Controls.Add((Control) this.Suffix);
     this.Box.Controls.Add((Control) this.Prefix);
@@ -69,14 +69,14 @@ public partial class CoreElementNamerControl : DravarixUserControl
     this.Box.TabStop = false;
     this.Box.Text = "Naming Settings";
 
-    this.Suffix.Anchor = (((Top | Left) | Right));
+    this.Suffix.Anchor = (((AnchorStyles.Top | AnchorStyles.Left) | AnchorStyles.Right));
     this.Suffix.Location = new System.Drawing.Point(71, 45);
     this.Suffix.Name = "Suffix";
     this.Suffix.Size = new System.Drawing.Size(178, 20);
     this.Suffix.TabIndex = 9;
     this.Suffix.TextChanged += new System.EventHandler(this.Suffix_TextChanged);
 
-    this.Prefix.Anchor = (((Top | Left) | Right));
+    this.Prefix.Anchor = (((AnchorStyles.Top | AnchorStyles.Left) | AnchorStyles.Right));
     this.Prefix.Location = new System.Drawing.Point(71, 19);
     this.Prefix.Name = "Prefix";
     this.Prefix.Size = new System.Drawing.Size(178, 20);
