@@ -349,6 +349,9 @@ namespace Aveva.Core.Database
     {
         internal static void Load() => RuntimeHelpers.RunClassConstructor(typeof(DbElementTypeInstance).TypeHandle);
 
+        // The host's drawing revision, known to the add-in only by its short name among all element types.
+        internal static readonly DbElementType REVI = DbElementType.Define("REVI");
+
         public static readonly DbElementType ADDENTRY = DbElementType.Define("ADDENTRY");
         public static readonly DbElementType ANCILLARY = DbElementType.Define("ANCILLARY");
         public static readonly DbElementType AREADEF = DbElementType.Define("AREADEF");
