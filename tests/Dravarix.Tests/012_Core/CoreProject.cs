@@ -1,0 +1,34 @@
+using System.IO;
+using Aveva.Core.Database;
+using Dravarix.Base.Utils.App;
+using Dravarix.Core.Elements;
+using Stubs.Aveva;
+
+namespace Dravarix.Tests.Core
+{
+    /// <summary>
+    ///     A fresh project on the host stand-in: a design database with a site and a zone. The start-up's
+    ///     configuration (AvevaConfiguration.Initialize) asks the add-in's PML package, which is not in the code,
+    ///     for the module: the tests read the current element as it does and begin behind the licence check.
+    /// </summary>
+    internal static class CoreProject
+    {
+        public static string Pmllib { get; private set; }
+
+        public static DbElement OpenWithZone()
+        {
+            if (Pmllib == null)
+            {
+                // The add-in's identity, as 005's set-up gives it before start-up.
+                DravarixAddin.Initialize("lis", "Dralavik", "Dralavik", "3.0");
+                Base.Addin.Elements.Current.GetCurrent = () =>
+                    AvevaElementFactory.GetOrNull(Aveva.Core.Database.CurrentElement.Element) ?? ElementFactory.GetOrNull("/*");
+            }
+
+            Pmllib = HostProject.Open("TST", Path.Combine(Path.GetTempPath(), "dravarix-core-tests"));
+            var world = HostProject.AddDatabase(11, DbType.DESI, "TEAM/DESI");
+            var site = HostProject.Create(world, DbElementTypeInstance.SITE, "/SITE");
+            return HostProject.Create(site, DbElementTypeInstance.ZONE, "/ZONE");
+        }
+    }
+}
