@@ -1,5 +1,6 @@
 namespace Dravarix.Core.Interop.Design
 {
+    using Dravarix.Base.Addin.Elements;
     using System;
     using System.Collections.Generic;
     using System.Linq;

@@ -7,6 +7,7 @@
  * activation checks it, which is after BeforeActivate fires. All instances share one static
  * command, so its Checked state is global.
  */
+using Dravarix.Base.Addin.Elements;
 using System;
 using System.ComponentModel;
 using Dravarix.Core.Elements;

@@ -1,3 +1,4 @@
+using Dravarix.Base.Addin.Elements;
 using Dravarix.Core.Elements;
 using System;
 using System.Collections.Generic;

@@ -1,3 +1,4 @@
+using Dravarix.Base.Addin.UserInterface;
 using System;
 using System.Linq;
 using System.Windows.Forms;

@@ -1,3 +1,4 @@
+using Dravarix.Base.Addin.Elements;
 using System;
 using Dravarix.Core.Data;
 using Dravarix.Core.Elements;

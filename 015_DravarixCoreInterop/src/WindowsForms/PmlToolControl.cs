@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using Dravarix.Base.Addin;
+using ExceptionHandling = Dravarix.Core.Exceptions.ExceptionHandling;
 using Dravarix.Base.Addin.WindowsForms;
 using Dravarix.Base.Utils.App;
 using Dravarix.Core.Exceptions;

@@ -10,6 +10,7 @@
  */
 namespace Dravarix.Core.Interop.WindowsForms.TextBoxes
 {
+  using Dravarix.Base.Addin.UserInterface;
   using System;
   using System.Collections;
   using System.Collections.Generic;

@@ -8,6 +8,7 @@
  * DefaultValue, and with HintDefault a value near the default is shown with HintDefaultText
  * appended, which parsing strips again.
  */
+using Dravarix.Base.Addin.UserInterface;
 using System;
 using System.Windows.Forms;
 using System.ComponentModel;

@@ -6,6 +6,7 @@
  * in PML format. An edit counts as a change only when exactly one side is null or when the squared
  * distance between the two positions exceeds MinimalChangeSquared.
  */
+using Dravarix.Base.Addin.UserInterface;
 using System;
 using System.Windows.Forms;
 using Dravarix.Core.Exceptions;
