@@ -15,7 +15,7 @@ namespace Dravarix.Tests.Core
     {
         public static string Pmllib { get; private set; }
 
-        public static DbElement OpenWithZone()
+        public static DbElement OpenWithZone(string folder = "dravarix-core-tests")
         {
             if (Pmllib == null)
             {
@@ -25,7 +25,7 @@ namespace Dravarix.Tests.Core
                     AvevaElementFactory.GetOrNull(Aveva.Core.Database.CurrentElement.Element) ?? ElementFactory.GetOrNull("/*");
             }
 
-            Pmllib = HostProject.Open("TST", Path.Combine(Path.GetTempPath(), "dravarix-core-tests"));
+            Pmllib = HostProject.Open("TST", Path.Combine(Path.GetTempPath(), folder));
             var world = HostProject.AddDatabase(11, DbType.DESI, "TEAM/DESI");
             var site = HostProject.Create(world, DbElementTypeInstance.SITE, "/SITE");
             return HostProject.Create(site, DbElementTypeInstance.ZONE, "/ZONE");
