@@ -13,5 +13,7 @@ namespace Dravarix.Core.Elements.Helper
         IPosition EndPosition { get; }
 
         IFittingLike CreateFittingLike();
+
+        string GenericType { get; }
     }
 }
