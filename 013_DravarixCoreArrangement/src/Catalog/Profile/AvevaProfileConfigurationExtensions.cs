@@ -24,10 +24,10 @@ namespace Dravarix.Core.Arrangement.Catalog.Profile
         {
             // The arguments map in order to top, bottom, left and right, each added without the
             // force flags.
-            pLines.AddPLine(tosName, ProfileSide.Top);
-            pLines.AddPLine(bosName, ProfileSide.Bottom);
-            pLines.AddPLine(nalName, ProfileSide.Left);
-            pLines.AddPLine(narName, ProfileSide.Right);
+            pLines.AddPLine(tosName, ProfileSide.Tos);
+            pLines.AddPLine(bosName, ProfileSide.Bos);
+            pLines.AddPLine(nalName, ProfileSide.Nal);
+            pLines.AddPLine(narName, ProfileSide.Nar);
         }
     }
 }

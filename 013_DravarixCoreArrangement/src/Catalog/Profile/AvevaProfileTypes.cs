@@ -6,6 +6,7 @@ using Dravarix.Core.Data;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Dravarix.Core.Utils;
 
 namespace Dravarix.Core.Arrangement.Catalog.Profile
 {
@@ -185,8 +186,8 @@ namespace Dravarix.Core.Arrangement.Catalog.Profile
         profile.Config.AddToOwningNarNal(OwningPropertyFactory.AddRegularFlatAndBoltable(webThickness).ToArray());
 
         profile.PLines.AddDefaultPLines();
-        profile.PLines.AddPLine(AvevaPLine.NALO, ProfileSide.Spine, false, true);
-        profile.PLines.AddPLine(AvevaPLine.NARO, ProfileSide.Cheek, false, true);
+        profile.PLines.AddPLine(AvevaPLine.NALO, ProfileSide.Nal, false, true);
+        profile.PLines.AddPLine(AvevaPLine.NARO, ProfileSide.Nar, false, true);
       }
     }
 
@@ -237,8 +238,8 @@ namespace Dravarix.Core.Arrangement.Catalog.Profile
         profile.Config.AddToOwningNarNal(OwningPropertyFactory.AddRegularFlatAndBoltable(webThickness).ToArray());
 
         profile.PLines.AddPLines(AvevaPLine.CTOP, AvevaPLine.CBOT, AvevaPLine.NAL, AvevaPLine.NAR);
-        profile.PLines.AddPLine(AvevaPLine.LMID, ProfileSide.Spine, false, true);
-        profile.PLines.AddPLine(AvevaPLine.RMID, ProfileSide.Cheek, false, true);
+        profile.PLines.AddPLine(AvevaPLine.LMID, ProfileSide.Nal, false, true);
+        profile.PLines.AddPLine(AvevaPLine.RMID, ProfileSide.Nar, false, true);
       }
     }
 
@@ -322,7 +323,7 @@ namespace Dravarix.Core.Arrangement.Catalog.Profile
         profile.Config.AddToOwningNar(OwningPropertyFactory.AddRegularFlatAndBoltable(webThickness).ToArray());
 
         profile.PLines.AddPLines(AvevaPLine.TOC, AvevaPLine.BOC, AvevaPLine.FOC, AvevaPLine.IOC);
-        profile.PLines.AddPLine(AvevaPLine.ROC, ProfileSide.Cheek, true, false);
+        profile.PLines.AddPLine(AvevaPLine.ROC, ProfileSide.Nar, true, false);
       }
     }
 
@@ -349,7 +350,7 @@ namespace Dravarix.Core.Arrangement.Catalog.Profile
         profile.Config.AddToOwningNar(OwningPropertyFactory.AddRegularFlatAndBoltable(webThickness).ToArray());
 
         profile.PLines.AddPLines(AvevaPLine.CTOP, AvevaPLine.CBOT, AvevaPLine.LMID, AvevaPLine.RMID);
-        profile.PLines.AddPLine(AvevaPLine.IMID, ProfileSide.Cheek, true, false);
+        profile.PLines.AddPLine(AvevaPLine.IMID, ProfileSide.Nar, true, false);
       }
     }
 
