@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Dravarix.Base.Addin.GraphicalAids;
 using Dravarix.Base.Geometry;
-using Dravarix.Core.Converter;
 using Dravarix.Core.Geometry;
 using Dravarix.Core.Interop.Design;
 using Dravarix.Core.PmlNet;

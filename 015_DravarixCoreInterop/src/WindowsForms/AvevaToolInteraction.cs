@@ -4,6 +4,7 @@ using Dravarix.Base.Addin;
 using Dravarix.Base.Addin.Elements;
 using Dravarix.Base.Utils.App;
 using Dravarix.Core.PmlNet;
+using Current = Dravarix.Base.Addin.Elements.Current;
 
 namespace Dravarix.Core.Interop.WindowsForms
 {

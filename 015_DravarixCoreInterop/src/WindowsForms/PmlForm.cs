@@ -7,7 +7,6 @@ using Dravarix.Base.Utils.App;
 using Dravarix.Core.Elements.Helper;
 using Dravarix.Core.PmlNet;
 using Dravarix.Core.App;
-using Dravarix.Core.Converter;
 using Dravarix.Core.Elements.Admin;
 using Dravarix.Core.Setup;
 using System.Windows.Forms;
