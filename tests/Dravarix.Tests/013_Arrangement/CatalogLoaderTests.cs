@@ -1,0 +1,71 @@
+using System.Linq;
+using System.Reflection;
+using Aveva.Core.Database;
+using Dravarix.Base.Addin.Naming;
+using Dravarix.Base.Catalog;
+using Dravarix.Core.Arrangement.Catalog;
+using Dravarix.Core.Arrangement.Naming;
+using Dravarix.Core.Attributes.Udas.Implementations;
+using Dravarix.Core.Data;
+using Dravarix.Core.Elements;
+using Dravarix.Core.Hierarchy;
+using Dravarix.Tests.Core;
+using Stubs.Aveva;
+using Xunit;
+
+namespace Dravarix.Tests.Arrangement
+{
+    public class CatalogLoaderTests
+    {
+        /// <summary>
+        ///     The start-up's steps behind the licence check as LisAddin.Startup takes them: the catalogue functions
+        ///     (AvevaAddin's start), the construction udas off, the loader twice, the
+        ///     hierarchy it sets.
+        /// </summary>
+        private static DbElement StartAsLisAddin()
+        {
+            var zone = CoreProject.OpenWithZone("dravarix-arrangement-tests");
+            typeof(AvevaCatalog).GetMethod("InitializeCatalogFunctions", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+            ConstructionUdas.DisableConstructionUdas = true;
+            AvevaCatalogLoader.Startup(null);
+            AvevaCatalogLoader.Startup(null);
+            HierarchySettings.Initialize(HierarchyConfigs.GetFor(SupportMode.RodList, ShapeMode.SingleShape, AttaMode.None));
+            return zone;
+        }
+
+        [Fact]
+        public void StartupTwiceSetsTheProfileAndPLineFunctionsAndRegistersThePresettingsEachTime()
+        {
+            CatalogConfiguration.AddAndGetProfileOrNull = null;
+            CatalogConfiguration.PLineResolver = null;
+            var before = CoreNamerPresettings.All.Count;
+
+            StartAsLisAddin();
+
+            Assert.NotNull(CatalogConfiguration.AddAndGetProfileOrNull);
+            Assert.Same(AvevaPLineResolver.Instance, CatalogConfiguration.PLineResolver);
+            Assert.Equal(new[] { "Simple Example", "Scripted Example", "Simple Example", "Scripted Example" },
+                CoreNamerPresettings.All.Skip(before).Select(p => p.Caption));
+            var namer = Assert.IsType<CoreNamer>(Namer.AutoNamer);
+            Assert.Equal(new[] { NamingElementType.Support, NamingElementType.MainAtta, NamingElementType.SubAtta }, namer.Namers.Keys);
+        }
+
+        [Fact]
+        public void AMainAttachmentGetsTheFirstFreeNameOfItsPresettingAndATakenNameIsSkipped()
+        {
+            var zone = StartAsLisAddin();
+            // The project's attachment uda that names an explicit support (the add-in's uda definitions).
+            HostProject.DefineAttribute(":lisExplicitSupport", false, DbElementTypeInstance.ATTACHMENT);
+            var pipe = HostProject.Create(zone, DbElementTypeInstance.PIPE, "/P100");
+            var branch = HostProject.Create(pipe, DbElementTypeInstance.BRANCH, "/P100/B1");
+            HostProject.Create(zone, DbElementTypeInstance.PIPE, "/no-support/A1");
+            var atta = AvevaElementFactory.GetOrNull(HostProject.Create(branch, DbElementTypeInstance.ATTACHMENT));
+
+            Assert.True(Namer.TryName(atta, false));
+
+            Assert.Equal("/no-support/A2", atta.Name);
+            // A name made while the support was missing is named again later.
+            Assert.True(Namer.NeedsRenaming(atta));
+        }
+    }
+}
