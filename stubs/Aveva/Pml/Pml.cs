@@ -92,6 +92,9 @@ namespace Aveva.Core.Utilities.CommandLine
 
         private static readonly Regex Assignment = new Regex(@"^\s*!!(\w+)\s*=\s*(.+?)\s*$");
 
+        // An assignment from a global variable (or its member) fails where the variable is not defined.
+        private static readonly Regex Reference = new Regex(@"^!!(\w+)");
+
         private Command(string text) { CommandString = text; }
 
         public static Command CreateCommand(string text) => new Command(text ?? "");
@@ -106,7 +109,10 @@ namespace Aveva.Core.Utilities.CommandLine
             var match = Assignment.Match(CommandString);
             if (match.Success && TryValue(match.Groups[2].Value, out var value))
                 Variables[match.Groups[1].Value] = value;
-            return true;
+            var used = match.Success ? Reference.Match(match.Groups[2].Value) : Match.Empty;
+            if (!used.Success || Variables.ContainsKey(used.Groups[1].Value)) return true;
+            Error = new PdmsError(46, 28, $"Undefined variable !!{used.Groups[1].Value}");
+            return false;
         }
 
         private static bool TryValue(string text, out object value)
