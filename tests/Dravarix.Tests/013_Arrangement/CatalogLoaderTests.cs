@@ -1,4 +1,7 @@
+using System;
 using System.Linq;
+using System.Resources;
+using Dravarix.Base.Addin;
 using System.Reflection;
 using Aveva.Core.Database;
 using Dravarix.Base.Addin.Naming;
@@ -15,8 +18,16 @@ using Xunit;
 
 namespace Dravarix.Tests.Arrangement
 {
-    public class CatalogLoaderTests
+    public class CatalogLoaderTests : IDisposable
     {
+        /// <summary>
+        ///     The catalogue functions point the platform resources at Dravarix.Core's, which has no resources file yet:
+        ///     the screens' tests after these read the ones they had.
+        /// </summary>
+        private readonly ResourceManager _platformResources = AddinConfiguration.PlatformResourceManager;
+
+        public void Dispose() => AddinConfiguration.PlatformResourceManager = _platformResources;
+
         /// <summary>
         ///     The start-up's steps behind the licence check as LisAddin.Startup takes them: the catalogue functions
         ///     (AvevaAddin's start), the construction udas off, the loader twice, the
