@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Resources;
+using System.Windows.Forms;
 using Dravarix.Base.Addin;
 using System.Reflection;
 using Aveva.Core.Database;
@@ -77,6 +78,32 @@ namespace Dravarix.Tests.Arrangement
             Assert.Equal("/no-support/A2", atta.Name);
             // A name made while the support was missing is named again later.
             Assert.True(Namer.NeedsRenaming(atta));
+        }
+        [Fact]
+        public void TheNamingPanelShowsTheNamersSettingsAndAnEditedPrefixNamesTheNextAttachment()
+        {
+            var zone = StartAsLisAddin();
+            HostProject.DefineAttribute(":lisExplicitSupport", false, DbElementTypeInstance.ATTACHMENT);
+            var branch = HostProject.Create(HostProject.Create(zone, DbElementTypeInstance.PIPE, "/P200"), DbElementTypeInstance.BRANCH, "/P200/B1");
+            using (var form = new Form())
+            {
+                var panel = new CoreNamerControl();
+                form.Controls.Add(panel);
+                form.Show();
+                var mainAtta = panel.Controls.Find("MainAttaNaming", true).Single();
+                var prefix = (TextBox)mainAtta.Controls.Find("Prefix", true).Single();
+                Assert.Equal("{Support}/A", prefix.Text);
+                Assert.Equal("Load Scripted Example", panel.Controls.Find("LoadExample2", true).Single().Text);
+
+                prefix.Text = "/SHOE-";
+                var atta = AvevaElementFactory.GetOrNull(HostProject.Create(branch, DbElementTypeInstance.ATTACHMENT));
+                Assert.True(Namer.TryName(atta, false));
+                Assert.Equal("/SHOE-1", atta.Name);
+
+                ((Button)panel.Controls.Find("LoadExample1", true).Single()).PerformClick();
+                Assert.Equal("{Support}/A", prefix.Text);
+                form.Close();
+            }
         }
     }
 }
