@@ -1,3 +1,5 @@
+using Dravarix.Core.Elements.Design;
+
 namespace Dravarix.Core.Elements.Helper
 {
     /// <summary>
@@ -5,5 +7,10 @@ namespace Dravarix.Core.Elements.Helper
     /// </summary>
     public interface IPipeAttaLike : IRoutedElement
     {
+        double NominalDiameter { get; }
+
+        double OutsideDiameter { get; }
+
+        IBranch Branch { get; }
     }
 }
