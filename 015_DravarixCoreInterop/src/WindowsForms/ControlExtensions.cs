@@ -1,3 +1,4 @@
+using AddinConfiguration = Dravarix.Base.Addin.AddinConfiguration;
 using Dravarix.Base.Addin.UserInterface;
 using System;
 using System.Linq;
@@ -61,7 +62,7 @@ namespace Dravarix.Core.Interop.WindowsForms
                     control.Refresh();
                     if (PmlEnvironment.AvevaModule == AvevaModule.Design)
                     {
-                        MainView.Refresh();
+                        AddinConfiguration.MainView?.Refresh();
                     }
                     control.ResumeLayout(performLayout: true);
                 }
@@ -225,5 +226,11 @@ namespace Dravarix.Core.Interop.WindowsForms
             });
 
         }
-    }
+    
+        /// <summary>
+        /// Whether the label's text is wider than the label, so that its auto ellipsis cuts it.
+        /// </summary>
+        public static bool IsElipsisShown(this Label label) =>
+            TextRenderer.MeasureText(label.Text, label.Font).Width > label.ClientSize.Width;
+}
 }

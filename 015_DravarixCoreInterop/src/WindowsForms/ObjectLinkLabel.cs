@@ -1,3 +1,5 @@
+using AddinElement = Dravarix.Base.Addin.Elements.AddinElementExtensions;
+using AddinConfiguration = Dravarix.Base.Addin.AddinConfiguration;
 using Dravarix.Base.Addin.UserInterface;
 using Dravarix.Base.Catalog.Elements;
 using Dravarix.Base.Geometry;
@@ -134,7 +136,7 @@ namespace Dravarix.Core.Interop.WindowsForms
 
                 if (ViewPosition != null)
                 {
-                    MainView.SetRotationThrough(ViewPosition);
+                    AddinConfiguration.MainView?.SetRotationThrough(ViewPosition);
                 }
 
                 if (MakeCeOnSingleClick)
@@ -178,7 +180,7 @@ namespace Dravarix.Core.Interop.WindowsForms
                 }
 
                 ((Elements.IElement)Element).Name = originalFullname;
-                MainView.Refresh();
+                AddinConfiguration.MainView?.Refresh();
             }
         }
 
@@ -279,7 +281,7 @@ namespace Dravarix.Core.Interop.WindowsForms
             if (AddinElement.IsUsable(Element))
             {
                 if (AutoNaming.TryName(Element as Elements.IElement, false, false))
-                    MainView.Refresh();
+                    AddinConfiguration.MainView?.Refresh();
             }
         }
 
@@ -301,7 +303,7 @@ namespace Dravarix.Core.Interop.WindowsForms
                     }
 
                     ((Elements.IElement)Element).Name = originalFullname;
-                    MainView.Refresh();
+                    AddinConfiguration.MainView?.Refresh();
                 }
             }
         }

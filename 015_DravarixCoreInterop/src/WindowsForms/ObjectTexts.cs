@@ -1,3 +1,4 @@
+using Dravarix.Base.Addin.Infrastructure;
 using System;
 using Dravarix.Base.Utils;
 using Dravarix.Core.Elements;

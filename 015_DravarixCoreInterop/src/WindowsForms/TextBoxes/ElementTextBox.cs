@@ -464,7 +464,7 @@ namespace Dravarix.Core.Interop.WindowsForms.TextBoxes
       {
         if (AutoNaming.TryName(element, false, false))
         {
-          MainView.Refresh();
+          AddinConfiguration.MainView?.Refresh();
         }
       }
     }
