@@ -2,8 +2,9 @@
 // Aveva.Core.Utilities.*): the PML side.
 // There is no PML interpreter here. Command.CreateCommand(text).RunInPdms() records the command line it
 // was given (HostProject.Commands) and answers plainly: a global variable assignment "!!NAME = value"
-// (a number, TRUE/FALSE or a quoted text) is kept for GetPMLVariable*; any other command, one the
-// stand-in does not know, succeeds with no output. Undo transactions are recorded by name.
+// (a number, TRUE/FALSE, a quoted text or another global variable's value; NAME may be dotted, as
+// !!object.member) is kept for GetPMLVariable*; any other command, one the stand-in does not know,
+// succeeds with no output. Undo transactions are recorded by name.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -90,10 +91,10 @@ namespace Aveva.Core.Utilities.CommandLine
 
         internal static readonly Dictionary<string, object> Variables = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
 
-        private static readonly Regex Assignment = new Regex(@"^\s*!!(\w+)\s*=\s*(.+?)\s*$");
+        private static readonly Regex Assignment = new Regex(@"^\s*!!([\w.]+)\s*=\s*(.+?)\s*$");
 
-        // An assignment from a global variable (or its member) fails where the variable is not defined.
-        private static readonly Regex Reference = new Regex(@"^!!(\w+)");
+        // An assignment from a global variable (or its member) fails where neither the variable nor its object is defined.
+        private static readonly Regex Reference = new Regex(@"^!!((\w+)[\w.]*)");
 
         private Command(string text) { CommandString = text; }
 
@@ -107,12 +108,18 @@ namespace Aveva.Core.Utilities.CommandLine
         {
             History.Add(CommandString);
             var match = Assignment.Match(CommandString);
-            if (match.Success && TryValue(match.Groups[2].Value, out var value))
-                Variables[match.Groups[1].Value] = value;
             var used = match.Success ? Reference.Match(match.Groups[2].Value) : Match.Empty;
-            if (!used.Success || Variables.ContainsKey(used.Groups[1].Value)) return true;
-            Error = new PdmsError(46, 28, $"Undefined variable !!{used.Groups[1].Value}");
-            return false;
+            if (used.Success && !Variables.ContainsKey(used.Groups[1].Value) && !Variables.ContainsKey(used.Groups[2].Value))
+            {
+                Error = new PdmsError(46, 28, $"Undefined variable !!{used.Groups[1].Value}");
+                return false;
+            }
+
+            object value = null;
+            if (used.Success ? used.Value == match.Groups[2].Value && Variables.TryGetValue(used.Groups[1].Value, out value)
+                             : match.Success && TryValue(match.Groups[2].Value, out value))
+                Variables[match.Groups[1].Value] = value;
+            return true;
         }
 
         private static bool TryValue(string text, out object value)
