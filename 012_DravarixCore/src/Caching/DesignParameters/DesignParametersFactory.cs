@@ -9,7 +9,7 @@ namespace Dravarix.Core.Caching.DesignParameters
 {
     public static class DesignParametersFactory
     {
-        public static IDesignParameters GetDirectlyOrNull(ICatalogueDefinedElement element)
+        public static IDesignParameters GetDirectlyOrNull(this ICatalogueDefinedElement element)
         {
             if (!element.IsValid || !(element is Element cde))
             {
