@@ -28,6 +28,12 @@ namespace Dravarix.Base.Addin.UserInterface
         }
 
         /// <summary>
+        ///     Checks if the component is created by a designer, where no tool logic may run.
+        /// </summary>
+        public static bool InDesignMode(this Component component) =>
+            LicenseManager.UsageMode == LicenseUsageMode.Designtime || component.Site?.DesignMode == true;
+
+        /// <summary>
         ///     Shows the current texts of the items, keeping the selection.
         /// </summary>
         public static void RefreshItems(this ComboBox comboBox)
