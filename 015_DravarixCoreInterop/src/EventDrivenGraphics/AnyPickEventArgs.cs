@@ -124,7 +124,7 @@ namespace Dravarix.Core.Interop.EventDrivenGraphics
         /// <returns>Returns true if an element of a cable way was picked, otherwise false</returns>
         public static bool TryGetPickedCablewayElement(this PickEventArgs eventArgs, out ICablingPositioningElement cwayElement)
         {
-            cwayElement = (eventArgs.Item as IElement)?.GetOwnerWithType<ICablingPositioningElement>(includeThis: true);
+            cwayElement = (eventArgs.Item as IElement)?.GetOwnerWithType<ICablingPositioningElement>(includingSelf: true);
             return cwayElement != null;
         }
     }

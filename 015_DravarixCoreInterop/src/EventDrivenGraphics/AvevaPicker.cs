@@ -1,3 +1,5 @@
+using Dravarix.Base.Utils.App;
+using Dravarix.Core.Utils;
 using Dravarix.Base.Addin.Picking;
 using Dravarix.Base.Addin.UserInterface;
 using Dravarix.Base.Utils;
@@ -35,7 +37,7 @@ namespace Dravarix.Core.Interop.EventDrivenGraphics
 
             components.Add(this);
             Mode = mode;
-            Id = $"Dravarix{App.DravarixAddin.Customer}{shortId}{++CurrentUniqueId}";
+            Id = $"Dravarix{DravarixAddin.Customer}{shortId}{++CurrentUniqueId}";
             DefaultPrompt = defaultPrompt;
         }
 
