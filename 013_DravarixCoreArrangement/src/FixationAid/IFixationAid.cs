@@ -2,7 +2,8 @@
  using Dravarix.Core.Elements;
  using Dravarix.Core.Elements.Catalogue;
  using Dravarix.Core.Elements.Helper;
- using Dravarix.Core.Geometry;
+ using Dravarix.Base.Geometry;
+ using Dravarix.Core.Elements.Design;
  using Dravarix.Core.Interop.GraphicalAid;
  
  namespace Dravarix.Core.Arrangement.FixationAid
