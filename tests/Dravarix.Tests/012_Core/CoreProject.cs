@@ -1,3 +1,4 @@
+using System.Diagnostics;
 using System.IO;
 using Aveva.Core.Database;
 using Dravarix.Base.Utils.App;
@@ -7,7 +8,7 @@ using Stubs.Aveva;
 namespace Dravarix.Tests.Core
 {
     /// <summary>
-    ///     A fresh project on the host stand-in: a design database with a site and a zone. The start-up's
+    ///     A fresh project on the host stand-in, in a folder of this test run: a design database with a site and a zone. The start-up's
     ///     configuration (AvevaConfiguration.Initialize) asks the add-in's PML package, which is not in the code,
     ///     for the module: the tests read the current element as it does and begin behind the licence check.
     /// </summary>
@@ -25,7 +26,7 @@ namespace Dravarix.Tests.Core
                     AvevaElementFactory.GetOrNull(Aveva.Core.Database.CurrentElement.Element) ?? ElementFactory.GetOrNull("/*");
             }
 
-            Pmllib = HostProject.Open("TST", Path.Combine(Path.GetTempPath(), folder));
+            Pmllib = HostProject.Open("TST", Path.Combine(Path.GetTempPath(), "dravarix-" + Process.GetCurrentProcess().Id, folder));
             var world = HostProject.AddDatabase(11, DbType.DESI, "TEAM/DESI");
             var site = HostProject.Create(world, DbElementTypeInstance.SITE, "/SITE");
             return HostProject.Create(site, DbElementTypeInstance.ZONE, "/ZONE");

@@ -53,7 +53,7 @@ namespace Dravarix.Tests.Core
                 var result = start.Run("dravarix-licence", licence);
 
                 Assert.Equal("No valid license available", result[0]);
-                Assert.Equal(licence != null, result[1].Contains("Skipping license file"));
+                Assert.True(licence != null == result[1].Contains("Skipping license file"), result[1]);
                 Assert.Contains(message, result[1]);
                 Assert.Contains("No valid license for Dralavik 3.0 available.", result[1]);
             }
