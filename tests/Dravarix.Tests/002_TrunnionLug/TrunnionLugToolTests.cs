@@ -1,0 +1,162 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Aveva.Core.Database;
+using Dravarix.Core.App;
+using Dravarix.Base.Addin.Infrastructure;
+using Dravarix.Base.Geometry;
+using Dravarix.Core.Converter;
+using Dravarix.Core.Caching.DesignParameters;
+using Dravarix.Core.Elements;
+using Dravarix.Core.Elements.Catalogue;
+using Dravarix.Core.Elements.Design;
+using Dravarix.Dralavik.Common;
+using Dravarix.Dralavik.TrunnionLugTool;
+using Dravarix.Tests.Addin;
+using Dravarix.Tests.Core;
+using Stubs.Aveva;
+using Xunit;
+
+namespace Dravarix.Tests.TrunnionLug
+{
+    public class TrunnionLugToolTests
+    {
+        /// <summary>
+        ///     One project for the class, as TrunnionLugData reads the catalogue once: a support with an attachment and
+        ///     a restraint, one with an attachment alone, the catalogue /DRALAVIK3.0 and the materials.
+        /// </summary>
+        private static readonly Lazy<(DbElement Support, DbElement Lonely)> Project = new Lazy<(DbElement, DbElement)>(() =>
+        {
+            var zone = CoreProject.OpenWithZone("dravarix-trunnionlug-tests");
+            if (!Base.Addin.Elements.Current.CurrentElementChangedHandlers.Contains(Dravarix.Core.Elements.CurrentElement.Instance))
+                Base.Addin.Elements.Current.CurrentElementChangedHandlers.Add(Dravarix.Core.Elements.CurrentElement.Instance);
+            // The steps of the start-up's configuration (AvevaConfiguration.Initialize) that the tool takes.
+            Base.Addin.AddinConfiguration.GetElementOrNull = ElementFactory.GetOrNull;
+            Base.Addin.AddinConfiguration.DirectionConverter = (IConverter<IDirection>)Converter("AvevaDirectionConverter");
+            Base.Addin.AddinConfiguration.PositionConverter = (IConverter<IPosition>)Converter("AvevaPositionConverter");
+            foreach (var attribute in new[] { ":lisAddMaterial", "HBORE", "TBORE" })
+                HostProject.DefineAttribute(attribute);
+            var catalogue = HostProject.AddDatabase(12, DbType.CATA, "TEAM/CATA");
+            var spec = HostProject.Create(catalogue, DbElementTypeInstance.SPECIFICATION, "/DRALAVIK3.0");
+            foreach (var type in new[] { "T1", "T2", "L2", "L3", "L4" })
+                HostProject.Create(spec, DbElementTypeInstance.SPCOMPONENT, "/DRALAVIK3.0/TYP_Lug-" + type);
+            foreach (var steel in new[] { "S235JR", "S355J2", "16Mo3", "13CrMo4-5", "10CrMo9-10", "X10CrMoVNb9-1" })
+                HostProject.Create(catalogue, DbElementTypeInstance.SMTEXT, "/LIS/MAT/" + steel);
+            var support = HostProject.Create(zone, DbElementTypeInstance.SUPPORT, "/SUP");
+            HostProject.Create(support, DbElementTypeInstance.ATTACHMENT, "/SUP/ATTA");
+            HostProject.Create(support, DbElementTypeInstance.RESTRAINT, "/SUP/RSTR");
+            var lonely = HostProject.Create(zone, DbElementTypeInstance.SUPPORT, "/SUP2");
+            HostProject.Create(lonely, DbElementTypeInstance.ATTACHMENT, "/SUP2/ATTA");
+            return (support, lonely);
+        });
+
+        private static object Converter(string name) =>
+            Activator.CreateInstance(typeof(AvevaAngleConverter).Assembly.GetType("Dravarix.Core.Converter." + name), true);
+
+        private static Form Open(DbElement current)
+        {
+            Aveva.Core.Database.CurrentElement.Element = current;
+            var form = new TrunnionLugToolForm();
+            form.Show();
+            return form;
+        }
+
+        private static IHanger[] Hangers() =>
+            ((IRestraint)ElementFactory.GetOrNull("/SUP/RSTR")).GetDirectMembersWithType<IHanger>().ToArray();
+
+        private static void Build(Form form, TLType type, double rotation, int material, params decimal[] designParameters)
+        {
+            ((ComboBox)form.Controls["TypeBox"]).SelectedItem = type;
+            ((NumericUpDown)form.Controls["RotationBox"]).Value = (decimal)rotation;
+            for (var i = 0; i < designParameters.Length; i++)
+                ((NumericUpDown)form.Controls["DesignParameter" + (i + 1)]).Value = designParameters[i];
+            ((ComboBox)form.Controls["MaterialBox"]).SelectedIndex = material;
+            ((Button)form.Controls["BuildButton"]).PerformClick();
+        }
+
+        [Fact]
+        public void BuildingMakesOneLugHangerWhichAnotherTypeReplacesAndNoneDeletes()
+        {
+            var form = Open(Project.Value.Support.Members().First());
+            try
+            {
+                Assert.True(form.Controls["BuildButton"].Enabled);
+                Build(form, TLType.Trunnion2, 30, 1, 120, 90, 45, 6, 4);
+                var hanger = Assert.Single(Hangers());
+                Assert.Equal("LSTL", hanger.Purpose);
+                var clamp = Assert.Single(hanger.GetDirectMembersWithType<IPipeClamp>());
+                Assert.Equal("/DRALAVIK3.0/TYP_Lug-T2", clamp.CatSpec.Name);
+                Assert.Equal(new double[] { 120, 90, 45, 6, 4 }, Enumerable.Range(0, 5).Select(i => clamp.GetDirectlyOrNull().GetByIndex(i, 0)));
+                Assert.Equal("/LIS/MAT/S355J2", DralavikAttributes.AdditionalMaterial(clamp).Get().Single().Name);
+
+                // The current element again: the form reads the lug back.
+                Aveva.Core.Database.CurrentElement.Element = Project.Value.Support;
+                Assert.Equal(TLType.Trunnion2, ((ComboBox)form.Controls["TypeBox"]).SelectedItem);
+                Assert.Equal(30m, Math.Round(((NumericUpDown)form.Controls["RotationBox"]).Value, 3));
+
+                Build(form, TLType.Lug3, 0, 0);
+                Assert.Equal("/DRALAVIK3.0/TYP_Lug-L3", Assert.Single(Hangers()).GetDirectMembersWithType<IPipeClamp>().Single().CatSpec.Name);
+
+                WinForms.WhenShown(dialog => ((Form)dialog).DialogResult = DialogResult.Yes);
+                Build(form, TLType.None, 0, 0);
+                Assert.Empty(Hangers());
+            }
+            finally
+            {
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void APackageWithoutRestraintIsRefusedWithItsMessage()
+        {
+            var form = Open(Project.Value.Lonely);
+            try
+            {
+                Assert.False(form.Controls["BuildButton"].Enabled);
+                Assert.Equal("Restraint must exist. ", form.Controls["MessageLabel"].Text);
+            }
+            finally
+            {
+                form.Close();
+            }
+        }
+
+        public class Start : MarshalByRefObject
+        {
+            public string[] Run()
+            {
+                CoreProject.OpenWithZone("dravarix-trunnionlug-licence");
+                Assert.ThrowsAny<Exception>(() => AvevaAddin.Initialize(CoreProject.Pmllib));
+                string caption = null;
+                WinForms.WhenShown(form =>
+                {
+                    caption = form.Text;
+                    form.Close();
+                });
+
+                new LisTrunnionLugToolForm().Show();
+
+                return new[] { caption, string.Join(",", Application.OpenForms.Cast<Form>().Select(f => f.Name)) };
+            }
+        }
+
+        [Fact]
+        public void WithoutLicenceTheToolShowsTheLicenceMessageAndNoForm()
+        {
+            var domain = AppDomain.CreateDomain("trunnionlug-licence", null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                var start = (Start)domain.CreateInstanceAndUnwrap(typeof(Start).Assembly.FullName, typeof(Start).FullName);
+                var result = start.Run();
+
+                Assert.Equal("No valid license available", result[0]);
+                Assert.DoesNotContain("TrunnionLugToolForm", result[1]);
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
+    }
+}
