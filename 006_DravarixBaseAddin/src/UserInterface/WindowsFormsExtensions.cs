@@ -28,10 +28,15 @@ namespace Dravarix.Base.Addin.UserInterface
         }
 
         /// <summary>
+        ///     Checks if a designer is running, where no tool logic may run.
+        /// </summary>
+        public static bool InDesignMode() => LicenseManager.UsageMode == LicenseUsageMode.Designtime;
+
+        /// <summary>
         ///     Checks if the component is created by a designer, where no tool logic may run.
         /// </summary>
         public static bool InDesignMode(this Component component) =>
-            LicenseManager.UsageMode == LicenseUsageMode.Designtime || component.Site?.DesignMode == true;
+            InDesignMode() || component.Site?.DesignMode == true;
 
         /// <summary>
         ///     Shows the current texts of the items, keeping the selection.
