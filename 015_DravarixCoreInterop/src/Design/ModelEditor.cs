@@ -7,6 +7,7 @@
  * activation checks it, which is after BeforeActivate fires. All instances share one static
  * command, so its Checked state is global.
  */
+using Dravarix.Base.Addin.UserInterface;
 using Dravarix.Base.Addin.Elements;
 using System;
 using System.ComponentModel;
@@ -304,7 +305,7 @@ namespace Dravarix.Core.Interop.Design
         /// </summary>
         private void AsyncAutoCancelModelEditor()
         {
-            MainForm.Instance.BeginInvoke(new Action(FinishAutoCancelModelEditor));
+            AvevaMainForm.Instance.BeginInvoke(new Action(FinishAutoCancelModelEditor));
         }
 
         private void FinishAutoCancelModelEditor()
@@ -355,7 +356,7 @@ namespace Dravarix.Core.Interop.Design
 
             IElement pNodeOrJoint = WatchedSelectionElement;;
             // The element is made current before it is added to the PML selection.
-            Element.CurrentElement = pNodeOrJoint;
+            Base.Addin.Elements.Current.Element = pNodeOrJoint;
             PmlCommands.RunBatch(
                 $"!sel = object Selection()",
                 $"!sel.add( {pNodeOrJoint} )",

@@ -24,7 +24,7 @@ namespace Dravarix.Core.Interop.GraphicalAid
       var tori = transfer.Transfer(OrientationFactory.CreateWithZX(orientation.X, orientation.Z));
 
       // Describe a terminal cap to act as a point gizmo, with some nipping
-      _ = aid.DrawFilledCylinder(tposn, tori, (outsideDiameter + 1d) * 1.2d, 150);
+      aid.DrawFilledCylinder(tposn, tori, (outsideDiameter + 1d) * 1.2d, 150);
 
       // Show connection to the end attribute
       if (atta.PPoints.Contains(111))
@@ -35,7 +35,7 @@ namespace Dravarix.Core.Interop.GraphicalAid
         var dir = OrientationFactory.CreateWithZX(line.Direction, orientation.X);
         var tracDir = transfer.Transfer(dir);
 
-        _ = aid.DrawFilledCylinder(tracPoint, tracDir, 50d, line.Length);
+        aid.DrawFilledCylinder(tracPoint, tracDir, 50d, line.Length);
       }
     }
   }

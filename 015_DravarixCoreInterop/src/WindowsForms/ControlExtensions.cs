@@ -232,5 +232,10 @@ namespace Dravarix.Core.Interop.WindowsForms
         /// </summary>
         public static bool IsElipsisShown(this Label label) =>
             TextRenderer.MeasureText(label.Text, label.Font).Width > label.ClientSize.Width;
+
+        /// <summary>
+        /// Adds the line to the end of the text box's text.
+        /// </summary>
+        public static void AppendLine(this TextBox textBox, string line) => textBox.AppendText(line + Environment.NewLine);
 }
 }

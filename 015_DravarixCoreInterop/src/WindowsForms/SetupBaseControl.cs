@@ -1,3 +1,4 @@
+using DatabaseCheck = Dravarix.Core.Setup.DatabaseCheck;
 using Dravarix.Base.Addin;
 using Dravarix.Base.Addin.UserInterface;
 using Dravarix.Base.Addin.WindowsForms;

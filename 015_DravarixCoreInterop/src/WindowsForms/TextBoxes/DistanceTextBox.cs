@@ -1,3 +1,4 @@
+using Dravarix.Base.Addin.Infrastructure;
 using Dravarix.Base.Addin.UserInterface;
 using Dravarix.Base.Utils;
 using Dravarix.Core.PmlNet;

@@ -11,6 +11,8 @@
 namespace Dravarix.Core.Interop.WindowsForms.TextBoxes
 {
   using Dravarix.Base.Addin.UserInterface;
+  using AddinConfiguration = Dravarix.Base.Addin.AddinConfiguration;
+  using AddinElement = Dravarix.Base.Addin.Elements.AddinElementExtensions;
   using System;
   using System.Collections;
   using System.Collections.Generic;
@@ -78,7 +80,7 @@ namespace Dravarix.Core.Interop.WindowsForms.TextBoxes
       // constructs.
       ExceptionHandling.WarnAndIgnoreException(() =>
       {
-        CurrentElement.ElementChanged += this.OnCurrentElementChanged;
+        Base.Addin.Elements.Current.ElementChanged += this.OnCurrentElementChanged;
         // No button is linked yet, so this returns at once; LinkCeButton repeats the call once a
         // button exists.
         this.OnCurrentElementChanged(null, CurrentElementEventArgs.Default);
@@ -136,7 +138,7 @@ namespace Dravarix.Core.Interop.WindowsForms.TextBoxes
       {
         // Removes the handler added in the constructor so the event stops calling into this
         // control.
-        CurrentElement.ElementChanged -= this.OnCurrentElementChanged;
+        Base.Addin.Elements.Current.ElementChanged -= this.OnCurrentElementChanged;
       });
 
       if (disposing)
@@ -626,7 +628,9 @@ namespace Dravarix.Core.Interop.WindowsForms.TextBoxes
           return true;
         }
 
-        return this.Collector.IsValidOrHasValidOwner(element, out validElement);
+        var isValid = this.Collector.IsValidOrHasValidOwner(element, out var validOwner);
+        validElement = validOwner as IElement;
+        return isValid;
       }
 
       public bool IsValid(IAddinElement element)

@@ -458,8 +458,8 @@ namespace Dravarix.Core.Interop.WindowsForms.TextBoxes
                 }
 
                 return AllowExisting
-                    ? text.IsValidName() 
-                    : text.IsValidUnusedName();
+                    ? Namer.IsValidName(text) 
+                    : Namer.IsValidUnusedName(text);
             }
 
             /// <summary>
