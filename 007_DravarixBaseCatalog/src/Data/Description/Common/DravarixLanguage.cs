@@ -8,6 +8,7 @@ namespace Dravarix.Base.Catalog.Data.Description.Common
         None = 0x0000,
         Neutral = 1 << 0,
         English = 1 << 1,
-        German = 1 << 2
+        German = 1 << 2,
+        Dutch = 1 << 3
     }
 }
