@@ -50,6 +50,8 @@ public static class PmlConverter
 
     public static bool DefaultDistanceFormatIsMetric => new[] { DbUnits.DEFAULT, DbUnits.MM, DbUnits.MILLIMETRES }.Contains(UserDistanceFormat.Units.StandardUnits);
 
+    public static bool DefaultMassFormatIsMetric => new[] { DbUnits.DEFAULT, DbUnits.KG }.Contains(UserMassFormat.Units.StandardUnits);
+
     public static string ToPmlFormat(this bool value)
     {
         return value ? "true" : "false";
