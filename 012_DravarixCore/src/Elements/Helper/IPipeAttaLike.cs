@@ -1,3 +1,4 @@
+using Dravarix.Base.Catalog.Elements;
 using Dravarix.Core.Elements.Design;
 
 namespace Dravarix.Core.Elements.Helper
@@ -5,7 +6,7 @@ namespace Dravarix.Core.Elements.Helper
     /// <summary>
     ///     Role of the elements that implement it, as its callers use it.
     /// </summary>
-    public interface IPipeAttaLike : IRoutedElement
+    public interface IPipeAttaLike : IRoutedElement, IAddinAttaElement
     {
         double NominalDiameter { get; }
 
