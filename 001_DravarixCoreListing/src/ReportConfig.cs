@@ -36,11 +36,11 @@ namespace Dravarix.Core.Listing {
 
         public static void ApplyUnitSystem(this IReportConfig config, UnitSystem unitSystem) {
             switch (unitSystem) {
-                case UnitSystem.MetricSystem:
+                case UnitSystem.Metric:
                     config.LengthFormat = LengthUnit.Millimeter;
                     config.MassFormat = MassUnit.Kilogram;
                     break;
-                case UnitSystem.AmericanSystem:
+                case UnitSystem.Imperial:
                     config.LengthFormat = LengthUnit.Inch;
                     config.MassFormat = MassUnit.Pound;
                     break;
@@ -49,10 +49,7 @@ namespace Dravarix.Core.Listing {
         }
 
         public static UnitSystem GetUnitSystem(this IReportConfig config) {
-            switch (config.LengthFormat) {
-                case LengthUnit.Inch: return UnitSystem.AmericanSystem;
-                default: return UnitSystem.MetricSystem;
-            }
+            return config.LengthFormat == LengthUnit.Inch ? UnitSystem.Imperial : UnitSystem.Metric;
         }
 
     }
@@ -71,14 +68,14 @@ namespace Dravarix.Core.Listing {
                 : MassUnit.Pound;
             LinkSteelAndPipework = true;
             AddUserItemNumbers = false;
-            WeightMode = WeightMode.SupportColumn;
-            Variant = ItemDataVariantType.Normal;
+            WeightMode = WeightMode.Installation;
+            Variant = ItemDataVariantType.Default;
             ProjectCode = AddinConfiguration.Project.Code;
             ProjectName = AddinConfiguration.Project.Name;
             ProjectDescription = AddinConfiguration.Project.Description;
             PreReportCheck = _ => true;
-            EnumerationMode = EnumerationMode.EnumerateSingles;
-            PartslistLabelMode = PartslistLabelMode.ByPose;
+            EnumerationMode = EnumerationMode.Split;
+            PartslistLabelMode = PartslistLabelMode.AllWithQty;
         }
 
         public IList<IAddinElement> Elements { get; private set; }
@@ -220,15 +217,15 @@ namespace Dravarix.Core.Listing {
             TotalizedTable = new Table(
                 longNameKey: "TABLE TOTALIZED LONGNAME",
                 shortNameKey: "TABLE TOTALIZED SHORTNAME",
-                splitter: DataSplitter.NoGroup,
-                subTable: SubtableCreator.GetTotalized
+                filterFilterGroupAndSortForSubtablesFunction: DataSplitter.NoGroup,
+                createAndOrderSubtableFunction: SubtableCreator.GetTotalized
             );
 
             PipelistTable = new Table(
                 longNameKey: "TABLE PIPELIST LONGNAME",
                 shortNameKey: "TABLE PIPELIST SHORTNAME",
-                splitter: DataSplitter.NoGroup,
-                subTable: (table, datas, config) => SubtableCreator.GetPipes(table, datas, config)
+                filterFilterGroupAndSortForSubtablesFunction: DataSplitter.NoGroup,
+                createAndOrderSubtableFunction: (table, datas, config) => SubtableCreator.GetPipes(table, datas, config)
             );
             PipelistTable.Columns = new[] {
                 ColumnProvider.Pipe
@@ -255,7 +252,7 @@ namespace Dravarix.Core.Listing {
             BaseResource = new Resource();
 
             // English:
-            BaseResource.Dictionarys[DravarixLanguage.En] =
+            BaseResource.Dictionarys[DravarixLanguage.English] =
                 new Dictionary<string, string> {
                     ["PROJECT CODE"] = "Project Code",
                     ["PROJECT DESCRIPTION"] = "Project Description",
@@ -347,7 +344,7 @@ namespace Dravarix.Core.Listing {
                 };
 
             // German:
-            BaseResource.Dictionarys[DravarixLanguage.Ge] =
+            BaseResource.Dictionarys[DravarixLanguage.German] =
                 new Dictionary<string, string> {
                     ["PROJECT CODE"] = "Project Code",
                     ["PROJECT DESCRIPTION"] = "Project Beschreibung",
@@ -439,8 +436,8 @@ namespace Dravarix.Core.Listing {
                 };
 
             // Dutch:
-            BaseResource.Dictionarys[DravarixLanguage.Nl] =
-                BaseResource.Dictionarys[DravarixLanguage.En]
+            BaseResource.Dictionarys[DravarixLanguage.Dutch] =
+                BaseResource.Dictionarys[DravarixLanguage.English]
                     .ToDictionary(
                         kvp => kvp.Key,
                         kvp => kvp.Value
@@ -467,7 +464,7 @@ namespace Dravarix.Core.Listing {
 
 
         public string Get(DravarixLanguage language, string key) {
-            if (language == DravarixLanguage.Undefined) {
+            if (language == DravarixLanguage.None) {
                 return "";
             }
             IDictionary<string, string> resource;
@@ -527,7 +524,7 @@ namespace Dravarix.Core.Listing {
             Hashtable elementNames
         ) {
             var elements = new Hashtable();
-            config.Language = languageName.ToEnum(DravarixLanguage.En, true, true);
+            config.Language = languageName.ToEnum(DravarixLanguage.English, true, true);
             config.LinkSteelAndPipework = false;
             foreach (var headRef in elementNames.ToEnumerable<string>()) {
                 if (headRef != null

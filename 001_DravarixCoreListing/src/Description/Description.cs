@@ -46,9 +46,9 @@ namespace Dravarix.Core.Listing.Description
 						result = string.Empty;
 				}
 
-				if (result == ResourceProvider.BaseResource.Get(Base.Catalog.Data.Description.Common.DravarixLanguage.EN, "DESCRIPTION VARIABLE ITEM NUMBER"))
+				if (result == ResourceProvider.BaseResource.Get(Base.Catalog.Data.Description.Common.DravarixLanguage.English, "DESCRIPTION VARIABLE ITEM NUMBER"))
 					result = ResourceProvider.BaseResource.Get(Config.Language, "DESCRIPTION VARIABLE ITEM NUMBER");
-				else if (result == ResourceProvider.BaseResource.Get(Base.Catalog.Data.Description.Common.DravarixLanguage.EN, "DESCRIPTION INVALID ITEM NUMBER"))
+				else if (result == ResourceProvider.BaseResource.Get(Base.Catalog.Data.Description.Common.DravarixLanguage.English, "DESCRIPTION INVALID ITEM NUMBER"))
 					result = ResourceProvider.BaseResource.Get(Config.Language, "DESCRIPTION INVALID ITEM NUMBER");
 
 				return result;

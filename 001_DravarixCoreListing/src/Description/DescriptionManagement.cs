@@ -77,9 +77,9 @@ public static class DescriptionManagement
         // command-line one); the text-slot settings play no part.
         var descriptionConfig = new DescriptionConfig(
 #pragma warning disable SA1001 // Commas should be spaced correctly
-            Base.Catalog.Data.Description.Common.DravarixLanguage.NL,
+            Base.Catalog.Data.Description.Common.DravarixLanguage.Dutch,
 #pragma warning restore SA1001 // Commas should be spaced correctly
-            ItemNumberMode.ItemLevel1,
+            ItemNumberMode.Original,
             WeightSettings.CommandLineWeightMode.Value.ToWeightMode(),
             Base.Catalog.Data.Description.Item.ItemDataVariantType.Weight,
             DescriptionType.R);

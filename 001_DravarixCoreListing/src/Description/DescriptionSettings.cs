@@ -21,13 +21,13 @@ public static class DescriptionSettings
     /// Undefined. For example, DefaultTextType S with STextLanguage "NL" gives NL. The slot is
     /// resolved twice, so each call reads the settings twice.
     /// </summary>
-    public static DravarixLanguage DefaultLanguageOrEn => GetSdTextSetting((TextType)DefaultTextType.Value).Language == DravarixLanguage.Undefined ? DravarixLanguage.EN : GetSdTextSetting((TextType)DefaultTextType.Value).Language;
+    public static DravarixLanguage DefaultLanguageOrEn => GetSdTextSetting((TextType)DefaultTextType.Value).Language == DravarixLanguage.None ? DravarixLanguage.English : GetSdTextSetting((TextType)DefaultTextType.Value).Language;
 
     /// <summary>
     /// Undefined falls back to ItemLevel1. For example, with the default slot set to S and
     /// STextItemNumbers at its default Undefined, the result is ItemLevel1.
     /// </summary>
-    public static ItemNumberMode DefaultItemNumberModeOrAddin => GetSdTextSetting((TextType)DefaultTextType.Value).ItemNumberMode == ItemNumberMode.Undefined ? ItemNumberMode.ItemLevel1 : GetSdTextSetting((TextType)DefaultTextType.Value).ItemNumberMode;
+    public static ItemNumberMode DefaultItemNumberModeOrAddin => GetSdTextSetting((TextType)DefaultTextType.Value).ItemNumberMode == ItemNumberMode.None ? ItemNumberMode.Original : GetSdTextSetting((TextType)DefaultTextType.Value).ItemNumberMode;
 
     /// <summary>
     /// Per-slot defaults are: R is EN with ItemLevel1, S is NL with Undefined item numbers, and T
@@ -36,32 +36,32 @@ public static class DescriptionSettings
     public static StringDravarixSetting RTextLanguage { get; } = new(
         "RTextLanguage",
         WeightSettings.Descriptions,
-        DravarixLanguage.EN.ToString());
+        DravarixLanguage.English.ToString());
 
     public static StringDravarixSetting STextLanguage { get; } = new(
         "STextLanguage",
         WeightSettings.Descriptions,
-        DravarixLanguage.NL.ToString());
+        DravarixLanguage.Dutch.ToString());
 
     public static StringDravarixSetting TTextLanguage { get; } = new(
         "TTextLanguage",
         WeightSettings.Descriptions,
-        DravarixLanguage.DE.ToString());
+        DravarixLanguage.German.ToString());
 
     public static IntegerDravarixSetting RTextItemNumbers { get; } = new(
         "RTextItemNumbers",
         WeightSettings.Descriptions,
-        (int)ItemNumberMode.ItemLevel1);
+        (int)ItemNumberMode.Original);
 
     public static IntegerDravarixSetting STextItemNumbers { get; } = new(
         "STextItemNumbers",
         WeightSettings.Descriptions,
-        (int)ItemNumberMode.Undefined);
+        (int)ItemNumberMode.None);
 
     public static IntegerDravarixSetting TTextItemNumbers { get; } = new(
         "TTextItemNumbers",
         WeightSettings.Descriptions,
-        (int)ItemNumberMode.ItemLevel1);
+        (int)ItemNumberMode.Original);
 
     /// <summary>
     /// Stored as an int and cast back to TextType by readers. A stored value other than R, S or T

@@ -16,7 +16,7 @@ namespace Dravarix.Core.Listing.Description
 
 		public double? Mass { get; }
 
-		public DescriptionType Type => DescriptionType.NoDescription;
+		public DescriptionType Type => DescriptionType.Empty;
 
 		public ICollection<IDescription> DetailedDescriptions { get; } = new List<IDescription>();
 	}

@@ -11,7 +11,7 @@ namespace Dravarix.Core.Listing.Description
 		protected readonly ILengthProvider LengthProvider;
 
 		public LengthBasedDescription(IDescriptionConfig config, IPartDescription partDescription, ILengthProvider lengthProvider)
-			: base(config, partDescription, partDescription.GetDescriptionText(Base.Catalog.Data.Description.Common.DravarixLanguage.DE).Contains(CONSOLE_LENGTH_PLACEHOLDER))
+			: base(config, partDescription, partDescription.GetDescriptionText(Base.Catalog.Data.Description.Common.DravarixLanguage.German).Contains(CONSOLE_LENGTH_PLACEHOLDER))
 		{
 			LengthProvider = lengthProvider;
 		}

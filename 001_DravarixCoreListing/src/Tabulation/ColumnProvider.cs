@@ -38,16 +38,16 @@ namespace Dravarix.Core.Listing.Tabulation
             new EnumerationColumn("COLUMN ENUMERATOR", EnumerationMode.Split);
 
         public static IColumn NumbersEnumerator { get; } =
-            new EnumerationColumn("COLUMN ENUMERATOR", EnumerationMode.Numbers);
+            new EnumerationColumn("COLUMN ENUMERATOR", EnumerationMode.OnlyNumbers);
 
         public static IColumn LettersEnumerator { get; } =
-            new EnumerationColumn("COLUMN ENUMERATOR", EnumerationMode.Letters);
+            new EnumerationColumn("COLUMN ENUMERATOR", EnumerationMode.OnlyLetters);
 
         public static IColumn NoResetNumbersEnumerator { get; } =
-            new EnumerationColumn("COLUMN ENUMERATOR", EnumerationMode.NumbersWithoutReset);
+            new EnumerationColumn("COLUMN ENUMERATOR", EnumerationMode.OnlyNumbersNoReset);
 
         public static IColumn NextTenNumbersEnumerator { get; } =
-            new EnumerationColumn("COLUMN ENUMERATOR", EnumerationMode.NextTenNumbers);
+            new EnumerationColumn("COLUMN ENUMERATOR", EnumerationMode.OnlyNumbersNextTen);
 
         /// <summary>
         /// Shows the pivot's OriginalPosition when it is an IDrawingData; any other data shows an
@@ -133,10 +133,10 @@ namespace Dravarix.Core.Listing.Tabulation
                                                     : null,
                                                 new DescriptionConfig(
                                                     config.Language,
-                                                    ItemNumberMode.Disabled,
-                                                    WeightMode.Enabled,
+                                                    ItemNumberMode.None,
+                                                    WeightMode.Installation,
                                                     config.Variant,
-                                                    DescriptionType.BoMFull)).FullText,
+                                                    DescriptionType.Normal | DescriptionType.Invalid)).FullText,
                     null, CellAlignment.Left));
 
         /// <summary>

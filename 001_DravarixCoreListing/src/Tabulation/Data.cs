@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Dravarix.Base.Addin.Elements;
 using Dravarix.Base.Catalog;
 using Dravarix.Base.Catalog.Data.Description.Part;
@@ -49,7 +50,7 @@ namespace Dravarix.Core.Listing.Tabulation
         public static IEnumerable<IData> ForElement(IAddinElement element, Source source, IAddinAttaElement attachment, string supportName, IReportConfig config)
         {
             List<IData> datas = new List<IData>();
-            IDescriptionConfig descriptionConfig = new DescriptionConfig(config.Language, ItemNumberMode.Profile, config.WeightMode, config.Variant, DescriptionType.Lists);
+            IDescriptionConfig descriptionConfig = new DescriptionConfig(config.Language, ItemNumberMode.Original, config.WeightMode, config.Variant, DescriptionType.Normal | DescriptionType.Invalid);
 
             if (element is not IRouteAttachmentPoint)
             {

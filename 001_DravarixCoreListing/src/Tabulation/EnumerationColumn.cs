@@ -40,18 +40,18 @@ namespace Dravarix.Core.Listing.Tabulation
             this.CurrentSubtable = subtable;
             switch (this.Mode)
             {
-                case EnumerationMode.GroupPerSourceLetter:
-                case EnumerationMode.GroupPerContinuedNumberForDrawing:
-                case EnumerationMode.GroupPerInterruptedLetter:
+                case EnumerationMode.Split:
+                case EnumerationMode.OnlyNumbers:
+                case EnumerationMode.OnlyLetters:
                     
                     this.LetterCounter = 0;
                     this.NumberCounter = 0;
                     break;
                 
-                case EnumerationMode.GroupPerSourceContinuedNumber:
-                case EnumerationMode.GroupPerContinuedNumber:
+                case EnumerationMode.SplitNoReset:
+                case EnumerationMode.OnlyNumbersNoReset:
                     break;
-                case EnumerationMode.GroupPerInterruptedNumber:
+                case EnumerationMode.OnlyNumbersNextTen:
                     {
                         int toGo = 10 - (this.NumberCounter % 10) - 1;
                         this.NumberCounter += toGo;
@@ -71,8 +71,8 @@ namespace Dravarix.Core.Listing.Tabulation
             {
                 switch (this.Mode)
                 {
-                    case EnumerationMode.GroupPerSourceLetter:
-                    case EnumerationMode.GroupPerSourceContinuedNumber:
+                    case EnumerationMode.Split:
+                    case EnumerationMode.SplitNoReset:
                         switch (data.Pivot.Source)
                         {
                             case Source.Pipework:
@@ -89,12 +89,12 @@ namespace Dravarix.Core.Listing.Tabulation
                                 throw new ArgumentOutOfRangeException();
                         }
                         break;
-                    case EnumerationMode.GroupPerInterruptedNumber:
-                    case EnumerationMode.GroupPerContinuedNumber:
-                    case EnumerationMode.GroupPerContinuedNumberForDrawing:
+                    case EnumerationMode.OnlyNumbersNextTen:
+                    case EnumerationMode.OnlyNumbersNoReset:
+                    case EnumerationMode.OnlyNumbers:
                         returnCell = GetNumberCell();
                         break;
-                    case EnumerationMode.GroupPerInterruptedLetter:
+                    case EnumerationMode.OnlyLetters:
                         returnCell = GetLetterCell();
                         break;
                     default:
@@ -114,8 +114,8 @@ namespace Dravarix.Core.Listing.Tabulation
             {
                 switch (this.Mode)
                 {
-                    case EnumerationMode.GroupPerSourceLetter:
-                    case EnumerationMode.GroupPerSourceContinuedNumber:
+                    case EnumerationMode.Split:
+                    case EnumerationMode.SplitNoReset:
                         switch (supportRow.Source)
                         {
                             case Source.Pipework:
@@ -128,11 +128,11 @@ namespace Dravarix.Core.Listing.Tabulation
                             default:
                                 throw new ArgumentOutOfRangeException();
                         }
-                    case EnumerationMode.GroupPerInterruptedNumber:
-                    case EnumerationMode.GroupPerContinuedNumber:
-                    case EnumerationMode.GroupPerContinuedNumberForDrawing:
+                    case EnumerationMode.OnlyNumbersNextTen:
+                    case EnumerationMode.OnlyNumbersNoReset:
+                    case EnumerationMode.OnlyNumbers:
                         return GetNumberCell();
-                    case EnumerationMode.GroupPerInterruptedLetter:
+                    case EnumerationMode.OnlyLetters:
                         return GetLetterCell();
                     default:
                         throw new ArgumentOutOfRangeException();

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using Dravarix.Base.Addin.Elements;
 using Dravarix.Base.Catalog.Listing.Description;
