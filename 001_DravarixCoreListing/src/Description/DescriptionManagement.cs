@@ -34,7 +34,7 @@ public static class DescriptionManagement
         StatusBarDescriptions.BeginTrackElements();
     }
 
-    public static void LoadWeightCalculation(WeightMode defaultWeightMode = WeightMode.Mass)
+    public static void LoadWeightCalculation(WeightMode defaultWeightMode = WeightMode.Installation)
     {
         // The default mode is Mass unless the caller passes another. In the registration below,
         // the cast gives the method group a delegate type that returns double.

@@ -11,7 +11,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
-using static Dravarix.Core.Utils.StringUtils;
 
 namespace Dravarix.Core.Listing.Writing
 {
@@ -285,7 +284,7 @@ namespace Dravarix.Core.Listing.Writing
             }
 
             // Sketching helpers
-            private IRectangle SketchRectangle(INoteLike owner, IXYPosition position, double width, double height, RectangleShapeAnchor anchor = RectangleShapeAnchor.TOP_LEFT)
+            private IRectangle SketchRectangle(INoteLike owner, IXYPosition position, double width, double height, RectangleShapeAnchor anchor = RectangleShapeAnchor.TopLeft)
             {
                 var rect = owner.CreateRectangle();
 
@@ -336,7 +335,7 @@ namespace Dravarix.Core.Listing.Writing
                     for (int j = 0; j < this.Columns.Count && j < row.Count; ++j)
                     {
                         var rowWidth = horizontalPositions[j + 1] - horizontalPositions[j];
-                        var rect = this.SketchRectangle(note, horizontalPositions[j].Create(verticalPositions[i]), rowWidth, rowHeight, RectangleShapeAnchor.BOTTOM_LEFT);
+                        var rect = this.SketchRectangle(note, horizontalPositions[j].Create(verticalPositions[i]), rowWidth, rowHeight, RectangleShapeAnchor.BottomLeft);
 
                         if (row[j] != null)
                         {
