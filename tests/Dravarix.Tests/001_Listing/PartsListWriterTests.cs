@@ -7,6 +7,7 @@ using Dravarix.Base.Addin.Elements;
 using Dravarix.Base.Catalog.Data.Description.Part;
 using Dravarix.Base.Catalog.Elements;
 using Dravarix.Base.Utils.App;
+using Dravarix.Core.Elements;
 using Dravarix.Core.Listing;
 using Dravarix.Core.Listing.Reading;
 using Dravarix.Core.Listing.Tabulation;
@@ -31,15 +32,16 @@ namespace Dravarix.Tests.Listing
 
         private class Row : IData
         {
-            public Row(string support, string itemNumber, string description, double weight)
+            public Row(IAddinElement element, string support, string itemNumber, string description, double weight)
             {
+                Element = element;
                 SupportName = support;
                 ItemNumber = itemNumber;
                 Description = description;
                 Weight = weight;
             }
 
-            public IAddinElement Element => null;
+            public IAddinElement Element { get; }
             public IPartDescription PartDescriptionOrNull => null;
             public Source Source => Source.Pipework;
             public IAddinAttaElement Atta => null;
@@ -59,16 +61,23 @@ namespace Dravarix.Tests.Listing
             public override ICollection<IData> GetDatas() => Datas;
         }
 
+        private class Mto : PmlMto
+        {
+            public static Hashtable Get(IReportConfig config, params string[] names) =>
+                GetMto(config, "English", new Hashtable { [1d] = names[0], [2d] = names[1] });
+        }
+
         private static Config Selection()
         {
             AddinConfiguration.Project = new Project();
+            var zone = AvevaElementFactory.GetOrNull(Core.CoreProject.OpenWithZone("dravarix-listing-tests"));
             return new Config
             {
                 Datas = new IData[]
                 {
-                    new Row("S-1", "SH-100", "Clamp", 2.5),
-                    new Row("S-1", "SH-100", "Clamp", 2.5),
-                    new Row("S-1", "SH-200", "Shoe", 4),
+                    new Row(zone, "S-1", "SH-100", "Clamp", 2.5),
+                    new Row(zone, "S-1", "SH-100", "Clamp", 2.5),
+                    new Row(zone, "S-1", "SH-200", "Shoe", 4),
                 }
             };
         }
@@ -90,7 +99,52 @@ namespace Dravarix.Tests.Listing
             var lines = File.ReadAllLines(file);
             Assert.Equal("sep=;", lines[0]);
             Assert.Contains("Project Code: P01", lines);
-            File.WriteAllLines("/tmp/l2csv.txt", lines);
+            Assert.Equal(new[]
+            {
+                "Support Structure;Item Number;Qty;Description;Cut Length [mm];Weight [kg]",
+                "S-1;SH-100;2;Clamp;;2.5",
+                "S-1;SH-200;1;Shoe;;4",
+            }, lines.Skip(lines.Length - 3));
+        }
+
+        [Fact]
+        public void AnEmptySelectionWritesTheHeaderAlone()
+        {
+            var config = Selection();
+            config.Datas = new IData[0];
+            var file = Path.Combine(Path.GetTempPath(), "listing-empty.csv");
+            Write(config, new CsvWriter(file, config));
+
+            Assert.Equal("Support Structure;Item Number;Qty;Description;Cut Length [mm];Weight [kg]", File.ReadAllLines(file).Last());
+        }
+
+        [Fact]
+        public void AnEnumeratedListIsWrittenToHashtablesWithItsLabels()
+        {
+            var config = Selection();
+            var table = new Table("TABLE TOTALIZED LONGNAME", "TABLE TOTALIZED SHORTNAME", DataSplitter.NoGroup, SubtableCreator.GetTotalized)
+            {
+                Columns = new[] { ColumnProvider.NumbersEnumerator, ColumnProvider.ItemNumber, ColumnProvider.Quantity }
+            };
+            var writer = new HashtableWriter(config);
+            table.Write(writer, config.GetDatas(), config);
+
+            var header = (Hashtable)writer.Records[1d];
+            var second = (Hashtable)writer.Records[3d];
+            Assert.Equal(new object[] { "Item Number", "SH-200", "1" }, new[] { header[2d], second[2d], second[3d] });
+            var label = (Hashtable)writer.LabelDefinitions[1d];
+            Assert.Equal("1", label[1d]);
+        }
+
+        [Fact]
+        public void PmlMtoReturnsTheRowsOfTheNamedElementsAsHashtables()
+        {
+            var config = Selection();
+            var rows = Mto.Get(config, "/ZONE", "/NOWHERE");
+
+            var third = (Hashtable)rows[3d];
+            Assert.Equal(new object[] { "/ZONE", "Shoe", "SH-200", 4.0, 0.0 }, new[] { third[1d], third[2d], third[3d], third[4d], third[5d] });
+            Assert.Single(config.Elements);
         }
 
         [Fact]
@@ -99,6 +153,14 @@ namespace Dravarix.Tests.Listing
             var config = Selection();
             var file = Path.Combine(Path.GetTempPath(), "listing-parts.xlsx");
             Write(config, ExcelWriter.Create(file, config));
+
+            var rows = new ExcelReader(file, "Total Qty").GetRowsBelowHeader(1).ToList();
+            Assert.Equal(new[]
+            {
+                new[] { "Support Structure", "Item Number", "Qty", "Description", "Cut Length [mm]", "Weight [kg]" },
+                new[] { "S-1", "SH-100", "2", "Clamp", null, "2.5" },
+                new[] { "S-1", "SH-200", "1", "Shoe", null, "4" },
+            }, rows);
         }
     }
 }
