@@ -329,7 +329,7 @@ namespace Dravarix.Core.Listing.UserInterface
                     new Cell("Element"),
                     new Cell("Message"),
                 });
-                foreach (var result in from r in results where r.Outcome == Outcome.Warning || r.Outcome == Outcome.Error select r)
+                foreach (var result in from r in results where r.Outcome == Outcome.Warn || r.Outcome == Outcome.Fail select r)
                 {
                     writer.VisitRow(new List<Cell>
                     {
@@ -420,7 +420,7 @@ namespace Dravarix.Core.Listing.UserInterface
             {
                 // Checked maps to Scattered and unchecked to Common, the same mapping
                 // RefreshControl reads back.
-                ReportBaseControl.Config.Variant = this.ScatterItems!.Checked? ItemDataVariantType.Scattered : ItemDataVariantType.Common;
+                ReportBaseControl.Config.Variant = this.ScatterItems!.Checked? ItemDataVariantType.Scattered : ItemDataVariantType.Default;
             });
         }
 
@@ -459,7 +459,7 @@ namespace Dravarix.Core.Listing.UserInterface
 
             if (this.ScatterItems != null)
             {
-                toolConfig.Add(this.ScatterItems, b => ReportBaseControl.Config.Variant = b ? ItemDataVariantType.Scattered : ItemDataVariantType.Common);
+                toolConfig.Add(this.ScatterItems, b => ReportBaseControl.Config.Variant = b ? ItemDataVariantType.Scattered : ItemDataVariantType.Default);
             }
 
             return toolConfig;
