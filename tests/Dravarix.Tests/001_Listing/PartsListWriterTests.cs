@@ -10,7 +10,9 @@ using Dravarix.Base.Utils.App;
 using Dravarix.Core.Elements;
 using Dravarix.Core.Listing;
 using Dravarix.Core.Listing.Reading;
+using Dravarix.Base.Addin.WindowsForms;
 using Dravarix.Core.Listing.Tabulation;
+using Dravarix.Core.Listing.UserInterface;
 using Dravarix.Core.Listing.Writing;
 using Xunit;
 
@@ -105,6 +107,21 @@ namespace Dravarix.Tests.Listing
                 "S-1;SH-100;2;Clamp;;2.5",
                 "S-1;SH-200;1;Shoe;;4",
             }, lines.Skip(lines.Length - 3));
+        }
+
+        [Fact]
+        public void ThePartsListIsShownOnScreen()
+        {
+            var config = Selection();
+            using (var form = new ScreenReportForm(new DravarixUserControl()))
+            {
+                form.Populate(config.GetDatas(), config, config.GetTableForScreen());
+                form.Show();
+                var grid = form.Controls.OfType<ReportGridView>().Single();
+
+                Assert.Equal("Support Structure", grid.Columns[0].HeaderText);
+                Assert.Equal(new object[] { "S-1", "SH-200", "1", "Shoe" }, Enumerable.Range(0, 4).Select(c => grid.Rows[1].Cells[c].FormattedValue));
+            }
         }
 
         [Fact]
