@@ -23,5 +23,10 @@ namespace Dravarix.Base.Utils
         {
             return (int)Math.Round(value);
         }
+
+        public static int ToCeiledInt(this double value)
+        {
+            return (int)Math.Ceiling(value);
+        }
     }
 }
