@@ -32,7 +32,7 @@ namespace Dravarix.Core.Listing.Description
 		{
 			get
 			{
-				if (Config.ItemNumberMode == ItemNumberMode.Disabled)
+				if (Config.ItemNumberMode == ItemNumberMode.None)
 					return string.Empty;
 
 				var itemNumberTypes = Config.ItemNumberMode.ToItemNumberTypes();
@@ -84,7 +84,7 @@ namespace Dravarix.Core.Listing.Description
 		{
 			get
 			{
-				var length = IsConsole && Config.WeightMode == WeightMode.StructureMass ? PartDescriptionOrNull.CatalogLength : ActualLength ?? 0;
+				var length = IsConsole && Config.WeightMode == WeightMode.Catalog ? PartDescriptionOrNull.CatalogLength : ActualLength ?? 0;
 				return PartDescriptionOrNull.WeightPerItem + (length / 1000) * PartDescriptionOrNull.WeightPerMeter;
 			}
 		}

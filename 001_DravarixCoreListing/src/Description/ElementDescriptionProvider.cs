@@ -54,8 +54,8 @@ namespace Dravarix.Core.Listing.Description
                 language,
                 itemNumberMode,
                 weightMode,
-                ItemDataVariantType.None,
-                DescriptionType.Articles | DescriptionType.Dimension | DescriptionType.Material);
+                ItemDataVariantType.Default,
+                DescriptionType.Normal | DescriptionType.Invalid);
 
             return GetDescription(element, config)?.FullText ?? "";
         }
@@ -66,8 +66,8 @@ namespace Dravarix.Core.Listing.Description
                 language,
                 itemNumberMode,
                 weightMode,
-                ItemDataVariantType.None,
-                DescriptionType.Articles | DescriptionType.Dimension | DescriptionType.Material);
+                ItemDataVariantType.Default,
+                DescriptionType.Normal | DescriptionType.Invalid);
 
             return GetDescription(element, config)?.DetailedDescriptions.FirstOrDefault()?.FullText ?? "";
         }

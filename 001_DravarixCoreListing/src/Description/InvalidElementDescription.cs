@@ -6,7 +6,7 @@ using Dravarix.Base.Catalog.Listing.Description;
 
 namespace Dravarix.Core.Listing.Description
 {
-	internal class InvalidElementDescription : IElementDescription
+	internal class InvalidElementDescription : IElementDescription, IDescription
 	{
 		private readonly DravarixLanguage _language;
 
