@@ -8,6 +8,7 @@ namespace Dravarix.Base.Catalog.Data.Description.Common
             new LanguageItem(DravarixLanguage.Neutral, "Neutral"),
             new LanguageItem(DravarixLanguage.English, "English"),
             new LanguageItem(DravarixLanguage.German,  "German"),
+            new LanguageItem(DravarixLanguage.Dutch,   "Dutch"),
         };
 
         private LanguageItem(DravarixLanguage language, string caption)
