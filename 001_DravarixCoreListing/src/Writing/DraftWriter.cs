@@ -7,6 +7,7 @@ using Dravarix.Core.Elements.Draft;
 using Dravarix.Core.Listing.Tabulation;
 using Dravarix.Core.PmlNet;
 using Dravarix.Core.Utils;
+using static Dravarix.Core.Utils.StringUtils;
 using System;
 using System.Collections.Generic;
 using System.Linq;
