@@ -5,7 +5,6 @@ using Aveva.Core.Database;
 using Dravarix.Base.Addin.Elements;
 using Dravarix.Base.Geometry;
 using Dravarix.Base.Utils.App;
-using Dravarix.Core.Converter;
 using Dravarix.Core.Geometry;
 
 namespace Dravarix.Core.Elements

@@ -2,7 +2,6 @@ using System;
 using Aveva.Core.Database;
 using Dravarix.Base.Addin.Elements;
 using Dravarix.Base.Geometry;
-using Dravarix.Core.Converter;
 using Dravarix.Core.Elements.Helper;
 using Dravarix.Core.Elements.PPoint;
 using Dravarix.Core.Geometry;
