@@ -73,15 +73,15 @@ namespace Dravarix.Core.Interop.WindowsForms.AttributeControls
       new SelectableAttribute<LineStyle>("Solid", new LineStyle(LinePattern.Solid)),
       new SelectableAttribute<LineStyle>("Dashed", new LineStyle(LinePattern.Dashed)),
       new SelectableAttribute<LineStyle>("Dotted", new LineStyle(LinePattern.Dotted)),
-      new SelectableAttribute<LineStyle>("Dash Dotted", new LineStyle(LinePattern.DashDot)),
-      new SelectableAttribute<LineStyle>("Long Dashed", new LineStyle(LinePattern.LongDash)),
-      new SelectableAttribute<LineStyle>("Dash Dash Dotted", new LineStyle(LinePattern.DashDashDot)),
-      new SelectableAttribute<LineStyle>("Dash Dot Dotted", new LineStyle(LinePattern.DashDotDot)),
-      new SelectableAttribute<LineStyle>("Dense Dotted", new LineStyle(LinePattern.SmallDot)),
-      new SelectableAttribute<LineStyle>("Long Short Short Dashed", new LineStyle(LinePattern.DashTwoDot)),
+      new SelectableAttribute<LineStyle>("Dash Dotted", new LineStyle(LinePattern.DashDotted)),
+      new SelectableAttribute<LineStyle>("Long Dashed", new LineStyle(LinePattern.LongDashed)),
+      new SelectableAttribute<LineStyle>("Dash Dash Dotted", new LineStyle(LinePattern.DashDashDotted)),
+      new SelectableAttribute<LineStyle>("Dash Dot Dotted", new LineStyle(LinePattern.DashDotDotted)),
+      new SelectableAttribute<LineStyle>("Dense Dotted", new LineStyle(LinePattern.DenseDotted)),
+      new SelectableAttribute<LineStyle>("Long Short Short Dashed", new LineStyle(LinePattern.LongShortShortDashed)),
       new SelectableAttribute<LineStyle>(
       "Long Short Short Short Dashed",
-      new LineStyle(LinePattern.DashThreeDot)),
+      new LineStyle(LinePattern.LongShortShortShortDashed)),
       .. new ElementCollection<IUserLineStyle>().Select(elem =>
         new SelectableAttribute<LineStyle>(elem.Name, new LineStyle(elem))).ToArray()
     ];
