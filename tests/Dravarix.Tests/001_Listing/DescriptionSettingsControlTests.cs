@@ -19,6 +19,7 @@ namespace Dravarix.Tests.Listing
             Combo("RTextLangCombo").SelectedItem = LanguageItem.All.Single(l => l.Language == DravarixLanguage.German);
             Assert.Equal(DravarixLanguage.German, DescriptionSettings.GetSdTextSetting(TextType.R).Language);
             Assert.Equal("German", DescriptionSettings.RTextLanguage.Value);
+            DescriptionSettings.RTextLanguage.Value = DravarixLanguage.English.ToString();
         }
     }
 }

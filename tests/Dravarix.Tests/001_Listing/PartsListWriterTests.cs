@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using Dravarix.Base.Addin;
 using Dravarix.Base.Addin.Elements;
+using Dravarix.Base.Catalog.Data.Description.Common;
 using Dravarix.Base.Catalog.Data.Description.Part;
 using Dravarix.Base.Catalog.Elements;
 using Dravarix.Base.Utils.App;
@@ -75,6 +76,7 @@ namespace Dravarix.Tests.Listing
             var zone = AvevaElementFactory.GetOrNull(Core.CoreProject.OpenWithZone("dravarix-listing-tests"));
             return new Config
             {
+                Language = DravarixLanguage.English,
                 Datas = new IData[]
                 {
                     new Row(zone, "S-1", "SH-100", "Clamp", 2.5),
