@@ -1,3 +1,4 @@
+using Dravarix.Base.Catalog.Girder;
 using Dravarix.Core.Elements.Helper;
 
 namespace Dravarix.Core.Construction.Girder
