@@ -13,5 +13,7 @@ namespace Dravarix.Core.Elements.Helper
         double OutsideDiameter { get; }
 
         IBranch Branch { get; }
+
+        ITubing GetContainingTubingOrNull();
     }
 }
