@@ -1,8 +1,11 @@
 // Example: does the host's part and no more. It opens a project in the host stand-in in the folder
 // given first, creates the add-in as PML does, calls Startup with the project's pmllib directory, then
-// the PML-callable method named next, and prints what came back:
+// the PML-callable method named next, and prints what came back. A message box the add-in shows is modal
+// and would wait for the user: the example closes each after a moment, as the user would, and prints its title.
 //   HostStart <project folder> SetCatalogCode <code> | Test | PmlToolLoader.Show <tool id>
 using System;
+using System.Linq;
+using System.Windows.Forms;
 using Dravarix.Core.PmlNet;
 using Dravarix.Dralavik.Aveva;
 using Stubs.Aveva;
@@ -16,6 +19,17 @@ internal static class Program
             Console.WriteLine("Usage: HostStart <project folder> SetCatalogCode <code> | Test | PmlToolLoader.Show <tool id>");
             return 2;
         }
+
+        var closer = new Timer { Interval = 500 };
+        closer.Tick += (sender, e) =>
+        {
+            foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToList())
+            {
+                Console.WriteLine($"Message box \"{box.Text}\" closed");
+                box.Close();
+            }
+        };
+        closer.Start();
 
         var pmllib = HostProject.Open("LIS", args[0]);
         Console.WriteLine($"Project LIS opened, pmllib {pmllib}");
