@@ -2,12 +2,13 @@
 // given first, creates the add-in as PML does, calls Startup with the project's pmllib directory, then
 // the PML-callable method named next, and prints what came back. A message box the add-in shows is modal
 // and would wait for the user: the example closes each after a moment, as the user would, and prints its title.
-//   HostStart <project folder> SetCatalogCode <code> | Test | PmlToolLoader.Show <tool id>
+//   HostStart <project folder> SetCatalogCode <code> | Test | LisTrunnionLugToolForm.Show | PmlToolLoader.Show <tool id>
 using System;
 using System.Linq;
 using System.Windows.Forms;
 using Dravarix.Core.PmlNet;
 using Dravarix.Dralavik.Aveva;
+using Dravarix.Dralavik.TrunnionLugTool;
 using Stubs.Aveva;
 
 internal static class Program
@@ -16,7 +17,7 @@ internal static class Program
     {
         if (args.Length < 2)
         {
-            Console.WriteLine("Usage: HostStart <project folder> SetCatalogCode <code> | Test | PmlToolLoader.Show <tool id>");
+            Console.WriteLine("Usage: HostStart <project folder> SetCatalogCode <code> | Test | LisTrunnionLugToolForm.Show | PmlToolLoader.Show <tool id>");
             return 2;
         }
 
@@ -46,6 +47,9 @@ internal static class Program
                 break;
             case "Test":
                 addin.Test();
+                break;
+            case "LisTrunnionLugToolForm.Show":
+                new LisTrunnionLugToolForm().Show();
                 break;
             case "PmlToolLoader.Show":
                 new PmlToolLoader().Show(argument);
