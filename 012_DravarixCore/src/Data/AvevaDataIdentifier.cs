@@ -47,6 +47,8 @@ namespace Dravarix.Core.Data
             // from the specification.
             CachedCatSpec = new CachedCatSpec(CatSpec, CatalogId);
         }
+
+        public bool Equals(IBlueprint other) => CatalogId == other?.CatalogId;
     }
 
     public static class AvevaDataExtensions
@@ -54,9 +56,9 @@ namespace Dravarix.Core.Data
         /// <summary>
         /// Throws InvalidCastException when the data's identifier is not an AvevaDataIdentifier.
         /// </summary>
-        public static ICatSpec GetCatSpec(this IBaseData data) => ((AvevaDataIdentifier)data.Identifier).CatSpec;
+        public static ICatSpec GetCatSpec(this IBaseData data) => ((AvevaDataIdentifier)data.Blueprint).CatSpec;
         public static IProfileCatSpec GetProfileCatSpec(this IProfileData data) => (IProfileCatSpec)GetCatSpec(data);
-        public static ICachedCatSpec GetCachedCatSpec(this IBaseData data) => ((AvevaDataIdentifier)data.Identifier).CachedCatSpec;
+        public static ICachedCatSpec GetCachedCatSpec(this IBaseData data) => ((AvevaDataIdentifier)data.Blueprint).CachedCatSpec;
         public static IProfileCatSpec GetDefaultCatSpec(this AddinProfile profile) => GetProfileCatSpec(profile.GetDefaultData());
         public static ICachedCatSpec GetDefaultCachedCatSpec(this AddinProfile profile) => GetCachedCatSpec(profile.GetDefaultData());
     }

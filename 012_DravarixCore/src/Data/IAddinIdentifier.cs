@@ -15,9 +15,8 @@ namespace Dravarix.Core.Data
     /// <summary>
     ///     The role of <see cref="AvevaDataIdentifier"/>, with the members it offers.
     /// </summary>
-    public interface IAddinIdentifier
+    public interface IAddinIdentifier : IBlueprint
     {
-        string CatalogId { get; }
         ICachedCatSpec CachedCatSpec { get; }
         ICatSpec CatSpec { get; }
     }

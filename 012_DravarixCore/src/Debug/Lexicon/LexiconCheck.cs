@@ -3,7 +3,6 @@ using Dravarix.Core.Attributes;
 using Dravarix.Core.Attributes.Udas;
 using Dravarix.Core.Elements.Helper;
 using Dravarix.Core.Elements.Lexicon;
-using Dravarix.Core.Lang;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -54,7 +53,7 @@ namespace Dravarix.Core.Debug.Lexicon
             return isEqual;
         }
 
-        private static bool CompareUdaAttributes(IUdaDefinition expected, IUserDefinedAttribute actual)
+        private static bool CompareUdaAttributes(IUdaDefinition expected, IUdaElement actual)
         {
             bool allEqual = true;
 
