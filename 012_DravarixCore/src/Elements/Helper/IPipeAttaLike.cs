@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Dravarix.Base.Catalog.Elements;
 using Dravarix.Core.Elements.Design;
 
@@ -15,5 +16,7 @@ namespace Dravarix.Core.Elements.Helper
         IBranch Branch { get; }
 
         ITubing GetContainingTubingOrNull();
+
+        IEnumerable<ICatSpec> AdditionalItems { get; }
     }
 }
