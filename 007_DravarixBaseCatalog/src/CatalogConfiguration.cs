@@ -111,7 +111,7 @@ namespace Dravarix.Base.Catalog
         /// Gets an indicator if <c>design element</c> is from catalog.
         /// </summary>
         /// <param name="designElement">The <c>design element</c></param>
-        public static bool IsBasedOnAddinCatalog(IAddinDesignElement designElement)
+        public static bool IsBasedOnAddinCatalog(this IAddinDesignElement designElement)
         {
             return designElement.IsUsable() && IsFromAddinCatalog(designElement.Blueprint);
         }
