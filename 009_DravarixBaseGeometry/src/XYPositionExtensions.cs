@@ -5,7 +5,7 @@ namespace Dravarix.Base.Geometry {
     /// Extension methods for X and Y position values.
     /// </summary>
     public static class XYPositionExtensions {
-        public static IXYPosition Create(double x, double y) {
+        public static IXYPosition Create(this double x, double y) {
             return new XYPositionClass(x, y);
         }
 
