@@ -6,6 +6,7 @@ using Dravarix.Base.Catalog.Elements;
 using Dravarix.Base.Catalog.Listing.Description;
 using Dravarix.Core.Arrangement.PipeSupport;
 using Dravarix.Core.Elements;
+using Dravarix.Core.Elements.Design;
 using Dravarix.Core.Elements.Helper;
 using Dravarix.Core.Listing.Tabulation;
 
@@ -104,10 +105,10 @@ namespace Dravarix.Core.Listing.Collectors
                             AvevaInlay.IsInlayCatSpec(c)
                     ).Select(i => new InlayData(i, mainAtta, support,
                         CatalogConfiguration.DescriptionProvider.GetDescription(i,
-                            new DescriptionConfig(Config.Language))))
+                            new DescriptionConfig(Config.Language, ItemNumberMode.Original))))
                 : Enumerable.Empty<IData>();
 
-            return Data.ForElement(element, source, atta, support, Config)
+            return Tabulation.Data.ForElement(element, source, atta, support, Config)
                 .Concat(inlayDatas).Where(d => d.Type == DataType.Detail);
         }
 

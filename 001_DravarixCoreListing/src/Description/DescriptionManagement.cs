@@ -68,12 +68,12 @@ public static class DescriptionManagement
         // which a caller cannot tell apart from a real zero mass.
         if (element is not Base.Catalog.Elements.IAddinDesignElement designElement)
         {
-            App.DravarixLog.Error("Weight can only be calculated for Design elements.");
+            Base.Utils.App.DravarixLog.Error("Weight can only be calculated for Design elements.");
             return 0;
         }
 
         // Weight lookups use a fixed configuration: NL language, first-level item numbers, the
-        // weight variant and the R description. Only the weight mode follows a setting (the
+        // default variant and the normal descriptions. Only the weight mode follows a setting (the
         // command-line one); the text-slot settings play no part.
         var descriptionConfig = new DescriptionConfig(
 #pragma warning disable SA1001 // Commas should be spaced correctly
@@ -81,8 +81,8 @@ public static class DescriptionManagement
 #pragma warning restore SA1001 // Commas should be spaced correctly
             ItemNumberMode.Original,
             WeightSettings.CommandLineWeightMode.Value.ToWeightMode(),
-            Base.Catalog.Data.Description.Item.ItemDataVariantType.Weight,
-            DescriptionType.R);
+            Base.Catalog.Data.Description.Item.ItemDataVariantType.Default,
+            DescriptionType.Normal);
 
         var description = CatalogConfiguration.DescriptionProvider.GetDescription(designElement, descriptionConfig);
 

@@ -59,7 +59,7 @@ namespace Dravarix.Core.Listing.Writing
         // IWriter members
         public void EnterSheet(string shortName, string longName)
         {
-            this.SheetNote.DefaultTextAlignment = MultilineVerticalAlignment.TOP;
+            this.SheetNote.DefaultTextAlignment = MultilineVerticalAlignment.BodyTop;
 
             this.Table = new TabularGrid(this.SheetNote.DefaultCharacterHeight, this.VerticalPadding);
         }
@@ -82,7 +82,7 @@ namespace Dravarix.Core.Listing.Writing
                 this.CurrentColumnSettings.Add(new ColumnSetting()
                 {
                     MinimumWidth = maxWidths[i],
-                    Justification = tabular.Subtables.SelectMany(s => s.Cells).FirstOrDefault()?[i].Alignment.ToTextJustification() ?? TextJustification.LEFT
+                    Justification = tabular.Subtables.SelectMany(s => s.Cells).FirstOrDefault()?[i].Alignment.ToTextJustification() ?? TextJustification.Left
                 });
         }
         protected virtual double[] GetMaxWidths(PreparedTabular tabular)
@@ -221,7 +221,7 @@ namespace Dravarix.Core.Listing.Writing
                 if (!text.IsUsable())
                     return false;
 
-                Current.Element = text;
+                PmlNet.Current.Element = text;
 
                 if (PmlCommands.RunBatch("var !ret extent btex", "return !ret") is string pmlRes)
                 {
@@ -346,19 +346,19 @@ namespace Dravarix.Core.Listing.Writing
                             var txt = note.CreateTextPrimitive();
                             switch (colInfo.Justification)
                             {
-                                case TextJustification.CENTER:
+                                case TextJustification.Center:
                                     txt.Position = ((horizontalPositions[j] + colInfo.LeftPadding + horizontalPositions[j + 1] - colInfo.RightPadding) / 2).Create(baseline);
                                     break;
-                                case TextJustification.RIGHT:
+                                case TextJustification.Right:
                                     txt.Position = (horizontalPositions[j + 1] - colInfo.RightPadding).Create(baseline);
                                     break;
-                                case TextJustification.LEFT:
+                                case TextJustification.Left:
                                 default:
                                     txt.Position = (horizontalPositions[j] + colInfo.LeftPadding).Create(baseline);
                                     break;
                             }
                             txt.Justification = colInfo.Justification;
-                            txt.Alignment = MultilineVerticalAlignment.TOP;
+                            txt.Alignment = MultilineVerticalAlignment.BodyTop;
                             txt.Text = text;
 
                             // Handle shortenable entries
@@ -434,7 +434,7 @@ namespace Dravarix.Core.Listing.Writing
             /// Right padding.
             /// </summary>
             public double RightPadding { get; set; } = 1;
-            public TextJustification Justification { get; set; } = TextJustification.LEFT;
+            public TextJustification Justification { get; set; } = TextJustification.Left;
             public double MinimumWidth { get; set; } = 5.5;
         }
     }
