@@ -10,6 +10,7 @@ using Dravarix.Core.PmlNet;
 using Dravarix.Dralavik.Aveva;
 using Dravarix.Dralavik.TrunnionLugTool;
 using Stubs.Aveva;
+using Stubs.DravarixPml;
 
 internal static class Program
 {
@@ -33,30 +34,41 @@ internal static class Program
         closer.Start();
 
         var pmllib = HostProject.Open("LIS", args[0]);
-        Console.WriteLine($"Project LIS opened, pmllib {pmllib}");
+        // The project's pmllib holds the add-in's PML package for its prefix "lis".
+        DravarixPmlPackage.Install("lis");
+        Console.WriteLine($"Project LIS opened, pmllib {pmllib}, PML package Dravarix.Pml {DravarixPmlPackage.Version}");
 
         var addin = new LisAddin();
         addin.Startup(pmllib);
         Console.WriteLine("Startup returned");
 
         var argument = args.Length > 2 ? args[2] : "";
-        switch (args[1])
+        try
         {
-            case "SetCatalogCode":
-                addin.SetCatalogCode(argument);
-                break;
-            case "Test":
-                addin.Test();
-                break;
-            case "LisTrunnionLugToolForm.Show":
-                new LisTrunnionLugToolForm().Show();
-                break;
-            case "PmlToolLoader.Show":
-                new PmlToolLoader().Show(argument);
-                break;
-            default:
-                Console.WriteLine($"Unknown call {args[1]}");
-                return 2;
+            switch (args[1])
+            {
+                case "SetCatalogCode":
+                    addin.SetCatalogCode(argument);
+                    break;
+                case "Test":
+                    addin.Test();
+                    break;
+                case "LisTrunnionLugToolForm.Show":
+                    new LisTrunnionLugToolForm().Show();
+                    break;
+                case "PmlToolLoader.Show":
+                    new PmlToolLoader().Show(argument);
+                    break;
+                default:
+                    Console.WriteLine($"Unknown call {args[1]}");
+                    return 2;
+            }
+        }
+        catch (Exception e)
+        {
+            // PML gets an exception of a PML-callable method as an error, which the host prints.
+            Console.WriteLine($"{args[1]} {argument} failed: {e.GetType().Name}: {e.Message}");
+            return 1;
         }
 
         Console.WriteLine($"{args[1]} {argument} returned");

@@ -21,10 +21,13 @@ namespace Stubs.Aveva
         /// <summary>
         /// Starts a new project in a folder, forgetting the previous one (its elements become invalid):
         /// the project, its MDB (in an administration database with an MDB world and a team world) and
-        /// the folder's "pmllib" directory, which is made and returned.
+        /// the folder's "pmllib" directory, which is made and returned. The host runs in a module (its key
+        /// in the host's global !!comModuleCache.modKey), and the current element is the MDB world. The host
+        /// program is named by Aveva.Core's PdmsVersion.
         /// </summary>
-        public static string Open(string projectName, string folder, string mdbName = "/MDB")
+        public static string Open(string projectName, string folder, string mdbName = "/MDB", string module = "DES")
         {
+            PdmsVersion.Set("AVEVA E3D Design", "3.1.0");
             foreach (var old in ElementStore.All.ToArray()) old.Deleted = true;
             var mdb = new MDB();
             mdb.Admin = new Db(0, DbType.ADMIN, Path.Combine(folder, "admin"), DbElementTypeInstance.MDBW);
@@ -33,9 +36,11 @@ namespace Stubs.Aveva
             Project.CurrentProject = new Project(projectName);
             MDB.CurrentMDB = mdb;
             mdb.MdbElement = Create(DbElement.Of(mdb.Admin.Worlds[0]), DbElementTypeInstance.MDB, mdbName);
-            CurrentElement.Element = DbElement.GetElement();
             Command.History.Clear();
             Command.Variables.Clear();
+            Command.Functions.Clear();
+            Command.Variables["comModuleCache.modKey"] = module;
+            CurrentElement.Element = DbElement.Of(mdb.Admin.Worlds[0]);
             Selection.CurrentSelection.Select(new DbElement[0]);
             DrawListManager.Instance.CurrentDrawList.Elements.Clear();
             DrawListManager.Instance.CurrentDrawList.Highlighted.Clear();
@@ -122,6 +127,18 @@ namespace Stubs.Aveva
                 default: throw new ArgumentException($"No setter for a value of type {value?.GetType().Name ?? "null"}.", nameof(value));
             }
         }
+
+        /// <summary>
+        /// A global function !!NAME() of a PML library in the project's pmllib, as the host loads it; the body
+        /// reports an error by a PdmsException. Replacements of PML libraries the code calls define theirs here.
+        /// </summary>
+        public static void DefinePmlFunction(string name, Action body) => Command.Functions[name] = body;
+
+        /// <summary>The value of a PML expression of the forms the command runner knows (null for others).</summary>
+        public static object EvaluatePml(string expression) => Command.Evaluate(expression);
+
+        /// <summary>object NAME(): an instance of a class of a PML.NET assembly loaded by "import".</summary>
+        public static object CreatePmlNetObject(string className) => Command.CreateObject(className);
 
         /// <summary>The PML command lines run so far, in order.</summary>
         public static IReadOnlyList<string> Commands => Command.History;

@@ -2,13 +2,18 @@
 // Aveva.Core.Utilities.*): the PML side.
 // There is no PML interpreter here. Command.CreateCommand(text).RunInPdms() records the command line it
 // was given (HostProject.Commands) and answers plainly: a global variable assignment "!!NAME = value"
-// (a number, TRUE/FALSE, a quoted text or another global variable's value; NAME may be dotted, as
-// !!object.member) is kept for GetPMLVariable*; any other command, one the stand-in does not know,
-// succeeds with no output. Undo transactions are recorded by name.
+// (a number, TRUE/FALSE, a quoted text or another global variable's value, a text value's .lowCase();
+// NAME may be dotted, as !!object.member) is kept for GetPMLVariable*; "import 'FILE'" loads the PML.NET
+// assembly FILE.dll, whose PMLNetCallable classes PML may then create; "!!NAME()" calls the global
+// function NAME of a PML library loaded from the project's pmllib (HostProject.DefinePmlFunction), and
+// fails where there is none; any other command, one the stand-in does not know, succeeds with no output.
+// Undo transactions are recorded by name.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Text.RegularExpressions;
 using Aveva.Core.Utilities.Messaging;
@@ -96,6 +101,18 @@ namespace Aveva.Core.Utilities.CommandLine
         // An assignment from a global variable (or its member) fails where neither the variable nor its object is defined.
         private static readonly Regex Reference = new Regex(@"^!!((\w+)[\w.]*)");
 
+        // The global functions of the PML libraries loaded from the project's pmllib.
+        internal static readonly Dictionary<string, Action> Functions = new Dictionary<string, Action>(StringComparer.OrdinalIgnoreCase);
+
+        // The PMLNetCallable classes of the imported PML.NET assemblies, by name; an import lasts as long as the program.
+        internal static readonly Dictionary<string, Type> PmlNetClasses = new Dictionary<string, Type>(StringComparer.OrdinalIgnoreCase);
+
+        private static readonly Regex Import = new Regex(@"^\s*import\s+'(.+)'\s*$", RegexOptions.IgnoreCase);
+
+        private static readonly Regex FunctionCall = new Regex(@"^\s*!!(\w+)\(\s*\)\s*$");
+
+        private static readonly Regex LowCase = new Regex(@"^(.+)\.lowCase\(\)$", RegexOptions.IgnoreCase);
+
         private Command(string text) { CommandString = text; }
 
         public static Command CreateCommand(string text) => new Command(text ?? "");
@@ -107,19 +124,70 @@ namespace Aveva.Core.Utilities.CommandLine
         public bool RunInPdms()
         {
             History.Add(CommandString);
-            var match = Assignment.Match(CommandString);
-            var used = match.Success ? Reference.Match(match.Groups[2].Value) : Match.Empty;
-            if (used.Success && !Variables.ContainsKey(used.Groups[1].Value) && !Variables.ContainsKey(used.Groups[2].Value))
+            try
             {
-                Error = new PdmsError(46, 28, $"Undefined variable !!{used.Groups[1].Value}");
+                Run(CommandString);
+                return true;
+            }
+            catch (PdmsException e)
+            {
+                Error = e.Error;
                 return false;
             }
+        }
 
-            object value = null;
-            if (used.Success ? used.Value == match.Groups[2].Value && Variables.TryGetValue(used.Groups[1].Value, out value)
-                             : match.Success && TryValue(match.Groups[2].Value, out value))
+        private static void Run(string text)
+        {
+            var import = Import.Match(text);
+            var call = FunctionCall.Match(text);
+            var match = Assignment.Match(text);
+            if (import.Success)
+            {
+                var file = import.Groups[1].Value + ".dll";
+                if (!File.Exists(file)) throw new PdmsException(new PdmsError(46, 80, $"Cannot import {file}: no such file"));
+                foreach (var type in Assembly.LoadFrom(file).GetExportedTypes().Where(t => t.IsDefined(typeof(Aveva.PDMS.PMLNet.PMLNetCallable), false)))
+                    PmlNetClasses[type.Name] = type;
+            }
+            else if (call.Success)
+            {
+                if (!Functions.TryGetValue(call.Groups[1].Value, out var body))
+                    throw new PdmsException(new PdmsError(46, 41, $"Function !!{call.Groups[1].Value} not found"));
+                body();
+            }
+            else if (match.Success && Evaluate(match.Groups[2].Value) is object value)
+            {
                 Variables[match.Groups[1].Value] = value;
-            return true;
+            }
+        }
+
+        /// <summary>
+        /// The value of an expression of the forms the stand-in knows (null for others); a global variable neither
+        /// defined itself nor as an object is an error.
+        /// </summary>
+        internal static object Evaluate(string text)
+        {
+            var lowCase = LowCase.Match(text);
+            if (lowCase.Success) return (Evaluate(lowCase.Groups[1].Value) as string)?.ToLowerInvariant();
+            var used = Reference.Match(text);
+            if (!used.Success) return TryValue(text, out var value) ? value : null;
+            if (!Variables.ContainsKey(used.Groups[1].Value) && !Variables.ContainsKey(used.Groups[2].Value))
+                throw new PdmsException(new PdmsError(46, 28, $"Undefined variable !!{used.Groups[1].Value}"));
+            return used.Value == text && Variables.TryGetValue(used.Groups[1].Value, out var variable) ? variable : null;
+        }
+
+        /// <summary>object NAME(): a new instance of a class of an imported PML.NET assembly.</summary>
+        internal static object CreateObject(string className)
+        {
+            if (!PmlNetClasses.TryGetValue(className, out var type))
+                throw new PdmsException(new PdmsError(46, 31, $"Unknown object type {className.ToUpperInvariant()}"));
+            try
+            {
+                return Activator.CreateInstance(type);
+            }
+            catch (TargetInvocationException e)
+            {
+                throw new PdmsException(new PdmsError(46, 32, e.InnerException?.Message ?? e.Message));
+            }
         }
 
         private static bool TryValue(string text, out object value)
