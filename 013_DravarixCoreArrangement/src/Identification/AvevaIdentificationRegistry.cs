@@ -17,7 +17,7 @@ namespace Dravarix.Core.Arrangement.Identification
         #region Interface
 
         public static IIdentifier GetIdentifierOrNull(ICatalogueDefinedElement element, IList<ICatalogueDefinedElement> elements,
-            Reconstructor.IReconstructionData reconstructionData)
+            IReconstructionData reconstructionData = null)
         {
             // ToList runs the Cast right away, so any element that is not an IAddinDesignElement
             // throws InvalidCastException here, before the registry is called.
