@@ -8,7 +8,7 @@ using System.Windows.Forms.VisualStyles;
 
 namespace Dravarix.Base.Catalog.UserInterface
 {
-    public class EntityCheckedListBox : CheckedListBox, IStatesCollector
+    public class EntityCheckedListBox : CheckedListBox, IStatesCollector, IStatesProvider
     {
         public void SetContent(params IDemanderPresentProperty[] items)
         {
