@@ -68,6 +68,9 @@ namespace Stubs.Aveva
             return DbElement.Of(db.Worlds[0]);
         }
 
+        /// <summary>The next element made in a database gets this sequence number, its reference being =NUMBER/SEQUENCE.</summary>
+        public static void SetNextSequence(int databaseNumber, int sequence) => MDB.CurrentMDB.GetDB(databaseNumber).LastSequence = sequence - 1;
+
         /// <summary>An element type; a user-defined one (":NAME") is based on a hard type.</summary>
         public static DbElementType DefineElementType(string name, DbElementType hardType = null) => DbElementType.Define(name, hardType);
 

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 using Aveva.Core.Database;
-using Dravarix.Core.App;
 using Dravarix.Base.Addin.Infrastructure;
 using Dravarix.Base.Geometry;
 using Dravarix.Core.Converter;
@@ -14,6 +13,7 @@ using Dravarix.Dralavik.Common;
 using Dravarix.Dralavik.TrunnionLugTool;
 using Dravarix.Tests.Addin;
 using Dravarix.Tests.Core;
+using Dravarix.Tests.DralavikAveva;
 using Stubs.Aveva;
 using Xunit;
 
@@ -122,41 +122,17 @@ namespace Dravarix.Tests.TrunnionLug
             }
         }
 
-        public class Start : MarshalByRefObject
-        {
-            public string[] Run()
-            {
-                CoreProject.OpenWithZone("dravarix-trunnionlug-licence");
-                Assert.ThrowsAny<Exception>(() => AvevaAddin.Initialize(CoreProject.Pmllib));
-                string caption = null;
-                WinForms.WhenShown(form =>
-                {
-                    caption = form.Text;
-                    form.Close();
-                });
-
-                new LisTrunnionLugToolForm().Show();
-
-                return new[] { caption, string.Join(",", Application.OpenForms.Cast<Form>().Select(f => f.Name)) };
-            }
-        }
-
+        /// <summary>
+        ///     From the start, as the host opens the tool (examples/HostStart): without a licence the wrapper shows the
+        ///     licence message and no form.
+        /// </summary>
         [Fact]
         public void WithoutLicenceTheToolShowsTheLicenceMessageAndNoForm()
         {
-            var domain = AppDomain.CreateDomain("trunnionlug-licence", null, AppDomain.CurrentDomain.SetupInformation);
-            try
-            {
-                var start = (Start)domain.CreateInstanceAndUnwrap(typeof(Start).Assembly.FullName, typeof(Start).FullName);
-                var result = start.Run();
+            var result = LisStart.InOwnDomain("dravarix-trunnionlug-licence", "LisTrunnionLugToolForm.Show");
 
-                Assert.Equal("No valid license available", result[0]);
-                Assert.DoesNotContain("TrunnionLugToolForm", result[1]);
-            }
-            finally
-            {
-                AppDomain.Unload(domain);
-            }
+            Assert.Equal(new[] { "No valid license available" }, result.MessageBoxes);
+            Assert.DoesNotContain("TrunnionLugToolForm", result.OpenForms);
         }
     }
 }
