@@ -245,5 +245,23 @@ namespace Dravarix.Core.Utils
             foreach (T element in collection)
                 yield return new KeyValuePair<int, T>(startIndex++, element);
         }
+
+        /// <summary>
+        ///     The item as a sequence of its own.
+        /// </summary>
+        public static IEnumerable<T> Yield<T>(this T item)
+        {
+            yield return item;
+        }
+
+        /// <summary>
+        ///     The elements followed by the item.
+        /// </summary>
+        public static IEnumerable<T> ConcatSingle<T>(this IEnumerable<T> elements, T item) => elements.Concat(item.Yield());
+
+        /// <summary>
+        ///     The elements without those equal to the item.
+        /// </summary>
+        public static IEnumerable<T> ExceptSingle<T>(this IEnumerable<T> elements, T item) => elements.Where(e => !Equals(e, item));
     }
 }
