@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Dravarix.Base.Catalog.Elements;
+using Dravarix.Base.Geometry;
 using Dravarix.Core.Elements.Design;
 
 namespace Dravarix.Core.Elements.Helper
@@ -7,7 +8,7 @@ namespace Dravarix.Core.Elements.Helper
     /// <summary>
     ///     Role of the elements that implement it, as its callers use it.
     /// </summary>
-    public interface IPipeAttaLike : IRoutedElement, IAddinAttaElement
+    public interface IPipeAttaLike : IRoutedElement, IAttaLike
     {
         double NominalDiameter { get; }
 
@@ -18,5 +19,7 @@ namespace Dravarix.Core.Elements.Helper
         ITubing GetContainingTubingOrNull();
 
         IEnumerable<ICatSpec> AdditionalItems { get; }
+
+        IOrientation LocalAxes { get; set; }
     }
 }
