@@ -16,6 +16,7 @@ using Dravarix.Core.Elements;
 using Dravarix.Core.Elements.Design.Supports;
 using Dravarix.Core.Elements.Helper;
 using Dravarix.Core.Hierarchy;
+using Dravarix.Core.Utils;
 
 namespace Dravarix.Core.Arrangement.PipeSupport
 {
@@ -91,7 +92,7 @@ namespace Dravarix.Core.Arrangement.PipeSupport
                 }
             }
 
-            if (mode != ConnectMode.DoNotTouchSupport)
+            if (mode != ConnectMode.Remain)
             {
                 var currentSupport = Element.Support;
                 var futureSupport = CatalogConfiguration.GetSupportOrNull(owning, false);
@@ -99,7 +100,7 @@ namespace Dravarix.Core.Arrangement.PipeSupport
                     (!HierarchySettings.UseSingleMode ||
                      !futureSupport.GetAllMembersOfType<IAncillary>().Any()))
                 {
-                    var isInDangerOfReplacingSupports = mode != ConnectMode.Default && CatalogFeatures.AttaOnlySupports;
+                    var isInDangerOfReplacingSupports = mode != ConnectMode.Move && CatalogFeatures.AttaOnlySupports;
                     if (!isInDangerOfReplacingSupports ||
                         MessageBox.Show(
                             $"Shall the primary support elements use {futureSupport} as the support?",
@@ -111,7 +112,7 @@ namespace Dravarix.Core.Arrangement.PipeSupport
                 }
             }
 
-            Element.Support.TryName(forceRename: true);
+            Namer.TryName(Element.Support, onlyIfUnnamed: false);
         }
 
         public void MoveTo(IAddinSupportElement? support)

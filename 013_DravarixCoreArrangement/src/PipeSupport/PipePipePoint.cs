@@ -5,7 +5,6 @@ using Dravarix.Base.Addin.Elements;
 using Dravarix.Base.Catalog;
 using Dravarix.Base.Catalog.Elements;
 using Dravarix.Base.Catalog.Identification;
-using IdentificationRegistry = Dravarix.Core.Arrangement.Identification.IdentificationRegistry;
 using Dravarix.Base.Catalog.Pipework.Build;
 using Dravarix.Base.Catalog.Pipework.Inlay;
 using Dravarix.Base.Catalog.PipeSupport;

@@ -13,6 +13,7 @@ using Dravarix.Core.Elements.Design;
 using Dravarix.Core.Elements.Design.Cabling;
 using Dravarix.Core.Elements.Helper;
 using Dravarix.Core.Hierarchy;
+using Dravarix.Core.Utils;
 using Dravarix.Base.Utils.App;
 
 namespace Dravarix.Core.Arrangement.PipeSupport
@@ -25,8 +26,8 @@ namespace Dravarix.Core.Arrangement.PipeSupport
             var projectedPoint = tubing.AsBoundedLine().NearestPointTo(pickLine);
             var pipeAtta = SupportFinder.CreatePipeAttaLike(tubing, projectedPoint, support);
             pipeAtta.MasterAtta = pipeAtta;
-            pipeAtta.TryName(forceRename: true);
-            support.TryName(forceRename: true);
+            Namer.TryName(pipeAtta, onlyIfUnnamed: false);
+            Namer.TryName(support, onlyIfUnnamed: false);
             var pipePoint = new PipePipePoint(pipeAtta);
             pipePoint.RotateTowards(Direction.Up);
             return pipePoint;
@@ -38,7 +39,7 @@ namespace Dravarix.Core.Arrangement.PipeSupport
             var projectedPoint = positioningElement.ArrivePoint.Position.AsUnboundedLine(
                 positioningElement.LeavePoint.Position).NearestPointTo(pickLine);
             var routeAtta = SupportFinder.CreateRoutingAttaLike(positioningElement, projectedPoint);
-            routeAtta.TryName(forceRename: true);
+            Namer.TryName(routeAtta, onlyIfUnnamed: false);
             return new CablewayPipePoint(routeAtta);
         }
 
@@ -92,7 +93,7 @@ namespace Dravarix.Core.Arrangement.PipeSupport
                 }
                 catch (InvalidOperationException)
                 {
-                    App.DravarixLog.Warning(
+                    DravarixLog.Warning(
                         $"Could not find a proper connection from `{pipePoint.Element}` to wall element `{wall}`. Please try to select the wall again.");
                     return false;
                 }
