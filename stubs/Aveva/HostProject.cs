@@ -40,6 +40,15 @@ namespace Stubs.Aveva
             Command.Variables.Clear();
             Command.Functions.Clear();
             Command.Variables["comModuleCache.modKey"] = module;
+            // The module's event-driven graphics controller takes the pick packets given to it; aid numbers count from 1.
+            var aidNumber = 0;
+            Packets.Clear();
+            Command.Methods["edgCntrl.add"] = packet =>
+            {
+                Packets.Add(packet);
+                return true;
+            };
+            Command.Methods["aidNumbers.add"] = description => (double)++aidNumber;
             CurrentElement.Element = DbElement.Of(mdb.Admin.Worlds[0]);
             Selection.CurrentSelection.Select(new DbElement[0]);
             DrawListManager.Instance.CurrentDrawList.Elements.Clear();
@@ -142,6 +151,11 @@ namespace Stubs.Aveva
 
         /// <summary>object NAME(): an instance of a class of a PML.NET assembly loaded by "import".</summary>
         public static object CreatePmlNetObject(string className) => Command.CreateObject(className);
+
+        /// <summary>The pick packets given to the event-driven graphics controller (!!edgCntrl.add), as given.</summary>
+        public static IReadOnlyList<string> PickPackets => Packets;
+
+        private static readonly List<string> Packets = new List<string>();
 
         /// <summary>The PML command lines run so far, in order.</summary>
         public static IReadOnlyList<string> Commands => Command.History;

@@ -2,7 +2,9 @@
 // Aveva.Core.Utilities.*): the PML side.
 // There is no PML interpreter here. Command.CreateCommand(text).RunInPdms() records the command line it
 // was given (HostProject.Commands) and answers plainly: a global variable assignment "!!NAME = value"
-// (a number, TRUE/FALSE, a quoted text or another global variable's value, a text value's .lowCase();
+// (a number, TRUE/FALSE, a quoted text, another global variable's value, a text value's .lowCase() or the
+// value of a method of the host's own global objects: !!edgCntrl.add(PACKET) takes a pick packet and answers
+// TRUE, !!aidNumbers.add(TEXT) gives the next aid number;
 // NAME may be dotted, as !!object.member) is kept for GetPMLVariable*; "import 'FILE'" loads the PML.NET
 // assembly FILE.dll, whose PMLNetCallable classes PML may then create; "!!NAME()" calls the global
 // function NAME of a PML library loaded from the project's pmllib (HostProject.DefinePmlFunction), and
@@ -113,6 +115,11 @@ namespace Aveva.Core.Utilities.CommandLine
 
         private static readonly Regex LowCase = new Regex(@"^(.+)\.lowCase\(\)$", RegexOptions.IgnoreCase);
 
+        // The methods of the host's own global objects, !!OBJECT.METHOD(ARGUMENT) by "OBJECT.METHOD" (HostProject.Open).
+        internal static readonly Dictionary<string, Func<string, object>> Methods = new Dictionary<string, Func<string, object>>(StringComparer.OrdinalIgnoreCase);
+
+        private static readonly Regex MethodCall = new Regex(@"^\s*!!(\w+\.\w+)\((.*)\)\s*$");
+
         private Command(string text) { CommandString = text; }
 
         public static Command CreateCommand(string text) => new Command(text ?? "");
@@ -141,7 +148,12 @@ namespace Aveva.Core.Utilities.CommandLine
             var import = Import.Match(text);
             var call = FunctionCall.Match(text);
             var match = Assignment.Match(text);
-            if (import.Success)
+            var method = MethodCall.Match(text);
+            if (method.Success && Methods.TryGetValue(method.Groups[1].Value, out var hostMethod))
+            {
+                hostMethod(method.Groups[2].Value.Trim());
+            }
+            else if (import.Success)
             {
                 var file = import.Groups[1].Value + ".dll";
                 if (!File.Exists(file)) throw new PdmsException(new PdmsError(46, 80, $"Cannot import {file}: no such file"));
@@ -166,6 +178,8 @@ namespace Aveva.Core.Utilities.CommandLine
         /// </summary>
         internal static object Evaluate(string text)
         {
+            var method = MethodCall.Match(text);
+            if (method.Success && Methods.TryGetValue(method.Groups[1].Value, out var hostMethod)) return hostMethod(method.Groups[2].Value.Trim());
             var lowCase = LowCase.Match(text);
             if (lowCase.Success) return (Evaluate(lowCase.Groups[1].Value) as string)?.ToLowerInvariant();
             var used = Reference.Match(text);
