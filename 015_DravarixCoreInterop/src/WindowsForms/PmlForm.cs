@@ -20,6 +20,7 @@ namespace Dravarix.Core.Interop.WindowsForms
         public PmlForm()
         {
             this.Shown += OnFormShown;
+            this.HelpButtonClicked += OnHelpButtonClicked;
 
             if (this.InDesignMode())
             {

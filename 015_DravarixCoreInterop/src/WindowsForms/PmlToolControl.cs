@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using Dravarix.Base.Addin;
 using ExceptionHandling = Dravarix.Core.Exceptions.ExceptionHandling;
+using Dravarix.Base.Addin.UserInterface;
 using Dravarix.Base.Addin.WindowsForms;
 using Dravarix.Base.Utils.App;
 using Dravarix.Core.Exceptions;
@@ -48,6 +49,20 @@ namespace Dravarix.Core.Interop.WindowsForms
         }
 
 
+
+        /// <summary>
+        /// Hands the form's activation, closing and key events to the tool, as the handlers below expect.
+        /// </summary>
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            if (!this.InDesignMode() && ParentForm != null)
+            {
+                ParentForm.Activated += OnFormActivated;
+                ParentForm.FormClosed += OnFormClosed;
+                ParentForm.KeyDown += OnFormKeyDown;
+            }
+        }
 
         /// <summary>
         /// Method to execute when the associated form is activated.
