@@ -10,6 +10,14 @@ using Dravarix.Base.Tools;
 using Dravarix.Base.Tools.Validation;
 using Dravarix.Base.Tools.Validation.Checks;
 using Dravarix.Tests.Addin;
+using Aveva.Core.Database;
+using Dravarix.Base.Catalog.Elements;
+using Dravarix.Base.Catalog.Girder;
+using Dravarix.Base.Catalog.Synchronizing;
+using Dravarix.Base.Tools.Validation.Checks.ClashChecks;
+using Dravarix.Core.Elements;
+using Dravarix.Tests.Core;
+using Stubs.Aveva;
 using Xunit;
 
 namespace Dravarix.Tests.Tools
@@ -98,6 +106,41 @@ namespace Dravarix.Tests.Tools
             result.PerformAction(false);
             Assert.Same(element, opened);
             ValidationFeatures.ShowQuickfix = false;
+        }
+
+        /// <summary>
+        ///     A girder of a section from (x1, y1) to (x2, y2); the host gives its neutral axis (PLST, PLEN) the same ends.
+        /// </summary>
+        private static Girder CreateGirder(DbElement owner, string name, double x1, double y1, double x2, double y2)
+        {
+            var start = Aveva.Core.Geometry.Position.Create(x1, y1, 0);
+            var end = Aveva.Core.Geometry.Position.Create(x2, y2, 0);
+            HostProject.Create(owner, DbElementTypeInstance.SCTN, name, (DbAttributeInstance.POSS, start), (DbAttributeInstance.POSE, end),
+                (DbAttributeInstance.PLST, start), (DbAttributeInstance.PLEN, end));
+            return new Girder((IAddinSectionElement)ElementFactory.GetOrNull(name), null, null, new ISynchronizable[0]);
+        }
+
+        [Fact]
+        public void TheClashCheckFindsTheSectionsThatOverlapAGirder()
+        {
+            var frame = HostProject.Create(CoreProject.OpenWithZone(), DbElementTypeInstance.FRMWORK, "/FRAME");
+            var beam = CreateGirder(frame, "/BEAM5", 0, 0, 1000, 0);
+            var overlapping = CreateGirder(frame, "/BEAM6", 500, 0, 1500, 0);
+            var apart = CreateGirder(frame, "/BEAM7", 0, 500, 1000, 500);
+            IResult Check(Girder candidate)
+            {
+                var check = new GirderClashCheck { Candidate = candidate };
+                check.Synchronizables.AddRange(new[] { beam, overlapping, apart });
+                check.Run();
+                return check.Result;
+            }
+
+            var clash = Check(beam);
+            var free = Check(apart);
+
+            Assert.Equal(Outcome.Fail, clash.Outcome);
+            Assert.Equal("Overlappings around /BEAM5 detected: /BEAM5 with /BEAM6", clash.Description);
+            Assert.Equal(Outcome.Pass, free.Outcome);
         }
     }
 }
