@@ -1,0 +1,112 @@
+using System.IO;
+using System.Windows.Forms;
+using Dravarix.Base.Addin;
+using Dravarix.Base.Addin.WindowsForms;
+using Dravarix.Base.Utils.App;
+using Dravarix.Core.App;
+using Dravarix.Core.Interop.WindowsForms;
+using Dravarix.Core.PmlNet;
+using Dravarix.Tests.Core;
+using Xunit;
+
+namespace Dravarix.Tests.Interop
+{
+    [Collection("006 Addin")]
+    public class ToolWindowTests
+    {
+        public class Layout : UserConfig
+        {
+            public override string Filename => "dravarix-test015-layout";
+
+            public int Width { get; set; } = 300;
+        }
+        private class Project : IDravarixProject
+        {
+            public string Code => "P15";
+            public string Name => "Project";
+            public string Description => "";
+            public string Caption => "Project (P15)";
+        }
+
+        private class Tool : PmlToolControl, IStorableTool
+        {
+            public Tool()
+            {
+                Controls.Add(Option);
+            }
+
+            public CheckBox Option { get; } = new CheckBox { Name = "Option" };
+
+            public bool OptionValue { get; set; }
+
+            public override void RefreshControl() => Option.Checked = OptionValue;
+
+            public ToolConfig GetToolConfig()
+            {
+                var config = new ToolConfig("Test015");
+                config.Add(Option, value => OptionValue = value);
+                return config;
+            }
+        }
+
+        private static Tool ShowAndClose(bool check)
+        {
+            var tool = new Tool();
+            using (var form = new PmlForm { Text = "Tool" })
+            {
+                form.Controls.Add(tool);
+                form.Show();
+                Assert.Equal("Tool (" + DravarixAddin.Version + ")", form.Text);
+                if (check)
+                {
+                    tool.Option.Checked = true;
+                }
+
+                form.Close();
+            }
+
+            return tool;
+        }
+
+        [Fact]
+        public void AToolInItsWindowGetsItsSettingsBackWhenItOpensAgain()
+        {
+            InteropHost.Run(() =>
+            {
+                InteropHost.Open();
+                AddinConfiguration.UserPath = Path.GetTempPath();
+                AddinConfiguration.Project = new Project();
+                AddinFeatures.StoringEnabled = true;
+                File.Delete(Path.Combine(Path.GetTempPath(), DravarixAddin.Customer + "-P15-Test015.cfg"));
+                var firstLoads = 0;
+                FirstFormLoadActions.Add(() => firstLoads++);
+                try
+                {
+                    Assert.False(ShowAndClose(check: true).OptionValue);
+                    Assert.True(ShowAndClose(check: false).OptionValue);
+                    // The first window's actions wait behind the licence check, which fails without a licence.
+                    Assert.Equal(0, firstLoads);
+                }
+                finally
+                {
+                    AddinFeatures.StoringEnabled = false;
+                }
+            });
+        }
+
+        [Fact]
+        public void AUsersConfigurationIsReadBackFromItsFile()
+        {
+            InteropHost.Run(() =>
+            {
+                InteropHost.Open();
+                File.Delete(Path.Combine(PmlEnvironment.UserPath, "dravarix-test015-layout.xml"));
+                Assert.Equal(300, UserConfig.Load<Layout>().Width);
+
+                UserConfig.Save(new Layout { Width = 640 });
+
+                Assert.Equal(640, UserConfig.Load<Layout>().Width);
+            });
+        }
+    }
+}
