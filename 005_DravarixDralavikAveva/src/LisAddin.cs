@@ -50,6 +50,7 @@ namespace Dravarix.Dralavik.Aveva
                 AvevaInteropConfiguration.Initialize();
 
                 AvevaCatalogLoader.Startup(null);
+                Dravarix.Core.Construction.AvevaConstructionLoader.Startup();
 
                 AddinFeatures.StoringEnabled = true;
 
