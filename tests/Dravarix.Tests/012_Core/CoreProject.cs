@@ -1,9 +1,11 @@
+using System;
 using System.Diagnostics;
 using System.IO;
 using Aveva.Core.Database;
 using Dravarix.Base.Utils.App;
 using Dravarix.Core.Elements;
 using Stubs.Aveva;
+using Stubs.DravarixPml;
 
 namespace Dravarix.Tests.Core
 {
@@ -30,6 +32,34 @@ namespace Dravarix.Tests.Core
             var world = HostProject.AddDatabase(11, DbType.DESI, "TEAM/DESI");
             var site = HostProject.Create(world, DbElementTypeInstance.SITE, "/SITE");
             return HostProject.Create(site, DbElementTypeInstance.ZONE, "/ZONE");
+        }
+
+        /// <summary>
+        ///     Runs a job in an application domain of its own on a project whose pmllib holds the add-in's PML package,
+        ///     as the package's version check and the module are read once a program.
+        /// </summary>
+        public static T WithPmlPackage<T>(string folder, Func<T> job)
+        {
+            var domain = AppDomain.CreateDomain(folder, null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                var runner = (PackageRunner)domain.CreateInstanceAndUnwrap(typeof(PackageRunner).Assembly.FullName, typeof(PackageRunner).FullName);
+                return runner.Run(folder, job);
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
+
+        public class PackageRunner : MarshalByRefObject
+        {
+            public T Run<T>(string folder, Func<T> job)
+            {
+                OpenWithZone(folder);
+                DravarixPmlPackage.Install("lis");
+                return job();
+            }
         }
     }
 }

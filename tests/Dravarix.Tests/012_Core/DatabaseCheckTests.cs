@@ -1,13 +1,19 @@
 using System;
+using Dravarix.Base.Utils;
+using Dravarix.Core.App;
 using Dravarix.Core.Elements.Admin;
+using Dravarix.Core.PmlNet;
+using Dravarix.Tests.Addin;
+using Dravarix.Tests.Utils;
 using Dravarix.Core.Setup;
 using Xunit;
+using DatabaseCheck = Dravarix.Core.Setup.DatabaseCheck;
 
 namespace Dravarix.Tests.Core
 {
     /// <summary>
-    ///     The installation check finds the add-in's databases by number in the MDB. Reporting a missing or outdated one
-    ///     asks the module and the session of the add-in's PML package, which is not in the code: only the passing rules run.
+    ///     The installation check finds the add-in's databases by number in the MDB; outside the administration module a
+    ///     missing one is reported among the start-up's installation problems.
     /// </summary>
     public class DatabaseCheckTests
     {
@@ -20,6 +26,38 @@ namespace Dravarix.Tests.Core
             DatabaseCheck.AddinDatabases = new[] { new DatabaseConfig(number, -1, "TEAM/DESI", AvevaDbType.Design, optional) };
 
             Assert.True(DatabaseCheck.CheckAll());
+        }
+
+        /// <summary>
+        ///     At start-up (behind the configuration the start-up sets) a missing required database is a warning in the
+        ///     installation problems box; the set-up check's log fails it and says where the databases belong.
+        /// </summary>
+        [Fact]
+        public void AMissingRequiredDatabaseIsReportedInTheStartupBoxAndTheSetupLog()
+        {
+            var result = CoreProject.WithPmlPackage("dravarix-dbcheck", () =>
+            {
+                AvevaAddin.Initialize(CoreProject.Pmllib);
+                DatabaseCheck.AddinDatabases = new[] { new DatabaseConfig(77, -1, "LIS/CATA", AvevaDbType.Catalog) };
+                var passed = DatabaseCheck.CheckAll();
+                LogSummary log = DatabaseCheck.CheckDatabases(CurrentAveva.MdbOrNull.Databases);
+                LogRecorder.Listen();
+                string caption = null;
+                WinForms.WhenShown(form =>
+                {
+                    caption = form.Text;
+                    form.Close();
+                });
+                StartupWarnings.ShowIfAnyAndClear();
+                return new object[] { passed, caption, string.Join("\n", log),
+                    LogRecorder.Printed("Warning: Database 77 is not registered in the current MDB. Did you install the Dralavik databases correctly?") };
+            });
+
+            Assert.False((bool)result[0]);
+            Assert.Equal("Installation problems detected", result[1]);
+            Assert.Contains("Fail: Missing Database 77 in ", (string)result[2]);
+            Assert.Contains("One or more databases were in an incorrect state.", (string)result[2]);
+            Assert.True((bool)result[3]);
         }
 
         [Fact]
