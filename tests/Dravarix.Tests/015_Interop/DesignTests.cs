@@ -25,7 +25,7 @@ namespace Dravarix.Tests.Interop
             InteropHost.Run(() =>
             {
                 InteropHost.Open();
-                var aids = new StyledGraphicalAids(5, AidLineStyle.Solid, DefaultPdmsColor.Green, 20);
+                var aids = AddinConfiguration.GraphicalAidsFunc("Test");
                 var before = HostProject.Commands.Count;
 
                 aids.DrawLine(Position.Origin, new Position(1000, 0, 0));
@@ -35,10 +35,10 @@ namespace Dravarix.Tests.Interop
                 aids.Flush();
 
                 var sent = CommandsSince(before);
-                Assert.Contains("!line.draw(5, 1, 3)", sent);
-                Assert.Contains(sent, c => c.StartsWith("AID SPHERE NUMBER 5 ") && c.EndsWith(" DIA 50mm"));
+                Assert.Contains("!line.draw(1, 1, 3)", sent);
+                Assert.Contains(sent, c => c.StartsWith("AID SPHERE NUMBER 1 ") && c.EndsWith(" DIA 50mm"));
                 Assert.Contains("AID TRANSLUCENCY 20", sent);
-                Assert.Equal("!!aidNumbers.hide(5)", sent.Last(c => c.Contains("aidNumbers")));
+                Assert.Equal("!!aidNumbers.hide(1)", sent.Last());
             });
         }
 

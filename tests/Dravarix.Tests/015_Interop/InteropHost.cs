@@ -24,7 +24,18 @@ namespace Dravarix.Tests.Interop
         /// </summary>
         public static void Run(Action test) => Domain.Value.RunHere(test);
 
-        public void RunHere(Action test) => test();
+        public void RunHere(Action test)
+        {
+            try
+            {
+                test();
+            }
+            catch (Exception e)
+            {
+                // The test's failure crosses back as text: xunit's and the stand-in's exceptions are not serializable.
+                throw new Exception(e.ToString());
+            }
+        }
 
         /// <summary>
         ///     A fresh project with a site and a zone and the add-in's PML package, behind the start-up's licence check,
@@ -34,8 +45,12 @@ namespace Dravarix.Tests.Interop
         {
             var zone = CoreProject.OpenWithZone("dravarix-interop-tests");
             DravarixPmlPackage.Install("lis");
-            AvevaAddin.Initialize(CoreProject.Pmllib);
-            AvevaInteropConfiguration.Initialize();
+            if (AvevaAddin.PmllibDirectory == null)
+            {
+                AvevaAddin.Initialize(CoreProject.Pmllib);
+                AvevaInteropConfiguration.Initialize();
+            }
+
             return zone;
         }
     }
