@@ -7,6 +7,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using Aveva.Core;
 using Aveva.Core.Database;
 using Aveva.Core.Geometry;
@@ -23,11 +24,14 @@ namespace Stubs.Aveva
         /// the project, its MDB (in an administration database with an MDB world and a team world) and
         /// the folder's "pmllib" directory, which is made and returned. The host runs in a module (its key
         /// in the host's global !!comModuleCache.modKey), and the current element is the MDB world. The host
-        /// program is named by Aveva.Core's PdmsVersion.
+        /// program is named by Aveva.Core's PdmsVersion; its assemblies are loaded and its services registered.
         /// </summary>
         public static string Open(string projectName, string folder, string mdbName = "/MDB", string module = "DES")
         {
             PdmsVersion.Set("AVEVA E3D Design", "3.1.0");
+            global::Aveva.ApplicationFramework.Presentation.PresentationServices.Start();
+            foreach (var assembly in new[] { "DruidNet", "Aveva.E3D.Interaction.Common", "Aveva.Core3D.Interaction.Common", "Aveva.Core3D.Interaction.Generic" })
+                Assembly.Load(assembly);
             foreach (var old in ElementStore.All.ToArray()) old.Deleted = true;
             var mdb = new MDB();
             mdb.Admin = new Db(0, DbType.ADMIN, Path.Combine(folder, "admin"), DbElementTypeInstance.MDBW);
