@@ -1,14 +1,16 @@
 // Stand-in of the CAD host's API (Aveva.Core.PMLNet with its older namespace Aveva.PDMS.PMLNet,
 // Aveva.Core.Utilities.*): the PML side.
 // There is no PML interpreter here. Command.CreateCommand(text).RunInPdms() records the command line it
-// was given (HostProject.Commands) and answers plainly: a global variable assignment "!!NAME = value"
-// (a number, TRUE/FALSE, a quoted text, another global variable's value, a text value's .lowCase() or the
-// value of a method of the host's own global objects: !!edgCntrl.add(PACKET) takes a pick packet and answers
-// TRUE, !!aidNumbers.add(TEXT) gives the next aid number;
-// NAME may be dotted, as !!object.member) is kept for GetPMLVariable*; "import 'FILE'" loads the PML.NET
-// assembly FILE.dll, whose PMLNetCallable classes PML may then create; "!!NAME()" calls the global
-// function NAME of a PML library loaded from the project's pmllib (HostProject.DefinePmlFunction), and
-// fails where there is none; any other command, one the stand-in does not know, succeeds with no output.
+// was given (HostProject.Commands) and answers plainly:
+// - "!!NAME = VALUE" (NAME may be dotted, as !!object.member) keeps the value for GetPMLVariable*: a number,
+//   TRUE/FALSE, a quoted text, another global variable's value, a text value's .lowCase(), or the value of a
+//   method of the host's own global objects (HostProject.Open): !!edgCntrl.add(PACKET) takes a pick packet and
+//   answers TRUE, !!aidNumbers.add(TEXT) gives the next aid number;
+// - "var !!NAME user" and "var !!NAME project name" keep the session's user and the project's name;
+// - "import 'FILE'" loads the PML.NET assembly FILE.dll, whose PMLNetCallable classes PML may then create;
+// - "!!NAME()" calls the global function NAME of a PML library loaded from the project's pmllib
+//   (HostProject.DefinePmlFunction), and fails where there is none;
+// - any other command, one the stand-in does not know, succeeds with no output.
 // Undo transactions are recorded by name.
 using System;
 using System.Collections;
@@ -120,6 +122,15 @@ namespace Aveva.Core.Utilities.CommandLine
 
         private static readonly Regex MethodCall = new Regex(@"^\s*!!(\w+\.\w+)\((.*)\)\s*$");
 
+        // "var !!NAME QUERY": the host's answer to a query about the session.
+        private static readonly Regex Query = new Regex(@"^\s*var\s+!!(\w+)\s+(.+?)\s*$", RegexOptions.IgnoreCase);
+
+        private static readonly Dictionary<string, Func<string>> Queries = new Dictionary<string, Func<string>>(StringComparer.OrdinalIgnoreCase)
+        {
+            ["user"] = () => Environment.UserName,
+            ["project name"] = () => Aveva.Core.Database.Project.CurrentProject?.Name ?? "",
+        };
+
         private Command(string text) { CommandString = text; }
 
         public static Command CreateCommand(string text) => new Command(text ?? "");
@@ -149,9 +160,14 @@ namespace Aveva.Core.Utilities.CommandLine
             var call = FunctionCall.Match(text);
             var match = Assignment.Match(text);
             var method = MethodCall.Match(text);
+            var query = Query.Match(text);
             if (method.Success && Methods.TryGetValue(method.Groups[1].Value, out var hostMethod))
             {
                 hostMethod(method.Groups[2].Value.Trim());
+            }
+            else if (query.Success && Queries.TryGetValue(query.Groups[2].Value, out var answer))
+            {
+                Variables[query.Groups[1].Value] = answer();
             }
             else if (import.Success)
             {
