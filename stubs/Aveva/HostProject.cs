@@ -161,6 +161,9 @@ namespace Stubs.Aveva
 
         private static readonly List<string> Packets = new List<string>();
 
+        /// <summary>The text the host's status bar shows.</summary>
+        public static string StatusBarText => global::Aveva.ApplicationFramework.Presentation.PresentationServices.StatusBarText;
+
         /// <summary>The PML command lines run so far, in order.</summary>
         public static IReadOnlyList<string> Commands => Command.History;
 

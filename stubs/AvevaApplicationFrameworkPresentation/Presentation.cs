@@ -1,11 +1,10 @@
 // Stand-in of the CAD host's assembly Aveva.ApplicationFramework.Presentation: the services 012's
 // PmlNet/Reflection (AvevaResourceManager, AvevaWindowManager, AvevaStatusBar) reads by reflection. The
-// resource manager holds the resource sets loaded by name, which are empty here (the host's icon files
-// are not on these machines), so an icon or image asked for is not found (null); the window manager
+// resource manager holds the resource sets loaded by name; the host's icon files are not on these machines,
+// so a loaded set gives a blank 16x16 placeholder image for each name asked (and no icons); the window manager
 // gives the host's main window (an empty form, not shown) and its status bar, which keeps its text. The types
 // are internal, as the code reaches them by name only; the host stand-in registers the services on start.
 using System.Collections;
-using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using Aveva.ApplicationFramework;
@@ -17,11 +16,16 @@ namespace Aveva.ApplicationFramework.Presentation
     {
         private static bool Started;
 
+        private static readonly WindowManager Windows = new WindowManager();
+
+        /// <summary>The text the host's status bar shows.</summary>
+        public static string StatusBarText => Windows.StatusBar.Text;
+
         public static void Start()
         {
             if (Started) return;
             DependencyResolver.Register<IResourceManager>(new ResourceManager());
-            DependencyResolver.Register<IWindowManager>(new WindowManager());
+            DependencyResolver.Register<IWindowManager>(Windows);
             Started = true;
         }
     }
@@ -57,17 +61,11 @@ namespace Aveva.ApplicationFramework.Presentation
 
         public IDictionary ResourceSets => Sets;
 
-        public void LoadResourceFile(string resourceFile)
-        {
-            if (!Sets.ContainsKey(resourceFile)) Sets[resourceFile] = new Dictionary<string, object>();
-        }
+        public void LoadResourceFile(string resourceFile) => Sets[resourceFile] = resourceFile;
 
-        public Icon GetIcon(string resourceName, string resourceSetName) => Get(resourceName, resourceSetName) as Icon;
+        public Icon GetIcon(string resourceName, string resourceSetName) => null;
 
-        public Image GetImage(string resourceName, string resourceSetName) => Get(resourceName, resourceSetName) as Image;
-
-        private object Get(string resourceName, string resourceSetName) =>
-            Sets[resourceSetName] is Dictionary<string, object> set && set.TryGetValue(resourceName, out var resource) ? resource : null;
+        public Image GetImage(string resourceName, string resourceSetName) => Sets.ContainsKey(resourceSetName) ? new Bitmap(16, 16) : null;
     }
 
     internal class WindowManager : IWindowManager
