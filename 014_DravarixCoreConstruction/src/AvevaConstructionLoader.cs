@@ -31,6 +31,7 @@ namespace Dravarix.Core.Construction
             CatalogConfiguration.AdjustJoint = AdjustJoint;
             CatalogConfiguration.GetPipePoint = a => PipePointFactory.GetFor(a);
             CatalogConfiguration.GetPipeSupportBuilder = (p, o) => new PipeSupportBuilder(p, o);
+            CatalogConfiguration.MainPipeworkBuilder = CatalogConfiguration.SubPipeworkBuilder = new AvevaAttaBuilder();
         }
 
         private static IAddinJointElement AdjustJoint(IAddinJointElement joint, IAddinElement owning, ConnectionSide side)

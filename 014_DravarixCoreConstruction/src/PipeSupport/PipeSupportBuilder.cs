@@ -7,7 +7,7 @@ using Dravarix.Base.Catalog.Owning;
 using Dravarix.Base.Catalog.PipeSupport;
 using Dravarix.Base.Catalog.Pipework.Build;
 using Dravarix.Base.Catalog.Synchronizing;
-using Dravarix.Base.Geometry;
+using Dravarix.Core.Arrangement.Catalog;
 
 namespace Dravarix.Core.Construction.PipeSupport
 {
@@ -36,15 +36,15 @@ namespace Dravarix.Core.Construction.PipeSupport
         public IEnumerable<IAddinAttaElement> Attas => AttaProvider.Attas;
 
         /// <summary>
-        /// A support needs building when one of its attas is gone or its tail no longer touches the owning where the context puts it.
+        /// A support needs building when one of its attas is gone, no longer sits at the pipe point, or keeps another pipe
+        /// clearance than the context gives.
         /// </summary>
         public bool RequiresBuild(IPipeSupportBuildContext context)
         {
-            if (!Attas.All(a => a.IsUsable()))
-                return true;
-
-            var tail = PipePoint.TailPosition;
-            return tail == null || context.PreData.TailPosition == null || !tail.IsLike(context.PreData.TailPosition);
+            return Attas.Any(a => !a.IsUsable()
+                                  || !a.Position.IsLike(context.PreData.HeadPosition)
+                                  || !a.DesignParameter.TryGetValue(AttaDataset.PipeClearance, out var clearance)
+                                  || !clearance.IsLike(context.PreData.PipeClearance));
         }
 
         public void Build(IPackage package, IPipeSupportBuildContext context)
