@@ -3,7 +3,9 @@ using System.Linq;
 using System.Reflection;
 using Aveva.Core.Database;
 using Dravarix.Base.Addin;
+using Dravarix.Base.Addin.Infrastructure;
 using Dravarix.Base.Catalog;
+using Dravarix.Base.Geometry;
 using Dravarix.Core.Arrangement.Catalog;
 using Dravarix.Core.Attributes.Udas;
 using CoreUdas = Dravarix.Core.Attributes.Udas.Definitions.CoreUdas;
@@ -45,12 +47,19 @@ namespace Dravarix.Tests.Construction
             AvevaCatalogLoader.Startup(null);
             AvevaConstructionLoader.Startup();
             // the steps of AvevaConfiguration.Initialize (behind the add-in's PML package and its pmllib) that the jobs read
+            AddinConfiguration.AngleConverter = new AvevaAngleConverter();
             AddinConfiguration.DistanceConverter = new AvevaDistanceConverter();
-            AddinConfiguration.SetUndoMark = (Action)Delegate.CreateDelegate(typeof(Action),
-                typeof(AvevaConfiguration).Assembly.GetType("Dravarix.Core.App.AvevaUndo").GetMethod("SetUndoMark"));
+            AddinConfiguration.NumberConverter = new AvevaNumberConverter();
+            AddinConfiguration.PositionConverter = (IConverter<IPosition>)Internal("Converter.AvevaPositionConverter");
+            AddinConfiguration.DirectionConverter = (IConverter<IDirection>)Internal("Converter.AvevaDirectionConverter");
+            AddinConfiguration.SetUndoMark = (Action)Delegate.CreateDelegate(typeof(Action), InternalType("App.AvevaUndo").GetMethod("SetUndoMark"));
             CatalogConfiguration.GetRoutingType = Routing.GetRoutingType;
             HierarchySettings.Initialize(HierarchyConfigs.GetFor(SupportMode.RodList, ShapeMode.SingleShape, AttaMode.None));
             return zone;
         }
+
+        private static Type InternalType(string name) => typeof(AvevaConfiguration).Assembly.GetType("Dravarix.Core." + name);
+
+        private static object Internal(string name) => Activator.CreateInstance(InternalType(name), true);
     }
 }

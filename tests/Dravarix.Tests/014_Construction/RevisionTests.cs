@@ -1,14 +1,8 @@
 using System.Linq;
-using System.Reflection;
 using Aveva.Core.Database;
-using Dravarix.Base.Catalog;
-using Dravarix.Core.Arrangement.Catalog;
-using Dravarix.Core.Attributes.Udas.Implementations;
 using Dravarix.Core.Construction.Revision;
-using Dravarix.Core.Data;
 using Dravarix.Core.Elements;
 using Dravarix.Core.Hierarchy;
-using Dravarix.Tests.Core;
 using Stubs.Aveva;
 using Xunit;
 
@@ -21,9 +15,9 @@ namespace Dravarix.Tests.Construction
         ///     date, planner and description in the revision UDAs, and they are read back in the order of their numbers.
         /// </summary>
         [Fact]
-        public void RevisionsAreWrittenToTheirUdasAndReadBackInTheOrderOfTheirNumbers()
+        public void RevisionsAreWrittenToTheirUdasAndReadBackInTheOrderOfTheirNumbers() => ConstructionProject.KeepPlatformResources(() =>
         {
-            var zone = CoreProject.OpenWithZone("dravarix-revision-tests");
+            var zone = ConstructionProject.StartWithZone("dravarix-revision-tests");
             var dictionary = HostProject.AddDatabase(12, DbType.LEXI, "TEAM/LEXI");
             var udas = RevisionUdas.Instance;
             foreach (var uda in new[] { udas.Number, udas.Shortcut, udas.Date, udas.Planner, udas.Description })
@@ -31,10 +25,6 @@ namespace Dravarix.Tests.Construction
                 HostProject.Create(dictionary, DbElementTypeInstance.UDA, uda.Path);
                 HostProject.DefineAttribute(uda.Code);
             }
-            typeof(AvevaCatalog).GetMethod("InitializeCatalogFunctions", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
-            ConstructionUdas.DisableConstructionUdas = true;
-            AvevaCatalogLoader.Startup(null);
-            HierarchySettings.Initialize(HierarchyConfigs.GetFor(SupportMode.RodList, ShapeMode.SingleShape, AttaMode.None));
             var support = SupportFinder.GetSupportOrNull(AvevaElementFactory.GetOrNull(HostProject.Create(zone, DbElementTypeInstance.SUPPORT, "/RevSupport")));
             var revisions = (ITextContainer)support.CreateRevisions();
 
@@ -52,6 +42,6 @@ namespace Dravarix.Tests.Construction
             Assert.Equal(new[] { "Rev A", "Rev B" }, found.Select(r => r.Description));
             Assert.Equal("ada", found[1].Planner);
             Assert.Equal("B", support.GetLatestRevisionShortcutOrNull());
-        }
+        });
     }
 }

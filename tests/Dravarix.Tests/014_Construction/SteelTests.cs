@@ -1,0 +1,119 @@
+using System.Linq;
+using Aveva.Core.Database;
+using Dravarix.Base.Addin.Elements;
+using Dravarix.Base.Catalog;
+using Dravarix.Base.Catalog.Combination;
+using Dravarix.Base.Catalog.Combinatorics;
+using Dravarix.Base.Catalog.ConnectionPoint;
+using Dravarix.Base.Catalog.Data;
+using Dravarix.Base.Catalog.Elements;
+using Dravarix.Base.Catalog.Elements.Helper;
+using Dravarix.Base.Catalog.Girder;
+using Dravarix.Base.Catalog.Identification;
+using Dravarix.Base.Catalog.Profiles;
+using Dravarix.Base.Catalog.Steelwork;
+using Dravarix.Base.Catalog.Steelwork.Palettes;
+using Dravarix.Base.Catalog.Steelwork.Regular;
+using Dravarix.Base.Geometry;
+using Dravarix.Core.Attributes.Udas.Implementations;
+using Dravarix.Core.Construction.ConnectionPoint;
+using Dravarix.Core.Elements;
+using Dravarix.Core.Elements.Helper;
+using Stubs.Aveva;
+using Xunit;
+using AvevaPosition = Aveva.Core.Geometry.Position;
+
+namespace Dravarix.Tests.Construction
+{
+    public class SteelTests
+    {
+        /// <summary>
+        ///     A frame with a beam along east and a post standing on it, both of the catalogue's HEA 200; the catalogue (as the
+        ///     customer's would) gives the cutback joint and angles with anchors to flat owning steel as the steel packages. With
+        ///     the construction udas on, the post's end joint keeps the beam as its owning.
+        /// </summary>
+        private static (IAddinSectionElement Beam, IAddinSectionElement Post, IAddinJointElement Joint) PostOnBeam()
+        {
+            var zone = ConstructionProject.StartWithZone("dravarix-steel-tests");
+            ConstructionUdas.DisableConstructionUdas = false;
+            var catalogue = HostProject.AddDatabase(15183, DbType.CATA, "DRALAVIK/CATA");
+            foreach (var id in new[] { "StHea200", "StCutback", "StAngle", "StAnchor" })
+                HostProject.Create(catalogue, DbElementTypeInstance.SPCOMPONENT, "/LIS/CAT/" + id);
+            CutbackJointProvider.Register(CatalogConfiguration.GetBlueprint("StCutback"), true);
+            var hea = new AddinProfile("StHea", "HEA");
+            hea.AddDefaultAddinConfiguration(200, 190);
+            hea.Config.AddToAllOwning(OwningProperties.RegularFlat.Present);
+            new ProfileData("StHea200", hea);
+            var angles = AngleBrickFactory.GetTopBottomLonely(new SteelworkData("StAngle"), Identification.AddFamily("StAngles", "Angles"));
+            angles.AddPredecessors(hea);
+            angles.AddSuccessors(new SteelAnchorPalette(new EndConnectorData("StAnchor", PaletteTypes.Pair), null, Identification.AddFamily("StAnchors", "Anchors")));
+            CatalogConfiguration.SteelPackageSelector = new SteelPackageSelector(angles.Cast<IBrick>().ToList());
+
+            var frame = HostProject.Create(HostProject.Create(zone, DbElementTypeInstance.STRUCTURE, "/St"), DbElementTypeInstance.FRMWORK, "/St/F");
+            var beam = (IAddinSectionElement)AvevaElementFactory.GetOrNull(HostProject.Create(frame, DbElementTypeInstance.SCTN, "/Beam",
+                (DbAttributeInstance.POSS, AvevaPosition.Create(0, 0, 0)), (DbAttributeInstance.POSE, AvevaPosition.Create(4000, 0, 0))));
+            var post = (IAddinSectionElement)AvevaElementFactory.GetOrNull(HostProject.Create(frame, DbElementTypeInstance.SCTN, "/Post",
+                (DbAttributeInstance.POSS, AvevaPosition.Create(2000, 0, -2000)), (DbAttributeInstance.POSE, AvevaPosition.Create(2000, 0, 0))));
+            beam.Blueprint = post.Blueprint = CatalogConfiguration.GetBlueprint("StHea200");
+            // what the host derives: the sections' orientations from their ends, the joint's connection reference from the section's
+            ((IOrientedElement)beam).Orientation = OrientationFactory.CreateWithZY(Direction.East, Direction.Up);
+            ((IOrientedElement)post).Orientation = OrientationFactory.CreateWithZY(Direction.Up, Direction.North);
+            var joint = post.CreateJoint(beam, ConnectionSide.End);
+            HostProject.Set(((IElement)joint).DbElement, DbAttributeInstance.CREF, ((IElement)post).DbElement);
+            return (beam, post, joint);
+        }
+
+        /// <summary>
+        ///     The post's end on the beam is a regular connection: its connection point builds the default package as fittings
+        ///     of the post at the joint; read again, the joint gives the same package back and is in step, and the girders of
+        ///     both sections take the point as the post's end link and a link between the beam's ends.
+        /// </summary>
+        [Fact]
+        public void AJointBetweenTwoSectionsIsBuiltReadBackAndLinkedToTheirGirders() => ConstructionProject.KeepPlatformResources(() =>
+        {
+            var (beam, post, joint) = PostOnBeam();
+
+            var point = ConnectionPointFactory.GetOrNull(joint);
+            Assert.Equal(ConnectionSide.RegularEnd, point.Data.Side & ConnectionSide.RegularEnd);
+            point.ChooseDefault();
+
+            Assert.Equal(new[] { "/LIS/CAT/StAngle", "/LIS/CAT/StAnchor" }, joint.Fittings.Select(f => f.Blueprint.CatalogId));
+            Assert.All(joint.Fittings, f => Assert.Equal(((IElement)post).DbElement, ((IElement)f).Owner.DbElement));
+            Assert.Equal(CutProvider.FallbackSetting, joint.CutSetting);
+
+            var again = ConnectionPointFactory.GetOrNull(joint);
+            Assert.Equal(point.Data.SelectedPackage.Id, again.Data.SelectedPackage.Id);
+            Assert.False(again.RequiresBuild());
+            Assert.False(again.Data.IsBracing());
+            Assert.Same(again, GirderTools.GetConfiguredGirder(post, new[] { again }).EndLink);
+            Assert.Equal(new[] { again }, GirderTools.GetConfiguredGirder(beam, new[] { again }).BetweenLinks);
+
+            again.Delete();
+            Assert.Empty(joint.Fittings);
+        });
+
+        /// <summary>
+        ///     A joint of a section whose profile is not in the catalogue has no connection point; the add-in's cutback joints are
+        ///     reconstructed with the fallbacks, any other joint by its fittings' identifiers alone.
+        /// </summary>
+        [Fact]
+        public void OnlyCatalogueSectionsHaveConnectionPointsAndOnlyCutbackJointsReconstructWithFallbacks() => ConstructionProject.KeepPlatformResources(() =>
+        {
+            var zone = ConstructionProject.StartWithZone("dravarix-steel-tests");
+            var catalogue = HostProject.AddDatabase(15183, DbType.CATA, "DRALAVIK/CATA");
+            var cutback = HostProject.Create(catalogue, DbElementTypeInstance.SPCOMPONENT, "/LIS/CAT/StFreeCutback");
+            var foreign = HostProject.Create(catalogue, DbElementTypeInstance.SPCOMPONENT, "/VENDOR/Joint");
+            CutbackJointProvider.Register(CatalogConfiguration.GetBlueprint("StFreeCutback"), false);
+            var frame = HostProject.Create(HostProject.Create(zone, DbElementTypeInstance.STRUCTURE, "/Fr"), DbElementTypeInstance.FRMWORK, "/Fr/F");
+            var section = (IAddinSectionElement)AvevaElementFactory.GetOrNull(HostProject.Create(frame, DbElementTypeInstance.SCTN, "/Free"));
+            var start = section.CreateJoint(null, ConnectionSide.Start);
+            var end = section.CreateJoint(null, ConnectionSide.End);
+            HostProject.Set(((IElement)start).DbElement, DbAttributeInstance.SPRE, cutback);
+            HostProject.Set(((IElement)end).DbElement, DbAttributeInstance.SPRE, foreign);
+
+            Assert.Null(ConnectionPointFactory.GetOrNull(start));
+            Assert.Same(ConnectionReconstructors.DefaultReconstructor, CutbackJointReconstructor.GetReconstructor(start));
+            Assert.NotSame(ConnectionReconstructors.DefaultReconstructor, CutbackJointReconstructor.GetReconstructor(end));
+        });
+    }
+}
