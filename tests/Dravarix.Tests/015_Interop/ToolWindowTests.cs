@@ -7,6 +7,10 @@ using Dravarix.Core.App;
 using Dravarix.Core.Interop.WindowsForms;
 using Dravarix.Core.PmlNet;
 using Dravarix.Tests.Core;
+using Dravarix.Base.Tools.Validation;
+using Dravarix.Base.Tools.Validation.Checks;
+using Dravarix.Core.Elements;
+using Dravarix.Tests.Addin;
 using Xunit;
 
 namespace Dravarix.Tests.Interop
@@ -106,6 +110,28 @@ namespace Dravarix.Tests.Interop
                 UserConfig.Save(new Layout { Width = 640 });
 
                 Assert.Equal(640, UserConfig.Load<Layout>().Width);
+            });
+        }
+
+        [Fact]
+        public void AValidationResultOpensItsToolBehindTheLicence()
+        {
+            InteropHost.Run(() =>
+            {
+                InteropHost.Open();
+                var beam = ElementFactory.GetOrNull("/ZONE");
+                var result = new SteelworkResult(new InvalidElementCheck(beam), Outcome.Fail, "too short");
+                string message = null;
+                WinForms.WhenShown(form =>
+                {
+                    message = form.Text;
+                    form.Close();
+                });
+
+                result.PerformAction(false);
+
+                Assert.Equal("No valid license available", message);
+                Assert.Equal(beam, Base.Addin.Elements.Current.Element);
             });
         }
     }
