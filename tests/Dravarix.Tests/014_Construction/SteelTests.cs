@@ -14,6 +14,7 @@ using Dravarix.Base.Catalog.Profiles;
 using Dravarix.Base.Catalog.Steelwork;
 using Dravarix.Base.Catalog.Steelwork.Palettes;
 using Dravarix.Base.Catalog.Steelwork.Regular;
+using Dravarix.Base.Catalog.Synchronizing;
 using Dravarix.Base.Geometry;
 using Dravarix.Core.Attributes.Udas.Implementations;
 using Dravarix.Core.Construction.ConnectionPoint;
@@ -66,7 +67,8 @@ namespace Dravarix.Tests.Construction
         /// <summary>
         ///     The post's end on the beam is a regular connection: its connection point builds the default package as fittings
         ///     of the post at the joint; read again, the joint gives the same package back and is in step, and the girders of
-        ///     both sections take the point as the post's end link and a link between the beam's ends.
+        ///     both sections take the point as the post's end link and a link between the beam's ends; the synchronizer for a change
+        ///     of the post manages both girders and the joint's connection point.
         /// </summary>
         [Fact]
         public void AJointBetweenTwoSectionsIsBuiltReadBackAndLinkedToTheirGirders() => ConstructionProject.KeepPlatformResources(() =>
@@ -88,6 +90,10 @@ namespace Dravarix.Tests.Construction
             Assert.Same(again, GirderTools.GetConfiguredGirder(post, new[] { again }).EndLink);
             Assert.Equal(new[] { again }, GirderTools.GetConfiguredGirder(beam, new[] { again }).BetweenLinks);
 
+            var managed = SynchronizerFactory.GetForChangesOf(post).ManagedElements.ToList();
+            Assert.Equal(3, managed.Count);
+            Assert.Contains(joint, managed);
+            Assert.Contains(beam, managed);
             again.Delete();
             Assert.Empty(joint.Fittings);
         });
