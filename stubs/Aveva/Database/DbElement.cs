@@ -180,6 +180,10 @@ namespace Aveva.Core.Database
                 if (holder != null && holder != data) throw Error(6, $"Name {name} already exists");
             }
             Change(attribute, () => data.Values[attribute] = value);
+            // A section's end joined to a joint: the joint refers back to the section.
+            if ((attribute == DbAttributeInstance.JOIS || attribute == DbAttributeInstance.JOIE) && value is DbElement joint && joint.IsValid
+                && DbAttributeInstance.CREF.AppliesTo(joint.Data.Type))
+                joint.Store(DbAttributeInstance.CREF, this);
         }
 
         private void Change(DbAttribute attribute, Action change)

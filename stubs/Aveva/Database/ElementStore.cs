@@ -1,6 +1,6 @@
 // Stand-in of the CAD host's API (Aveva.Core.Database): where the in-memory elements live, and the
 // attributes the database works out from the tree instead of storing them (names, reference, owner
-// data, database data, world transform). Nothing here is canned: each answer comes from the elements.
+// data, database data, world transform, a primary joint's position, a section's orientation). Nothing here is canned: each answer comes from the elements.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -72,8 +72,34 @@ namespace Aveva.Core.Database
             if (attribute == DbAttributeInstance.WTRANS) return WorldTransform(data).ToArray();
             if (attribute == DbAttributeInstance.TYSEQU)
                 return data.Owner == null ? 0 : data.Owner.Members.Where(m => m.Type == data.Type).ToList().IndexOf(data) + 1;
+            if (attribute == DbAttributeInstance.POS && data.Type == DbElementTypeInstance.PJOINT && data.Owner != null)
+                return JointPosition(data);
+            if (attribute == DbAttributeInstance.ORI && data.Type == DbElementTypeInstance.SCTN
+                && data.Values.ContainsKey(DbAttributeInstance.POSS) && data.Values.ContainsKey(DbAttributeInstance.POSE))
+                return SectionOrientation(data);
             if (attribute == DbAttributeInstance.ORI) return Orientation.Create();
             return attribute.Default;
+        }
+
+        /// <summary>A primary joint stands at its node's position (NPOS) moved by its DELP, in the node's owner's frame.</summary>
+        private static Position JointPosition(ElementData data)
+        {
+            var node = Values.ToPosition(data.Owner.Values.TryGetValue(DbAttributeInstance.NPOS, out var npos) ? npos : null);
+            var delta = Values.ToPosition(data.Values.TryGetValue(DbAttributeInstance.DELP, out var delp) ? delp : null);
+            return new Position(node.V + delta.V);
+        }
+
+        /// <summary>
+        /// A section's orientation: Z from its start (POSS) to its end (POSE), Y up (north for a vertical section),
+        /// turned about Z by its beta angle (BANG).
+        /// </summary>
+        private static Orientation SectionOrientation(ElementData data)
+        {
+            var z = (Values.ToPosition(data.Values[DbAttributeInstance.POSE]).V - Values.ToPosition(data.Values[DbAttributeInstance.POSS]).V).Unit;
+            var up = Math.Abs(z.Dot(new V3(0, 0, 1))) > 0.999 ? new V3(0, 1, 0) : new V3(0, 0, 1);
+            var x = up.Cross(z).Unit;
+            var beta = data.Values.TryGetValue(DbAttributeInstance.BANG, out var bang) ? Values.ToDouble(bang) : 0;
+            return Orientation.Create(new Direction(x.RotateAbout(z, beta)), new Direction(z.Cross(x).RotateAbout(z, beta)), new Direction(z));
         }
 
         internal static string FullName(ElementData data)
