@@ -9,6 +9,7 @@ using Dravarix.Core.Elements.Helper;
 using Dravarix.Core.Interop.Design;
 using Dravarix.Core.Interop.GraphicalAid;
 using Stubs.Aveva;
+using System.Windows.Forms;
 using Xunit;
 using Position = Dravarix.Base.Geometry.Position;
 
@@ -82,7 +83,15 @@ namespace Dravarix.Tests.Interop
                 Assert.Contains("!sel.add( /ZONE )", HostProject.Commands);
                 HostProject.Set(zone, DbAttributeInstance.POS, Aveva.Core.Geometry.Position.Create(1000, 0, 0));
                 HostProject.Set(zone, DbAttributeInstance.ORI, Aveva.Core.Geometry.Orientation.Create("E IS N AND N IS W"));
-                editor.Active = false;
+                // The host (its main window up) selects the element as the editor asked, then the user selects another:
+                // editing ends once the main window's queue runs.
+                _ = Dravarix.Core.AvevaMainForm.Instance.Handle;
+                HostProject.Select(zone);
+                Application.DoEvents();
+                Assert.True(editor.Active);
+                HostProject.Select(zone.Owner);
+                Application.DoEvents();
+                Assert.False(editor.Active);
                 HostProject.Set(zone, DbAttributeInstance.POS, Aveva.Core.Geometry.Position.Create(0, 0, 0));
 
                 Assert.Equal(new[] { "moved", "turned" }, events);
