@@ -4,6 +4,7 @@ using System.Linq;
 using Dravarix.Base.Addin.Picking;
 using Dravarix.Core.Interop.EventDrivenGraphics;
 using Stubs.Aveva;
+using System.Windows.Forms;
 using Xunit;
 
 namespace Dravarix.Tests.Interop
@@ -72,6 +73,31 @@ namespace Dravarix.Tests.Interop
 
                 Assert.Contains("!packet.definePosition('Pick')", HostProject.Commands);
                 Assert.Equal(new[] { "started", "closed", "started", "picked " + args.Position }, events);
+            });
+        }
+
+        [Fact]
+        public void ALinkedCheckBoxStartsThePickAndShowsItUntilTheHostClosesIt()
+        {
+            InteropHost.Run(() =>
+            {
+                InteropHost.Open();
+                var events = new List<string>();
+                var picker = CreatePicker(PickerMode.BuildingElement, events);
+                var checkBox = new CheckBox();
+                picker.LinkCheckBox(checkBox);
+                var handler = new NetPickEventHandler();
+
+                checkBox.Checked = true;
+                handler.OnInitialize(PacketKey());
+                Assert.True(picker.IsActive);
+                handler.OnClose(PacketKey());
+
+                // A building element pick gives the host the building types to pick from.
+                Assert.Contains(HostProject.Commands, c => c.StartsWith("!packet.pickPacket.picks[1].pick.input[3] = 'TYPE inset ("));
+                Assert.Equal(new[] { "started", "closed" }, events);
+                Assert.False(checkBox.Checked);
+                Assert.False(picker.IsActive);
             });
         }
     }
