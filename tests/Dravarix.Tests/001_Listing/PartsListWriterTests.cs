@@ -25,7 +25,7 @@ namespace Dravarix.Tests.Listing
     /// </summary>
     public class PartsListWriterTests
     {
-        private class Project : IDravarixProject
+        internal class Project : IDravarixProject
         {
             public string Code => "P01";
             public string Name => "Plant";
