@@ -1,8 +1,11 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using Aveva.Core.Database;
 using Dravarix.Base.Addin;
+using Current = Dravarix.Base.Addin.Elements.Current;
+using CurrentElementEventArgs = Dravarix.Base.Addin.Elements.CurrentElementEventArgs;
 using Dravarix.Base.Catalog;
 using Dravarix.Base.Catalog.Data.Description.Common;
 using Dravarix.Base.Catalog.Data.Description.Item;
@@ -12,6 +15,8 @@ using Dravarix.Core.App;
 using Dravarix.Core.Attributes.Udas.Definitions;
 using Dravarix.Core.Data;
 using Dravarix.Core.Elements;
+using Dravarix.Core.Events;
+using Dravarix.Core.Interop.Common;
 using Dravarix.Core.Hierarchy;
 using Dravarix.Core.Listing;
 using Dravarix.Core.Listing.Collectors;
@@ -27,8 +32,20 @@ namespace Dravarix.Tests.Listing
     ///     A pipe clamp of the add-in's catalogue in a support's framework, described and
     ///     collected as the add-in does behind the licence check.
     /// </summary>
-    public class DescriptionAndCollectorTests
+    public class DescriptionAndCollectorTests : IDisposable
     {
+        /// <summary>
+        ///     DescriptionManagement.Load tracks the current element for the status bar from then on; the tests after
+        ///     these run without it, as before the start-up.
+        /// </summary>
+        public void Dispose()
+        {
+            Delegate Handler<T>(string name) => Delegate.CreateDelegate(typeof(EventHandler<T>),
+                typeof(StatusBarDescriptions).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Static));
+            Current.ElementChanged -= (EventHandler<CurrentElementEventArgs>)Handler<CurrentElementEventArgs>("Element_CurrentElementChanged");
+            DatabaseEvents.UserChanges -= (EventHandler<DbUserChangesEventArgs>)Handler<DbUserChangesEventArgs>("DatabaseEvents_UserChanges");
+        }
+
         private class Config : ReportConfig
         {
         }
@@ -66,8 +83,10 @@ namespace Dravarix.Tests.Listing
         public void TheDescriptionAndWeightPseudoAttributesAnswerForAnElement()
         {
             var clamp = Clamp();
-            var rText = HostProject.DefineAttribute(DescriptionUdas.Instance.RText.Code, pseudo: true);
-            var weight = HostProject.DefineAttribute(DescriptionUdas.Instance.Weight.Code, pseudo: true);
+            var udas = DescriptionUdas.Instance;
+            var (rText, weight) = (HostProject.DefineAttribute(udas.RText.Code, true), HostProject.DefineAttribute(udas.Weight.Code, true));
+            HostProject.DefineAttribute(udas.SText.Code, true);
+            HostProject.DefineAttribute(udas.TText.Code, true);
             DescriptionSettings.RTextLanguage.Value = DravarixLanguage.English.ToString();
 
             DescriptionManagement.Load();
