@@ -5,13 +5,14 @@ using System.Windows.Forms;
 using Dravarix.Base.Addin.Elements;
 using Dravarix.Core.Elements;
 using Dravarix.Core.Interop.WindowsForms.ElementsList;
+using Dravarix.Core.Interop.WindowsForms.TextBoxes;
 using Dravarix.Tests.Addin;
 using Xunit;
 
 namespace Dravarix.Tests.Interop
 {
     [Collection("006 Addin")]
-    public class ElementsListTests
+    public class WidgetTests
     {
         private static void Click(ElementsList list, string button) =>
             list.Find<ToolStrip>().Items[button].PerformClick();
@@ -62,6 +63,46 @@ namespace Dravarix.Tests.Interop
                     items.Items[0].Selected = true;
                     Click(list, "RemoveSelected");
                     Assert.Equal(new[] { "/SITE" }, Rows(items));
+                }
+            });
+        }
+
+        private class KeyedElementTextBox : ElementTextBox
+        {
+            public void Type(string text, Keys key)
+            {
+                Text = text;
+                OnKeyUp(new KeyEventArgs(key));
+            }
+        }
+
+        [Fact]
+        public void AnElementTextBoxTakesTheCurrentElementAndATypedNameAndGoesBackOnEscape()
+        {
+            InteropHost.Run(() =>
+            {
+                InteropHost.Open();
+                var box = new KeyedElementTextBox();
+                var button = new Button();
+                var confirmed = 0;
+                box.TextChangeConfirmed += (s, e) => confirmed++;
+                box.LinkCeButton(button);
+                using (var form = new Form())
+                {
+                    form.Controls.Add(box);
+                    form.Show();
+                    Current.Element = ElementFactory.GetOrNull("/ZONE");
+                    button.PerformClick();
+                    Assert.Equal("/ZONE", box.SelectedElement.Name);
+
+                    box.Type("/SITE", Keys.Return);
+                    Assert.Equal("/SITE", box.SelectedElement.Name);
+                    box.Type("/NOWHERE", Keys.Return);
+                    Assert.Null(box.SelectedElement);
+                    box.Type("/NOWHERE", Keys.Escape);
+
+                    Assert.Equal("/SITE", box.SelectedElement.Name);
+                    Assert.Equal(3, confirmed);
                 }
             });
         }
