@@ -15,7 +15,6 @@ using Dravarix.Base.Catalog.Steelwork;
 using Dravarix.Base.Catalog.Steelwork.Palettes;
 using Dravarix.Base.Catalog.Steelwork.Regular;
 using Dravarix.Base.Catalog.Synchronizing;
-using Dravarix.Base.Geometry;
 using Dravarix.Core.Attributes.Udas.Implementations;
 using Dravarix.Core.Construction.ConnectionPoint;
 using Dravarix.Core.Elements;
@@ -56,11 +55,7 @@ namespace Dravarix.Tests.Construction
             var post = (IAddinSectionElement)AvevaElementFactory.GetOrNull(HostProject.Create(frame, DbElementTypeInstance.SCTN, "/Post",
                 (DbAttributeInstance.POSS, AvevaPosition.Create(2000, 0, -2000)), (DbAttributeInstance.POSE, AvevaPosition.Create(2000, 0, 0))));
             beam.Blueprint = post.Blueprint = CatalogConfiguration.GetBlueprint("StHea200");
-            // what the host derives: the sections' orientations from their ends, the joint's connection reference from the section's
-            ((IOrientedElement)beam).Orientation = OrientationFactory.CreateWithZY(Direction.East, Direction.Up);
-            ((IOrientedElement)post).Orientation = OrientationFactory.CreateWithZY(Direction.Up, Direction.North);
             var joint = post.CreateJoint(beam, ConnectionSide.End);
-            HostProject.Set(((IElement)joint).DbElement, DbAttributeInstance.CREF, ((IElement)post).DbElement);
             return (beam, post, joint);
         }
 
