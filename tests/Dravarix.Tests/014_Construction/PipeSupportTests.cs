@@ -6,7 +6,11 @@ using Dravarix.Base.Catalog.PipeSupport;
 using Dravarix.Base.Catalog.Pipework;
 using Dravarix.Base.Catalog.Pipework.Build;
 using Dravarix.Base.Catalog.Synchronizing;
+using Dravarix.Base.Catalog;
+using Dravarix.Base.Geometry;
+using Dravarix.Core.Attributes.Udas.Implementations;
 using Dravarix.Core.Elements;
+using Dravarix.Core.Elements.Helper;
 using Dravarix.Tests.Utils;
 using Stubs.Aveva;
 using Xunit;
@@ -22,9 +26,10 @@ namespace Dravarix.Tests.Construction
         /// <summary>
         ///     An attachment of a branch at 2000/0/1000, and the catalogue's resting pipe package; with
         ///     <paramref name="withComponent"/> its catalogue component is in the add-in's catalogue database, its dataset naming
-        ///     the design parameters of the atta dataset.
+        ///     the design parameters of the atta dataset. With <paramref name="floorThickness"/> the construction udas are on and
+        ///     the attachment is connected to a floor slab under the pipe, its top at 0.
         /// </summary>
-        private static (IAddinAttaElement Atta, IPackage Package) PipeWithRestingPackage(string folder, bool withComponent = true)
+        private static (IAddinAttaElement Atta, IPackage Package) PipeWithRestingPackage(string folder, bool withComponent = true, double? floorThickness = null)
         {
             var zone = ConstructionProject.StartWithZone(folder);
             if (withComponent)
@@ -43,7 +48,15 @@ namespace Dravarix.Tests.Construction
             var branch = HostProject.Create(HostProject.Create(zone, DbElementTypeInstance.PIPE, "/P1"), DbElementTypeInstance.BRANCH, "/P1/B1",
                 (DbAttributeInstance.HPOS, AvevaPosition.Create(0, 0, 1000)), (DbAttributeInstance.TPOS, AvevaPosition.Create(5000, 0, 1000)));
             HostProject.Create(branch, DbElementTypeInstance.ATTACHMENT, "/A1", (DbAttributeInstance.POS, AvevaPosition.Create(2000, 0, 1000)));
-            return ((IAddinAttaElement)ElementFactory.GetOrNull("/A1"), package);
+            var atta = (IAddinAttaElement)ElementFactory.GetOrNull("/A1");
+            if (floorThickness != null)
+            {
+                ConstructionUdas.DisableConstructionUdas = false;
+                var floor = (IPanelLike)AvevaElementFactory.GetOrNull(HostProject.Create(zone, DbElementTypeInstance.PANEL, "/Floor"));
+                floor.CreateLoop(floorThickness.Value, (-5000.0).Create(-5000), (5000.0).Create(-5000), (5000.0).Create(5000), (-5000.0).Create(5000));
+                CatalogConfiguration.GetPipePoint(atta).ConnectTo(floor, ConnectMode.Remain);
+            }
+            return (atta, package);
         }
 
         /// <summary>
@@ -66,22 +79,24 @@ namespace Dravarix.Tests.Construction
         });
 
         /// <summary>
-        ///     Asked for another clearance to the base, the synchronizer of the attachment finds its support out of step and
-        ///     brings it back: the attachment keeps the new clearance.
+        ///     A pipe 1000 above the floor slab it rests on moves up by 300: the synchronizer of its attachment finds the support
+        ///     out of step and rebuilds it, and the attachment keeps the new clearance.
         /// </summary>
         [Fact]
-        public void TheSynchronizerFindsAChangedClearanceAndRebuildsTheSupport() => ConstructionProject.KeepPlatformResources(() =>
+        public void TheSynchronizerFindsThePipeMovedAndRebuildsItsSupport() => ConstructionProject.KeepPlatformResources(() =>
         {
-            var (atta, package) = PipeWithRestingPackage("dravarix-pipesupport-tests");
+            var (atta, package) = PipeWithRestingPackage("dravarix-pipesupport-tests", floorThickness: 200);
             PipeSupportFactory.GetFor(atta).ChoosePackage(package);
-            var provider = new FixedPipePackageProvider(package);
+            Assert.Equal(1000, atta.DesignParameter["PCDP"]);
 
-            var synchronizer = SynchronizerFactory.GetForChangesOf(atta, provider, 300, PipeBaseTypes.Concrete);
+            ((IOrientedElement)atta).Position = ((IOrientedElement)atta).Position.Offset(Direction.Up, 300);
+            var provider = new FixedPipePackageProvider(package);
+            var synchronizer = SynchronizerFactory.GetForChangesOf(atta, provider, 150, PipeBaseTypes.Concrete);
             Assert.True(synchronizer.GetObjectsOfType<IPipeSupport>().Single().RequiresBuild());
             synchronizer.UpdateAll();
 
-            Assert.Equal(300, atta.DesignParameter["PCDP"]);
-            Assert.False(SynchronizerFactory.GetForChangesOf(atta, provider, 300, PipeBaseTypes.Concrete).GetObjectsOfType<IPipeSupport>().Single().RequiresBuild());
+            Assert.Equal(1300, atta.DesignParameter["PCDP"]);
+            Assert.False(PipeSupportFactory.GetFor(atta).RequiresBuild());
         });
 
         /// <summary>A package whose catalogue component is not in the catalogue leaves the attachment as it was and says why.</summary>
