@@ -1,20 +1,30 @@
+using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using Dravarix.Base.Addin;
 using Dravarix.Base.Addin.Elements;
 using Dravarix.Base.Catalog.Data.Description.Common;
 using Dravarix.Base.Catalog.Data.Description.Part;
 using Dravarix.Base.Catalog.Elements;
 using Dravarix.Base.Utils.App;
+using Aveva.Core.Database;
+using Dravarix.Base.Geometry;
 using Dravarix.Core.Elements;
+using Dravarix.Core.Elements.Draft;
 using Dravarix.Core.Listing;
 using Dravarix.Core.Listing.Reading;
 using Dravarix.Base.Addin.WindowsForms;
 using Dravarix.Core.Listing.Tabulation;
 using Dravarix.Core.Listing.UserInterface;
 using Dravarix.Core.Listing.Writing;
+using Dravarix.Core.Interop.WindowsForms.ElementsList;
+using Dravarix.Tests.Core;
+using Stubs.DravarixPml;
+using Stubs.Aveva;
 using Xunit;
 
 namespace Dravarix.Tests.Listing
@@ -93,14 +103,42 @@ namespace Dravarix.Tests.Listing
                     table.Write(writer, config.GetDatas(), config);
         }
 
-        [Fact]
-        public void APartsListIsWrittenToCsv()
+        /// <summary>A report panel as its subclasses make it: the caller's config and the base controls.</summary>
+        private class Report : ReportBaseControl
         {
-            var config = Selection();
-            var file = Path.Combine(Path.GetTempPath(), "listing-parts.csv");
-            Write(config, new CsvWriter(file, config));
+            public readonly Button ToFile = new Button();
+            public readonly TextBox FileName = new TextBox();
 
-            var lines = File.ReadAllLines(file);
+            public Report(ReportConfig config)
+            {
+                Config = config;
+                InitializeBaseControls(new ElementsWithTypeList(), ToFile, new Button(), FileName, new Button(), null, null, null);
+                Controls.AddRange(new Control[] { ToFile, FileName });
+            }
+        }
+
+        [Fact]
+        public void APartsListIsWrittenToCsvByTheReportToFileButton()
+        {
+            // The elements list's icons come from the host's resource manager, which asks the add-in's PML package for the module.
+            var lines = CoreProject.WithPmlPackage("dravarix-listing-report", () =>
+            {
+                var config = Selection();
+                DravarixPmlPackage.Install("lis");
+                config.AddElements(new[] { config.Datas[0].Element });
+                var file = Path.Combine(Path.GetTempPath(), "dravarix-listing-" + Process.GetCurrentProcess().Id + ".csv");
+                using (var form = new Form())
+                using (var report = new Report(config))
+                {
+                    form.Controls.Add(report);
+                    form.Show();
+                    report.FileName.Text = file;
+                    report.ToFile.PerformClick();
+                }
+
+                return File.ReadAllLines(file);
+            });
+
             Assert.Equal("sep=;", lines[0]);
             Assert.Contains("Project Code: P01", lines);
             Assert.Equal(new[]
@@ -180,6 +218,28 @@ namespace Dravarix.Tests.Listing
                 new[] { "S-1", "SH-100", "2", "Clamp", null, "2.5" },
                 new[] { "S-1", "SH-200", "1", "Shoe", null, "4" },
             }, rows);
+        }
+    
+        private class SheetWriter : DraftWriter
+        {
+            public SheetWriter(ISheetNote note, Rectangle area, IReportConfig config) : base(note, area, config)
+            {
+            }
+        }
+
+        [Fact]
+        public void APartsListForASheetNoteStopsWhereTheHostMakesTheNoteCurrent()
+        {
+            // The note's text alignment is set on the element made current through the host's native internals
+            // (DbElement.CoreValue, Core.dll's elGoto), which the stand-in does not rebuild.
+            var config = Selection();
+            var drawings = HostProject.AddDatabase(12, DbType.DRAFT, "TEAM/PADD");
+            var note = AvevaElementFactory.GetOrNull<ISheetNote>(HostProject.Create(drawings, DbElementTypeInstance.NOTE, "/PartsNote"));
+            var writer = new SheetWriter(note, new Rectangle { XMin = 10, XMax = 210, YMin = 100, YMax = 200 }, config);
+
+            var stop = Assert.Throws<MissingMethodException>(() => config.GetTableForScreen().Write(writer, config.GetDatas(), config));
+            Assert.Contains("CoreValue", stop.Message);
+            Assert.Empty(note.DbElement.Members());
         }
     }
 }
