@@ -200,7 +200,7 @@ namespace Aveva.Core.Database
             if (attribute.IsPseudo) return DbPseudoAttribute.Get(this, attribute, qualifier);
             if (!attribute.AppliesTo(data.Type)) throw Error(201, $"Attribute {attribute.Name} is not valid for {data.Type.Name}");
             if (data.Values.TryGetValue(attribute, out var value)) return value;
-            return Derived.Value(this, attribute);
+            return Derived.Value(this, attribute, qualifier);
         }
 
         public object GetAttribute(DbAttribute attribute) => Read(attribute, null);

@@ -1,6 +1,6 @@
 // Stand-in of the CAD host's API (Aveva.Core.Database): where the in-memory elements live, and the
 // attributes the database works out from the tree instead of storing them (names, reference, owner
-// data, database data, world transform, a primary joint's position, a section's orientation). Nothing here is canned: each answer comes from the elements.
+// data, database data, world transform, a primary joint's position, a section's orientation and P-lines). Nothing here is canned: each answer comes from the elements.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -58,9 +58,12 @@ namespace Aveva.Core.Database
     /// <summary>Attributes worked out from the tree when they are not stored.</summary>
     internal static class Derived
     {
-        internal static object Value(DbElement element, DbAttribute attribute)
+        internal static object Value(DbElement element, DbAttribute attribute, DbQualifier qualifier)
         {
             var data = element.Data;
+            if ((attribute == DbAttributeInstance.PLST || attribute == DbAttributeInstance.PLEN || attribute == DbAttributeInstance.PLOR)
+                && data.Type == DbElementTypeInstance.SCTN)
+                return SectionPLine(element, attribute, qualifier?.Text);
             if (attribute == DbAttributeInstance.NAME || attribute == DbAttributeInstance.FLNM) return FullName(data);
             if (attribute == DbAttributeInstance.ISNAME)
                 return data.Values.TryGetValue(DbAttributeInstance.NAME, out var name) && ((string)name).Length > 0;
@@ -87,6 +90,36 @@ namespace Aveva.Core.Database
             var node = Values.ToPosition(data.Owner.Values.TryGetValue(DbAttributeInstance.NPOS, out var npos) ? npos : null);
             var delta = Values.ToPosition(data.Values.TryGetValue(DbAttributeInstance.DELP, out var delp) ? delp : null);
             return new Position(node.V + delta.V);
+        }
+
+        /// <summary>
+        /// A P-line of a section, by its key: the PLINE of the profile's P-line set (SPRE, its CATR, PSTR) moves the
+        /// section's start (PLST) and end (PLEN) by its PX and PY along the section's X and Y; its orientation (PLOR)
+        /// is the section's, turned so that Y is the P-line's axis (PLAX: X, Y, -X, -Y). A missing P-line or an
+        /// offset that is no number cannot be worked out.
+        /// </summary>
+        private static object SectionPLine(DbElement section, DbAttribute attribute, string key)
+        {
+            var spco = section.GetElement(DbAttributeInstance.SPRE);
+            var component = spco.IsValid && spco.GetElement(DbAttributeInstance.CATR).IsValid ? spco.GetElement(DbAttributeInstance.CATR) : spco;
+            var set = component.IsValid ? component.GetElement(DbAttributeInstance.PSTR) : component;
+            var pline = set.IsValid ? set.Data.Members.FirstOrDefault(m => m.Type == DbElementTypeInstance.PLINE
+                && m.Values.TryGetValue(DbAttributeInstance.PKEY, out var k) && string.Equals(Values.ToText(k), key, StringComparison.OrdinalIgnoreCase)) : null;
+            if (pline == null) throw DbElement.Error(220, $"P-line {key} of {section} cannot be calculated");
+            double Offset(DbAttribute name) => !pline.Values.TryGetValue(name, out var v) ? 0
+                : v is double d ? d
+                : double.TryParse(Values.ToText(v), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out d) ? d
+                : throw DbElement.Error(220, $"{name.Name} of P-line {key} of {section} cannot be calculated");
+            var orientation = section.GetOrientation(DbAttributeInstance.ORI);
+            var (x, y, z) = (orientation.XDir().V, orientation.YDir().V, orientation.ZDir().V);
+            if (attribute == DbAttributeInstance.PLOR)
+            {
+                var axis = (pline.Values.TryGetValue(DbAttributeInstance.PLAX, out var a) ? Values.ToText(a) : "").Trim().ToUpperInvariant();
+                var axisY = axis == "X" || axis == "+X" ? x : axis == "-X" ? x * -1 : axis == "-Y" ? y * -1 : y;
+                return Orientation.Create(new Direction(axisY.Cross(z)), new Direction(axisY), new Direction(z));
+            }
+            var end = Values.ToPosition(section.GetAttribute(attribute == DbAttributeInstance.PLST ? DbAttributeInstance.POSS : DbAttributeInstance.POSE));
+            return new Position(end.V + x * Offset(DbAttributeInstance.PX) + y * Offset(DbAttributeInstance.PY));
         }
 
         /// <summary>

@@ -174,6 +174,9 @@ namespace Aveva.Core.Database
         public void Add(string value) => Items.Add(value);
 
         public void Add(int value) => Items.Add(value);
+
+        /// <summary>The first text given (a P-line key, ...), or null.</summary>
+        internal string Text => Items.OfType<string>().FirstOrDefault();
     }
 
     public enum DbUnits
