@@ -15,6 +15,7 @@ using Dravarix.Base.Catalog.Steelwork;
 using Dravarix.Base.Catalog.Steelwork.Palettes;
 using Dravarix.Base.Catalog.Steelwork.Regular;
 using Dravarix.Base.Catalog.Synchronizing;
+using Dravarix.Base.Geometry;
 using Dravarix.Core.Attributes.Udas.Implementations;
 using Dravarix.Core.Construction.ConnectionPoint;
 using Dravarix.Core.Elements;
@@ -28,7 +29,7 @@ namespace Dravarix.Tests.Construction
     public class SteelTests
     {
         /// <summary>
-        ///     A frame with a beam along east and a post standing on it, both of the catalogue's HEA 200; the catalogue (as the
+        ///     A frame with a beam along east and a post rising to it from below, both of the catalogue's HEA 200; the catalogue (as the
         ///     customer's would) gives the cutback joint and angles with anchors to flat owning steel as the steel packages. With
         ///     the construction udas on, the post's end joint keeps the beam as its owning.
         /// </summary>
@@ -37,8 +38,16 @@ namespace Dravarix.Tests.Construction
             var zone = ConstructionProject.StartWithZone("dravarix-steel-tests");
             ConstructionUdas.DisableConstructionUdas = false;
             var catalogue = HostProject.AddDatabase(15183, DbType.CATA, "DRALAVIK/CATA");
-            foreach (var id in new[] { "StHea200", "StCutback", "StAngle", "StAnchor" })
+            foreach (var id in new[] { "StCutback", "StAngle", "StAnchor" })
                 HostProject.Create(catalogue, DbElementTypeInstance.SPCOMPONENT, "/LIS/CAT/" + id);
+            // the HEA 200's P-lines (200 wide, 190 deep) in its profile's P-line set
+            var plines = HostProject.Create(catalogue, DbElementTypeInstance.PTSSET, "/LIS/CAT/StHea200-PL");
+            foreach (var (key, x, y, axis) in new[] { ("NA", 0, 0, "Y"), ("TOS", 0, 95, "Y"), ("NAGG", 0, 95, "Y"), ("BOS", 0, -95, "-Y"), ("NASS", 0, -95, "-Y"),
+                         ("NAL", -100, 0, "-X"), ("NAMM", -100, 0, "-X"), ("NAR", 100, 0, "X"), ("NAAA", 100, 0, "X") })
+                HostProject.Create(plines, DbElementTypeInstance.PLINE, null, (DbAttributeInstance.PKEY, key), (DbAttributeInstance.PX, (double)x),
+                    (DbAttributeInstance.PY, (double)y), (DbAttributeInstance.PLAX, axis));
+            var profile = HostProject.Create(catalogue, DbElementTypeInstance.SPRFILE, "/LIS/CAT/StHea200-P", (DbAttributeInstance.PSTR, plines));
+            HostProject.Create(catalogue, DbElementTypeInstance.SPCOMPONENT, "/LIS/CAT/StHea200", (DbAttributeInstance.CATR, profile));
             CutbackJointProvider.Register(CatalogConfiguration.GetBlueprint("StCutback"), true);
             var hea = new AddinProfile("StHea", "HEA");
             hea.AddDefaultAddinConfiguration(200, 190);
@@ -60,35 +69,40 @@ namespace Dravarix.Tests.Construction
         }
 
         /// <summary>
-        ///     The post's end on the beam is a regular connection: its connection point builds the default package as fittings
-        ///     of the post at the joint; read again, the joint gives the same package back and is in step, and the girders of
-        ///     both sections take the point as the post's end link and a link between the beam's ends; the synchronizer for a change
-        ///     of the post manages both girders and the joint's connection point.
+        ///     The post's end under the beam is a regular connection: its connection point builds the default package as
+        ///     fittings of the post at the joint. The synchronizer for a change of the post manages both girders and the point
+        ///     and brings them in step: the post's end meets the beam's bottom (SectionCalculator) and the joint sits there.
+        ///     Read again, the joint gives the same package back, in step, linked as the post's end and between the beam's ends.
         /// </summary>
         [Fact]
-        public void AJointBetweenTwoSectionsIsBuiltReadBackAndLinkedToTheirGirders() => ConstructionProject.KeepPlatformResources(() =>
+        public void AJointBetweenTwoSectionsIsBuiltSynchronizedAndReadBack() => ConstructionProject.KeepPlatformResources(() =>
         {
             var (beam, post, joint) = PostOnBeam();
 
             var point = ConnectionPointFactory.GetOrNull(joint);
             Assert.Equal(ConnectionSide.RegularEnd, point.Data.Side & ConnectionSide.RegularEnd);
             point.ChooseDefault();
-
             Assert.Equal(new[] { "/LIS/CAT/StAngle", "/LIS/CAT/StAnchor" }, joint.Fittings.Select(f => f.Blueprint.CatalogId));
             Assert.All(joint.Fittings, f => Assert.Equal(((IElement)post).DbElement, ((IElement)f).Owner.DbElement));
             Assert.Equal(CutProvider.FallbackSetting, joint.CutSetting);
+
+            var synchronizer = SynchronizerFactory.GetForChangesOf(post);
+            Assert.Equal(3, synchronizer.ManagedElements.Count());
+            Assert.Contains(joint, synchronizer.ManagedElements);
+            synchronizer.UpdateAll();
+            Assert.True(post.GetNeutralEnd().IsLike(new Position(2000, 0, -95)));
+            Assert.True(joint.Position.IsLike(post.GetNeutralEnd()));
 
             var again = ConnectionPointFactory.GetOrNull(joint);
             Assert.Equal(point.Data.SelectedPackage.Id, again.Data.SelectedPackage.Id);
             Assert.False(again.RequiresBuild());
             Assert.False(again.Data.IsBracing());
-            Assert.Same(again, GirderTools.GetConfiguredGirder(post, new[] { again }).EndLink);
-            Assert.Equal(new[] { again }, GirderTools.GetConfiguredGirder(beam, new[] { again }).BetweenLinks);
+            var postGirder = GirderTools.GetConfiguredGirder(post, new[] { again });
+            var beamGirder = GirderTools.GetConfiguredGirder(beam, new[] { again });
+            Assert.Same(again, postGirder.EndLink);
+            Assert.Equal(new[] { again }, beamGirder.BetweenLinks);
+            Assert.False(postGirder.RequiresBuild() || beamGirder.RequiresBuild());
 
-            var managed = SynchronizerFactory.GetForChangesOf(post).ManagedElements.ToList();
-            Assert.Equal(3, managed.Count);
-            Assert.Contains(joint, managed);
-            Assert.Contains(beam, managed);
             again.Delete();
             Assert.Empty(joint.Fittings);
         });
