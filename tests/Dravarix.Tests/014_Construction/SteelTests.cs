@@ -108,6 +108,31 @@ namespace Dravarix.Tests.Construction
         });
 
         /// <summary>
+        ///     A brace from the post up to the beam is a bracing at both ends. In the right angle between the post's west face
+        ///     and the beam's bottom a start angle stays within 0..90 (the end angle makes up the rest), and a brace of 1000 at
+        ///     45 degrees from the corner runs from the post's face to the beam's bottom.
+        /// </summary>
+        [Fact]
+        public void ABraceBetweenTwoSectionsTakesItsAnglesAndEndsFromTheirFaces() => ConstructionProject.KeepPlatformResources(() =>
+        {
+            var (beam, post, _) = PostOnBeam();
+            var brace = (IAddinSectionElement)AvevaElementFactory.GetOrNull(HostProject.Create(((IElement)post).Owner.DbElement, DbElementTypeInstance.SCTN, "/Brace",
+                (DbAttributeInstance.POSS, AvevaPosition.Create(2000, 0, -1000)), (DbAttributeInstance.POSE, AvevaPosition.Create(1000, 0, 0))));
+            brace.Blueprint = CatalogConfiguration.GetBlueprint("StHea200");
+            var start = ConnectionPointFactory.GetOrNull(brace.CreateJoint(post, ConnectionSide.Start)).Data;
+            var end = ConnectionPointFactory.GetOrNull(brace.CreateJoint(beam, ConnectionSide.End)).Data;
+
+            Assert.True(start.IsBracing() && end.IsBracing());
+            Assert.Equal(new[] { 90.0, 30, 60 }, new[] { BracingTools.GetValidStartAngleByPreferedStartAngle(120, start, end),
+                BracingTools.GetValidStartAngleByPreferedStartAngle(30, start, end), BracingTools.GetValidStartAngleByPreferedEndAngle(30, start, end) });
+            var ends = BracingTools.GetStartAndEndOfBracingSection(start, end, new Position(2000, 0, 0), 45, 1000);
+            Assert.Equal(1900, ends[0].X, 6);
+            Assert.Equal(-95, ends[1].Z, 6);
+            Assert.Equal(1000, ends[0].Distance(ends[1]), 6);
+            Assert.Equal(ends[0].X - ends[1].X, ends[1].Z - ends[0].Z, 6);
+        });
+
+        /// <summary>
         ///     A joint of a section whose profile is not in the catalogue has no connection point; the add-in's cutback joints are
         ///     reconstructed with the fallbacks, any other joint by its fittings' identifiers alone.
         /// </summary>
