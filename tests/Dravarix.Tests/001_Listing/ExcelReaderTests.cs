@@ -11,7 +11,7 @@ namespace Dravarix.Tests.Listing
         [Fact]
         public void ReadsTheRowsBelowTheHeaderOfTheNamedSheet()
         {
-            var file = Path.Combine(Path.GetTempPath(), "listing-reader.xlsx");
+            var file = Path.Combine(Path.GetTempPath(), "dravarix-listing-reader-" + System.Diagnostics.Process.GetCurrentProcess().Id + ".xlsx");
             var book = new Application().Workbooks.Add();
             var sheet = (Worksheet)book.Worksheets[1];
             sheet.Name = "Item numbers";

@@ -169,7 +169,7 @@ namespace Dravarix.Tests.Listing
         {
             var config = Selection();
             config.Datas = new IData[0];
-            var file = Path.Combine(Path.GetTempPath(), "listing-empty.csv");
+            var file = Path.Combine(Path.GetTempPath(), "dravarix-listing-empty-" + Process.GetCurrentProcess().Id + ".csv");
             Write(config, new CsvWriter(file, config));
 
             Assert.Equal("Support Structure;Item Number;Qty;Description;Cut Length [mm];Weight [kg]", File.ReadAllLines(file).Last());
@@ -208,7 +208,7 @@ namespace Dravarix.Tests.Listing
         public void APartsListIsWrittenToAnExcelWorkbook()
         {
             var config = Selection();
-            var file = Path.Combine(Path.GetTempPath(), "listing-parts.xlsx");
+            var file = Path.Combine(Path.GetTempPath(), "dravarix-listing-" + Process.GetCurrentProcess().Id + ".xlsx");
             Write(config, ExcelWriter.Create(file, config));
 
             var rows = new ExcelReader(file, "Total Qty").GetRowsBelowHeader(1).ToList();
