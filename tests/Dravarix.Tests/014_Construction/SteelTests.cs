@@ -70,7 +70,7 @@ namespace Dravarix.Tests.Construction
 
         /// <summary>
         ///     The post's end under the beam is a regular connection: its connection point builds the default package as
-        ///     fittings of the post at the joint. The synchronizer for a change of the post manages both girders and the point
+        ///     fittings of the post at the joint, still short of the beam. The synchronizer for a change of the post manages both girders and the point
         ///     and brings them in step: the post's end meets the beam's bottom (SectionCalculator) and the joint sits there.
         ///     Read again, the joint gives the same package back, in step, linked as the post's end and between the beam's ends.
         /// </summary>
@@ -85,6 +85,8 @@ namespace Dravarix.Tests.Construction
             Assert.Equal(new[] { "/LIS/CAT/StAngle", "/LIS/CAT/StAnchor" }, joint.Fittings.Select(f => f.Blueprint.CatalogId));
             Assert.All(joint.Fittings, f => Assert.Equal(((IElement)post).DbElement, ((IElement)f).Owner.DbElement));
             Assert.Equal(CutProvider.FallbackSetting, joint.CutSetting);
+
+            Assert.True(ConnectionPointFactory.GetOrNull(joint).RequiresBuild());
 
             var synchronizer = SynchronizerFactory.GetForChangesOf(post);
             Assert.Equal(3, synchronizer.ManagedElements.Count());
