@@ -16,17 +16,11 @@ namespace Dravarix.Core.Construction.ConnectionPoint
     {
         public ConnectionBuilder(IAddinSectionElement attached, IAddinJointElement joint, ISteelOwning owning)
         {
-            Attached = attached;
             Joint = joint;
-            Owning = owning;
             ReconstructionElements = joint.Fittings.ToList();
         }
 
-        private IAddinSectionElement Attached { get; }
-
         private IAddinJointElement Joint { get; }
-
-        private ISteelOwning Owning { get; }
 
         /// <summary>
         /// The fittings the joint holds, from which the chosen package is reconstructed.
@@ -44,7 +38,6 @@ namespace Dravarix.Core.Construction.ConnectionPoint
             JointBuilder.Adjust(Joint, context);
 
             var fittings = package.Bricks.OfType<IBuildableSteelBrick>()
-                .Where(b => b.Build != null)
                 .Select(b => Joint.CreateFitting(b.Build(context)))
                 .ToList();
             Joint.Fittings = fittings;
@@ -57,7 +50,5 @@ namespace Dravarix.Core.Construction.ConnectionPoint
                 fitting.Delete();
             ReconstructionElements = new List<IAddinFittingElement>();
         }
-
-        public override string ToString() => $"Connection of {Attached} to {Owning}";
     }
 }

@@ -19,13 +19,10 @@ namespace Dravarix.Core.Construction.PipeSupport
         public PipeSupportBuilder(IPipePoint pipePoint, IPipeOwning owning)
         {
             PipePoint = pipePoint;
-            Owning = owning;
             AttaProvider = new AttaProvider(pipePoint);
         }
 
         private IPipePoint PipePoint { get; }
-
-        private IPipeOwning Owning { get; }
 
         private AttaProvider AttaProvider { get; }
 
@@ -60,7 +57,5 @@ namespace Dravarix.Core.Construction.PipeSupport
         {
             AttaProvider.DeleteAll();
         }
-
-        public override string ToString() => $"Pipe support at {PipePoint.FullName} on {Owning}";
     }
 }
