@@ -1,12 +1,14 @@
 using System;
 using System.Linq;
 using System.Windows.Forms;
+using Dravarix.Base.Addin;
 using Dravarix.Base.Addin.Elements;
 using Current = Dravarix.Base.Addin.Elements.Current;
 using Dravarix.Core.Elements;
 using Dravarix.Core.Elements.Catalogue;
 using Dravarix.Core.Elements.Design;
 using Dravarix.Core.Elements.Design.Supports;
+using Dravarix.Core.Interop.WindowsForms;
 using Dravarix.Dralavik.Common;
 
 namespace Dravarix.Dralavik.TrunnionLugTool
@@ -14,7 +16,7 @@ namespace Dravarix.Dralavik.TrunnionLugTool
     /// <summary>
     /// Builds, replaces or deletes the trunnion or lug of the support package of the current element.
     /// </summary>
-    internal partial class TrunnionLugToolForm : Form
+    internal partial class TrunnionLugToolForm : PmlForm
     {
         readonly TrunnionLugConfig config = new TrunnionLugConfig();
         readonly NumericUpDown[] designParameterBoxes;
@@ -46,14 +48,14 @@ namespace Dravarix.Dralavik.TrunnionLugTool
             MessageLabel.Text = message;
         }
 
-        void OnBuildClick(object sender, EventArgs e)
+        void OnBuildClick(object sender, EventArgs e) => ExceptionHandling.WarnAndIgnoreExceptionWithUndo(() =>
         {
             config.TLType = (TLType)TypeBox.SelectedItem;
             config.Rotation = (double)RotationBox.Value;
             config.DesignParameters = designParameterBoxes.Select(b => (double)b.Value).ToArray();
             config.Material = (IMaterialText)MaterialBox.SelectedItem ?? TrunnionLugData.DefaultMaterial;
             config.ReBuild();
-        }
+        });
 
         void OnFormClosed(object sender, FormClosedEventArgs e) => Current.ElementChanged -= OnCurrentElementChanged;
     }

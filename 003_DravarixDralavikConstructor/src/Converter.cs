@@ -953,7 +953,7 @@ namespace Dravarix.Dralavik.Constructor
 				var end = new Point3D(0, 0, part.E_Dim);
 				cPart.DesignSpine = Spine.Straight(ref start, ref end);
 				cPart.Template = SupportBuilder.ImpliedTube;
-				Coordinators.Nuts.RegisterRod(cPart.Position, new Point3D(cPart.Position.X, cPart.Position.Y, -cPart.Position.Z - part.E_Dim), (int)d);
+				Coordinators.Nuts.RegisterRod(cPart.Position, new Point3D(cPart.Position.X, cPart.Position.Y, cPart.Position.Z - part.E_Dim), (int)d);
 
 			}
 		}

@@ -19,7 +19,7 @@ internal static class Program
             {
                 new Part { OrderPartNo = "601200-12", Description = "beam bracket", Position = new Point { Z = -900 } },
                 new Part { OrderPartNo = "630000-12", Description = "nut", Position = new Point { Z = -850 } },
-                new Part { OrderPartNo = "672300-12", Description = "threaded rod", Position = new Point { Z = -900 }, E_Dim = 800 },
+                new Part { OrderPartNo = "672300-12", Description = "threaded rod", Position = new Point { Z = -900 }, E_Dim = 900 },
                 new Part { OrderPartNo = "630000-12", Description = "nut", Position = new Point { Z = -40 } },
                 new Part { OrderPartNo = "621200-114", Description = "pipe clamp", PipeDiameter = 114.3 },
             },

@@ -1,9 +1,13 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using Aveva.Core.Database;
+using Dravarix.Base.Addin;
 using Dravarix.Base.Addin.Infrastructure;
+using DravarixAddin = Dravarix.Base.Utils.App.DravarixAddin;
 using Dravarix.Base.Geometry;
+using Dravarix.Core.App;
 using Dravarix.Core.Converter;
 using Dravarix.Core.Caching.DesignParameters;
 using Dravarix.Core.Elements;
@@ -55,10 +59,38 @@ namespace Dravarix.Tests.TrunnionLug
 
         private static Form Open(DbElement current)
         {
+            // The start-up's pmllib directory, where the licence check finds no licence (AvevaAddin.Initialize), and its
+            // error handler and undo mark (AvevaConfiguration.Initialize), which the build runs through.
+            typeof(AvevaAddin).GetProperty("PmllibDirectory").SetValue(null, CoreProject.Pmllib);
+            AddinConfiguration.ErrorHandlerField = (IErrorHandler)Activator.CreateInstance(typeof(AvevaAngleConverter).Assembly.GetType("Dravarix.Core.Exceptions.DefaultErrorHandler"), true);
+            AddinConfiguration.SetUndoMark = (Action)Delegate.CreateDelegate(typeof(Action), typeof(AvevaAngleConverter).Assembly.GetType("Dravarix.Core.App.AvevaUndo").GetMethod("SetUndoMark"));
             Aveva.Core.Database.CurrentElement.Element = current;
             var form = new TrunnionLugToolForm();
             form.Show();
             return form;
+        }
+
+        /// <summary>
+        ///     Runs the action and closes each message box it shows, as the user would; gives their titles.
+        /// </summary>
+        private static List<string> BoxesShownBy(Action action)
+        {
+            var captions = new List<string>();
+            using (var closer = new Timer { Interval = 50 })
+            {
+                closer.Tick += (sender, e) =>
+                {
+                    foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal).ToList())
+                    {
+                        captions.Add(box.Text);
+                        box.Close();
+                    }
+                };
+                closer.Start();
+                action();
+            }
+
+            return captions;
         }
 
         private static IHanger[] Hangers() =>
@@ -118,6 +150,47 @@ namespace Dravarix.Tests.TrunnionLug
             }
             finally
             {
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void OpenedBehindTheLicenceTheToolCarriesTheAddinsVersionInItsTitle()
+        {
+            var form = Open(Project.Value.Support);
+            try
+            {
+                Assert.EndsWith(" (" + DravarixAddin.Version + ")", form.Text);
+            }
+            finally
+            {
+                form.Close();
+            }
+        }
+
+        /// <summary>
+        ///     The attachment is deleted while the tool is open: the build fails once the hanger is made. The failure is
+        ///     shown, and the build set an undo mark before it changed the model.
+        /// </summary>
+        [Fact]
+        public void AFailingBuildIsShownBehindAnUndoMark()
+        {
+            var support = HostProject.Create(Project.Value.Support.Owner, DbElementTypeInstance.SUPPORT, "/SUP3");
+            var attachment = HostProject.Create(support, DbElementTypeInstance.ATTACHMENT, "/SUP3/ATTA");
+            HostProject.Create(support, DbElementTypeInstance.RESTRAINT, "/SUP3/RSTR");
+            AddinFeatures.FullUndo = true;
+            var form = Open(support);
+            try
+            {
+                attachment.Delete();
+                var undoMarks = HostProject.UndoTransactions.Count;
+
+                Assert.Equal(new[] { "Unhandled Exception" }, BoxesShownBy(() => Build(form, TLType.Lug2, 0, 0)));
+                Assert.Equal("DravarixAction", HostProject.UndoTransactions[undoMarks]);
+            }
+            finally
+            {
+                AddinFeatures.FullUndo = false;
                 form.Close();
             }
         }

@@ -25,8 +25,10 @@ namespace Dravarix.Tests.Constructor003
         private static Part At(string orderNumber, double z) =>
             new Part { OrderPartNo = orderNumber, Position = new Point { Z = z } };
 
-        [Fact]
-        public void SupportIsBuiltAndItsNutsAreMovedOntoTheRequestedPlacesOnTheRod()
+        /// <summary>
+        ///     A rod hanger: beam bracket, nut, threaded rod of the given length from 900 down, nut, pipe clamp.
+        /// </summary>
+        private static Support RodHanger(double rodLength)
         {
             var support = new Support
             {
@@ -36,10 +38,16 @@ namespace Dravarix.Tests.Constructor003
                     At("630000-12", -40), At("621200-114", 0),
                 },
             };
-            ((Part)support.PartList[2]).E_Dim = 800;
+            ((Part)support.PartList[2]).E_Dim = rodLength;
+            return support;
+        }
+
+        [Fact]
+        public void SupportIsBuiltAndItsNutsAreMovedOntoTheRequestedPlacesOnTheRod()
+        {
             ConstructionGroup group = null;
 
-            var logged = Logged(() => group = (ConstructionGroup)Dralavik.Constructor.Constructor.GetConstructionFor(support));
+            var logged = Logged(() => group = (ConstructionGroup)Dralavik.Constructor.Constructor.GetConstructionFor(RodHanger(900)));
 
             Assert.DoesNotContain(logged, e => e.Severity != Severity.Information);
             var parts = group.Members.Cast<ConstructionPart>().ToList();
@@ -49,7 +57,17 @@ namespace Dravarix.Tests.Constructor003
             Assert.Equal(new[] { 840.0, 820, 900, 35, -60 }, parts.Select(p => p.Position.Z));
             // The rod is the constructor's own tube, as long as the part says, its diameter the rod's.
             Assert.Equal(12, parts[2].DesignParameters[1]);
-            Assert.Equal(800, (parts[2].DesignSpine.End - parts[2].DesignSpine.Start).Length, 6);
+            Assert.Equal(900, (parts[2].DesignSpine.End - parts[2].DesignSpine.Start).Length, 6);
+        }
+
+        [Fact]
+        public void ANutBelowTheEndOfItsRodIsWarned()
+        {
+            // The rod runs from 900 down to 100; the lower nut sits at 35.
+            var logged = Logged(() => Dralavik.Constructor.Constructor.GetConstructionFor(RodHanger(800)));
+
+            var warning = Assert.Single(logged, e => e.Severity == Severity.Warning);
+            Assert.StartsWith("Warning: No rod available for nut /DRALAVIK3.0/630000-12 with size M12 at position 0,0,35", warning.Message);
         }
 
         [Fact]
