@@ -28,5 +28,10 @@ namespace Dravarix.Base.Utils
         {
             return (int)Math.Ceiling(value);
         }
+
+        public static double Abs(this double value)
+        {
+            return Math.Abs(value);
+        }
     }
 }

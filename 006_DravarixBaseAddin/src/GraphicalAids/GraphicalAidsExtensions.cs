@@ -112,6 +112,9 @@ namespace Dravarix.Base.Addin.GraphicalAids
         public static void DrawBoundedLineArrow(this IGraphicalAids aids, IBoundedLine line, double headProportion = 0.05) =>
             aids.DrawArrow(line.Start, line.Direction, line.Length, headProportion);
 
+        public static void DrawArrow(this IGraphicalAids aids, IPosition start, IDirection direction) =>
+            aids.DrawArrow(start, direction, 400d, 0.2d);
+
         #endregion boxes
     }
 }

@@ -7,6 +7,7 @@ using Dravarix.Base.Catalog.Elements.Helper;
 using Dravarix.Base.Catalog.Profiles;
 using Dravarix.Base.Geometry;
 using Dravarix.Base.Utils;
+using Dravarix.Core.Interop.WindowsForms;
 
 namespace Dravarix.Base.Tools.WindowsForms
 {
