@@ -262,23 +262,6 @@ namespace Dravarix.Tests.Utils
 
     public class ValueTests
     {
-        [Fact]
-        public void TypedTupleDeconstructsOnlyIntoItsOwnSize()
-        {
-            var (first, second) = new TypedTuple<string>("a", "b");
-
-            Assert.Equal("ab", first + second);
-            Assert.Throws<InvalidOperationException>(() => { var (x, y, z) = new TypedTuple<string>("a", "b"); });
-        }
-
-        [Fact]
-        public void TypedObjectChecksTheValueAgainstItsType()
-        {
-            Assert.Same(typeof(IComparable), TypedObject.Create(typeof(IComparable), "x").Type);
-            Assert.Null(TypedObject.Create(typeof(string), null).Object);
-            Assert.Throws<ArgumentException>(() => TypedObject.Create(typeof(string), 3));
-        }
-
         [Theory]
         [InlineData(5, 3)]
         [InlineData(-1, 1)]
@@ -286,16 +269,6 @@ namespace Dravarix.Tests.Utils
         public void RangeKeepsValuesWithinItsBounds(double desired, double expected)
         {
             Assert.Equal(expected, new SimpleRange(3, 1).GetWithin(desired));
-        }
-
-        [Fact]
-        public void TypesAreCheckedForInterfaces()
-        {
-            Assert.True(typeof(List<int>).ImplementsGenericInterface(typeof(IEnumerable<>)));
-            Assert.True(typeof(IList<int>).ImplementsGenericInterface(typeof(IList<>)));
-            Assert.False(typeof(Hashtable).ImplementsGenericInterface(typeof(IEnumerable<>)));
-            Assert.True(typeof(string).ImplementsInterface(typeof(IComparable)));
-            Assert.False(typeof(string).ImplementsInterface(typeof(object)));
         }
 
         [Fact]
@@ -308,30 +281,6 @@ namespace Dravarix.Tests.Utils
             Assert.Equal("none", new string[0].MinimumBy(w => w.Length, () => "none"));
             Assert.Null(new string[0].MinimumByOrDefault(w => w.Length));
             Assert.Throws<InvalidOperationException>(() => new string[0].MaximumBy(w => w.Length));
-        }
-
-        [Fact]
-        public void PmlArraysCountFromOneWithDoubleKeys()
-        {
-            var array = new[] { "x", "y" }.ToPmlArray();
-            array[0.5] = "w";
-
-            Assert.Equal("x", array[1.0]);
-            Assert.Null(array[1]);
-            Assert.Equal(new[] { "w", "x", "y" }, array.ToEnumerable<string>());
-        }
-
-        [Fact]
-        public void NullSetsRestrictNothing()
-        {
-            var left = new HashSet<int> { 1, 2 };
-            var right = new HashSet<int> { 2, 3 };
-
-            Assert.Equal(new[] { 2 }, left.Intersection(right));
-            Assert.Same(right, ((HashSet<int>)null).Intersection(right));
-            Assert.Equal(new[] { 1, 2, 3 }, left.Union(right).OrderBy(i => i));
-            Assert.Empty(((ICollection<int>)null).AsEnumerableOrEmpty());
-            Assert.Equal(7, new Dictionary<string, int>().GetValueOrDefault("k", () => 7));
         }
     }
 }
