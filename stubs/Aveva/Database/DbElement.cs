@@ -23,6 +23,7 @@ namespace Aveva.Core.Database
         internal readonly Dictionary<DbAttribute, object> Values = new Dictionary<DbAttribute, object>();
         internal readonly Dictionary<DbAttribute, DbRule> Rules = new Dictionary<DbAttribute, DbRule>();
         internal bool Deleted;
+        internal IntPtr Core;
     }
 
     public class DbElement : IEquatable<DbElement>
@@ -101,6 +102,7 @@ namespace Aveva.Core.Database
                 throw Error(3, $"{type.Name} cannot be a member of {owner.Type.Name}");
             var element = Of(ElementStore.Create(owner.Db, type, owner, index));
             DbEvents.RaiseCreated(element);
+            DraftCommands.AddDraftPoint(element);
             return element;
         }
 
@@ -245,6 +247,9 @@ namespace Aveva.Core.Database
             Derived.Wrt(this, qualifier, Values.ToOrientation(Read(attribute, qualifier)));
 
         #endregion
+
+        /// <summary>The host's native element behind this one: the pointer the native core's elGoto takes.</summary>
+        internal unsafe void* CoreValue() => (void*)DraftCommands.CoreValue(Live() ?? throw Error(1, "Element does not exist"));
 
         internal ElementData Live() => IsValid ? Data : null;
 

@@ -10,7 +10,8 @@
 // - "import 'FILE'" loads the PML.NET assembly FILE.dll, whose PMLNetCallable classes PML may then create;
 // - "!!NAME()" calls the global function NAME of a PML library loaded from the project's pmllib
 //   (HostProject.DefinePmlFunction), and fails where there is none;
-// - any other command, one the stand-in does not know, succeeds with no output.
+// - any other command, one the stand-in does not know, succeeds with no output, but where the current element lies
+//   in a drawing database, which takes it as a draft command (Database/DraftCommands.cs).
 // Undo transactions are recorded by name.
 using System;
 using System.Collections;
@@ -185,6 +186,10 @@ namespace Aveva.Core.Utilities.CommandLine
             else if (match.Success && Evaluate(match.Groups[2].Value) is object value)
             {
                 Variables[match.Groups[1].Value] = value;
+            }
+            else if (!match.Success)
+            {
+                Aveva.Core.Database.DraftCommands.Run(text);
             }
         }
 
