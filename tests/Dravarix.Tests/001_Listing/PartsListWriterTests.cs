@@ -13,6 +13,7 @@ using Dravarix.Base.Catalog.Elements;
 using Dravarix.Base.Utils.App;
 using Aveva.Core.Database;
 using Dravarix.Base.Geometry;
+using Dravarix.Core.Attributes;
 using Dravarix.Core.Elements;
 using Dravarix.Core.Elements.Draft;
 using Dravarix.Core.Listing;
@@ -228,18 +229,44 @@ namespace Dravarix.Tests.Listing
         }
 
         [Fact]
-        public void APartsListForASheetNoteStopsWhereTheHostMakesTheNoteCurrent()
+        public void APartsListIsDrawnIntoASheetNote()
         {
-            // The note's text alignment is set on the element made current through the host's native internals
-            // (DbElement.CoreValue, Core.dll's elGoto), which the stand-in does not rebuild.
-            var config = Selection();
-            var drawings = HostProject.AddDatabase(12, DbType.DRAFT, "TEAM/PADD");
-            var note = AvevaElementFactory.GetOrNull<ISheetNote>(HostProject.Create(drawings, DbElementTypeInstance.NOTE, "/PartsNote"));
-            var writer = new SheetWriter(note, new Rectangle { XMin = 10, XMax = 210, YMin = 100, YMax = 200 }, config);
+            // The draft setters make each element the host's current element through its native core, then set it by command.
+            var drawn = CoreProject.WithPmlPackage("dravarix-listing-draft", () =>
+            {
+                var config = Selection();
+                DravarixPmlPackage.Install("lis");
+                var drawings = HostProject.AddDatabase(12, DbType.DRAFT, "TEAM/PADD");
+                var note = AvevaElementFactory.GetOrNull<ISheetNote>(HostProject.Create(drawings, DbElementTypeInstance.NOTE, "/PartsNote"));
+                note.DefaultCharacterHeight = 3.5;
+                var current = Aveva.Core.Database.CurrentElement.Element;
+                using (var writer = new SheetWriter(note, new Rectangle { XMin = 10, XMax = 210, YMin = 100, YMax = 200 }, config))
+                    config.GetTableForScreen().Write(writer, config.GetDatas(), config);
 
-            var stop = Assert.Throws<MissingMethodException>(() => config.GetTableForScreen().Write(writer, config.GetDatas(), config));
-            Assert.Contains("CoreValue", stop.Message);
-            Assert.Empty(note.DbElement.Members());
+                var members = note.DbElement.Members().Select(m => AvevaElementFactory.GetOrNull(m)).ToList();
+                return new[] { note.DefaultTextAlignment + " " + (current == Aveva.Core.Database.CurrentElement.Element) }
+                    .Concat(members.OfType<IMultilineText>().Select(t => $"{t.Text.String}|{t.Position.X} {t.Position.Y}|{t.Justification} {t.Alignment}"))
+                    .Concat(members.OfType<IRectangle>().Select(r => $"{r.OriginCode} {r.Position.X} {r.Position.Y} {r.Width} {r.Height}"))
+                    .ToArray();
+            });
+            Assert.Equal("BodyTop True", drawn[0]);
+            Assert.Equal(new[]
+            {
+                "Support Structure", "Item Number", "Qty", "Description", "Cut Length [mm]", "Weight [kg]",
+                "S-1", "SH-100", "2", "Clamp", "", "2.5kg", "S-1", "SH-200", "1", "Shoe", "", "4kg",
+            }, drawn.Skip(1).Take(18).Select(t => t.Substring(0, t.IndexOf('|'))));
+            Assert.Equal(new[]
+            {
+                "S-1|11 191.55|Left BodyTop", "SH-100|71 191.55|Left BodyTop", "2|101 191.55|Left BodyTop",
+                "Clamp|111 191.55|Left BodyTop", "|179 191.55|Right BodyTop", "2.5kg|209 191.55|Right BodyTop",
+            }, drawn.Skip(7).Take(6));
+            Assert.Equal(new[]
+            {
+                "BottomLeft 10 200 60 5.5", "BottomLeft 70 200 30 5.5", "BottomLeft 100 200 10 5.5",
+                "BottomLeft 110 200 30 5.5", "BottomLeft 140 200 40 5.5", "BottomLeft 180 200 30 5.5",
+            }, drawn.Skip(19).Take(6));
+            Assert.Equal(new[] { "BottomLeft 10 194.5 60 5.5", "BottomLeft 10 189 60 5.5" }, new[] { drawn[25], drawn[31] });
+            Assert.Equal(37, drawn.Length);
         }
     }
 }
