@@ -22,8 +22,8 @@ namespace Aveva.Core.Database
         [DllImport("Core.dll")]
         private static extern void coreSetGoto(GotoFunction function);
 
-        // Kept for as long as the native core may call it.
-        private static GotoFunction Goto;
+        // Kept for as long as the native core may call it; each application domain has its own.
+        private static readonly GotoFunction Goto = GoTo;
 
         private static readonly Dictionary<string, (DbAttribute Attribute, string[] Words)> Keywords =
             new Dictionary<string, (DbAttribute, string[])>(StringComparer.OrdinalIgnoreCase)
@@ -48,12 +48,8 @@ namespace Aveva.Core.Database
         /// <summary>The pointer that identifies the element to the native core.</summary>
         internal static IntPtr CoreValue(ElementData data)
         {
-            if (Goto == null)
-            {
-                Goto = GoTo;
-                coreSetGoto(Goto);
-            }
-
+            // Given again each time: the native core is one a process, and another domain may have given its own.
+            coreSetGoto(Goto);
             if (data.Core == IntPtr.Zero) data.Core = GCHandle.ToIntPtr(GCHandle.Alloc(data));
             return data.Core;
         }
