@@ -34,8 +34,8 @@ internal static class Program
         closer.Start();
 
         var pmllib = HostProject.Open("LIS", args[0]);
-        // The project's pmllib holds the add-in's PML package for its prefix "lis".
-        DravarixPmlPackage.Install("lis");
+        // The project's pmllib holds the add-in's PML package for its prefix "lis", with the PML files of Dralavik 3.0.
+        DravarixPmlPackage.Install("lis", "3.0");
         Console.WriteLine($"Project LIS opened, pmllib {pmllib}, PML package Dravarix.Pml {DravarixPmlPackage.Version}");
 
         var addin = new LisAddin();

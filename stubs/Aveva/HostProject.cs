@@ -20,13 +20,14 @@ namespace Stubs.Aveva
     public static class HostProject
     {
         /// <summary>
-        /// Starts a new project in a folder, forgetting the previous one (its elements become invalid):
+        /// Starts a new project in a folder, forgetting the previous one (its elements become invalid), under its code
+        /// (three letters, as "LIS"; the project's name is the same):
         /// the project, its MDB (in an administration database with an MDB world and a team world) and
         /// the folder's "pmllib" directory, which is made and returned. The host runs in a module (its key
         /// in the host's global !!comModuleCache.modKey), and the current element is the MDB world. The host
         /// program is named by Aveva.Core's PdmsVersion; its assemblies are loaded and its services registered.
         /// </summary>
-        public static string Open(string projectName, string folder, string mdbName = "/MDB", string module = "DES")
+        public static string Open(string projectCode, string folder, string mdbName = "/MDB", string module = "DES")
         {
             PdmsVersion.Set("AVEVA E3D Design", "3.1.0");
             global::Aveva.ApplicationFramework.Presentation.PresentationServices.Start();
@@ -37,7 +38,7 @@ namespace Stubs.Aveva
             mdb.Admin = new Db(0, DbType.ADMIN, Path.Combine(folder, "admin"), DbElementTypeInstance.MDBW);
             mdb.Admin.Worlds.Add(ElementStore.Create(mdb.Admin, DbElementTypeInstance.TEAMWORLD, null, 0));
             mdb.Databases.Add(mdb.Admin);
-            Project.CurrentProject = new Project(projectName);
+            Project.CurrentProject = new Project(projectCode);
             MDB.CurrentMDB = mdb;
             mdb.MdbElement = Create(DbElement.Of(mdb.Admin.Worlds[0]), DbElementTypeInstance.MDB, mdbName);
             Command.History.Clear();

@@ -1,7 +1,8 @@
 // Replacement of the add-in's own PML package "Dravarix.Pml" (version 3.4.0), which is outside this code
 // base: a separately installed PML package, of which the code holds no file. Written from its callers
 // (012's RuntimeWrapper.CheckPomeloPackageVersion, PmlCommands.RunBatch and CurrentCommandArguments), with
-// only what they call: the global object !!<prefix>Properties with its PmlVersion, and the global function
+// only what they call: the global object !!<prefix>Properties with its PmlVersion and the Version of the add-in's PML
+// files it carries (012's VersionCheck; given at install, as a real package carries its own), and the global function
 // !!<prefix>RunCurrentCommandBatch(), which takes the add-in's commands from a new <prefix>CurrentCommandArguments
 // (the PML.NET wrapper class RuntimeWrapper imports), runs each through the host's command runner, hands
 // the value of "return <expression>" back through ReturnArray (ReturnVoid where there is none) and the first
@@ -25,11 +26,13 @@ namespace Stubs.DravarixPml
 
         /// <summary>
         /// Installs the package for an add-in's PML prefix in the pmllib of the open project (HostProject.Open):
-        /// the host then has its object !!PREFIXProperties and its function !!PREFIXRunCurrentCommandBatch().
+        /// the host then has its object !!PREFIXProperties (with the version of the add-in's PML files it carries) and its
+        /// function !!PREFIXRunCurrentCommandBatch().
         /// </summary>
-        public static void Install(string prefix)
+        public static void Install(string prefix, string pmlFilesVersion)
         {
             Command.CreateCommand($"!!{prefix}Properties.PmlVersion = '{Version}'").RunInPdms();
+            Command.CreateCommand($"!!{prefix}Properties.Version = '{pmlFilesVersion}'").RunInPdms();
             HostProject.DefinePmlFunction(prefix + "RunCurrentCommandBatch", () => RunCurrentCommandBatch(prefix));
         }
 

@@ -1,6 +1,6 @@
 // Stand-in of the CAD host's API (Aveva.Core.Database): where the in-memory elements live, and the
 // attributes the database works out from the tree instead of storing them (names, reference, owner
-// data, database data, world transform, a primary joint's position, a section's orientation and P-lines). Nothing here is canned: each answer comes from the elements.
+// data, database data, world transform, a primary joint's position, a section's orientation, P-lines and P-line names). Nothing here is canned: each answer comes from the elements.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -64,6 +64,8 @@ namespace Aveva.Core.Database
             if ((attribute == DbAttributeInstance.PLST || attribute == DbAttributeInstance.PLEN || attribute == DbAttributeInstance.PLOR)
                 && data.Type == DbElementTypeInstance.SCTN)
                 return SectionPLine(element, attribute, qualifier?.Text);
+            if (attribute == DbAttributeInstance.PLNA && data.Type == DbElementTypeInstance.SCTN)
+                return PLines(element).Select(p => p.Values.TryGetValue(DbAttributeInstance.PKEY, out var k) ? Values.ToText(k) : "").ToArray();
             if (attribute == DbAttributeInstance.NAME || attribute == DbAttributeInstance.FLNM) return FullName(data);
             if (attribute == DbAttributeInstance.ISNAME)
                 return data.Values.TryGetValue(DbAttributeInstance.NAME, out var name) && ((string)name).Length > 0;
@@ -100,11 +102,8 @@ namespace Aveva.Core.Database
         /// </summary>
         private static object SectionPLine(DbElement section, DbAttribute attribute, string key)
         {
-            var spco = section.GetElement(DbAttributeInstance.SPRE);
-            var component = spco.IsValid && spco.GetElement(DbAttributeInstance.CATR).IsValid ? spco.GetElement(DbAttributeInstance.CATR) : spco;
-            var set = component.IsValid ? component.GetElement(DbAttributeInstance.PSTR) : component;
-            var pline = set.IsValid ? set.Data.Members.FirstOrDefault(m => m.Type == DbElementTypeInstance.PLINE
-                && m.Values.TryGetValue(DbAttributeInstance.PKEY, out var k) && string.Equals(Values.ToText(k), key, StringComparison.OrdinalIgnoreCase)) : null;
+            var pline = PLines(section).FirstOrDefault(m =>
+                m.Values.TryGetValue(DbAttributeInstance.PKEY, out var k) && string.Equals(Values.ToText(k), key, StringComparison.OrdinalIgnoreCase));
             if (pline == null) throw DbElement.Error(220, $"P-line {key} of {section} cannot be calculated");
             double Offset(DbAttribute name) => !pline.Values.TryGetValue(name, out var v) ? 0
                 : v is double d ? d
@@ -120,6 +119,15 @@ namespace Aveva.Core.Database
             }
             var end = Values.ToPosition(section.GetAttribute(attribute == DbAttributeInstance.PLST ? DbAttributeInstance.POSS : DbAttributeInstance.POSE));
             return new Position(end.V + x * Offset(DbAttributeInstance.PX) + y * Offset(DbAttributeInstance.PY));
+        }
+
+        /// <summary>The PLINEs of a section's profile's P-line set (SPRE, its CATR, PSTR), whose keys (PKEY) are its P-line names (PLNA).</summary>
+        private static IEnumerable<ElementData> PLines(DbElement section)
+        {
+            var spco = section.GetElement(DbAttributeInstance.SPRE);
+            var component = spco.IsValid && spco.GetElement(DbAttributeInstance.CATR).IsValid ? spco.GetElement(DbAttributeInstance.CATR) : spco;
+            var set = component.IsValid ? component.GetElement(DbAttributeInstance.PSTR) : component;
+            return set.IsValid ? set.Data.Members.Where(m => m.Type == DbElementTypeInstance.PLINE) : Enumerable.Empty<ElementData>();
         }
 
         /// <summary>

@@ -8,7 +8,10 @@ namespace Aveva.Core.Database
     public static class DbAttributeInstance
     {
         // Attributes the code reaches only by name (DbAttribute.GetDbAttribute).
-        internal static readonly DbAttribute[] ByNameOnly = { DbAttribute.Define("NUMBDB"), DbAttribute.Define("TYPEDB") };
+        internal static readonly DbAttribute[] ByNameOnly =
+        {
+            DbAttribute.Define("NUMBDB"), DbAttribute.Define("TYPEDB"), DbAttribute.Define("HBORE"), DbAttribute.Define("TBORE"),
+        };
 
         internal static void Load() => RuntimeHelpers.RunClassConstructor(typeof(DbAttributeInstance).TypeHandle);
 

@@ -6,7 +6,8 @@
 //   TRUE/FALSE, a quoted text, another global variable's value, a text value's .lowCase(), or the value of a
 //   method of the host's own global objects (HostProject.Open): !!edgCntrl.add(PACKET) takes a pick packet and
 //   answers TRUE, !!aidNumbers.add(TEXT) gives the next aid number;
-// - "var !!NAME user" and "var !!NAME project name" keep the session's user and the project's name;
+// - "var !!NAME user", "var !!NAME project name" and "var !!NAME project code" keep the session's user and the
+//   project's name and code (the one code HostProject.Open is given);
 // - "import 'FILE'" loads the PML.NET assembly FILE.dll, whose PMLNetCallable classes PML may then create;
 // - "!!NAME()" calls the global function NAME of a PML library loaded from the project's pmllib
 //   (HostProject.DefinePmlFunction), and fails where there is none;
@@ -130,6 +131,7 @@ namespace Aveva.Core.Utilities.CommandLine
         {
             ["user"] = () => Environment.UserName,
             ["project name"] = () => Aveva.Core.Database.Project.CurrentProject?.Name ?? "",
+            ["project code"] = () => Aveva.Core.Database.Project.CurrentProject?.Name ?? "",
         };
 
         private Command(string text) { CommandString = text; }

@@ -125,7 +125,7 @@ namespace Dravarix.Tests.Listing
             var lines = CoreProject.WithPmlPackage("dravarix-listing-report", () =>
             {
                 var config = Selection();
-                DravarixPmlPackage.Install("lis");
+                DravarixPmlPackage.Install("lis", "3.0");
                 config.AddElements(new[] { config.Datas[0].Element });
                 var file = Path.Combine(Path.GetTempPath(), "dravarix-listing-" + Process.GetCurrentProcess().Id + ".csv");
                 using (var form = new Form())

@@ -38,8 +38,7 @@ namespace Dravarix.Tests.TrunnionLug
             Base.Addin.AddinConfiguration.GetElementOrNull = ElementFactory.GetOrNull;
             Base.Addin.AddinConfiguration.DirectionConverter = (IConverter<IDirection>)Converter("AvevaDirectionConverter");
             Base.Addin.AddinConfiguration.PositionConverter = (IConverter<IPosition>)Converter("AvevaPositionConverter");
-            foreach (var attribute in new[] { ":lisAddMaterial", "HBORE", "TBORE" })
-                HostProject.DefineAttribute(attribute);
+            HostProject.DefineAttribute(":lisAddMaterial");
             var catalogue = HostProject.AddDatabase(12, DbType.CATA, "TEAM/CATA");
             var spec = HostProject.Create(catalogue, DbElementTypeInstance.SPECIFICATION, "/DRALAVIK3.0");
             foreach (var type in new[] { "T1", "T2", "L2", "L3", "L4" })

@@ -52,7 +52,7 @@ namespace Dravarix.Tests.DralavikAveva
             Console.SetOut(console);
 
             var pmllib = HostProject.Open("LIS", Path.Combine(Path.GetTempPath(), "dravarix-" + Process.GetCurrentProcess().Id, folder));
-            DravarixPmlPackage.Install("lis");
+            DravarixPmlPackage.Install("lis", "3.0");
             new LisAddin().Startup(pmllib);
             if (call == "LisTrunnionLugToolForm.Show") new LisTrunnionLugToolForm().Show();
             else new PmlToolLoader().Show(call);
@@ -65,6 +65,7 @@ namespace Dravarix.Tests.DralavikAveva
                 OpenForms = Application.OpenForms.Cast<Form>().Select(f => f.Name).ToArray(),
                 Module = CurrentAveva.Module,
                 StoringEnabled = AddinFeatures.StoringEnabled,
+                HelpFilePath = AddinFeatures.HelpFilePath,
             };
         }
     }
@@ -77,5 +78,6 @@ namespace Dravarix.Tests.DralavikAveva
         public string[] OpenForms;
         public AvevaModule Module;
         public bool StoringEnabled;
+        public string HelpFilePath;
     }
 }

@@ -57,7 +57,7 @@ namespace Dravarix.Tests.Core
             public T Run<T>(string folder, Func<T> job)
             {
                 OpenWithZone(folder);
-                DravarixPmlPackage.Install("lis");
+                DravarixPmlPackage.Install("lis", "3.0");
                 return job();
             }
         }

@@ -6,6 +6,7 @@ using Dravarix.Core.PmlNet;
 using Dravarix.Tests.Addin;
 using Dravarix.Tests.Utils;
 using Dravarix.Core.Setup;
+using Stubs.DravarixPml;
 using Xunit;
 using DatabaseCheck = Dravarix.Core.Setup.DatabaseCheck;
 
@@ -58,6 +59,24 @@ namespace Dravarix.Tests.Core
             Assert.Contains("Fail: Missing Database 77 in ", (string)result[2]);
             Assert.Contains("One or more databases were in an incorrect state.", (string)result[2]);
             Assert.True((bool)result[3]);
+        }
+
+        /// <summary>
+        ///     The set-up's version check compares the add-in's version with that of its PML files, which the PML package
+        ///     carries: the files of Dralavik 3.0 pass, others are reported.
+        /// </summary>
+        [Fact]
+        public void TheVersionCheckPassesThePmlFilesOfTheAddinsVersionAndReportsOthers()
+        {
+            var logs = CoreProject.WithPmlPackage("dravarix-version-check", () =>
+            {
+                var matching = string.Join("\n", VersionCheck.CheckVersion());
+                DravarixPmlPackage.Install("lis", "R2.9.1");
+                return new[] { matching, string.Join("\n", VersionCheck.CheckVersion()) };
+            });
+
+            Assert.Contains("Pass: Version of PML files is apparently correct.", logs[0]);
+            Assert.Contains("Fail: Expected version of PML files is 3.0.0, but actual version is 2.9.1 (R2.9.1).", logs[1]);
         }
 
         [Fact]

@@ -7,6 +7,8 @@ using System.Reflection;
 using Aveva.Core.Database;
 using Dravarix.Base.Addin.Naming;
 using Dravarix.Base.Catalog;
+using Dravarix.Base.Catalog.Elements;
+using Dravarix.Base.Catalog.Profiles;
 using Dravarix.Core.Arrangement.Catalog;
 using Dravarix.Core.Arrangement.Naming;
 using Dravarix.Core.Attributes.Udas.Implementations;
@@ -60,6 +62,30 @@ namespace Dravarix.Tests.Arrangement
                 CoreNamerPresettings.All.Skip(before).Select(p => p.Caption));
             var namer = Assert.IsType<CoreNamer>(Namer.AutoNamer);
             Assert.Equal(new[] { NamingElementType.Support, NamingElementType.MainAtta, NamingElementType.SubAtta }, namer.Namers.Keys);
+        }
+
+        /// <summary>
+        ///     A section of a catalogue BEAM registers as a beam profile by the P-line names of its profile's P-line set.
+        /// </summary>
+        [Fact]
+        public void ABeamSectionRegistersAsABeamProfileByItsProfilesPLines()
+        {
+            var zone = StartAsLisAddin();
+            // The start-up's distance converter (AvevaConfiguration.Initialize), which the profile's states format with.
+            AddinConfiguration.DistanceConverter = new Dravarix.Core.Converter.AvevaDistanceConverter();
+            var catalogue = HostProject.AddDatabase(13, DbType.CATA, "TEAM/CATA");
+            var plines = HostProject.Create(catalogue, DbElementTypeInstance.PTSSET, "/T13/HEA100-PL");
+            foreach (var key in new[] { "NA", "TOS", "BOS", "NAL", "NAR", "NALO", "NARO" })
+                HostProject.Create(plines, DbElementTypeInstance.PLINE, null, (DbAttributeInstance.PKEY, key));
+            var profile = HostProject.Create(catalogue, DbElementTypeInstance.SPRFILE, "/T13/HEA100-P",
+                (DbAttributeInstance.PSTR, plines), (DbAttributeInstance.GTYP, "BEAM"));
+            var spco = HostProject.Create(catalogue, DbElementTypeInstance.SPCOMPONENT, "/T13/HEA100", (DbAttributeInstance.CATR, profile));
+            var frame = HostProject.Create(HostProject.Create(zone, DbElementTypeInstance.STRUCTURE), DbElementTypeInstance.FRMWORK);
+            var section = HostProject.Create(frame, DbElementTypeInstance.SCTN, "/T13/S", (DbAttributeInstance.SPRE, spco));
+
+            var normProfile = CatalogConfiguration.AddAndGetProfileOrNull((IAddinSectionElement)AvevaElementFactory.GetOrNull(section));
+
+            Assert.Equal(NormProfileType.UBeam, normProfile.NormProfileType);
         }
 
         [Fact]

@@ -44,7 +44,7 @@ namespace Dravarix.Tests.Interop
         public static DbElement Open()
         {
             var zone = CoreProject.OpenWithZone("dravarix-interop-tests");
-            DravarixPmlPackage.Install("lis");
+            DravarixPmlPackage.Install("lis", "3.0");
             if (AvevaAddin.PmllibDirectory == null)
             {
                 AvevaAddin.Initialize(CoreProject.Pmllib);

@@ -24,14 +24,6 @@ namespace Dravarix.Tests.Interop
 
             public int Width { get; set; } = 300;
         }
-        private class Project : IDravarixProject
-        {
-            public string Code => "P15";
-            public string Name => "Project";
-            public string Description => "";
-            public string Caption => "Project (P15)";
-        }
-
         private class Tool : PmlToolControl, IStorableTool
         {
             public Tool()
@@ -79,15 +71,17 @@ namespace Dravarix.Tests.Interop
             {
                 InteropHost.Open();
                 AddinConfiguration.UserPath = Path.GetTempPath();
-                AddinConfiguration.Project = new Project();
                 AddinFeatures.StoringEnabled = true;
-                File.Delete(Path.Combine(Path.GetTempPath(), DravarixAddin.Customer + "-P15-Test015.cfg"));
+                // The settings file carries the code of the host's project.
+                var file = Path.Combine(Path.GetTempPath(), DravarixAddin.Customer + "-TST-Test015.cfg");
+                File.Delete(file);
                 var firstLoads = 0;
                 FirstFormLoadActions.Add(() => firstLoads++);
                 try
                 {
                     Assert.False(ShowAndClose(check: true).OptionValue);
                     Assert.True(ShowAndClose(check: false).OptionValue);
+                    Assert.True(File.Exists(file));
                     // The first window's actions wait behind the licence check, which fails without a licence.
                     Assert.Equal(0, firstLoads);
                 }
