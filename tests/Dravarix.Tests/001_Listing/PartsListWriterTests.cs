@@ -235,7 +235,7 @@ namespace Dravarix.Tests.Listing
             var drawn = CoreProject.WithPmlPackage("dravarix-listing-draft", () =>
             {
                 var config = Selection();
-                DravarixPmlPackage.Install("lis");
+                DravarixPmlPackage.Install("lis", "3.0");
                 var drawings = HostProject.AddDatabase(12, DbType.DRAFT, "TEAM/PADD");
                 var note = AvevaElementFactory.GetOrNull<ISheetNote>(HostProject.Create(drawings, DbElementTypeInstance.NOTE, "/PartsNote"));
                 note.DefaultCharacterHeight = 3.5;
