@@ -23,7 +23,7 @@ namespace Dravarix.Core.Interop
                 return;
             }
 
-            if (PmlEnvironment.AvevaModule == AvevaModule.None)
+            if (PmlEnvironment.AvevaModule != AvevaModule.None)
             {
                 AddinConfiguration.MainView = AvevaMainView.Instance;
             }

@@ -24,7 +24,8 @@ namespace Stubs.Aveva
         /// (three letters, as "LIS"; the project's name is the same):
         /// the project, its MDB (in an administration database with an MDB world and a team world) and
         /// the folder's "pmllib" directory, which is made and returned. The host runs in a module (its key
-        /// in the host's global !!comModuleCache.modKey), and the current element is the MDB world. The host
+        /// in the host's global !!comModuleCache.modKey; the design module has a main 3D view, MainView), and the current
+        /// element is the MDB world. The host
         /// program is named by Aveva.Core's PdmsVersion; its assemblies are loaded and its services registered.
         /// </summary>
         public static string Open(string projectCode, string folder, string mdbName = "/MDB", string module = "DES")
@@ -54,6 +55,7 @@ namespace Stubs.Aveva
                 return true;
             };
             Command.Methods["aidNumbers.add"] = description => (double)++aidNumber;
+            MainView.Open(module);
             CurrentElement.Element = DbElement.Of(mdb.Admin.Worlds[0]);
             Selection.CurrentSelection.Select(new DbElement[0]);
             DrawListManager.Instance.CurrentDrawList.Elements.Clear();
@@ -146,10 +148,10 @@ namespace Stubs.Aveva
         }
 
         /// <summary>
-        /// A global function !!NAME() of a PML library in the project's pmllib, as the host loads it; the body
-        /// reports an error by a PdmsException. Replacements of PML libraries the code calls define theirs here.
+        /// A global function !!NAME(ARGUMENT) of a PML library in the project's pmllib, as the host loads it; the body
+        /// takes the argument's text and reports an error by a PdmsException. Replacements of PML libraries the code calls define theirs here.
         /// </summary>
-        public static void DefinePmlFunction(string name, Action body) => Command.Functions[name] = body;
+        public static void DefinePmlFunction(string name, Action<string> body) => Command.Functions[name] = body;
 
         /// <summary>The value of a PML expression of the forms the command runner knows (null for others).</summary>
         public static object EvaluatePml(string expression) => Command.Evaluate(expression);

@@ -8,6 +8,8 @@
 // the value of "return <expression>" back through ReturnArray (ReturnVoid where there is none) and the first
 // failing command's error through the SetError* methods. It is built with the host stand-in, so that a
 // project on the stand-in can have it installed in its pmllib.
+// For 015's NetVolumeViewTransform.GetFromGadget it has the function !!<prefix>PassCurrentViewTransformToNetObject(GADGET),
+// which hands the camera of the host's view gadget to .NET.
 using System.Collections;
 using System.Linq;
 using System.Reflection;
@@ -33,7 +35,24 @@ namespace Stubs.DravarixPml
         {
             Command.CreateCommand($"!!{prefix}Properties.PmlVersion = '{Version}'").RunInPdms();
             Command.CreateCommand($"!!{prefix}Properties.Version = '{pmlFilesVersion}'").RunInPdms();
-            HostProject.DefinePmlFunction(prefix + "RunCurrentCommandBatch", () => RunCurrentCommandBatch(prefix));
+            HostProject.DefinePmlFunction(prefix + "RunCurrentCommandBatch", _ => RunCurrentCommandBatch(prefix));
+            HostProject.DefinePmlFunction(prefix + "PassCurrentViewTransformToNetObject", gadget => PassCurrentViewTransformToNetObject(prefix, gadget));
+        }
+
+        /// <summary>
+        /// The camera of a view gadget handed to .NET: a new PREFIXNetVolumeViewTransform (the PML.NET wrapper class
+        /// NetVolumeViewTransform.GetFromGadget has imported) filled with it and made current by its SetAsCurrent.
+        /// </summary>
+        private static void PassCurrentViewTransformToNetObject(string prefix, string gadget)
+        {
+            MainView.Check(gadget);
+            var transform = HostProject.CreatePmlNetObject(prefix + "NetVolumeViewTransform");
+            var type = transform.GetType();
+            type.GetMethod("SetThrough").Invoke(transform, new object[] { MainView.Through.X, MainView.Through.Y, MainView.Through.Z });
+            type.GetMethod("SetDirection").Invoke(transform, new object[] { MainView.Direction.X, MainView.Direction.Y, MainView.Direction.Z });
+            type.GetProperty("Radius").SetValue(transform, MainView.Radius);
+            type.GetProperty("IsParallel").SetValue(transform, MainView.IsParallel);
+            type.GetMethod("SetAsCurrent").Invoke(transform, new object[0]);
         }
 
         private static void RunCurrentCommandBatch(string prefix)

@@ -195,9 +195,9 @@ namespace Dravarix.Core.Interop.Design
 
 		public static string GetMainViewName()
 		{
-			// Returns empty unless the module is UNSET; an empty name makes SetGadget clear the
+			// Returns empty when the module is UNSET; an empty name makes SetGadget clear the
 			// gadget.
-			if (PmlEnvironment.AvevaModule != AvevaModule.UNSET)
+			if (PmlEnvironment.AvevaModule == AvevaModule.UNSET)
 			{
 				return string.Empty;
 			}

@@ -5,11 +5,11 @@
 // - "!!NAME = VALUE" (NAME may be dotted, as !!object.member) keeps the value for GetPMLVariable*: a number,
 //   TRUE/FALSE, a quoted text, another global variable's value, a text value's .lowCase(), or the value of a
 //   method of the host's own global objects (HostProject.Open): !!edgCntrl.add(PACKET) takes a pick packet and
-//   answers TRUE, !!aidNumbers.add(TEXT) gives the next aid number;
+//   answers TRUE, !!aidNumbers.add(TEXT) gives the next aid number, and those of the main 3D view (MainView.cs);
 // - "var !!NAME user", "var !!NAME project name" and "var !!NAME project code" keep the session's user and the
 //   project's name and code (the one code HostProject.Open is given);
 // - "import 'FILE'" loads the PML.NET assembly FILE.dll, whose PMLNetCallable classes PML may then create;
-// - "!!NAME()" calls the global function NAME of a PML library loaded from the project's pmllib
+// - "!!NAME(ARGUMENT)" calls the global function NAME of a PML library loaded from the project's pmllib
 //   (HostProject.DefinePmlFunction), and fails where there is none;
 // - any other command, one the stand-in does not know, succeeds with no output, but where the current element lies
 //   in a drawing database, which takes it as a draft command (Database/DraftCommands.cs).
@@ -108,21 +108,21 @@ namespace Aveva.Core.Utilities.CommandLine
         private static readonly Regex Reference = new Regex(@"^!!((\w+)[\w.]*)");
 
         // The global functions of the PML libraries loaded from the project's pmllib.
-        internal static readonly Dictionary<string, Action> Functions = new Dictionary<string, Action>(StringComparer.OrdinalIgnoreCase);
+        internal static readonly Dictionary<string, Action<string>> Functions = new Dictionary<string, Action<string>>(StringComparer.OrdinalIgnoreCase);
 
         // The PMLNetCallable classes of the imported PML.NET assemblies, by name; an import lasts as long as the program.
         internal static readonly Dictionary<string, Type> PmlNetClasses = new Dictionary<string, Type>(StringComparer.OrdinalIgnoreCase);
 
         private static readonly Regex Import = new Regex(@"^\s*import\s+'(.+)'\s*$", RegexOptions.IgnoreCase);
 
-        private static readonly Regex FunctionCall = new Regex(@"^\s*!!(\w+)\(\s*\)\s*$");
+        private static readonly Regex FunctionCall = new Regex(@"^\s*!!(\w+)\(\s*(.*?)\s*\)\s*$");
 
         private static readonly Regex LowCase = new Regex(@"^(.+)\.lowCase\(\)$", RegexOptions.IgnoreCase);
 
         // The methods of the host's own global objects, !!OBJECT.METHOD(ARGUMENT) by "OBJECT.METHOD" (HostProject.Open).
         internal static readonly Dictionary<string, Func<string, object>> Methods = new Dictionary<string, Func<string, object>>(StringComparer.OrdinalIgnoreCase);
 
-        private static readonly Regex MethodCall = new Regex(@"^\s*!!(\w+\.\w+)\((.*)\)\s*$");
+        private static readonly Regex MethodCall = new Regex(@"^\s*!!(\w+(?:\.\w+|\[\d+\])*\.\w+)\((.*)\)\s*$");
 
         // "var !!NAME QUERY": the host's answer to a query about the session.
         private static readonly Regex Query = new Regex(@"^\s*var\s+!!(\w+)\s+(.+?)\s*$", RegexOptions.IgnoreCase);
@@ -183,7 +183,7 @@ namespace Aveva.Core.Utilities.CommandLine
             {
                 if (!Functions.TryGetValue(call.Groups[1].Value, out var body))
                     throw new PdmsException(new PdmsError(46, 41, $"Function !!{call.Groups[1].Value} not found"));
-                body();
+                body(call.Groups[2].Value);
             }
             else if (match.Success && Evaluate(match.Groups[2].Value) is object value)
             {
