@@ -11,7 +11,7 @@ using System.Linq;
 using System.Reflection;
 using System.Text;
 using DatabaseCheck = Dravarix.Core.Setup.DatabaseCheck;
-using StartupWarnings = Dravarix.Core.App.StartupWarnings;
+using StartupWarnings = Dravarix.Base.Utils.App.StartupWarnings;
 
 namespace Dravarix.Core.PmlNet
 {

@@ -101,7 +101,7 @@ namespace Dravarix.Core.Setup
 
                 if (CurrentAveva.Module != AvevaModule.Admin)
                 {
-                    App.StartupWarnings.Add($"Database {config.Number} is not registered in the current MDB. Did you install the {Base.Utils.App.DravarixAddin.Customer} databases correctly?");
+                    Base.Utils.App.StartupWarnings.Add($"Database {config.Number} is not registered in the current MDB. Did you install the {Base.Utils.App.DravarixAddin.Customer} databases correctly?");
                 }
 
                 return false;
@@ -125,7 +125,7 @@ namespace Dravarix.Core.Setup
 
                 if (CurrentAveva.Module != AvevaModule.Admin)
                 {
-                    App.StartupWarnings.Add($"The expected last session of database {config.Number} is »{config.Session}«. Your last session is »{database.Session}«. Did you install the {Base.Utils.App.DravarixAddin.Customer} databases correctly?");
+                    Base.Utils.App.StartupWarnings.Add($"The expected last session of database {config.Number} is »{config.Session}«. Your last session is »{database.Session}«. Did you install the {Base.Utils.App.DravarixAddin.Customer} databases correctly?");
 
                 }
 

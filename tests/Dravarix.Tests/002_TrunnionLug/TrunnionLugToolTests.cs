@@ -169,7 +169,8 @@ namespace Dravarix.Tests.TrunnionLug
 
         /// <summary>
         ///     The attachment is deleted while the tool is open: the build fails once the hanger is made. The failure is
-        ///     shown, and the build set an undo mark before it changed the model.
+        ///     shown, after the warnings the start queued (once), and the build set an undo mark before it changed
+        ///     the model.
         /// </summary>
         [Fact]
         public void AFailingBuildIsShownBehindAnUndoMark()
@@ -178,14 +179,16 @@ namespace Dravarix.Tests.TrunnionLug
             var attachment = HostProject.Create(support, DbElementTypeInstance.ATTACHMENT, "/SUP3/ATTA");
             HostProject.Create(support, DbElementTypeInstance.RESTRAINT, "/SUP3/RSTR");
             AddinFeatures.FullUndo = true;
+            Dravarix.Base.Utils.App.StartupWarnings.Add("Database 77 is not registered in the current MDB.");
             var form = Open(support);
             try
             {
                 attachment.Delete();
                 var undoMarks = HostProject.UndoTransactions.Count;
 
-                Assert.Equal(new[] { "Unhandled Exception" }, BoxesShownBy(() => Build(form, TLType.Lug2, 0, 0)));
+                Assert.Equal(new[] { "Installation problems detected", "Unhandled Exception" }, BoxesShownBy(() => Build(form, TLType.Lug2, 0, 0)));
                 Assert.Equal("DravarixAction", HostProject.UndoTransactions[undoMarks]);
+                Assert.Equal(new[] { "Unhandled Exception" }, BoxesShownBy(() => Build(form, TLType.Lug2, 0, 0)));
             }
             finally
             {

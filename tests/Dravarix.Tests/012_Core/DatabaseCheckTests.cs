@@ -49,7 +49,7 @@ namespace Dravarix.Tests.Core
                     caption = form.Text;
                     form.Close();
                 });
-                StartupWarnings.ShowIfAnyAndClear();
+                Dravarix.Base.Utils.App.StartupWarnings.ShowIfAnyAndClear();
                 return new object[] { passed, caption, string.Join("\n", log),
                     LogRecorder.Printed("Warning: Database 77 is not registered in the current MDB. Did you install the Dralavik databases correctly?") };
             });
