@@ -9,10 +9,6 @@ namespace Aveva.Core3D.Interaction.Common.Core
 
 namespace Aveva.Core3D.Interaction.Common.CIE
 {
-    public class DocumentDesi
-    {
-    }
-
     public class DocumentCore3D
     {
     }
