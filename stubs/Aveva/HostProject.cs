@@ -66,8 +66,8 @@ namespace Stubs.Aveva
         }
 
         /// <summary>
-        /// Adds a database "TEAM/NAME" of a type to the MDB: its DB element (NUMBDB, TYPEDB) in the team,
-        /// listed in the MDB's DBLSFU. Returns the database's world.
+        /// Adds a database "TEAM/NAME" of a type to the MDB: its DB element (NUMBDB, TYPEDB) "/*TEAM/NAME" in the team
+        /// "/*TEAM", named as the host names administration elements, listed in the MDB's DBLSFU. Returns the database's world.
         /// </summary>
         public static DbElement AddDatabase(int number, DbType type, string name)
         {
@@ -75,10 +75,10 @@ namespace Stubs.Aveva
             var db = new Db(number, type, Path.Combine(Path.GetDirectoryName(mdb.Admin.FileName), name.Replace('/', '_') + "_" + number),
                 DbElementTypeInstance.WORLD);
             mdb.Databases.Add(db);
-            var teamName = "/" + name.Split('/')[0];
+            var teamName = "/*" + name.Split('/')[0];
             var team = DbElement.GetElement(teamName);
             if (!team.IsValid) team = Create(DbElement.Of(mdb.Admin.Worlds[1]), DbElementTypeInstance.TEAM, teamName);
-            var dbElement = Create(team, DbElementTypeInstance.DB, "/" + name,
+            var dbElement = Create(team, DbElementTypeInstance.DB, "/*" + name,
                 (DbAttribute.GetDbAttribute("NUMBDB"), number), (DbAttribute.GetDbAttribute("TYPEDB"), type.ToString()));
             mdb.MdbElement.SetAttribute(DbAttributeInstance.DBLSFU, mdb.MdbElement.GetElementArray(DbAttributeInstance.DBLSFU).Concat(new[] { dbElement }).ToArray());
             return DbElement.Of(db.Worlds[0]);

@@ -37,7 +37,7 @@ namespace Aveva.Core.Database
         /// <summary>The null element (no element at all).</summary>
         public static DbElement GetElement() => new DbElement(null);
 
-        /// <summary>Finds an element by name ("/NAME"), by reference ("=db/seq") or "/*" and "/*M" (worlds).</summary>
+        /// <summary>Finds an element by name ("/NAME"), by reference ("=db/seq") or "/*", "/*M" and "/*T" (worlds).</summary>
         public static DbElement GetElement(string name) => new DbElement(ElementStore.Find(name));
 
         public static DbElement GetElement(int[] refNo) =>

@@ -42,7 +42,8 @@ namespace Aveva.Core.Database
         {
             if (string.IsNullOrEmpty(name)) return null;
             name = name.Trim();
-            if (name == "/*M") return MDB.CurrentMDB?.Admin?.Worlds.FirstOrDefault(w => w.Type == DbElementTypeInstance.MDBW);
+            if (name == "/*M" || name == "/*T") return MDB.CurrentMDB?.Admin?.Worlds.FirstOrDefault(w =>
+                w.Type == (name == "/*M" ? DbElementTypeInstance.MDBW : DbElementTypeInstance.TEAMWORLD));
             if (name == "/*") return Databases.FirstOrDefault(db => db.Type == (CurrentElement.Element.IsValid
                 ? CurrentElement.Element.Data.Db.Type : DbType.DESI))?.Worlds[0];
             if (name.StartsWith("="))

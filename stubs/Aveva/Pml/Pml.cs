@@ -11,6 +11,7 @@
 // - "import 'FILE'" loads the PML.NET assembly FILE.dll, whose PMLNetCallable classes PML may then create;
 // - "!!NAME(ARGUMENT)" calls the global function NAME of a PML library loaded from the project's pmllib
 //   (HostProject.DefinePmlFunction), and fails where there is none;
+// - in the administration module, the administration commands of Database/AdminCommands.cs;
 // - any other command, one the stand-in does not know, succeeds with no output, but where the current element lies
 //   in a drawing database, which takes it as a draft command (Database/DraftCommands.cs).
 // Undo transactions are recorded by name.
@@ -189,7 +190,7 @@ namespace Aveva.Core.Utilities.CommandLine
             {
                 Variables[match.Groups[1].Value] = value;
             }
-            else if (!match.Success)
+            else if (!match.Success && !Aveva.Core.Database.AdminCommands.Run(text))
             {
                 Aveva.Core.Database.DraftCommands.Run(text);
             }

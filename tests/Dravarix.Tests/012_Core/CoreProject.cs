@@ -18,7 +18,7 @@ namespace Dravarix.Tests.Core
     {
         public static string Pmllib { get; private set; }
 
-        public static DbElement OpenWithZone(string folder = "dravarix-core-tests")
+        public static DbElement OpenWithZone(string folder = "dravarix-core-tests", string module = "DES")
         {
             if (Pmllib == null)
             {
@@ -28,7 +28,7 @@ namespace Dravarix.Tests.Core
                     AvevaElementFactory.GetOrNull(Aveva.Core.Database.CurrentElement.Element) ?? ElementFactory.GetOrNull("/*");
             }
 
-            Pmllib = HostProject.Open("TST", Path.Combine(Path.GetTempPath(), "dravarix-" + Process.GetCurrentProcess().Id, folder));
+            Pmllib = HostProject.Open("TST", Path.Combine(Path.GetTempPath(), "dravarix-" + Process.GetCurrentProcess().Id, folder), module: module);
             var world = HostProject.AddDatabase(11, DbType.DESI, "TEAM/DESI");
             var site = HostProject.Create(world, DbElementTypeInstance.SITE, "/SITE");
             return HostProject.Create(site, DbElementTypeInstance.ZONE, "/ZONE");
@@ -36,15 +36,15 @@ namespace Dravarix.Tests.Core
 
         /// <summary>
         ///     Runs a job in an application domain of its own on a project whose pmllib holds the add-in's PML package,
-        ///     as the package's version check and the module are read once a program.
+        ///     as the package's version check and the module (the design module, or another by its key) are read once a program.
         /// </summary>
-        public static T WithPmlPackage<T>(string folder, Func<T> job)
+        public static T WithPmlPackage<T>(string folder, Func<T> job, string module = "DES")
         {
             var domain = AppDomain.CreateDomain(folder, null, AppDomain.CurrentDomain.SetupInformation);
             try
             {
                 var runner = (PackageRunner)domain.CreateInstanceAndUnwrap(typeof(PackageRunner).Assembly.FullName, typeof(PackageRunner).FullName);
-                return runner.Run(folder, job);
+                return runner.Run(folder, job, module);
             }
             finally
             {
@@ -54,9 +54,9 @@ namespace Dravarix.Tests.Core
 
         public class PackageRunner : MarshalByRefObject
         {
-            public T Run<T>(string folder, Func<T> job)
+            public T Run<T>(string folder, Func<T> job, string module)
             {
-                OpenWithZone(folder);
+                OpenWithZone(folder, module);
                 DravarixPmlPackage.Install("lis", "3.0");
                 return job();
             }

@@ -63,7 +63,7 @@ namespace Dravarix.Tests.Core
 
         /// <summary>
         ///     The set-up's version check compares the add-in's version with that of its PML files, which the PML package
-        ///     carries: the files of Dralavik 3.0 pass, others are reported.
+        ///     carries, and with that of its assemblies: the files of Dralavik 3.0 pass, others are reported.
         /// </summary>
         [Fact]
         public void TheVersionCheckPassesThePmlFilesOfTheAddinsVersionAndReportsOthers()
@@ -76,6 +76,7 @@ namespace Dravarix.Tests.Core
             });
 
             Assert.Contains("Pass: Version of PML files is apparently correct.", logs[0]);
+            Assert.Contains("Pass: Version of dll files is apparently correct.", logs[0]);
             Assert.Contains("Fail: Expected version of PML files is 3.0.0, but actual version is 2.9.1 (R2.9.1).", logs[1]);
         }
 
