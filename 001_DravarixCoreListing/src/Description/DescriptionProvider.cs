@@ -129,7 +129,7 @@ namespace Dravarix.Core.Listing.Description
                     return InvalidLengthLabel;
                 var oldLength = (int)Math.Round(Details.Length);
                 var newLength = (int)Math.Round(Length.Value);
-                return newLength == oldLength ? oldLength.ToString() : $"-{oldLength} x {newLength}";
+                return newLength == oldLength ? oldLength.ToString() : $"{oldLength} x {newLength}";
             }
         }
     }
