@@ -100,7 +100,7 @@ namespace Dravarix.Core.Listing.Description
             var pds = partDescriptions.ToList();
             ILengthProvider lengthProvider = new SimpleLengthProvider(section.FastTrueCutLength().ToRoundedInt());
 
-            var details = GetDescriptions(config, pds, (c, p) => new LengthBasedDescription(config, pds.First(), lengthProvider));
+            var details = GetDescriptions(config, pds, (c, p) => new LengthBasedDescription(c, p, lengthProvider));
 
             return new ElementDescription(details);
         }
