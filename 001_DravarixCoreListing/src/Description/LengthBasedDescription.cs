@@ -23,6 +23,7 @@ namespace Dravarix.Core.Listing.Description
 			get
 			{
 				var result = base.Text;
+				var hadPlaceholder = result.Contains(LENGTH_PLACEHOLDER) || result.Contains(CONSOLE_LENGTH_PLACEHOLDER);
 
 				if (result.Contains(LENGTH_PLACEHOLDER))
 					result = result.Replace(LENGTH_PLACEHOLDER, LengthLabel);
@@ -31,7 +32,7 @@ namespace Dravarix.Core.Listing.Description
 					result = result.Replace(CONSOLE_LENGTH_PLACEHOLDER, ConsoleLengthLabel);
 
 
-				if (LengthProvider.ActualLengthIsNotOrderable && !result.Contains(LENGTH_PLACEHOLDER) && !result.Contains(CONSOLE_LENGTH_PLACEHOLDER))
+				if (LengthProvider.ActualLengthIsNotOrderable && !hadPlaceholder)
 					result += " - " + ResourceProvider.BaseResource.Get(Config.Language, "DESCRIPTION INVALID LENGTH");
 
 				return result;
