@@ -79,7 +79,7 @@ namespace Dravarix.Core.Listing.Description
                 lengthLabel = modelLength == orderLengthAsInt ? "" : $"{LengthSeparator}{modelLength}";
                 consoleLengthLabel = $"{LengthSeparator}{modelLength}";
 
-                return new LengthProvider(modelLength, orderLength, consoleLengthLabel, lengthLabel);
+                return new LengthProvider(modelLength, orderLength, lengthLabel, consoleLengthLabel);
             }
             
             lengthLabel = ResourceProvider.BaseResource.Get(language, "DESCRIPTION INVALID LENGTH");

@@ -96,6 +96,32 @@ namespace Dravarix.Tests.Listing
             Assert.Equal(1.5, clamp.DbElement.GetDouble(weight));
         }
 
+        /// <summary>
+        ///     A rod as long as its order length shows no length in its text; a section names each of its parts.
+        /// </summary>
+        [Fact]
+        public void RodAndSectionDescriptionsTellTheirOwnLengthAndParts()
+        {
+            var clamp = Clamp().DbElement;
+            var (framework, catalogue) = (clamp.Owner, clamp.GetElement(DbAttributeInstance.SPRE).Owner);
+            if (!LengthBasedItemDataRegistry.ViaDravarixId.TryGet("LstRod", out _))
+            {
+                AddPart("LST-ROD", "200200", "Rod" + LengthBasedDescription.LENGTH_PLACEHOLDER, 0.5);
+                LengthBasedItemDataRegistry.Add("LstRod", "", "", "", new Dictionary<double, IEnumerable<string>> { [1000] = new[] { "LST-ROD" } });
+                AddPart("LST-PLATE", "200300", "Plate", 2.0);
+                AddPart("LST-BOLT", "200301", "Bolt", 0.1);
+                ItemDataRegistry.Add("LstSection", "", "", "", "LST-PLATE", "LST-BOLT");
+            }
+
+            string Describe(DbElementType type, string component, params (DbAttribute, object)[] values) =>
+                new ElementDescriptionProvider().GetFullContentFor(AvevaElementFactory.GetOrNull(HostProject.Create(framework, type, null,
+                        values.Append((DbAttributeInstance.SPRE, HostProject.Create(catalogue, DbElementTypeInstance.SPCOMPONENT, component))).ToArray())),
+                    DravarixLanguage.English, ItemNumberMode.Original, WeightMode.Installation);
+
+            Assert.Equal("Rod (200200)", Describe(DbElementTypeInstance.TUBING, "/LIS/CAT/LstRod", (DbAttributeInstance.ITLE, 1000.0)));
+            Assert.Equal("Plate (200300), Bolt (200301)", Describe(DbElementTypeInstance.SCTN, "/LIS/CAT/LstSection"));
+        }
+
         [Fact]
         public void ASupportElementCollectorCollectsTheRowsOfASupportsParts()
         {
