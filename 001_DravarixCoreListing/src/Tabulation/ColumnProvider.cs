@@ -183,11 +183,11 @@ namespace Dravarix.Core.Listing.Tabulation
                     config.MassFormat));
 
         /// <summary>
-        /// Adds up Weight directly over every entry in Datas.
+        /// Adds up Weight over every entry in Datas, multiplied by Quantity for IDrawingData.
         /// </summary>
         public static IColumn WeightTotalShort { get; } =
             new DefaultColumn("COLUMN WEIGHT TOTAL (short)",
-                (data, config) => new Cell(data.Datas.Sum(d => d.Weight),
+                (data, config) => new Cell(data.Datas.Sum(d => (d is IDrawingData drawing ? drawing.Quantity : 1) * d.Weight),
                     config.MassFormat));
 
         public static IColumn Element { get; } =
