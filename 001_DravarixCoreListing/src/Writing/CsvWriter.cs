@@ -103,7 +103,7 @@ namespace Dravarix.Core.Listing.Writing
 
             s = s.Replace("\"", "\"\"");
 
-            if (s.Contains("\"") || s.Contains(this.Separator))
+            if (s.Contains("\"") || s.Contains(this.Separator) || s.Contains("\n") || s.Contains("\r"))
                 return "\"" + s + "\"";
 
             return s;
