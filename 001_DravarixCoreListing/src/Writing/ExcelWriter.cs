@@ -187,8 +187,8 @@ namespace Dravarix.Core.Listing.Writing
                 }
             }
 
-            using (ComWrapper<Range>.Wrap(Sheet.Object.Cells))
-            using (IComWrapper<Microsoft.Office.Interop.Excel.Font> font = ComWrapper<Microsoft.Office.Interop.Excel.Font>.Wrap(Sheet.Object.Cells.Font))
+            using (IComWrapper<Range> cells = ComWrapper<Range>.Wrap(Sheet.Object.Cells))
+            using (IComWrapper<Microsoft.Office.Interop.Excel.Font> font = ComWrapper<Microsoft.Office.Interop.Excel.Font>.Wrap(cells.Object.Font))
             {
                 font.Object.ColorIndex = XlColorIndex.xlColorIndexAutomatic;
             }
@@ -196,7 +196,11 @@ namespace Dravarix.Core.Listing.Writing
             string safeName = shortName
                 .Replace('[', '|')
                 .Replace(']', '|')
-                .Replace(':', '-');
+                .Replace(':', '-')
+                .Replace('/', '-')
+                .Replace('\\', '-')
+                .Replace('?', '-')
+                .Replace('*', '-');
 
             if (safeName.Length > 30)
             {
@@ -381,7 +385,7 @@ namespace Dravarix.Core.Listing.Writing
             // Set per-column alignment and number format based on whether any cell in that column has units.
             for (var colIdx = 0; colIdx < columnCount; colIdx++)
             {
-                var firstRowCell = rows.First()[colIdx];
+                var firstRowCell = rows.Select(row => row[colIdx]).FirstOrDefault(cell => !(cell is EmptyCell)) ?? rows.First()[colIdx];
 
                 // Prefer a cell with a unit, so format can be applied even if first cell has no unit.
                 var cellWithUnit = rows
@@ -399,7 +403,7 @@ namespace Dravarix.Core.Listing.Writing
                 if (columnAlign != XlHAlign.xlHAlignGeneral || columnNumberFormat != null)
                 {
                     using (IComWrapper<Range> column = ComWrapper<Range>.Wrap(
-                               (Range)Sheet.Object.Columns[colIdx + 1]))
+                               Sheet.Object.Range[GetCellName(colIdx + 1, CurrentRow + 1), GetCellName(colIdx + 1, CurrentRow + rowCount)]))
                     {
                         column.Object.HorizontalAlignment = columnAlign;
 
@@ -411,6 +415,7 @@ namespace Dravarix.Core.Listing.Writing
                 }
             }
 
+            LastColumn = Math.Max(LastColumn, columnCount);
             CurrentRow += rowCount;
         }
 
