@@ -81,7 +81,7 @@ namespace Dravarix.Core.Listing.Writing
             }
 
             // fallback mode
-            return string.Compare(left.Value as string, right.Value as string, StringComparison.OrdinalIgnoreCase);
+            return string.Compare(left.Value.ToString(), right.Value.ToString(), StringComparison.OrdinalIgnoreCase);
         }
 
         /// <summary>
