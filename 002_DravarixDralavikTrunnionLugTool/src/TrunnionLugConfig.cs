@@ -43,7 +43,8 @@ namespace Dravarix.Dralavik.TrunnionLugTool
                             DesignParameters[i] = dp?.GetByIndex(i, DesignParameters[i]) ?? 0;
                         }
                     }
-                    Rotation = Package.Attachment!.Orientation.Z.OrientedAngle(pipeClamp.Orientation.Z, pipeClamp.Orientation.Y);
+                    if (Package!.Attachment != null)
+                        Rotation = Package.Attachment.Orientation.Z.OrientedAngle(pipeClamp.Orientation.Z, pipeClamp.Orientation.Y);
                     Material = DralavikAttributes.AdditionalMaterial(pipeClamp).Get().FirstOrDefault() ?? Material;
                 }
                 else
