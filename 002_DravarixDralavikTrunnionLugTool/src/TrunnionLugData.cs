@@ -45,15 +45,15 @@ namespace Dravarix.Dralavik.TrunnionLugTool
 
 		internal static TLType TryGetType(ICatSpec? spec)
         {
-			if (Trunnion1.Equals(spec))
+			if (Trunnion1?.Equals(spec) == true)
 				return TLType.Trunnion1;
-			if (Trunnion2.Equals(spec))
+			if (Trunnion2?.Equals(spec) == true)
 				return TLType.Trunnion2;
-			if (Lug2.Equals(spec))
+			if (Lug2?.Equals(spec) == true)
 				return TLType.Lug2;
-			if (Lug3.Equals(spec))
+			if (Lug3?.Equals(spec) == true)
 				return TLType.Lug3;
-			if (Lug4.Equals(spec))
+			if (Lug4?.Equals(spec) == true)
 				return TLType.Lug4;
 			return TLType.None;
 		}
