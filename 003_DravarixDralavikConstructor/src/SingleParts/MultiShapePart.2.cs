@@ -17,7 +17,7 @@ namespace Dravarix.Dralavik.Constructor.SingleParts
                 if (Items.Count == 1)
                     return DralavikType.Parameters.Cast<IFillableParameter>().Select(p => p.GetFor(p, Items.First()));
                 else
-                    return DralavikType.Parameters.Cast<IFillableParameter>().Select(p => p.GetForMany(p, Items));
+                    return DralavikType.Parameters.Cast<IFillableParameter>().Select(p => p.GetForMany?.Invoke(p, Items) ?? p.GetFor(p, Items.First()));
             }
         }
         public bool Selectable { get; set; } = true;

@@ -26,7 +26,8 @@ namespace Dravarix.Dralavik.Constructor.SingleParts
                     return DralavikType.Parameters.Cast<IFillableParameter>().Select(
                         p => p.GetFor.Invoke(p, Items.First()));
                 }
-                return DralavikType.Parameters.Cast<IFillableParameter>().Select(p => p.GetForMany.Invoke(p, Items));
+                return DralavikType.Parameters.Cast<IFillableParameter>().Select(
+                    p => (IParameter?)p.GetForMany?.Invoke(p, Items) ?? p.GetFor.Invoke(p, Items.First()));
             }
         }
 
