@@ -85,7 +85,7 @@ namespace Dravarix.Dralavik.Constructor.SingleParts
             itemData.CatalogItem.Dataset["ECAT"].Evaluate(itemData.CatalogItem.CreateContext(), out double d1);
             double max = d1;
             char c = itemData.CleanedNumber[3];
-            double min = inc[c] - d1;
+            double min = d1 - inc[c];
             return baseParameter.CloneWith(max, min, max);
         };
         private static Func<IParameter, CleanedItemData, IParameter> GetEForT2x { get; } = (IParameter baseParameter, CleanedItemData itemData) =>
