@@ -32,6 +32,11 @@ namespace Dravarix.Dralavik.Constructor
             {
                 return item;
             }
+            if (name == null)
+            {
+                Constructor.Log(Severity.Error, "Error: Did not find " + name + " in current catalog");
+                return null;
+            }
 
             if (name.Contains("-LG"))
             {
@@ -42,7 +47,7 @@ namespace Dravarix.Dralavik.Constructor
             }
             else if (name.EndsWith("S"))
             {
-                if (Dravarix.Dralavik.Catalog.DralavikCatalog.TryGetItem(name.Substring(0, name.IndexOf("S")), out item))
+                if (Dravarix.Dralavik.Catalog.DralavikCatalog.TryGetItem(name.Substring(0, name.Length - 1), out item))
                 {
                     return item;
                 }
@@ -61,8 +66,8 @@ namespace Dravarix.Dralavik.Constructor
                 if (name.Length > 6 && name[6] == 'G')
                 {
                     var split = name.IndexOf('-');
-                    var newName = name.Substring(0, split);
-                    if (newName[6] == 'G')
+                    var newName = split < 0 ? name : name.Substring(0, split);
+                    if (newName.Length > 6 && newName[6] == 'G')
                     {
                         newName = newName.Substring(0, 6) + "-" + newName.Substring(6);
                     }

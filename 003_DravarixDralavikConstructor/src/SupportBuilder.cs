@@ -73,6 +73,11 @@ namespace Dravarix.Dralavik.Constructor
 			{
 				return desired;
 			}
+			if (name == null)
+			{
+				Constructor.Log(Severity.Error, "Error: Did not find " + name + " in current catalog");
+				return null;
+			}
 			// Strips a "-LG" suffix and everything after it, then retries the lookup.
 			if (name!.Contains("-LG"))
 			{
