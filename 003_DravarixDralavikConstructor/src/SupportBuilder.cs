@@ -87,7 +87,7 @@ namespace Dravarix.Dralavik.Constructor
 				}
 			} else if (name.EndsWith("S"))
 			{
-				if (Catalog.TryGetItem(name[..name.IndexOf("S")], out desired))
+				if (Catalog.TryGetItem(name[..^1], out desired))
 				{
 					return desired;
 				}
@@ -105,8 +105,8 @@ namespace Dravarix.Dralavik.Constructor
 			if ((name.StartsWith("56") || name.StartsWith("57")) && name.Length > 6 && name[6] == 'G')
 			{
 				int dash2 = name.IndexOf('-');
-				var altName = name[..dash2];
-				if (altName[6] == 'G')
+				var altName = dash2 < 0 ? name : name[..dash2];
+				if (altName.Length > 6 && altName[6] == 'G')
 				{
 					altName = altName[..6] + "-" + altName[6..];
 				}

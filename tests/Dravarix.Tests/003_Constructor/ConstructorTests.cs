@@ -71,6 +71,20 @@ namespace Dravarix.Tests.Constructor003
         }
 
         [Fact]
+        public void APartWithoutNumberOrWithASizelessGNumberIsLoggedAndTheSupportIsBuiltWithoutIt()
+        {
+            var support = RodHanger(900);
+            support.PartList.Add(new Part { PartNo = null });
+            support.PartList.Add(At("561200G2", 0));
+            ConstructionGroup group = null;
+
+            var logged = Logged(() => group = (ConstructionGroup)Dralavik.Constructor.Constructor.GetConstructionFor(support));
+
+            Assert.Equal(5, group.Members.Count());
+            Assert.Equal(2, logged.Count(e => e.Severity == Severity.Error));
+        }
+
+        [Fact]
         public void PartWithParametersTakesTheSmallestShapeThatFitsAndTheGivenWidth()
         {
             var shoe = Dralavik.Constructor.Constructor.AllTypes.Single(t => t.Caption == "Type 46").Parts.Single();
