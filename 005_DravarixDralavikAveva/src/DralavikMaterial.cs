@@ -70,7 +70,7 @@ namespace Dravarix.Dralavik.Aveva
         private static IMaterialText GetMaterialTextOrNull(IRestraint rest, ISpecificationComponent spco)
         {
             var calcCode = rest?.Function;
-            if (string.IsNullOrEmpty(calcCode))
+            if (string.IsNullOrEmpty(calcCode) || !AllowedCodes.Contains(calcCode))
             {
                 calcCode = FallbackCode;
             }

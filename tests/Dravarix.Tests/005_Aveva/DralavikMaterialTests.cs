@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
 using Aveva.Core.Database;
 using Dravarix.Base.Addin;
 using Dravarix.Core.Elements;
@@ -15,7 +17,7 @@ namespace Dravarix.Tests.DralavikAveva
     {
         /// <summary>
         ///     A catalogue project: material texts /LIS/MAT/C (the component's MATX), E and U (its EUR and UNC texts), the
-        ///     components' weights; a section in the zone, and two restraints (function UNC, none) each with a hanger
+        ///     components' weights; a section in the zone, and three restraints (function UNC, none, GUIDE) each with a hanger
         ///     holding a pipe clamp and a 500 mm rod. The pseudo-attributes are registered as the start does behind the check.
         /// </summary>
         private static readonly System.Lazy<Dictionary<string, DbElement>> Project = new System.Lazy<Dictionary<string, DbElement>>(() =>
@@ -41,7 +43,7 @@ namespace Dravarix.Tests.DralavikAveva
 
             var elements = new Dictionary<string, DbElement> { ["SPCO"] = sectionSpco };
             elements["SCTN"] = HostProject.Create(zone, DbElementTypeInstance.SCTN, "/S", (DbAttributeInstance.SPRE, sectionSpco));
-            foreach (var function in new[] { "UNC", "" })
+            foreach (var function in new[] { "UNC", "", "GUIDE" })
             {
                 var restraint = HostProject.Create(zone, DbElementTypeInstance.RESTRAINT, "/R" + function, (DbAttributeInstance.FUNC, function));
                 var hanger = HostProject.Create(restraint, DbElementTypeInstance.HANGER);
@@ -70,6 +72,29 @@ namespace Dravarix.Tests.DralavikAveva
                 Text("CLAMPUNC", ":lisXText"), Text("CLAMPUNC", ":lisYText"), Text("RODUNC", ":lisZText") });
             Assert.Equal(new[] { 12.5, 0.002, 3.5 + 2.0 / 1e3 * 500 }, new[] { Number("SCTN", ":lisWeight"), Number("RODUNC", ":lisMeterWeight"),
                 Number("RESTUNC", ":lisCalcWeight") });
+        }
+
+        /// <summary>
+        ///     A restraint whose function is no catalogue code takes the text of the catalogue code set, with no message.
+        /// </summary>
+        [Fact]
+        public void ARestraintWhoseFunctionIsNoCatalogCodeTakesTheTextOfTheCatalogCode()
+        {
+            new LisAddin().SetCatalogCode("UNC");
+            var captions = new List<string>();
+            string text;
+            using (var closer = new Timer { Interval = 50 })
+            {
+                closer.Tick += (sender, e) => Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal).ToList().ForEach(box =>
+                {
+                    captions.Add(box.Text);
+                    box.Close();
+                });
+                closer.Start();
+                text = Text("CLAMPGUIDE", ":lisXText");
+            }
+
+            Assert.Equal(("U x", 0), (text, captions.Count));
         }
 
         /// <summary>
