@@ -81,6 +81,10 @@ namespace Dravarix.Dralavik.Aveva
         {
             var all = ElementProvider.GetOrNullWithoutWarning<IMaterialText>(
                 "/LIS/MAT/Common");
+            if (all == null)
+            {
+                return;
+            }
 
             var palContinental = ElementProvider.GetOrNullWithWarning<ISpecificationWorld>("=15183/6");
             var palUk = ElementProvider.GetOrNullWithWarning<ISpecificationWorld>("=15183/64833");
@@ -94,6 +98,11 @@ namespace Dravarix.Dralavik.Aveva
             DravarixLog.Debug("Start assigning materials");
             foreach (var world in allWorlds)
             {
+                if (world == null)
+                {
+                    continue;
+                }
+
                 DravarixLog.Debug($"World: {world.Name}");
 
                 var count = 0;

@@ -62,7 +62,8 @@ namespace Dravarix.Tests.DralavikAveva
 
         /// <summary>
         ///     Test() gives every specification component of the four specification worlds it names the material text
-        ///     /LIS/MAT/Common; a world missing from the project is warned about (and Test stops on it).
+        ///     /LIS/MAT/Common; a world missing from the project is warned about and passed over. Without /LIS/MAT/Common
+        ///     Test leaves the components' materials as they are.
         /// </summary>
         [Fact]
         public void TestGivesTheComponentsOfTheFourSpecificationWorldsTheCommonMaterial()
@@ -75,8 +76,12 @@ namespace Dravarix.Tests.DralavikAveva
             Assert.All(components, component => Assert.Equal(common, component.GetElement(DbAttributeInstance.MATX)));
 
             components.Last().Owner.Owner.Delete();
-            Assert.ThrowsAny<Exception>(() => new LisAddin().Test());
+            new LisAddin().Test();
             Assert.True(LogRecorder.Printed("Error: Cannot provide element »=8253/42158«.  Are the Dralavik databases correctly installed?"));
+
+            common.Delete();
+            new LisAddin().Test();
+            Assert.Equal(common, components.First().GetElement(DbAttributeInstance.MATX));
         }
     }
 }
