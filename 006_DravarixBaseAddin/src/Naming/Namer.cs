@@ -283,6 +283,11 @@ namespace Dravarix.Base.Addin.Naming
                 return true;
             }
 
+            if (lastName != null)
+            {
+                element.Name = lastName;
+            }
+
             if (!silent && !string.IsNullOrEmpty(error))
             {
                 System.Windows.Forms.MessageBox.Show(error, "Cannot set name", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);

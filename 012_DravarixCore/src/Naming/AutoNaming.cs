@@ -61,6 +61,7 @@ namespace Dravarix.Core.Naming
             }
             else
             {
+                if(memberPart != null) element.Name = memberPart;
                 if(!silent && !string.IsNullOrEmpty(error))
                 {
                     System.Windows.Forms.MessageBox.Show(error, "Cannot set name", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);

@@ -53,12 +53,14 @@ namespace Dravarix.Tests.Addin
         /// </summary>
         private class SupportNamer : IAutoNamer, IGeneralNamer
         {
+            public string Prefix { get; set; } = "SUPP-";
+
             public bool NeedsRenaming(IAddinElement element) => !element.IsNamed;
 
             public string GetNameOrNull(IAddinElement element, out string error)
             {
                 error = null;
-                return Namer.GetFirstFreeName("SUPP-" + Namer.NumberPlaceholder, 3);
+                return Namer.GetFirstFreeName(Prefix + Namer.NumberPlaceholder, 3);
             }
 
             public bool IsValidFullName(string name, out string error)
@@ -86,6 +88,18 @@ namespace Dravarix.Tests.Addin
 
             Assert.Equal("SUPP-003", first.Name);
             Assert.Equal("SUPP-004", second.Name);
+            Assert.Equal("SUPP-007", named.Name);
+        }
+
+        [Fact]
+        public void TryNameKeepsTheOldNameWhenTheNamerProposesAnInvalidName()
+        {
+            AddinConfiguration.ElementNameExists = _names.Contains;
+            var namer = new SupportNamer { Prefix = "PIPE-" };
+            Namer.InitNaming(namer, namer);
+            var named = new Element(_names, "SUPP-007");
+
+            Assert.False(Namer.TryName(named, onlyIfUnnamed: false));
             Assert.Equal("SUPP-007", named.Name);
         }
     }
