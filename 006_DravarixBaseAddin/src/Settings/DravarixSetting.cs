@@ -68,7 +68,10 @@ namespace Dravarix.Base.Addin.Settings
 			}
 
 			var success = TryParse(valueString, out var value);
-			Value = value;
+			if (success)
+			{
+				Value = value;
+			}
 			return success;
 		}
 	}

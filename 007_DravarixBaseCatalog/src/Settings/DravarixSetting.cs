@@ -91,7 +91,7 @@ namespace Dravarix.Base.Catalog.Settings
         }
 
         /// <summary>
-        /// Sets the value or an default version if the TryParse method using the given argument still fails.
+        /// Sets the value if the TryParse method using the given argument succeeds; otherwise the value stays.
         /// The string is case-sensitive with some cross comparison "null".
         /// If "null" is parsed as a value, nothing but the "Null" value is returned.
         /// </summary>
@@ -108,7 +108,8 @@ namespace Dravarix.Base.Catalog.Settings
             else
             {
                 var successfulParse = this.TryParse(valueString, out var valueTemp);
-                this.Value = valueTemp;
+                if (successfulParse)
+                    this.Value = valueTemp;
                 return successfulParse;
             }
         }

@@ -34,7 +34,7 @@ namespace Dravarix.Tests.Addin
 
         [Theory]
         [InlineData("12", true, 12)]
-        [InlineData("twelve", false, 0)]
+        [InlineData("twelve", false, 5)]
         [InlineData("null", true, 0)]
         public void AValueStringSetsTheValueWhenItParses(string valueString, bool parses, int expected)
         {
@@ -42,7 +42,7 @@ namespace Dravarix.Tests.Addin
 
             Assert.Equal(parses, setting.TrySetValue(valueString));
             Assert.Equal(expected, setting.Value);
-            Assert.False(setting.IsDefault());
+            Assert.Equal(expected == 5, setting.IsDefault());
             SettingRegistry.Misc.RemoveChild(setting);
         }
     }
