@@ -86,6 +86,7 @@ namespace Dravarix.Base.Addin.Settings
 		/// </summary>
 		public static void WithoutInstantWriting(System.Action body)
 		{
+			var wasBlocked = BlockInstantWriting;
 			BlockInstantWriting = true;
 			try
 			{
@@ -93,7 +94,7 @@ namespace Dravarix.Base.Addin.Settings
 			}
 			finally
 			{
-				BlockInstantWriting = false;
+				BlockInstantWriting = wasBlocked;
 			}
 		}
 

@@ -26,6 +26,7 @@ namespace Dravarix.Base.Catalog.Settings
         /// <param name="body"> This function is executed with instant writing disabled. </param>
         public static void WithoutInstantWriting(Action body)
         {
+            var wasBlocked = BlockInstantWriting;
             BlockInstantWriting = true;
             try
             {
@@ -33,7 +34,7 @@ namespace Dravarix.Base.Catalog.Settings
             }
             finally
             {
-                BlockInstantWriting = false;
+                BlockInstantWriting = wasBlocked;
             }
         }
 
