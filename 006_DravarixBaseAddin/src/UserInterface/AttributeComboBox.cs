@@ -31,7 +31,7 @@ namespace Dravarix.Base.Addin.UserInterface
         {
             get
             {
-                return ((TU)SelectedItem).Value;
+                return SelectedItem != null ? ((TU)SelectedItem).Value : default(T);
             }
             set
             {
