@@ -93,6 +93,7 @@ namespace Dravarix.Base.Addin.UserInterface
             form.CancelButton = cancelButton;
             var result = form.ShowDialog();
             selectedItems = boxes.Where(b => b.IsChecked()).Select(b => (T) b.Tag).ToArray();
+            form.Dispose();
             return result;
         }
 
