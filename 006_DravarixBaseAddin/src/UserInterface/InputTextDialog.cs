@@ -53,6 +53,7 @@ namespace Dravarix.Base.Addin.UserInterface
             form.CancelButton = cancelButton;
             var result = form.ShowDialog();
             input = textBox.Text;
+            form.Dispose();
             return result;
         }
     }
