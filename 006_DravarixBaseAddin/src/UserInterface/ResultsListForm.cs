@@ -71,10 +71,13 @@ namespace Dravarix.Base.Addin.UserInterface
                 var text = GetText();
 
                 e.DrawBackground();
-                e.Graphics.DrawString(text,
-                    e.Font,
-                    new SolidBrush(e.ForeColor),
-                    e.Bounds);
+                using (var brush = new SolidBrush(e.ForeColor))
+                {
+                    e.Graphics.DrawString(text,
+                        e.Font,
+                        brush,
+                        e.Bounds);
+                }
             }, "Unhandled Exception");
         }
 
