@@ -76,6 +76,26 @@ namespace Dravarix.Tests.Addin
             Assert.Equal(5, box.Value);
         }
 
+        [Fact]
+        public void NumericTextBoxReadsBackTheNumberItShowsUnderACommaCulture()
+        {
+            var culture = System.Globalization.CultureInfo.CurrentCulture;
+            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                var box = new TypedNumericTextBox();
+                box.SetValue(1.5);
+
+                box.Type(box.Text, Keys.Return);
+
+                Assert.Equal(1.5, box.Value);
+            }
+            finally
+            {
+                System.Globalization.CultureInfo.CurrentCulture = culture;
+            }
+        }
+
         [Theory]
         [InlineData("", 5d)]
         [InlineData("7 (default)", 7d)]

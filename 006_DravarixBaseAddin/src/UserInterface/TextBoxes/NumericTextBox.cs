@@ -84,7 +84,8 @@ namespace Dravarix.Base.Addin.UserInterface.TextBoxes
 		/// </summary>
 		protected virtual bool TryParseText(string text, out double value)
 		{
-			return double.TryParse(text, out value);
+			return double.TryParse(text, System.Globalization.NumberStyles.Float, System.Globalization.NumberFormatInfo.InvariantInfo, out value)
+			       || double.TryParse(text, out value);
 		}
 
 		/// <summary>
