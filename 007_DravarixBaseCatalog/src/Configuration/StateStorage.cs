@@ -50,11 +50,10 @@ namespace Dravarix.Base.Catalog.Configuration
                 return;
             }
 
-            StateSet.RemoveOf(Group);
-
             IPresentState candidate = values?.FirstOrDefault();
             if (candidate == null)
             {
+                StateSet.RemoveOf(Group);
                 AddAll();
                 return;
             }
@@ -65,6 +64,7 @@ namespace Dravarix.Base.Catalog.Configuration
                 return;
             }
 
+            StateSet.RemoveOf(Group);
             StateSet.Add(candidate);
         }
 
