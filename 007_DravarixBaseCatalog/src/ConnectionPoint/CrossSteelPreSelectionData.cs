@@ -40,7 +40,7 @@ namespace Dravarix.Base.Catalog.ConnectionPoint
             this.AttachedTrueCutLength = this.Attached.GetCutLength();
             Geom.IPosition owningPivotPositionOrNull = null;
 
-            if (this.OwningType != Own.OwningType.Wall)
+            if (this.OwningType == Own.OwningType.Wall)
             {
                 owningPivotPositionOrNull = this.Attached.AsUnboundedCenterline().NearestPointTo(owning.Joint.Position);
                 this.OwningPlaneNormal = this.OwningOrientation.Y;
@@ -100,7 +100,7 @@ namespace Dravarix.Base.Catalog.ConnectionPoint
             this.TouchPositionOnAttached = this.Attached.PLines[this.AttachedPoslines[Steel.Positioning.Bottom]].ToUnboundedLine().NearestPointTo(owningPivotPositionOrNull);
 
             this.TouchPositionsOnOwning = new Dictionary<Elem.Helper.IPLineIdentifier, Geom.IPosition>();
-            if (this.OwningType != Own.OwningType.Wall)
+            if (this.OwningType == Own.OwningType.Wall)
             {
                 this.MainOwningSide = Prof.ProfileSide.Tos;
                 this.FirstOwningSide = Prof.ProfileSide.Nar;
