@@ -202,8 +202,9 @@ namespace Dravarix.Base.Catalog.ConnectionPoint
                         states.Add(ProfileProperties.OwningLengthToEnd.GetState(foot.Distance(dat.OwningBoundedLine.End)));
                     }
 
-                    states.Add(dat.OwningMajorProfileOrNull.Config
-                        .GetStatesAsOwning(dat.MainOwningSide, dat.FirstOwningSide));
+                    if (dat.OwningMajorProfileOrNull != null)
+                        states.Add(dat.OwningMajorProfileOrNull.Config
+                            .GetStatesAsOwning(dat.MainOwningSide, dat.FirstOwningSide));
                     var z = dat.OwningOrientation.Z;
                     if (ArrangementConstants.IsAlmostHorizontalSteel(z))
                     {

@@ -177,8 +177,8 @@ namespace Dravarix.Core.Arrangement.ConnectionPoint
         }
 
         /// <summary>
-        /// For a section owner the owning profile must be non-null, because its Config is read
-        /// without a check. The fallback states are used only when the owning type is None.
+        /// For a section owner the owning profile's states are added when it is known. The fallback
+        /// states are used only when the owning type is None.
         /// </summary>
         public static StateSet GetStatesForOwning(IOwningData dat, StateSet fallbackStates = null)
         {
@@ -194,7 +194,8 @@ namespace Dravarix.Core.Arrangement.ConnectionPoint
                     states.Add(addinOwningSection.AsOwning.Present);
                 }
 
-                states.Add(dat.OwningMajorProfileOrNull.Config.GetStatesAsOwning(dat.MainOwningSide, dat.FirstOwningSide));
+                if (dat.OwningMajorProfileOrNull != null)
+                    states.Add(dat.OwningMajorProfileOrNull.Config.GetStatesAsOwning(dat.MainOwningSide, dat.FirstOwningSide));
 
                 Base.Geometry.IDirection owningSectionDirection = dat.OwningOrientation.Z;
 
