@@ -125,8 +125,8 @@ namespace Dravarix.Base.Catalog.ConnectionPoint
 					? ConnectionSide.CouplingStart
 					: ConnectionSide.CouplingEnd
 				: attachedSide.IsPartlyIn(ConnectionSide.End)
-					? ConnectionSide.CouplingEnd
-					: ConnectionSide.CouplingStart;
+					? ConnectionSide.CouplingStart
+					: ConnectionSide.CouplingEnd;
 
 			return owningSide.IsPartlyIn(ConnectionSide.Start)
 				? owning.StartJoint
