@@ -27,9 +27,10 @@ namespace Dravarix.Base.Catalog.Data.Description.Item
       {
          if (ViaDravarixIdRegistry.TryGet(elementDravarixId, out var item))
          {
-            if (ViaName.TryGet(elementName, out var registered))
+            if (ViaName.TryGet(elementName, out var registered) && registered.DravarixId != elementDravarixId)
             {
                DravarixLog.Error($"The name '{elementName}' cannot be registered for item '{elementDravarixId}' because it is already registered for item '{registered.DravarixId}'");
+               return false;
             }
             ViaNameRegistry.RegisterByIndex(elementName, item);
             return true;
