@@ -26,9 +26,10 @@ namespace Dravarix.Base.Catalog.Data.Description.Item
         {
             if (ViaDravarixIdRegistry.TryGet(elementDravarixId, out var itemMetadataElements))
             {
-                if (ViaName.TryGet(elementName, out var alreadyRegisteredItem))
+                if (ViaName.TryGet(elementName, out var alreadyRegisteredItem) && alreadyRegisteredItem.DravarixId != elementDravarixId)
                 {
                     DravarixLog.Error($"The name '{elementName}' cannot be registered for item '{elementDravarixId}' because it is already registered for item '{alreadyRegisteredItem.DravarixId}'");
+                    return false;
                 }
 
                 ViaNameRegistry.RegisterByIndex(elementName, itemMetadataElements);
