@@ -379,10 +379,10 @@ namespace Dravarix.Base.Catalog.Girder
             if (masterJointOrNull is null)
                 return profile.GetDefaultBlueprint();
 
-            if (masterJointOrNull.Equals(start.IdentificationElement))
+            if (start != null && masterJointOrNull.Equals(start.IdentificationElement))
                 return start?.Data.RequiredAttachedSubProfile?.Blueprint ?? profile.GetDefaultBlueprint();
 
-            if (masterJointOrNull.Equals(end.IdentificationElement))
+            if (end != null && masterJointOrNull.Equals(end.IdentificationElement))
                 return end?.Data.RequiredAttachedSubProfile?.Blueprint ?? profile.GetDefaultBlueprint();
 
             foreach (var point in interior)
