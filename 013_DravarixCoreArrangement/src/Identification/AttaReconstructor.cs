@@ -5,6 +5,7 @@ using Dravarix.Base.Catalog.Pipework;
 using Dravarix.Base.Utils;
 using Dravarix.Core.Data;
 using Dravarix.Core.Elements.Helper;
+using Dravarix.Core.Utils;
 
 namespace Dravarix.Core.Arrangement.Identification
 {
@@ -67,8 +68,8 @@ namespace Dravarix.Core.Arrangement.Identification
         }
 
         /// <summary>
-        /// Senior is checked before junior and normal is the rest; the indexer throws if that brick
-        /// type was never registered.
+        /// Senior is checked before junior and normal is the rest; null if that brick type was
+        /// never registered.
         /// </summary>
         public IIdentifier? GetIdentifierOrNull(ICatalogueDefinedElement element,
             IList<ICatalogueDefinedElement> elements, IReconstructionData _)
@@ -76,10 +77,10 @@ namespace Dravarix.Core.Arrangement.Identification
             if (element is not IAttaLike || CachedCatSpec is null)
                 return null;
             return element.IsSenior(elements, CachedCatSpec.CatSpec)
-                ? Identifiers[BrickType.Senior]
+                ? Identifiers.GetValueOrDefault(BrickType.Senior)
                 : element.IsJunior(elements, CachedCatSpec.CatSpec)
-                    ? Identifiers[BrickType.Junior]
-                    : Identifiers[BrickType.Normal];
+                    ? Identifiers.GetValueOrDefault(BrickType.Junior)
+                    : Identifiers.GetValueOrDefault(BrickType.Normal);
         }
     }
 }

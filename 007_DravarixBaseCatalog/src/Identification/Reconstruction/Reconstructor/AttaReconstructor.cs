@@ -55,15 +55,15 @@ namespace Dravarix.Base.Catalog.Identification.Reconstruction.Reconstructor
 
             if (ReconstructorUtils.IsSenior(element, elements, Blueprint))
             {
-                return Identifiers[BrickType.Senior];
+                return Identifiers.TryGetValue(BrickType.Senior, out var senior) ? senior : null;
             }
 
             if (ReconstructorUtils.IsJunior(element, elements, Blueprint))
             {
-                return Identifiers[BrickType.Junior];
+                return Identifiers.TryGetValue(BrickType.Junior, out var junior) ? junior : null;
             }
 
-            return Identifiers[BrickType.Lonely];
+            return Identifiers.TryGetValue(BrickType.Lonely, out var lonely) ? lonely : null;
         }
     }
 }
