@@ -47,7 +47,7 @@ namespace Dravarix.Base.Catalog.Pipework.AssemblyKits
             }
 
             else {
-                ConfigId = string.Format("{0}-{1}", CatalogMinClampWidth, CatalogMaxClampWidth);
+                ConfigId = string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}-{1}", CatalogMinClampWidth, CatalogMaxClampWidth);
                 ConfigCaption = string.Format("between {0}mm and {1}mm{2}", CatalogMinClampWidth, CatalogMaxClampWidth, size);
             }
 
