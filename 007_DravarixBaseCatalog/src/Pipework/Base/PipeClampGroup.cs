@@ -28,6 +28,7 @@ namespace Dravarix.Base.Catalog.Pipework.Base
         }
 
         public IEnumerable<PipeClamp> OrderedClamps { get; private set; } = new List<PipeClamp>();
+        private readonly List<PipeClamp> addedClamps = new List<PipeClamp>();
         public readonly ConnectionType ConnectionType;
         public readonly HeightMode HeightMode;
         public readonly PipeClampMaterial ClampMaterial;
@@ -85,11 +86,12 @@ namespace Dravarix.Base.Catalog.Pipework.Base
                 }
                 pipeClamps = pipeClamps.OrderBy(c => c.DefaultClampWidth).ToList();
             }
-            OrderedClamps = pipeClamps;
+            OrderedClamps = pipeClamps.Union(addedClamps).OrderBy(c => c.DefaultClampWidth).ToList();
         }
 
         protected void AddClamp(PipeClamp clamp)
         {
+            addedClamps.Add(clamp);
             var allPipeClamps = OrderedClamps.Union(new[] { clamp }).OrderBy(c => c.DefaultClampWidth).ToList();
             OrderedClamps = allPipeClamps;
         }
