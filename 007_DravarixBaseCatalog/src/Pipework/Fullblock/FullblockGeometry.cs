@@ -24,7 +24,7 @@ namespace Dravarix.Base.Catalog.Pipework.Fullblock
             }
             else
             {
-                ConfigId = $"{CatalogMinClampWidth}-{CatalogMaxClampWidth}";
+                ConfigId = $"{CatalogMinClampWidth.ToString(CultureInfo.InvariantCulture)}-{CatalogMaxClampWidth.ToString(CultureInfo.InvariantCulture)}";
                 ConfigCaption = $"between {CatalogMinClampWidth}mm and {CatalogMaxClampWidth}mm";
             }
         }
