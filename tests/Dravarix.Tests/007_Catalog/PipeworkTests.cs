@@ -7,6 +7,7 @@ using Dravarix.Base.Catalog.Data.Description.Part;
 using Dravarix.Base.Catalog.Data.Pipework;
 using Dravarix.Base.Catalog.Pipework;
 using Dravarix.Base.Catalog.Pipework.AssemblyKits;
+using Dravarix.Base.Catalog.Pipework.Fullblock;
 using Dravarix.Base.Catalog.Pipework.PipeSize;
 using Dravarix.Base.Catalog.Steelwork;
 using Xunit;
@@ -68,6 +69,21 @@ namespace Dravarix.Tests.BaseCatalog
 
             var clamps = new[] { 74.0, 80.0 }.Select(d => packages.SingleOrDefault(p => p.IsFulfilledBy(PipeOnConcrete(d)))?.Id.Keys.Substring(id.Length, 2) ?? "-");
             Assert.Equal(clampsFor74And80, string.Join(",", clamps));
+        }
+
+        [Fact]
+        public void AFullblockFamilyAskedForSingleThenDoubleClampsGetsTheDoubleClampTheSecondTime()
+        {
+            PipeClampData.Add("PwShoeClamp", 57, 63, 30, 0, false, RodSizes.M10.WithBaseHeight(40));
+            PipeClampData.LinkToItem("PwShoeClamp", "PwShoe");
+            PipeRaiserData.Add("PwShoeRaiser", 100, 300, null, 120, null, 10, 1);
+            PipeRaiserData.LinkToItem("PwShoeRaiser", "PwShoe");
+            ItemDataRegistry.Add("PwShoe", "PwShoes", null, null);
+
+            var single = FullblockGeometryProvider.Instance.GetGeometries("PwShoes", ConnectionType.Single).Single();
+            var twin = FullblockGeometryProvider.Instance.GetGeometries("PwShoes", ConnectionType.Double).Single();
+
+            Assert.Equal((1, 2), (single.ClampCount, twin.ClampCount));
         }
     }
 }

@@ -14,7 +14,10 @@ namespace Dravarix.Base.Catalog.Pipework.Fullblock
         {
         }
 
-        private static readonly IRegistry<string, IFullblockGeometry> PipeShoeGeometryRegistry =
+        private static readonly IRegistry<string, IFullblockGeometry> SingleClampGeometryRegistry =
+            new StringPropertyRegistry<IFullblockGeometry>(item => item.ItemDravarixId);
+
+        private static readonly IRegistry<string, IFullblockGeometry> DoubleClampGeometryRegistry =
             new StringPropertyRegistry<IFullblockGeometry>(item => item.ItemDravarixId);
         
         public static IFullblockGeometryProvider Instance { get; } = new FullblockGeometryProvider();
@@ -39,12 +42,16 @@ namespace Dravarix.Base.Catalog.Pipework.Fullblock
         
         private bool TryGetGeometry(string itemDravarixId, double doubleClampStart, out IFullblockGeometry geometry)
         {
-            if (PipeShoeGeometryRegistry.TryGet(itemDravarixId, out geometry))
+            var registry = PipeClampData.ViaItemDravarixId.TryGet(itemDravarixId, out var clampData) && !(clampData.MinClampingWidth < doubleClampStart)
+                ? DoubleClampGeometryRegistry
+                : SingleClampGeometryRegistry;
+
+            if (registry.TryGet(itemDravarixId, out geometry))
                 return true;
 
             if (TryCreateGeometry(itemDravarixId, doubleClampStart, out geometry))
             {
-                PipeShoeGeometryRegistry.Register(geometry);
+                registry.Register(geometry);
                 return true;
             }
 
