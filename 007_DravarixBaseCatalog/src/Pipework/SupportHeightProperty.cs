@@ -130,7 +130,7 @@ namespace Dravarix.Base.Catalog.Pipework
 			bool hasGt = !string.IsNullOrEmpty(gt);
 			bool hasLt = !string.IsNullOrEmpty(lt);
 			string and = hasGt && hasLt ? " and " : "";
-			string tol = hasGt ? (hasLt ? TolBoth : TolPlus) : (hasLt ? TolMinus : "");
+			string tol = hasGt ? (hasLt ? TolBoth : TolMinus) : (hasLt ? TolPlus : "");
 			return $"Requires {Property} {gt}{and}{lt}{tol}";
 		}
 
@@ -167,6 +167,6 @@ namespace Dravarix.Base.Catalog.Pipework
 	public static class SupportHeightProperties
 	{
 		public static ISupportHeightRequirement RequireFixed(this ISupportHeightProperty property, double value, double tolerance, bool includeTo = false)
-			=> property.Require(value, value, null, null, tolerance, true, includeTo);
+			=> property.Require(value, value, null, null, tolerance, true, includeTo || Math.Abs(tolerance) < 0.000001);
 	}
 }
