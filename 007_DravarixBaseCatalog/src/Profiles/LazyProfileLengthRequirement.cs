@@ -44,7 +44,7 @@ namespace Dravarix.Base.Catalog.Profiles
             // lengths 300, 600 and 1200 with 1200 special and the option not allowed give 600.
             if (!ProfileData.SpecialLengths.Any() || setting.SpecialSetting?.IsAllowed != false)
             { maxDefaultLength = ProfileData.AvailableLengths.Any() ? ProfileData.AvailableLengths.Max() : 0; }
-            else { maxDefaultLength = ProfileData.AvailableLengths.Any() ? ProfileData.AvailableLengths.Except(ProfileData.SpecialLengths).Max() : 0; }
+            else { maxDefaultLength = ProfileData.AvailableLengths.Except(ProfileData.SpecialLengths).DefaultIfEmpty(0).Max(); }
 
             if (ProfileData.IsConsole && maxDefaultLength > 0)
             {
