@@ -72,7 +72,7 @@ namespace Dravarix.Base.Catalog.Settings
 
         public bool IsAllowed
         {
-            get => _isAllowed ?? (_isAllowed = Setting?.IsAllowed).GetValueOrDefault();
+            get => _isAllowed ?? (_isAllowed = _setting?.IsAllowed).GetValueOrDefault();
         }
 
         public static IBaseDataSetting OfOrNull(IBaseData baseData)
