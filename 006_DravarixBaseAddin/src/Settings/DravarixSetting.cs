@@ -140,7 +140,7 @@ namespace Dravarix.Base.Addin.Settings
 		}
 
 		public static implicit operator int(IntegerDravarixSetting s) => s.Value;
-		protected override bool TryParse(string valueString, out int value) => int.TryParse(valueString, out value);
+		protected override bool TryParse(string valueString, out int value) => int.TryParse(valueString, System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out value);
 		protected override string? ValueToString() => Value.ToString(System.Globalization.CultureInfo.InvariantCulture);
 	}
 

@@ -22,7 +22,7 @@ namespace Dravarix.Base.Catalog.Settings
         /// <inheritdoc />
         protected override bool TryParse(string valueString, out int value)
         {
-            return int.TryParse(valueString, out value);
+            return int.TryParse(valueString, NumberStyles.Integer, CultureInfo.InvariantCulture, out value);
         }
 
         /// <summary>
