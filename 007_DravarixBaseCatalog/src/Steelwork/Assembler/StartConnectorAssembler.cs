@@ -114,8 +114,8 @@ namespace Dravarix.Base.Catalog.Steelwork.Assembler
                 bricks.Add(brick);
             }
 
-            var lastBrick = bricks.First();
-            lastBrick.AddPredecessor(StartBrick);
+            var lastBrick = bricks.FirstOrDefault();
+            lastBrick?.AddPredecessor(StartBrick);
             var currentBrick = lastBrick;
 
             for (var i = 1; i < bricks.Count; i++)
@@ -125,7 +125,7 @@ namespace Dravarix.Base.Catalog.Steelwork.Assembler
                 currentBrick = newBrick;
             }
 
-            return bricks.Last();
+            return bricks.LastOrDefault();
         }
 
         /// <summary>

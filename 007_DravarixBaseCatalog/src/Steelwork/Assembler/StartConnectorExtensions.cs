@@ -11,7 +11,7 @@ namespace Dravarix.Base.Catalog.Steelwork.Assembler
             );
             if (requirables.Length > 0)
             {
-                chainedFor.DemandOneOf(requirables);
+                chainedFor?.DemandOneOf(requirables);
             }
 
             return chainedFor;
@@ -22,7 +22,7 @@ namespace Dravarix.Base.Catalog.Steelwork.Assembler
             var chainedFor = assembler.GetBrickChainFor(fittingBrick.Positioning, StartShape.None, StartShape.None, shape, shape);
             if (requirables.Length > 0)
             {
-                chainedFor.DemandOneOf(requirables);
+                chainedFor?.DemandOneOf(requirables);
             }
 
             return chainedFor;
@@ -51,7 +51,7 @@ namespace Dravarix.Base.Catalog.Steelwork.Assembler
 
             if (requirables.Length > 0)
             {
-                chains.DemandOneOf(requirables);
+                chains?.DemandOneOf(requirables);
             }
 
             return chains;
@@ -90,7 +90,7 @@ namespace Dravarix.Base.Catalog.Steelwork.Assembler
 
             if (requirables.Length > 0)
             {
-                chains.DemandOneOf(requirables);
+                chains?.DemandOneOf(requirables);
             }
 
             return chains;
