@@ -65,7 +65,7 @@ namespace Dravarix.Base.Catalog.Steelwork.Bracing
 
             if (MinCutlength > MaxCutlength)
             {
-                MaxLength = MinLength;
+                MaxCutlength = MinCutlength;
                 DravarixLog.Warning($"Incompatible Bracing Config: Start Length should be between {start.MinCutlength} and {start.MaxCutlength}, but End Length should be between {end.MinCutlength} and {end.MaxCutlength}.");
             }
         }
