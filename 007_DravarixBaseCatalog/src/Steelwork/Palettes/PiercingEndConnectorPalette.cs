@@ -77,13 +77,13 @@ namespace Dravarix.Base.Catalog.Steelwork.Palettes
 
     protected override void CreatePairs()
     {
-      SeniorTop.AddSuccessors(new IBrick[] { JuniorBottom });
-      SeniorBottom.AddSuccessors(new IBrick[] { JuniorTop });
+      SeniorTop?.AddSuccessors(new IBrick[] { JuniorBottom });
+      SeniorBottom?.AddSuccessors(new IBrick[] { JuniorTop });
 
-      SeniorFirstTop.AddSuccessors(new IBrick[] { JuniorFirstBottom, JuniorSecondBottom });
-      SeniorFirstBottom.AddSuccessors(new IBrick[] { JuniorFirstTop, JuniorSecondTop });
-      SeniorSecondTop.AddSuccessors(new IBrick[] { JuniorFirstBottom, JuniorSecondBottom });
-      SeniorSecondBottom.AddSuccessors(new IBrick[] { JuniorFirstTop, JuniorSecondTop });
+      SeniorFirstTop?.AddSuccessors(new IBrick[] { JuniorFirstBottom, JuniorSecondBottom });
+      SeniorFirstBottom?.AddSuccessors(new IBrick[] { JuniorFirstTop, JuniorSecondTop });
+      SeniorSecondTop?.AddSuccessors(new IBrick[] { JuniorFirstBottom, JuniorSecondBottom });
+      SeniorSecondBottom?.AddSuccessors(new IBrick[] { JuniorFirstTop, JuniorSecondTop });
     }
   }
 }

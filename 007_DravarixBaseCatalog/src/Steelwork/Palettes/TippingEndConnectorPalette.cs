@@ -83,15 +83,15 @@ namespace Dravarix.Base.Catalog.Steelwork.Palettes
 
     protected override void CreatePairs()
     {
-      SeniorTop.AddSuccessors(new IBrick[] { JuniorBottom });
-      SeniorBottom.AddSuccessors(new IBrick[] { JuniorTop });
+      SeniorTop?.AddSuccessors(new IBrick[] { JuniorBottom });
+      SeniorBottom?.AddSuccessors(new IBrick[] { JuniorTop });
 
-      SeniorFirstTop.AddSuccessors(new IBrick[] { JuniorSecondTop });
-      SeniorFirstCenter.AddSuccessors(new IBrick[] { JuniorSecondCenter });
-      SeniorFirstBottom.AddSuccessors(new IBrick[] { JuniorSecondBottom });
-      SeniorSecondTop.AddSuccessors(new IBrick[] { JuniorFirstTop });
-      SeniorSecondCenter.AddSuccessors(new IBrick[] { JuniorFirstCenter });
-      SeniorSecondBottom.AddSuccessors(new IBrick[] { JuniorFirstBottom });
+      SeniorFirstTop?.AddSuccessors(new IBrick[] { JuniorSecondTop });
+      SeniorFirstCenter?.AddSuccessors(new IBrick[] { JuniorSecondCenter });
+      SeniorFirstBottom?.AddSuccessors(new IBrick[] { JuniorSecondBottom });
+      SeniorSecondTop?.AddSuccessors(new IBrick[] { JuniorFirstTop });
+      SeniorSecondCenter?.AddSuccessors(new IBrick[] { JuniorFirstCenter });
+      SeniorSecondBottom?.AddSuccessors(new IBrick[] { JuniorFirstBottom });
     }
   }
 }
