@@ -11,7 +11,7 @@ namespace Dravarix.Base.Catalog.Steelwork.Passing
 {
   public class OrientablePassingSteelBrick : BuildableSteelBrick, IOrientablePassingSteelBrick
   {
-    public OrientablePassingSteelBrick(IBaseData data, IFamily family, bool isNormalOriented) : base(data, data.AddIdentifier(family, isNormalOriented ? "_A" : "_E", (data.Caption ?? family.Caption) + " (to " + (isNormalOriented ? "start" : "end") + ")"), BrickType.Lonely, Positioning.Bottom)
+    public OrientablePassingSteelBrick(IBaseData data, IFamily family, bool isNormalOriented) : base(data, data.AddIdentifier(family, isNormalOriented ? "_E" : "_A", (data.Caption ?? family.Caption) + " (to " + (isNormalOriented ? "end" : "start") + ")"), BrickType.Lonely, Positioning.Bottom)
     {
       IsNormalOriented = isNormalOriented;
       IdentificationRegistry.Register<OrientablePassingSteelBrick>(data.Blueprint, this);
