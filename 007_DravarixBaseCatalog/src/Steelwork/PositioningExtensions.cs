@@ -221,6 +221,9 @@ namespace Dravarix.Base.Catalog.Steelwork
         {
             if (firstPosition == secondPosition)
             {
+                if (firstSide == secondSide && firstSide != SidePositioning.None)
+                    return GetAngleCaption(firstPosition, firstSide);
+
                 switch (firstPosition)
                 {
                     case Positioning.Top:
