@@ -25,6 +25,7 @@ namespace Dravarix.Base.Catalog.Steelwork.Regular
                 positioning, sidePositioning, Picturing.GenerateGetPicPair(data.DravarixId));
             var junior = new AngleBrick(data, family, BrickType.Junior,
                 positioning, sidePositioning, senior.GetPic);
+            senior.AddSuccessors(junior);
             senior.ProvidedStates.Add(CentralConnectorProperties.IsPair);
             return new TypedTuple<AngleBrick>(lonely, senior, junior);
         }
@@ -133,10 +134,10 @@ namespace Dravarix.Base.Catalog.Steelwork.Regular
 
             if (attachedSideProperty != null)
             {
-                silentSide.Demand(attachedSideProperty.OnAttachedAtTop);
-                normalSide.Demand(attachedSideProperty.OnAttachedAtBottom);
-                senior.Demand(attachedSideProperty.OnAttachedAtTop);
-                junior.Demand(attachedSideProperty.OnAttachedAtBottom);
+                silentSide.Demand(attachedSideProperty.OnAttachedAtFirstSide);
+                normalSide.Demand(attachedSideProperty.OnAttachedAtSecondSide);
+                senior.Demand(attachedSideProperty.OnAttachedAtFirstSide);
+                junior.Demand(attachedSideProperty.OnAttachedAtSecondSide);
             }
 
             if (owningSideProperty != null)
