@@ -177,7 +177,7 @@ namespace Dravarix.Base.Catalog.Synchronizing
                     pendingUpdates.Merge(GetRelatedSynchrosOf(currentSynchro));
                 }
             }
-            if (countBuilds == maxBuilds)
+            if (pendingUpdates.HasWork)
                 DravarixLog.Warning("Maximum number of build actions reached. There might remain some inconsistencies within the construction.");
 
             UpdateExecuted?.Invoke(this, new EventArgs());
