@@ -100,7 +100,8 @@ namespace Dravarix.Base.Catalog.UserInterface.DetailProviders
 			var text = AsTooltip(obj);
 			var textSize = new Size(0, 0);
 			if (!string.IsNullOrEmpty(text))
-				textSize = TextRenderer.MeasureText(text, new Font("Arial", 10));
+				using (var font = new Font("Arial", 10))
+					textSize = TextRenderer.MeasureText(text, font);
 
 			var imageSize = new Size(0, 0);
 			using (var pic = GetPic(obj, TooltipHeight))
