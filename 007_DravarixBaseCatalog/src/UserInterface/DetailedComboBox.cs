@@ -153,7 +153,7 @@ namespace Dravarix.Base.Catalog.UserInterface
             DropDownHeight = (int)(Screen.FromControl(this).Bounds.Height / 2.0 - 30);
 
             var height = Math.Min(DropDownHeight, 2 + DetailProvider.GetItemSize().Height * Items.Count);
-            if (PointToScreen(new Point(0, 0)).Y + Height + height <= Screen.GetBounds(new Point(0, 0)).Bottom)
+            if (PointToScreen(new Point(0, 0)).Y + Height + height <= Screen.FromControl(this).Bounds.Bottom)
             {
                 TooltipYOffset = 0;
             }
@@ -205,7 +205,7 @@ namespace Dravarix.Base.Catalog.UserInterface
 
         void ToolTipPopupHandler(object sender, PopupEventArgs e) => ExceptionHandling.WarnAndIgnoreException(() =>
         {
-            if (DetailProvider.TryGetTooltipSize(SelectedItem as T, out var dim))
+            if (DetailProvider.TryGetTooltipSize(CurrentDrawnItem ?? SelectedItem as T, out var dim))
             {
                 e.ToolTipSize = dim;
                 NeedsShow = true;
@@ -225,7 +225,7 @@ namespace Dravarix.Base.Catalog.UserInterface
                 return;
             }
 
-            if (SelectedItem is T item)
+            if ((CurrentDrawnItem ?? SelectedItem as T) is T item)
             {
                 e.Graphics.FillRectangle(SystemBrushes.Info, e.Bounds);
                 DetailProvider.PrintTooltip(item, e);

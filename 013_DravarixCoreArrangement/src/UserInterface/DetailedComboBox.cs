@@ -239,9 +239,9 @@ namespace Dravarix.Core.Arrangement.UserInterface
                 () =>
                 {
                     Size size;
-                    // The tooltip describes SelectedItem, not the row that was drawn; with no size
+                    // The tooltip describes the row that was drawn, else SelectedItem; with no size
                     // the popup is cancelled.
-                    if (this.DetailProvider.TryGetTooltipSize(this.SelectedItem as T, out size))
+                    if (this.DetailProvider.TryGetTooltipSize(this.CurrentDrawnItem ?? this.SelectedItem as T, out size))
                     {
                         e.ToolTipSize = size;
                         // Draw paints only after a successful Popup, and only once per popup.
@@ -265,7 +265,7 @@ namespace Dravarix.Core.Arrangement.UserInterface
                 {
                     return;
                 }
-                var item = SelectedItem as T;
+                var item = CurrentDrawnItem ?? SelectedItem as T;
                 if(item != null)
                 {
                     e.Graphics.FillRectangle(SystemBrushes.Info, e.Bounds);
