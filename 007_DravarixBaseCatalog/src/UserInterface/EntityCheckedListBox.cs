@@ -22,6 +22,7 @@ namespace Dravarix.Base.Catalog.UserInterface
 
             if (isFreshStart)
             {
+                ItemCheck -= EntityCheckedListBox_ItemCheck;
                 ItemCheck += EntityCheckedListBox_ItemCheck;
             }
 
@@ -35,7 +36,7 @@ namespace Dravarix.Base.Catalog.UserInterface
                 base.OnDrawItem(e);
                 return;
             }
-            if (Items[e.Index] is EntityCheckedListBoxItem item && !item.Property.IsFulfilledBy(CollectedStates))
+            if (e.Index >= 0 && Items[e.Index] is EntityCheckedListBoxItem item && !item.Property.IsFulfilledBy(CollectedStates))
             {
                 var checkBoxState = GetItemChecked(e.Index) ? CheckBoxState.CheckedDisabled : CheckBoxState.UncheckedDisabled;
                 var checkSize = CheckBoxRenderer.GetGlyphSize(e.Graphics, checkBoxState);
