@@ -27,7 +27,7 @@ namespace Dravarix.Base.Catalog.UserInterface.PictureProvider
                             break;
                         }
 
-                        if (brick is IDataBrick centralBrick)
+                        if (brick is IDataBrick centralBrick && cBrick == null)
                         {
                             cBrick = centralBrick;
                         }

@@ -24,7 +24,7 @@ namespace Dravarix.Core.Arrangement.UserInterface.PictureProvider
 				if (image == null)
 				{
 					IBrick centralBrick = null;
-					// A central brick ends the search; if none exists, the last brick that has a
+					// A central brick ends the search; if none exists, the first brick that has a
 					// picture is used.
 					foreach (var brick in package.Bricks)
 					{
@@ -33,7 +33,7 @@ namespace Dravarix.Core.Arrangement.UserInterface.PictureProvider
 							centralBrick = brick;
 							break;
 						}
-						if (brick.GetPic != null)
+						if (brick.GetPic != null && centralBrick == null)
 						{
 							centralBrick = brick;
 						}
