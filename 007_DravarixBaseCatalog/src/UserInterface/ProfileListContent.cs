@@ -37,7 +37,7 @@ namespace Dravarix.Base.Catalog.UserInterface
                 }
             }
 
-            DefaultProfile = availableProfiles.FirstOrDefault();
+            DefaultProfile = AllowedProfiles.FirstOrDefault();
         }
     }
 }

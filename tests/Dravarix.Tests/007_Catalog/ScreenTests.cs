@@ -120,6 +120,8 @@ namespace Dravarix.Tests.BaseCatalog
             profiles.AddProfileDataNode(new ProfileData("ScreenIpe100", ipe));
 
             heaNode.IsEnabled.Value = false;
+            ProfileListContent.Initialize(new[] { hea, ipe });
+            Assert.Same(ipe, ProfileListContent.DefaultProfile);
             ProfileListContent.Initialize(new[] { hea, ipe }, ipe);
             Shown(form =>
             {
