@@ -175,7 +175,7 @@ namespace Dravarix.Base.Catalog.Structure.Norms
             china.Add("70x70x5", 70, 70, 5, 9, 4.5);
             china.Add("70x70x6", 70, 70, 6, 9, 4.5);
             china.Add("70x70x7", 70, 70, 7, 9, 4.5);
-            china.Add("70x70x8", 70, 70, 8, 10, 5);
+            china.Add("70x70x8", 70, 70, 8, 9, 4.5);
             china.Add("70x70x9", 70, 70, 9, 9, 4.5);
             china.Add("70x70x10", 70, 70, 10, 9, 4.5);
             china.Add("75x75x4", 75, 75, 4, 9, 4.5);
@@ -708,7 +708,7 @@ namespace Dravarix.Base.Catalog.Structure.Norms
             britishEnEu.Add("EA120x120x12", 120, 120, 12, 13, 6.5);
             britishEnEu.Add("EA125x125x12", 125, 125, 12, 13.5, 6.8);
             britishEnEu.Add("EA130x130x12", 130, 130, 12, 14, 7);
-            britishEnEu.Add("EA140x140x13", 140, 140, 13, 14, 7);
+            britishEnEu.Add("EA140x140x13", 140, 140, 13, 15, 7.5);
             britishEnEu.Add("EA150x150x15", 150, 150, 15, 16, 8);
             britishEnEu.Add("EA160x160x15", 160, 160, 15, 17, 8.5);
             britishEnEu.Add("EA175x175x15", 175, 175, 15, 15, 7.5);
