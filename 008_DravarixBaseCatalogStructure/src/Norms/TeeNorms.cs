@@ -808,7 +808,7 @@ namespace Dravarix.Base.Catalog.Structure.Norms
             teeTB.Add("TB203x127x29.02(imperial)", 202.8, 126.0, 13.5, 8.0, 12.7);
             teeTB.Add("TB203x127x33.48(imperial)", 203.7, 128.3, 15.8, 8.9, 12.7);
             teeTB.Add("TB203x152x29.76(imperial)", 203.3, 151.6, 13.1, 7.5, 15.2);
-            teeTB.Add("TB203x152x33.48(imperial)", 204.3, 143.2, 14.6, 8.5, 15.2);
+            teeTB.Add("TB203x152x33.48(imperial)", 204.3, 153.2, 14.6, 8.5, 15.2);
             teeTB.Add("TB203x152x37.20(imperial)", 205.2, 154.8, 16.3, 9.4, 15.2);
             teeTB.Add("TB210x267x41.10(imperial)", 208.8, 264.1, 13.2, 9.6, 12.7);
             teeTB.Add("TB210x267x46.10(imperial)", 209.3, 266.5, 15.6, 10.1, 12.7);
@@ -913,7 +913,7 @@ namespace Dravarix.Base.Catalog.Structure.Norms
             teeTB.Add("TB406x178x107.90(imperial)", 393.7, 187.7, 27.7, 17.3, 15.2);
             teeTB.Add("TB406x178x118.30(imperial)", 395.4, 190.2, 30.2, 18.9, 15.2);
             teeTB.Add("TB406x178x131.00(imperial)", 397.5, 193.3, 33.3, 21.1, 15.2);
-            teeTB.Add("TB406x178x143.60(imperial)", 399.0, 188.7, 36.6, 22.6, 15.2);
+            teeTB.Add("TB406x178x143.60(imperial)", 399.0, 197.0, 36.6, 22.6, 15.2);
             teeTB.Add("TB406x178x157.00(imperial)", 401.3, 199.6, 39.6, 24.9, 15.2);
             teeTB.Add("TB406x178x173.40(imperial)", 403.6, 203.7, 43.7, 27.2, 15.2);
             teeTB.Add("TB406x178x191.20(imperial)", 406.3, 208.0, 48.0, 29.8, 15.2);
@@ -1496,7 +1496,7 @@ namespace Dravarix.Base.Catalog.Structure.Norms
             teeTR.Add("TR152x10.5", 101, 151, 5.7, 5.1, 11.8);
             teeTR.Add("TR152x12.0", 101, 152, 6.7, 5.6, 12.3);
             teeTR.Add("TR152x14.1", 102, 154, 8.9, 6.0, 11.7);
-            teeTR.Add("TR152x16.4", 102, 156, 10.8, 5.6, 11.4);
+            teeTR.Add("TR152x16.4", 102, 156, 10.8, 6.6, 11.4);
             teeTR.Add("TR152x19.3", 165, 155, 9.7, 5.8, 12.5);
             teeTR.Add("TR152x22.3", 166, 157, 11.2, 6.6, 12.6);
             teeTR.Add("TR152x26.2", 167, 159, 13.2, 7.6, 12.2);
@@ -1626,7 +1626,7 @@ namespace Dravarix.Base.Catalog.Structure.Norms
             teeTR.Add("TR457x171.2", 418, 456, 32.0, 19.3, 28.3);
             teeTR.Add("TR457x182.3", 419, 458, 34.3, 20.3, 29.2);
             teeTR.Add("TR457x193.5", 420, 461, 36.6, 21.3, 28.5);
-            teeTR.Add("TR457x208.7", 422, 464, 39.9, 25.5, 28.4);
+            teeTR.Add("TR457x208.7", 422, 464, 39.9, 22.5, 28.4);
             teeTR.Add("TR457x223.3", 423, 467, 42.7, 24.0, 28.7);
             //Brazil
             TeeNorm teeT = Norms.AddTeeNorm(Regions.GetOrNull("Br"), "T", "Welded Tees");
