@@ -35,8 +35,10 @@ namespace Dravarix.Base.Catalog.Structure.Utils
             }
             double col = StructuralParameters.LINE_WIDTH - Math.Max(StructuralParameters.LINE_WIDTH - distance,0);
             int c = (int)Math.Round(255 * col / StructuralParameters.LINE_WIDTH);
-            Brush brush = new SolidBrush(Color.FromArgb(c,c,c));
-            graphics.FillRectangle(brush, position.Vector.X, position.Vector.Y, 1, 1);
+            using (Brush brush = new SolidBrush(Color.FromArgb(c,c,c)))
+            {
+                graphics.FillRectangle(brush, position.Vector.X, position.Vector.Y, 1, 1);
+            }
         }
 
         public static void DrawPixel(this Graphics graphics, IR2Position position, Brush brush)
