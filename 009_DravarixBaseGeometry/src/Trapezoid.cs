@@ -117,7 +117,9 @@ namespace Dravarix.Base.Geometry
             double minHeight = Math.Min(0, Height);
             double maxHeight = Math.Max(0, Height);
 
-            if (x >= minTop && x <= maxTop)
+            if ((x >= minTop && x <= maxTop)
+                || (y < 0 && x >= 0 && x <= BaseLength)
+                || (y > Height && x >= TopLeftOffset && x <= TopLeftOffset + TopLength))
             {
                 // between sides: restrict height between borders, go to offset.X
                 y = Math.Max(minHeight, Math.Min(y, maxHeight));

@@ -292,6 +292,16 @@ namespace Dravarix.Tests.Geometry
         }
 
         [Fact]
+        public void TheNearestPointOfATrapezoidBelowItsBaseOrAboveItsTopLiesOnThatEdge()
+        {
+            var below = new Trapezoid(10, 4, 5, 3).GetNearestOffsetTo(1, -2);
+            var above = new Trapezoid(4, 10, 5, -3).GetNearestOffsetTo(-2, 7);
+
+            Assert.Equal((1d, 0d), (below.X, below.Y));
+            Assert.Equal((-2d, 5d), (above.X, above.Y));
+        }
+
+        [Fact]
         public void BoxesGrowToTheirPositionsAndCheckContainment()
         {
             var box = new DefaultVolumeBox(new Position(0, 0, 0), new Position(2, 4, 6));
