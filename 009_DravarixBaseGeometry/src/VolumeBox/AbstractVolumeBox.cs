@@ -91,7 +91,7 @@ namespace Dravarix.Base.Geometry.VolumeBox {
         /// </summary>
         public bool IsBounded {
             get {
-                return this.XMax - this.XMin < double.PositiveInfinity && this.YMax - this.YMin < double.PositiveInfinity && this.ZMax - this.ZMin < double.PositiveInfinity;
+                return Math.Abs(this.XMax - this.XMin) < double.PositiveInfinity && Math.Abs(this.YMax - this.YMin) < double.PositiveInfinity && Math.Abs(this.ZMax - this.ZMin) < double.PositiveInfinity;
             }
         }
 

@@ -135,15 +135,14 @@ namespace Dravarix.Core.Geometry.VolumeBox
         /// </summary>
         public bool HasVolume { get { return XMin < XMax && YMin < YMax && ZMin < ZMax; } }
         /// <summary>
-        /// An empty box passes this test, because -inf - (+inf) = -inf, which is below +infinity.
-        /// Only a range with an infinite width fails.
+        /// An empty box fails this test, as does a range with an infinite width.
         /// </summary>
         public bool IsBounded 
         { 
             get 
             { 
-                return XMax - XMin < double.PositiveInfinity && YMax - YMin < double.PositiveInfinity &&
-                       ZMax - ZMin < double.PositiveInfinity; 
+                return Math.Abs(XMax - XMin) < double.PositiveInfinity && Math.Abs(YMax - YMin) < double.PositiveInfinity &&
+                       Math.Abs(ZMax - ZMin) < double.PositiveInfinity; 
             }
         }
         /// <summary>
