@@ -64,7 +64,8 @@ namespace Dravarix.Base.Geometry
 
 		public override int GetHashCode()
 		{
-			return Width.GetHashCode() + 5*Height.GetHashCode();
+			// Equality uses a tolerance that is not transitive, so only a constant hash keeps equal sizes together.
+			return 0;
 		}
 
 		public bool Equals(XYSize other)
