@@ -34,11 +34,13 @@ internal class VicinitySlot
         ICollection<String> issues = new List<String>();
 
         SlotBlocker previous = null;
+        SlotBlocker furthest = null;
+        var earlier = new List<SlotBlocker>();
         foreach (var blocker in _blockers.OrderBy(b => b.Start).ThenBy(b => b.End))
         {
-            if (previous != null && previous.End > blocker.Start)
+            foreach (var other in earlier.Where(b => b.End > blocker.Start))
             {
-                issues.Add($"{previous} clashes with {blocker}");
+                issues.Add($"{other} clashes with {blocker}");
             }
 
             if (previous == null && blocker.Start < -ValidationTolerances.Steel)
@@ -47,11 +49,16 @@ internal class VicinitySlot
             }
 
             previous = blocker;
+            earlier.Add(blocker);
+            if (furthest == null || blocker.End > furthest.End)
+            {
+                furthest = blocker;
+            }
         }
 
-        if (previous != null && previous.End > _girder.Section.Length + ValidationTolerances.Steel)
+        if (furthest != null && furthest.End > _girder.Section.Length + ValidationTolerances.Steel)
         {
-            issues.Add($"{previous} ends after end of {_girder}");
+            issues.Add($"{furthest} ends after end of {_girder}");
         }
 
         return issues;
