@@ -54,7 +54,7 @@ namespace Dravarix.Base.Tools.Validation.UserInterface
         public override void RefreshControl()
         {
             Users.Items.Clear();
-            Users.Items.AddRange(ValidationSettings.PrivilegedUsers.Value.Split(' '));
+            Users.Items.AddRange(ValidationSettings.PrivilegedUsers.Value.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries));
         }
 
         void Add_Click(object sender, EventArgs e) => ExecuteAndRefresh(() =>
@@ -64,7 +64,7 @@ namespace Dravarix.Base.Tools.Validation.UserInterface
                 DialogResult.OK) return;
 
             var newValues = value.Split(' ');
-            var existing = ValidationSettings.PrivilegedUsers.Value.Split(' ').ToList();
+            var existing = ValidationSettings.PrivilegedUsers.Value.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).ToList();
             foreach (var newValue in newValues)
                 if (!string.IsNullOrEmpty(newValue) && !existing.Contains(newValue))
                     existing.Add(newValue);
