@@ -100,6 +100,8 @@ namespace Dravarix.Base.Tools.WindowsForms
 
 			foreach (IOptionNode child in node.Children)
 			{
+				if (pics.Count >= maxCount)
+					break;
 				var picsOfChild = GetPicturesOf(child, 1);
 				if (picsOfChild.Length != 0)
 				{
@@ -178,9 +180,11 @@ namespace Dravarix.Base.Tools.WindowsForms
 
 				Bitmap fullSizeImage = new Bitmap(16, 16);
 				Rectangle imageRectangle = new Rectangle(0, 0, fullSizeImage.Width, fullSizeImage.Height);
-				Graphics canvas = Graphics.FromImage(fullSizeImage);
-				canvas.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
-				CheckBoxRenderer.DrawCheckBox(canvas, new Point(0, 1), state);
+				using (Graphics canvas = Graphics.FromImage(fullSizeImage))
+				{
+					canvas.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
+					CheckBoxRenderer.DrawCheckBox(canvas, new Point(0, 1), state);
+				}
 				StateImageList.Images.Add(fullSizeImage);
 			}
 		}
