@@ -95,7 +95,7 @@ namespace Dravarix.Base.Utils.App
         {
             if (!TryGetType(assembly, typeName, out var type, typeNameIsAlreadyFull))
             {
-                PrintAndThrow($"Type '{typeName}' not found in assembly {assembly.GetName().Name}");
+                PrintAndThrow($"Type '{typeName}' not found in assembly {assembly?.GetName().Name}");
             }
 
             return type;

@@ -226,6 +226,7 @@ namespace Dravarix.Tests.Utils
             Assert.Equal("Type 'System.Math' does not contain a function 'Nothing' with parameter types 'Int32'", error.Message);
             Assert.True(LogRecorder.Printed("Error: " + error.Message));
             Assert.Throws<Exception>(() => ReflectionHelper.GetAssembly("No.Such.Assembly"));
+            Assert.Throws<Exception>(() => ReflectionHelper.GetType(null, "App.Missing"));
             Assert.Throws<Exception>(() => ReflectionHelper.CreateStaticEvent(typeof(AppTests), "Nothing"));
         }
 
