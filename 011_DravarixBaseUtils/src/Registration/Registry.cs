@@ -25,6 +25,7 @@ namespace Dravarix.Base.Utils.Registration
             if (Dictionary.Keys.Contains(index))
             {
                 DravarixLog.Error($"Index {index} of item {item} already added.");
+                return;
             }
             Items.Add(item);
             Dictionary.AddNonNull(GetIndex(item), item);

@@ -90,7 +90,7 @@ namespace Dravarix.Tests.Utils
         }
 
         [Fact]
-        public void RegistryReportsRepeatsAndKeepsTheLaterItemUnderAKey()
+        public void RegistryReportsRepeatsAndKeepsTheFirstItemUnderAKey()
         {
             var registry = new StringPropertyRegistry<Named>(n => n.Name);
             var secondA = new Named("a");
@@ -98,14 +98,14 @@ namespace Dravarix.Tests.Utils
 
             registry.Register(A);
             registry.Register(secondA);
-            Assert.Same(secondA, registry.Get("a"));
+            Assert.Same(A, registry.Get("a"));
             registry.Register(A);
             registry.Register(unnamed);
 
             Assert.True(LogRecorder.Printed("Error: Index a of item item a already added."));
             Assert.True(LogRecorder.Printed("Error: Item item a already added."));
             Assert.True(LogRecorder.Printed("Error: Index of item item  is null."));
-            Assert.DoesNotContain(unnamed, registry.GetAll());
+            Assert.Equal(new[] { A }, registry.GetAll());
         }
 
         [Fact]
