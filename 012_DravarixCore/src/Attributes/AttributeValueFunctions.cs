@@ -678,24 +678,24 @@ namespace Dravarix.Core.Attributes
             }
         }
 
-        public static string ToPmlFormat(this SystemFontCharacterSet value)
+        public static string ToPmlFormat(this SystemFontCharacterStyle value)
         {
             switch (value)
             {
-                case SystemFontCharacterSet.Latin2:
-                    return "LATIN 2";
-                case SystemFontCharacterSet.LatinCyrillic:
-                    return "LATIN CYRILLIC";
-                case SystemFontCharacterSet.UK:
-                    return "UK";
-                case SystemFontCharacterSet.US:
-                    return "US";
-                case SystemFontCharacterSet.Greek:
-                    return "GREEK";
-                case SystemFontCharacterSet.Cyrillic:
-                    return "CYRILLIC";
+                case SystemFontCharacterStyle.Block:
+                    return "BLOCK";
+                case SystemFontCharacterStyle.Serif:
+                    return "SERIF";
+                case SystemFontCharacterStyle.Italic:
+                    return "ITALIC";
+                case SystemFontCharacterStyle.Script:
+                    return "SCRIPT";
+                case SystemFontCharacterStyle.TypeWriter:
+                    return "TYPEWRITER";
+                case SystemFontCharacterStyle.UniformWidthLine:
+                    return "UWLINE";
                 default:
-                    return "LATIN 1";
+                    return "LINE";
             }
         }
     }
