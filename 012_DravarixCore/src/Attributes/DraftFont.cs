@@ -230,7 +230,7 @@ namespace Dravarix.Core.Attributes
             : this()
         {
             Index = 0;
-            switch (DecodeFontType(family))
+            switch (family > 0 && family <= 6 ? FontType.Aveva : DecodeFontType(family))
             {
                 case FontType.Aveva:
                     Index = EncodeAvevaFontIndex(family, bold, slant);
@@ -380,9 +380,8 @@ namespace Dravarix.Core.Attributes
                 return FontType.TrueType;
             }
 
-            FontType lowFontType = DecodeFontType(low);
-            return lowFontType == FontType.Aveva
-                ? FontType.Invalid : lowFontType;
+            return low == 0
+                ? FontType.Invalid : FontType.TrueType;
         }
 
         private static bool DecodeAvevaFontIndex(
