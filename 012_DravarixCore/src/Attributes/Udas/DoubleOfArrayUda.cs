@@ -14,6 +14,7 @@ namespace Dravarix.Core.Attributes.Udas
         {
             Index = index;
             ArrayUda = arrayUda;
+            Name = arrayUda.Name;
         }
 
         public string Name { get; }
