@@ -86,7 +86,7 @@ namespace Dravarix.Core.Attributes.Udas.Implementations
             CutmodeUdaFactory.GetDoubleArrayUda(joint);
 
         internal static IElementUda<IAddinContainerElement> ExplicitSupportUda(this IAddinAttaElement atta) =>
-            ExplicitSupportFactory.GetElementUda<IAddinContainerElement>(atta);
+            ExplicitSupportFactory.GetElementUda<IAddinContainerElement>(atta, DisableConstructionUdas);
 
         internal static IElementsUda<IAddinJointElement> LinksUda(this IAddinSectionElement section) =>
             LinksUdaFactory.GetElementsUda<IAddinJointElement>(section, DisableConstructionUdas);
