@@ -56,7 +56,7 @@ public class CachedReferenceProperties : IReferenceProperties
 
     public bool TryGet(out double value, params string[] names)
     {
-        var name = names.FirstOrDefault(n => Names.Contains(n));
+        var name = names.FirstOrDefault(n => Names.Contains(n, StringComparer.OrdinalIgnoreCase));
         if (name == null)
         {
             value = double.NaN;
@@ -73,7 +73,7 @@ public class CachedReferenceProperties : IReferenceProperties
 
     public bool TryGet(out string value, params string[] names)
     {
-        var name = names.FirstOrDefault(n => Names.Contains(n));
+        var name = names.FirstOrDefault(n => Names.Contains(n, StringComparer.OrdinalIgnoreCase));
         if (name == null)
         {
             value = null;

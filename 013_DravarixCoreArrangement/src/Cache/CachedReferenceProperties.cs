@@ -1,8 +1,8 @@
 /*
  * Caches the reference property lookups of a catalogue spec. Numeric and string values are read
  * from the spec the first time a name is asked for and are served from separate dictionaries
- * afterwards. The names are fetched once in the constructor. Exists and GetOrDefault ignore case
- * when matching names, while both TryGet overloads match case exactly.
+ * afterwards. The names are fetched once in the constructor. Exists, GetOrDefault and both TryGet
+ * overloads ignore case when matching names.
  */
 using System;
 using System.Collections.Generic;
@@ -89,8 +89,7 @@ namespace Dravarix.Core.Arrangement.Cache
         
         public bool TryGet(out double value, params string[] names)
         {
-            // intentional case-sensitive comparison
-            var name = names.FirstOrDefault(n => Names.Contains(n));
+            var name = names.FirstOrDefault(n => Names.Contains(n, StringComparer.OrdinalIgnoreCase));
 
             if (name == null)
             {
@@ -107,8 +106,7 @@ namespace Dravarix.Core.Arrangement.Cache
 
         public bool TryGet(out string value, params string[] names)
         {
-            // intentional case-sensitive comparison
-            var name = names.FirstOrDefault(n => Names.Contains(n));
+            var name = names.FirstOrDefault(n => Names.Contains(n, StringComparer.OrdinalIgnoreCase));
 
             if (name == null)
             {
