@@ -79,7 +79,7 @@ namespace Dravarix.Core.Caching
 
         private static IDictionary<ICatSpec, IStructuralPointset> CatSpecPLineSetDict { get; } = new Dictionary<ICatSpec, IStructuralPointset>();
         private static IDictionary<IStructuralPointset, IDictionary<string, int>> PLineDict { get; } = new Dictionary<IStructuralPointset, IDictionary<string, int>>();
-        private const int DefaultAxisAngle = 37;
+        private const int DefaultAxisAngle = 0;
 
         private static IDictionary<string, int> KnownAxisStrings { get; } = new Dictionary<string, int>
         {
