@@ -6,7 +6,7 @@ namespace Dravarix.Core.Converter
     {
         public bool TryParse(string text, out double value)
         {
-            return double.TryParse(text, out value);
+            return double.TryParse(text, System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out value);
         }
 
         public string Format(double value)
