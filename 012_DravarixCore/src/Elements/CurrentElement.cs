@@ -75,6 +75,7 @@ namespace Dravarix.Core.Elements
             {
                 if (e.Element.Equals(IgnoreNextCE))
                 {
+                    IgnoreNextCE = null;
                     return;
                 }
 
