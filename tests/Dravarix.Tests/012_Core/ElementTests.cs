@@ -2,8 +2,11 @@ using System.Linq;
 using Aveva.Core.Database;
 using Dravarix.Base.Catalog.Elements;
 using Dravarix.Base.Catalog.Profiles;
+using Dravarix.Base.Geometry;
 using Dravarix.Core.Elements;
 using Dravarix.Core.Elements.Design;
+using Dravarix.Core.Elements.Design.Cabling;
+using Dravarix.Core.Elements.Helper;
 using Stubs.Aveva;
 using Xunit;
 
@@ -34,6 +37,59 @@ namespace Dravarix.Tests.Core
             hanger.Delete();
             Assert.False(ElementFactory.Exists("/H1"));
             Assert.Empty(restraint.Members);
+        }
+
+        /// <summary>
+        ///     A generic section turned by 30 degrees about its axis is turned back by -30: it ends upright again.
+        /// </summary>
+        [Fact]
+        public void AGenericSectionTurnedBackByItsAngleEndsUpright()
+        {
+            var zone = CoreProject.OpenWithZone();
+            var frame = HostProject.Create(HostProject.Create(zone, DbElementTypeInstance.STRUCTURE, "/GSt"), DbElementTypeInstance.FRMWORK, "/GSt/F");
+            var section = Assert.IsAssignableFrom<IStraightStructuralGenericSection>(AvevaElementFactory.GetOrNull(
+                HostProject.Create(frame, DbElementTypeInstance.GENSEC, "/G1")));
+            section.CreateSpine(new Position(0, 0, 0), new Position(1000, 0, 0), Direction.Up);
+            HostProject.Set(section.DbElement, DbAttributeInstance.BANG, 30.0);
+            Assert.False(section.Orientation.Y.IsAlmostSame(Direction.Up));
+
+            section.RotateBy(-30);
+
+            Assert.True(section.Orientation.Y.IsAlmostSame(Direction.Up));
+        }
+
+        /// <summary>
+        ///     A compound fitting on a panel takes a subfitting at no p-point: it has no section to take the direction from.
+        /// </summary>
+        [Fact]
+        public void ACompoundFittingOnAPanelTakesASubfittingAtNoPPoint()
+        {
+            var zone = CoreProject.OpenWithZone();
+            var frame = HostProject.Create(HostProject.Create(zone, DbElementTypeInstance.STRUCTURE, "/PSt"), DbElementTypeInstance.FRMWORK, "/PSt/F");
+            var panel = HostProject.Create(frame, DbElementTypeInstance.PANEL, "/Pa1");
+            var fitting = Assert.IsAssignableFrom<ICompoundFittingLike>(AvevaElementFactory.GetOrNull(
+                HostProject.Create(panel, DbElementTypeInstance.CMFITTING, "/Pa1/F1")));
+
+            var subfitting = fitting.AddSubfitting(mainOffset: 50);
+
+            Assert.Equal(50, subfitting.MainOffset);
+            Assert.Equal(((IElement)fitting).DbElement, subfitting.Owner.DbElement);
+        }
+
+        /// <summary>
+        ///     A straight cable tray piece 100 past the first of two path points and 500 long leaves its path 600 past that point.
+        /// </summary>
+        [Fact]
+        public void AStraightCableTrayPieceLeavesAlongItsPathCountedFromItsBasePoint()
+        {
+            var zone = CoreProject.OpenWithZone();
+            var path = HostProject.Create(zone, DbElementTypeInstance.STRUCTURE, "/CPath");
+            var start = HostProject.Create(path, DbElementTypeInstance.POINTR, null, (DbAttributeInstance.POS, Aveva.Core.Geometry.Position.Create(0, 0, 0)));
+            HostProject.Create(path, DbElementTypeInstance.POINTR, null, (DbAttributeInstance.POS, Aveva.Core.Geometry.Position.Create(1000, 0, 0)));
+            var piece = Assert.IsAssignableFrom<ICablingPositioningElement>(AvevaElementFactory.GetOrNull(HostProject.Create(zone, DbElementTypeInstance.CTSTRA, null,
+                (DbAttributeInstance.POSREF, start), (DbAttributeInstance.ZDIS, 100.0), (DbAttributeInstance.OLENG, 500.0))));
+
+            Assert.Equal(0, piece.LeavePoint.Position.Distance(new Position(600, 0, 0)), 6);
         }
 
         /// <summary>

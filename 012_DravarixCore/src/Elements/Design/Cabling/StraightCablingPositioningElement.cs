@@ -47,9 +47,7 @@ namespace Dravarix.Core.Elements.Design.Cabling
                 Owner = owner;
                 PositioningElement = owner;
                 AtEnd = atEnd;
-                PointElement = AtEnd
-                    ? (PositioningElement.BasePointElement!.NextPointOrNull as Element)?.DbElement
-                    : (PositioningElement.BasePointElement as Element)?.DbElement;
+                PointElement = (PositioningElement.BasePointElement as Element)?.DbElement;
             }
 
             public IElement Owner { get; }
