@@ -29,8 +29,12 @@ internal class Fitting : StructuralCatalogDefinedElement, IFittingLike
 
 	public override IPosition Position
 	{
-		get => PositioningLine.ToUnboundedLine().NearestPointTo(OwningSection.AsUnboundedCenterline().GetPosition(ZDistance));
-		set => ZDistance = OwningSection.AsUnboundedCenterline().DirectedDistance(value);
+		get => OwningSection is null
+			? PositioningLine.ToUnboundedLine().GetPosition(ZDistance)
+			: PositioningLine.ToUnboundedLine().NearestPointTo(OwningSection.AsUnboundedCenterline().GetPosition(ZDistance));
+		set => ZDistance = OwningSection is null
+			? PositioningLine.ToUnboundedLine().DirectedDistance(value)
+			: OwningSection.AsUnboundedCenterline().DirectedDistance(value);
 	}
 	
 	public double ZDistance {
