@@ -103,10 +103,10 @@ internal class FixingFitting : StructuralCatalogDefinedElement, ICompoundFitting
 	}
 
 	public bool IsAtStart()
-		=> Math.Abs(ProportionalDistance) < 0.0001;
+		=> Math.Abs(ZDistance / OwningSection.Length) < 0.0001;
 
 	public bool IsAtEnd()
-		=> Math.Abs(ProportionalDistance - 1.0) < 0.0001;
+		=> Math.Abs(ZDistance / OwningSection.Length - 1.0) < 0.0001;
 
 	public void ApplyData(IAddinJointElement joint, IAddinFittingData data)
 	{
