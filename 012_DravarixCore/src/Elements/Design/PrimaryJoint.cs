@@ -192,7 +192,7 @@ namespace Dravarix.Core.Elements.Design
         ConstructionUdas.BuildingUda(this).Set(value);
         if (value.IsUsableAs<IAddinSectionElement>(out var section))
         {
-          section.PassingJoints = section.PassingJoints.Concat(new[] {this});
+          section.PassingJoints = section.PassingJoints.Concat(new[] {this}).Distinct();
         }
       }
     }
