@@ -32,7 +32,7 @@ namespace Dravarix.Core.Elements.Design.Steelwork
             {
                 ConstructionUdas.BuildingUda(this).Set(value);
                 if (value.IsUsableAs(out IAddinSectionElement section))
-                    section.PassingJoints = section.PassingJoints.Concat(new[] {this});
+                    section.PassingJoints = section.PassingJoints.Concat(new[] {this}).Distinct();
             }
         }
 
