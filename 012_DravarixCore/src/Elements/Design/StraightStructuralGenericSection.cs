@@ -384,7 +384,10 @@ namespace Dravarix.Core.Elements.Design
 
             //Small rotations are ignored:
             if (Math.Abs(newAngle % 360) < 0.1)
+            {
+                BetaAngle = 0;
                 return;
+            }
 
             BetaAngle = 0;
             Spine.YDirection = Spine.YDirection.RotateAbout(Direction, newAngle);
