@@ -111,7 +111,7 @@ namespace Dravarix.Core.Elements.Design
 
             //Small rotations are ignored:
             var rot = rotation % 360;
-            if (Math.Abs(rot) < 0.1)
+            if (Math.Abs(rot) < 0.1 || Math.Abs(rot - 360) < 0.1)
                 return;
 
             if (Math.Abs(rot - 90) < 0.1)
