@@ -38,8 +38,12 @@ namespace Dravarix.Core.Elements.Design
       set
       {
         DbElement.SetAttribute(DbAttributeInstance.ARRI, value?.Number ?? 0);
-        ZDirection = value?.Direction ??
-                     ((Owner.Owner as ISectionLike)?.Orientation).Z;
+        var direction = value?.Direction ??
+                        (Owner.Owner as ISectionLike)?.Orientation.Z;
+        if (direction != null)
+        {
+          ZDirection = direction;
+        }
       }
     }
 
