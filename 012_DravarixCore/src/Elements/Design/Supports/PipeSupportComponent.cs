@@ -40,7 +40,7 @@ namespace Dravarix.Core.Elements.Design.Supports
                 zDirection = zDirection.IsAlmostSameOrOpposite(Direction.Up)
                     ? Direction.North : Direction.Up;
 
-            return OrientationFactory.CreateWithYZ(xDirection, zDirection);
+            return OrientationFactory.CreateWithXZ(xDirection, zDirection);
         }
 
         private class HeadEndPoint : HeadEndPointBase
