@@ -254,6 +254,7 @@ namespace Aveva.Core.Database
         public static readonly DbAttribute PSTF = DbAttribute.Define("PSTF");
         public static readonly DbAttribute PSTR = DbAttribute.Define("PSTR");
         public static readonly DbAttribute PTCD = DbAttribute.Define("PTCD");
+        public static readonly DbAttribute PTCH = DbAttribute.Define("PTCH");
         public static readonly DbAttribute PTCOLO = DbAttribute.Define("PTCOLO");
         public static readonly DbAttribute PTCPOS = DbAttribute.Define("PTCPOS");
         public static readonly DbAttribute PTDI = DbAttribute.Define("PTDI");

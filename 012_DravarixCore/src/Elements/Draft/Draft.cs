@@ -476,8 +476,8 @@ namespace Dravarix.Core.Elements.Draft
 
 		public double ProjectionLineTextCharacterHeight
 		{
-			get => DbElement.GetDouble(global::Aveva.Core.Database.DbAttributeInstance.DTCH);
-			set => DbElement.SetAttribute(global::Aveva.Core.Database.DbAttributeInstance.DTCH, value);
+			get => DbElement.GetDouble(global::Aveva.Core.Database.DbAttributeInstance.PTCH);
+			set => DbElement.SetAttribute(global::Aveva.Core.Database.DbAttributeInstance.PTCH, value);
 		}
 
 		public double OffsetToLeft
