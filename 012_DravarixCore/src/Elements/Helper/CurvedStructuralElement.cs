@@ -81,10 +81,12 @@ namespace Dravarix.Core.Elements.Helper
 
         public IBoundedLine ToBoundedLine()
         {
-            var line = Spine?.AsStraightLine
+            var spine = Spine;
+            var line = spine?.AsStraightLine
                 ?? (Position.AsBoundedLineTo(Position));
             
-            line.FallbackDirection = Orientation.Z;
+            if (spine != null)
+                line.FallbackDirection = Orientation.Z;
             return line;
         }
 
