@@ -16,6 +16,6 @@ namespace Dravarix.Core.Elements.PPoint
 		public SubfittingPPoint(DbElement dbElement, int number) : base(dbElement, number)
 		{
 		}
-		public override IPosition Position => DbElement.GetWorldPosition(DbAttributeInstance.PPOS, Qualifier).WorldToOwner(DbElement);
+		public override IPosition Position => DbElement.GetWorldPosition(DbAttributeInstance.PPOS, Qualifier);
 	}
 }
