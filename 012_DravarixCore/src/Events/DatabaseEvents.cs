@@ -122,7 +122,15 @@ namespace Dravarix.Core.Events
                         DbEvents.AddLocalChangingEventHandler(CombinedLocalChangingEventHandler);
                     }
                 }
-                remove => LocalChangingField -= value;
+                remove
+                {
+                    LocalChangingField -= value;
+                    if (LocalChangingField == null && CombinedLocalChangingEventHandler != null)
+                    {
+                        DbEvents.RemoveLocalChangingEventHandler(CombinedLocalChangingEventHandler);
+                        CombinedLocalChangingEventHandler = null;
+                    }
+                }
             }
         }
 
