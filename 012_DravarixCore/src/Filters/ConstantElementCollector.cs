@@ -1,4 +1,5 @@
 using Aveva.Core.Database;
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using Dravarix.Core.Elements;
@@ -16,7 +17,7 @@ namespace Dravarix.Core.Filters
         {
             Names = new string[0];
             NeedsUpdate = true;
-            DatabaseEvents.LocalChanged += GetWorkChanged;
+            DatabaseEvents.LocalChanged += new WeakGetWorkHandler(this).Handle;
         }
 
         private string[] Names { get; set; }
@@ -43,6 +44,25 @@ namespace Dravarix.Core.Filters
             if (e.Operation == DatabaseOperation.GetWork)
             {
                 NeedsUpdate = true;
+            }
+        }
+
+        private sealed class WeakGetWorkHandler
+        {
+            private readonly WeakReference<ConstantElementCollector<T>> owner;
+
+            public WeakGetWorkHandler(ConstantElementCollector<T> collector)
+            {
+                owner = new WeakReference<ConstantElementCollector<T>>(collector);
+            }
+
+            public void Handle(object sender, DbRawChangesEventArgs e)
+            {
+                ConstantElementCollector<T> collector;
+                if (owner.TryGetTarget(out collector))
+                    collector.GetWorkChanged(sender, e);
+                else
+                    DatabaseEvents.LocalChanged -= Handle;
             }
         }
     }
