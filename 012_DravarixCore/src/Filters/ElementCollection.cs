@@ -141,7 +141,8 @@ namespace Dravarix.Core.Filters
             {
                 return false;
             }
-            return Enumerable.OfType<IElement>(new ElementCollection<T>(element).Where(Filter)).Contains(element);
+            return Enumerable.OfType<IElement>(new ElementCollection<T>(element).Where(Filter)).Contains(element)
+                && Enumerable.OfType<IElement>(this).Contains(element);
         }
 
         public ElementCollection<T> WithGType(string gType)
