@@ -82,7 +82,7 @@ namespace Dravarix.Core.Filters
         /// <returns>True if both are StringAttributeIgnoreCaseFilter and all properties are equal.</returns>
         public override bool Equals(object o)
         {
-            if (o.GetType() != typeof(StringAttributeIgnoreCaseFilter))
+            if (o == null || o.GetType() != typeof(StringAttributeIgnoreCaseFilter))
             {
                 return false;
             }
