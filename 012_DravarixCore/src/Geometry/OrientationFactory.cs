@@ -119,7 +119,7 @@ public static class OrientationFactory
         {
             // This works exactly as CreateFromCamera(viewDirection, 0), meaning the X-direction is always east, no
             // matter the front view direction.
-            fallbackUp = frontViewDirection.Opposite();
+            fallbackUp = North;
         }
         else
         {
