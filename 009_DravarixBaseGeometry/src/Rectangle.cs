@@ -299,9 +299,8 @@ public partial struct Rectangle : IEquatable<Rectangle>
         // 2..6.
         var ratio1 = oldSize.Width > 0 ? newSize.Width / oldSize.Width : 1;
         var ratio2 = oldSize.Height > 0 ? newSize.Height / oldSize.Height : 1;
+        if (IsEmpty) return Empty;
         // FromPoints reorders the scaled corners, so a negative ratio still gives ordered bounds.
-        // Empty's reversed infinite corners get reordered too and come back spanning the whole
-        // space.
         return FromPoints(XYPositionExtensions.Create(XMin * ratio1, YMin * ratio2), XYPositionExtensions.Create(XMax * ratio1, YMax * ratio2));
     }
 

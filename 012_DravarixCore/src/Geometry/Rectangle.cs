@@ -244,12 +244,12 @@ namespace Dravarix.Core.Geometry
 			var lambdaXMax = (XMax - pos.X) / xDirection;
 			var lambdaYMin = (YMin - pos.Y) / yDirection;
 			var lambdaYMax = (YMax - pos.Y) / yDirection;
-			// A non-finite lambda means the line is parallel to that side, so it is set to
-			// +infinity to drop out of the Min below.
-			if (!VectorMath.IsFinite(lambdaXMin)) lambdaXMin = double.PositiveInfinity;
-			if (!VectorMath.IsFinite(lambdaXMax)) lambdaXMax = double.PositiveInfinity;
-			if (!VectorMath.IsFinite(lambdaYMin)) lambdaYMin = double.PositiveInfinity;
-			if (!VectorMath.IsFinite(lambdaYMax)) lambdaYMax = double.PositiveInfinity;
+			// A non-finite lambda means the line is parallel to that side, and a negative lambda
+			// lies behind the start, so either is set to +infinity to drop out of the Min below.
+			if (!VectorMath.IsFinite(lambdaXMin) || lambdaXMin < 0) lambdaXMin = double.PositiveInfinity;
+			if (!VectorMath.IsFinite(lambdaXMax) || lambdaXMax < 0) lambdaXMax = double.PositiveInfinity;
+			if (!VectorMath.IsFinite(lambdaYMin) || lambdaYMin < 0) lambdaYMin = double.PositiveInfinity;
+			if (!VectorMath.IsFinite(lambdaYMax) || lambdaYMax < 0) lambdaYMax = double.PositiveInfinity;
 			// The other coordinate at each crossing decides whether the crossing lies on the real
 			// edge or on the side line's extension.
 			var resultYForXMin = pos.Y + lambdaXMin * yDirection;
@@ -360,6 +360,7 @@ namespace Dravarix.Core.Geometry
 			// origin: with old width 100 and new width 200, X bounds 10..20 become 20..40.
 			double ratioX = oldSize.Width > 0 ? newSize.Width / oldSize.Width : 1;
 			double ratioY = oldSize.Height > 0 ? newSize.Height / oldSize.Height : 1;
+			if (IsEmpty) return Empty;
 			// FromPoints sorts the scaled corners, so a negative ratio still produces ordered
 			// bounds.
 			return FromPoints(
