@@ -99,7 +99,9 @@ namespace Dravarix.Core.Geometry
                 double minHeight = Math.Min(0, Height);
                 double maxHeight = Math.Max(0, Height);
 
-                if (x >= maxTopXOffset && x <= minTopXOffset)
+                if ((x >= maxTopXOffset && x <= minTopXOffset)
+                    || (y < 0 && x >= 0 && x <= BaseLength)
+                    || (y > Height && x >= TopLeftOffset && x <= TopLeftOffset + TopLength))
                 {
                     //Above or below bounding box
 
