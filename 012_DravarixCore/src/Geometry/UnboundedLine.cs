@@ -20,13 +20,9 @@ public static class UnboundedLineExtensions
     /// </summary>
     public static double DirectedDistance(this IUnboundedLine line, IPosition position)
     {
-        // ToUnitPosition reduces the offset to one unit, so only its sense along the line affects
-        // the sign below.
-        var unitOffsetFromStart = position.Subtract(line.Start).ToUnitPosition();
-        var directedLength = unitOffsetFromStart.Opposite().AsPlaneAt(line.Start).NearestIntersection(line).Length;
-        // A position ahead along the direction is negated, so a point before the start gives a
-        // positive value.
-        return unitOffsetFromStart.IsSame(line.Direction) ? -directedLength : directedLength;
+        // The offset's projection onto the direction is the length along the line: a position
+        // ahead along the direction gives a positive value, a point before the start a negative one.
+        return line.Start.DirectedDistance(line.Direction, position);
     }
 
     /// <summary>
@@ -122,10 +118,7 @@ public class UnboundedLine : IUnboundedLine
     {
         if (other == null) throw new ArgumentNullException(nameof(other));
         
-        var pdmsPosition = this.ToPdms().Intersection(other.ToPdms());
-        if (pdmsPosition == null)
-            return Double.MaxValue;
-        return pdmsPosition.Distance(other.Start.ToPdmsPosition());
+        return other.Distance(NearestPointTo(other));
     }
 
     public double Distance(IPlane plane)
@@ -144,6 +137,8 @@ public class UnboundedLine : IUnboundedLine
         var vec = endPt - startPt;
         var dir = other.Direction.ToVector();
         var sector = VectorMath.UnnormalizedDistanceTowardsLine(startPt, vec, outPt, dir);
+        if (double.IsNaN(sector))
+            sector = 0;
         var point = Point3D.Add(startPt, Vector3D.Multiply(sector, vec));
         return point.ToIPosition();
     }
