@@ -54,6 +54,7 @@ namespace Dravarix.Core.Geometry.VolumeBox {
             // Tubing takes its position and orientation from the previous element rather than from
             // itself.
             var lpos = element is ITubingLike ? (IOrientedElement)(element as ITubingLike).PreviousOrNull : element;
+            if (lpos == null) yield break;
             var position = lpos.Position;
             var orientation = lpos.Orientation;
             // Straight generic sections take their orientation from the ORI attribute instead, and
