@@ -74,7 +74,8 @@ namespace Dravarix.Core.Geometry
 
         public override int GetHashCode()
         {
-            return this.Width.GetHashCode() + 5 * this.Height.GetHashCode();
+            // Tolerant equality is not transitive, so only a constant hash agrees with it.
+            return 0;
         }
 
         public bool Equals(XYSize other)
