@@ -46,6 +46,7 @@ namespace Dravarix.Core.Hierarchy
         {
             InitializeComponent();
             if (this.InDesignMode()) return;
+            SetAdvancedMode(_advancedMode);
             ExecuteAndRefresh(() => { }); // Updates the setting depending controls when controls fully initialized.
         }
 
