@@ -165,6 +165,7 @@ namespace Dravarix.Base.Addin.Naming
 
             if (digits < 1)
             {
+                digits = 0;
                 int i;
                 while (digits < previousName.Length
                        && int.TryParse(previousName.Substring(previousName.Length - digits - 1), NumberStyles.None, CultureInfo.InvariantCulture, out i))

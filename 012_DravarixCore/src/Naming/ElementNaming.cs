@@ -106,6 +106,7 @@ namespace Dravarix.Core.Naming
             //-- not set or without number
             if (digits < 1)
             {
+                digits = 0;
                 while (int.TryParse(previousName.Substring(previousName.Length - digits - 1), NumberStyles.None, CultureInfo.InvariantCulture, out _))
                 {
                     ++digits;
@@ -141,7 +142,7 @@ namespace Dravarix.Core.Naming
         /// <returns>Indicates whether it would be a valid name.</returns>
         public static bool IsValidFullname(string name)
         {
-            return IsValidFullname(ref name, out _);
+            return IsValidFullname(name, out _);
         }
 
         /// <summary>
