@@ -127,7 +127,7 @@ namespace Dravarix.Core.PmlNet
 
                 return lookedUpAssemblyFullPath;
             }
-            AssemblyBuilder assemblyBuilder = AppDomain.CurrentDomain.DefineDynamicAssembly(wrapperAssemblyName, AssemblyBuilderAccess.Save, directory);
+            AssemblyBuilder assemblyBuilder = AppDomain.CurrentDomain.DefineDynamicAssembly(wrapperAssemblyName, AssemblyBuilderAccess.RunAndSave, directory);
 
             // Add [PMLNetCallable].
             CustomAttributeBuilder pmlNetCallableAttribute = PmlNetCallableAttributeBuilder();
@@ -150,18 +150,18 @@ namespace Dravarix.Core.PmlNet
                 WrappedTypes.Add(baseType);
             }
 
-            WrappedAssemblies[baseAssembly] = assemblyFullPath;
-
             // Note: This only works if callers have write access to that path, e.g. under some
             // writable directory in the Program Files\AVEVA\... installation.
             try
             {
                 assemblyBuilder.Save(assemblyFileName);
             }
-            catch (IOException)
+            catch (IOException) when (File.Exists(assemblyFullPath))
             {
                 // Ignore, the generated assembly is still available in memory.
             }
+
+            WrappedAssemblies[baseAssembly] = assemblyFullPath;
 
             return assemblyFullPath;
         }
@@ -271,7 +271,7 @@ namespace Dravarix.Core.PmlNet
             {
                 il.Emit(OpCodes.Ldarg, i); // Push all parameters.
             }
-            il.EmitCall(OpCodes.Call, method, Type.EmptyTypes);
+            il.EmitCall(OpCodes.Call, method, null);
             il.Emit(OpCodes.Ret);
             #endregion
 

@@ -476,7 +476,7 @@ namespace Dravarix.Core.Interop.PmlNet
 				methodEmitter.Emit(OpCodes.Ldarg, i);
 			}
 			
-			methodEmitter.EmitCall(OpCodes.Call, method, Type.EmptyTypes);
+			methodEmitter.EmitCall(OpCodes.Call, method, null);
 			
 			methodEmitter.Emit(OpCodes.Ret);
 			
