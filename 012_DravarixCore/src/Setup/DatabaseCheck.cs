@@ -41,7 +41,7 @@ namespace Dravarix.Core.Setup
                         log.AddLine($"Fail: Database {config.Number} has wrong type »{database.AvevaDbType}« instead of expected type »{config.AvevaDbType}«");
                         anyDbNotOk = true;
                     }
-                    else if (database.Session != config.Session)
+                    else if (config.Session >= 0 && database.Session != config.Session)
                     {
                         log.AddLine($"Fail: Database {config.Number} has wrong session number {database.Session} instead of expected session {config.Session}");
                         anyDbNotOk = true;

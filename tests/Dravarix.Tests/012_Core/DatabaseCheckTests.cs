@@ -62,6 +62,24 @@ namespace Dravarix.Tests.Core
         }
 
         /// <summary>
+        ///     A configured session of -1 stands for any session, as in the start-up's check: the set-up check's log
+        ///     fails no database of the right type that the MDB holds.
+        /// </summary>
+        [Fact]
+        public void TheSetupLogPassesADatabaseConfiguredForAnySession()
+        {
+            var log = CoreProject.WithPmlPackage("dravarix-dbcheck-session", () =>
+            {
+                AvevaAddin.Initialize(CoreProject.Pmllib);
+                DatabaseCheck.AddinDatabases = new[] { new DatabaseConfig(11, -1, "TEAM/DESI", AvevaDbType.Design) };
+                return string.Join("\n", DatabaseCheck.CheckDatabases(CurrentAveva.MdbOrNull.Databases));
+            });
+
+            Assert.Contains("Database 11 ", log);
+            Assert.DoesNotContain("Fail", log);
+        }
+
+        /// <summary>
         ///     The set-up's version check compares the add-in's version with that of its PML files, which the PML package
         ///     carries, and with that of its assemblies: the files of Dralavik 3.0 pass, others are reported.
         /// </summary>
