@@ -40,9 +40,8 @@ public static class Enums
     {
         foreach (var enumVal in Items<T>())
         {
-            // The box-then-unbox to int only succeeds for enums whose underlying type is int;
-            // other underlying types throw InvalidCastException.
-            if (value == (int) (object) enumVal)
+            // Comparing as decimal covers every underlying type, signed or unsigned.
+            if (value == Convert.ToDecimal(enumVal))
                 return enumVal;
         }
 
