@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using Dravarix.Base.Addin.Elements;
 using Dravarix.Core.Elements.Helper;
@@ -35,7 +36,7 @@ public class CachedReferenceProperties : IReferenceProperties
     private IDictionary<string, string> StringProperties { get; }
     public string[] Names { get; }
     public bool Exists(string name) => Names.Contains(name, StringComparer.OrdinalIgnoreCase);
-    public double GetDoubleProperty(string name) => double.Parse(GetStringProperty(name));
+    public double GetDoubleProperty(string name) => double.Parse(GetStringProperty(name), CultureInfo.InvariantCulture);
 
     public string GetStringProperty(string name)
     {

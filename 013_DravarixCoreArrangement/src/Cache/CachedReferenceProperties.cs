@@ -6,6 +6,7 @@
  */
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using Dravarix.Core.Elements;
 using Dravarix.Core.Elements.Helper;
@@ -57,9 +58,9 @@ namespace Dravarix.Core.Arrangement.Cache
 
         public double GetDoubleProperty(string name)
         {
-            // Parses the cached string form rather than using the numeric cache, with the current
-            // culture because no culture is passed.
-            return double.Parse(GetStringProperty(name));
+            // Parses the cached string form rather than using the numeric cache, with the invariant
+            // culture because the catalogue stores values with a decimal point.
+            return double.Parse(GetStringProperty(name), CultureInfo.InvariantCulture);
         }
 
         public string GetStringProperty(string name)

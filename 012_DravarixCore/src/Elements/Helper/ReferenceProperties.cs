@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Aveva.Core.Database;
@@ -30,7 +31,7 @@ internal class ReferenceProperties : IReferenceProperties
 
         var qualifier = new DbQualifier();
         qualifier.Add(name);
-        return double.Parse(Element.GetString(DbAttributeInstance.PROP, qualifier));
+        return double.Parse(Element.GetString(DbAttributeInstance.PROP, qualifier), CultureInfo.InvariantCulture);
     }
 
     public string GetStringProperty(string name)
