@@ -17,6 +17,7 @@
        if ( Items.Contains ( item ) )
        {
          PmlLog.Error ( $"Item {item} already added." );
+         return;
        }
        var index = GetIndex ( item );
        if ( index == null )
@@ -27,6 +28,7 @@
        if ( Dictionary.Keys.Contains ( index ) )
        {
          PmlLog.Error ( $"Index {index} of item {item} already added." );
+         return;
        }
        Items.Add(item);
        Dictionary.AddNonNull(GetIndex(item), item);
