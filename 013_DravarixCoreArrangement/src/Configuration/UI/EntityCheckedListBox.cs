@@ -33,11 +33,18 @@ namespace Dravarix.Core.Arrangement.Configuration.UI
 
         #endregion
 
+        private bool itemCheckAttached;
+
         public void SetContent(params IDemanderPresentProperty[] items)
         {
             // The handler is attached only on the first fill, so later calls do not subscribe it
             // twice.
-            bool isFirstTime = this.Items.Count == 0;
+            bool isFirstTime = !this.itemCheckAttached;
+            foreach (EntityCheckedListBoxItem oldItem in this.Items)
+            {
+                this.States.Remove(oldItem.Property);
+            }
+
             this.Items.Clear();
             
             foreach (IDemanderPresentProperty item in items)
@@ -50,6 +57,7 @@ namespace Dravarix.Core.Arrangement.Configuration.UI
             if (isFirstTime)
             {
                 this.ItemCheck += new ItemCheckEventHandler(this.EntityCheckedListBox_ItemCheck);
+                this.itemCheckAttached = true;
             }
 
             this.Refresh();
@@ -65,7 +73,7 @@ namespace Dravarix.Core.Arrangement.Configuration.UI
 
             // Items whose property is not met by the collected states are drawn as disabled check
             // boxes but keep their checked look.
-            if (this.Items[e.Index] is EntityCheckedListBoxItem item)
+            if (e.Index >= 0 && this.Items[e.Index] is EntityCheckedListBoxItem item)
             {
                 if (!item.Property.IsFulfilledBy(this.CollectedStates))
                 {
