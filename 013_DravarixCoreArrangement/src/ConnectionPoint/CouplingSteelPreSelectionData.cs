@@ -84,7 +84,7 @@ namespace Dravarix.Core.Arrangement.ConnectionPoint {
 
             OwningType = Owning.Type;
             Side = Owning.Side;
-            IsAtStart = Side.IsPartlyIn(ConnectionSide.EndOneStart | ConnectionSide.EndOneEnd | ConnectionSide.EndTwoStart | ConnectionSide.EndTwoEnd);
+            IsAtStart = Side.IsPartlyIn(ConnectionSide.EndOneStart | ConnectionSide.EndOneEnd);
 
             AttachedMainProfile = attached.GetAddinProfileOrNull();
             OwningMajorProfileOrNull = Owning.ProfileOrNull;
