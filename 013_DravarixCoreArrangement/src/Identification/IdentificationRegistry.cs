@@ -192,9 +192,14 @@ namespace Dravarix.Core.Arrangement.Identification
                 return null;
             }
 
-            // A spec that is registered by name but has no reconstructor throws
-            // KeyNotFoundException here.
-            var identifier = ReconstructorOfCatSpec[cachedCatSpec].GetIdentifierOrNull(element, elements, data);
+            // A spec that is registered by name but has no reconstructor yields a warning and null.
+            if (!ReconstructorOfCatSpec.TryGetValue(cachedCatSpec, out var reconstructor))
+            {
+                DravarixLog.Warning($"Could not reconstruct {element}: No reconstructor for Specification Reference {catSpec.FullName}.");
+                return null;
+            }
+
+            var identifier = reconstructor.GetIdentifierOrNull(element, elements, data);
             if (identifier == null)
             {
                 DravarixLog.Warning($"Could not reconstruct {element}: Reconstructor of Specification Compentent {catSpec.FullName} did not yield valid identification.");
@@ -223,7 +228,13 @@ namespace Dravarix.Core.Arrangement.Identification
 
             // No reconstruction data is passed, so the rod's reconstructor must cope with null
             // data; FittingReconstructor would throw if given a fitting here.
-            var identifier = ReconstructorOfCatSpec[cachedCatSpec].GetIdentifierOrNull(element, elements, null);
+            if (!ReconstructorOfCatSpec.TryGetValue(cachedCatSpec, out var reconstructor))
+            {
+                DravarixLog.Warning($"Could not reconstruct rod of {element}: No reconstructor for Specification Reference {catSpec.FullName}.");
+                return null;
+            }
+
+            var identifier = reconstructor.GetIdentifierOrNull(element, elements, null);
             if (identifier == null)
             {
                 DravarixLog.Warning($"Could not reconstruct rod of {element}: Reconstructor of Catalog Specification {catSpec.FullName} did not yield valid identification.");
