@@ -56,7 +56,7 @@ namespace Dravarix.Base.Catalog.Owning
 
                 if (endBrick != null)
                 {
-                    pipeBaseType = PipeBaseTypes.All.First(bt => bt.PipeEndBricks.Contains(endBrick));
+                    pipeBaseType = PipeBaseTypes.All.FirstOrDefault(bt => bt.PipeEndBricks.Contains(endBrick));
                 }
 
                 if (pipeBaseType == null)

@@ -176,7 +176,7 @@ namespace Dravarix.Core.Arrangement.Owning
 
                 if (endBrick != null)
                 {
-                    hitBaseType = PipeBaseTypes.All.First(bt => bt.PipeEndBricks.Contains(endBrick));
+                    hitBaseType = PipeBaseTypes.All.FirstOrDefault(bt => bt.PipeEndBricks.Contains(endBrick));
                 }
 
                 if (hitBaseType == null)
