@@ -35,7 +35,7 @@ namespace Dravarix.Core.Arrangement.PipeSupport
             orderedAttas.Add(masterAtta);
 
             foreach (var member in masterAtta.GetAvevaOwnerOrNull().GetAllMembersOfType<IAttaLike>())
-                if (!member.Equals(masterAtta) && atta.IsBasedOnAddinCatalog() && masterAtta.Equals(member.MasterAtta))
+                if (!member.Equals(masterAtta) && member.IsBasedOnAddinCatalog() && masterAtta.Equals(member.MasterAtta))
                     orderedAttas.Add(member);
             
             if (SearchForSiblingsInCaseOfMigration)

@@ -8,7 +8,9 @@ using Dravarix.Base.Catalog.Pipework.Build;
 using Dravarix.Base.Catalog.Synchronizing;
 using Dravarix.Base.Catalog;
 using Dravarix.Base.Geometry;
+using Dravarix.Core.Arrangement.PipeSupport;
 using Dravarix.Core.Attributes.Udas.Implementations;
+using Dravarix.Core.Data;
 using Dravarix.Core.Elements;
 using Dravarix.Core.Elements.Helper;
 using Dravarix.Tests.Utils;
@@ -97,6 +99,25 @@ namespace Dravarix.Tests.Construction
 
             Assert.Equal(1300, atta.DesignParameter["PCDP"]);
             Assert.False(PipeSupportFactory.GetFor(atta).RequiresBuild());
+        });
+
+        /// <summary>
+        ///     A second attachment of the branch that names the built one as its master but is not from the add-in's
+        ///     catalogue is no part of its support.
+        /// </summary>
+        [Fact]
+        public void AnAttachmentOutsideTheCatalogueIsNoPartOfTheSupportOfItsMaster() => ConstructionProject.KeepPlatformResources(() =>
+        {
+            var (atta, package) = PipeWithRestingPackage("dravarix-pipesupport-tests", floorThickness: 200);
+            PipeSupportFactory.GetFor(atta).ChoosePackage(package);
+            // The catalogue databases the start-up names once the licence is valid: here the add-in's catalogue.
+            CatalogConfiguration.IsFromAddinCatalog = blueprint => blueprint is AvevaBlueprint avevaBlueprint && avevaBlueprint.CatSpec.DatabaseNumber == 15183;
+            HostProject.Create(DbElement.GetElement("/P1/B1"), DbElementTypeInstance.ATTACHMENT, "/A2", (DbAttributeInstance.POS, AvevaPosition.Create(2000, 0, 1000)));
+            var other = (IAddinAttaElement)ElementFactory.GetOrNull("/A2");
+            other.MasterAtta = atta;
+
+            Assert.Equal(atta, other.MasterAtta);
+            Assert.Empty(AttaCollector.GetRelatedAttas(atta));
         });
 
         /// <summary>A package whose catalogue component is not in the catalogue leaves the attachment as it was and says why.</summary>
