@@ -19,7 +19,7 @@ namespace Dravarix.Core.Arrangement.PipeSupport
         public PipePackageType Type { get; set; }
         
         public static bool IsSpecial(IBrickChain package) => package is UnidentifiedPipePackage || package is UnavailablePipePackage;
-        public static bool IsSpecialId(RowIdentifier id) => UnidentifiedPipePackage.Instance.Id.Equals(id) || UnidentifiedPipePackage.Instance.Id.Equals(id);
+        public static bool IsSpecialId(RowIdentifier id) => UnidentifiedPipePackage.Instance.Id.Equals(id) || UnavailablePipePackage.Instance.Id.Equals(id);
         public virtual string ShortInfo => Family.Descriptions.GetWith(" - ");
 
         protected PipePackage() : base((IBrick)null)
