@@ -70,6 +70,11 @@ namespace Dravarix.Base.Catalog.Steelwork.Palettes
 
         protected T? GetSeniorConnectorOrNull(T lonelyBrick)
         {
+            if (lonelyBrick == null)
+            {
+                Seniors.Add(null);
+                return null;
+            }
             Positioning positioning = lonelyBrick.Positioning;
             IIdentifier identifier = ConnectorIdentifiers.Get(Data, Family, PaletteType.Pieces, positioning, "_S");
             var brick = GetConnectorWith(identifier, BrickType.Senior, positioning);
@@ -80,6 +85,11 @@ namespace Dravarix.Base.Catalog.Steelwork.Palettes
 
         protected T? GetJuniorConnectorOrNull(T lonelyBrick)
         {
+            if (lonelyBrick == null)
+            {
+                Juniors.Add(null);
+                return null;
+            }
             Positioning positioning = lonelyBrick.Positioning;
             IIdentifier identifier = ConnectorIdentifiers.Get(Data, Family, PaletteType.Pieces, positioning, "_J");
             var brick = GetConnectorWith(identifier, BrickType.Junior, positioning);

@@ -107,6 +107,11 @@ namespace Dravarix.Core.Arrangement.Steelwork.Palettes
         /// </summary>
         protected T GetSeniorConnectorOrNull(T lonelyBrick)
         {
+            if (lonelyBrick == null)
+            {
+                Seniors.Add(null);
+                return null;
+            }
             var positioning = lonelyBrick.Positioning;
             var subPositioning = lonelyBrick.SubPositioning;
             var id = ConnectorIdentifiers.
@@ -123,6 +128,11 @@ namespace Dravarix.Core.Arrangement.Steelwork.Palettes
         /// </summary>
         protected T GetJuniorConnectorOrNull(T lonelyBrick)
         {
+            if (lonelyBrick == null)
+            {
+                Juniors.Add(null);
+                return null;
+            }
             var positioning = lonelyBrick.Positioning;
             var subPositioning = lonelyBrick.SubPositioning;
             var id = ConnectorIdentifiers.
