@@ -70,16 +70,16 @@ namespace Dravarix.Core.Arrangement.Steelwork.Palettes {
     }
     /// <summary>
     /// Each senior pairs with a junior on the opposite face, either in its own slot or the other:
-    /// first-top may be followed by first-bottom or second-bottom. These calls assume BuildBricks
-    /// set every senior brick; a null one fails on AddSuccessors.
+    /// first-top may be followed by first-bottom or second-bottom. A senior brick that BuildBricks
+    /// left null is skipped.
     /// </summary>
     protected override void CreatePairs() {
-      SeniorTop.AddSuccessors(JuniorBottom);
-      SeniorBottom.AddSuccessors(JuniorTop);
-      SeniorFirstTop.AddSuccessors(JuniorFirstBottom, JuniorSecondBottom);
-      SeniorFirstBottom.AddSuccessors(JuniorFirstTop, JuniorSecondTop);
-      SeniorSecondTop.AddSuccessors(JuniorFirstBottom, JuniorSecondBottom);
-      SeniorSecondBottom.AddSuccessors(JuniorFirstTop, JuniorSecondTop);
+      SeniorTop?.AddSuccessors(JuniorBottom);
+      SeniorBottom?.AddSuccessors(JuniorTop);
+      SeniorFirstTop?.AddSuccessors(JuniorFirstBottom, JuniorSecondBottom);
+      SeniorFirstBottom?.AddSuccessors(JuniorFirstTop, JuniorSecondTop);
+      SeniorSecondTop?.AddSuccessors(JuniorFirstBottom, JuniorSecondBottom);
+      SeniorSecondBottom?.AddSuccessors(JuniorFirstTop, JuniorSecondTop);
     }
   }
 }

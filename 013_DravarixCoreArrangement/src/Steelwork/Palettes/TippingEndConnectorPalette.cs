@@ -78,20 +78,20 @@ namespace Dravarix.Core.Arrangement.Steelwork.Palettes {
     /// <summary>
     /// Each senior may be followed by any junior of the other three top or bottom faces, but never
     /// the same slot and face. Center seniors pair only with the center of the other slot. A senior
-    /// left null by BuildBricks fails here.
+    /// left null by BuildBricks is skipped.
     /// </summary>
     protected override void CreatePairs() {
-      SeniorTop.AddSuccessors(JuniorBottom);
-      SeniorBottom.AddSuccessors(JuniorTop);
+      SeniorTop?.AddSuccessors(JuniorBottom);
+      SeniorBottom?.AddSuccessors(JuniorTop);
       // First-top takes first-bottom plus both faces of the second slot, but not first-top itself.
-      SeniorFirstTop.AddSuccessors(JuniorFirstBottom, JuniorSecondTop, JuniorSecondBottom);
+      SeniorFirstTop?.AddSuccessors(JuniorFirstBottom, JuniorSecondTop, JuniorSecondBottom);
       // First-center may be followed only by second-center, and second-center only by
       // first-center.
-      SeniorFirstCenter.AddSuccessors(JuniorSecondCenter);
-      SeniorFirstBottom.AddSuccessors(JuniorFirstTop, JuniorSecondTop, JuniorSecondBottom);
-      SeniorSecondTop.AddSuccessors(JuniorFirstTop, JuniorFirstBottom, JuniorSecondBottom);
-      SeniorSecondCenter.AddSuccessors(JuniorFirstCenter);
-      SeniorSecondBottom.AddSuccessors(JuniorFirstTop, JuniorFirstBottom, JuniorSecondTop);
+      SeniorFirstCenter?.AddSuccessors(JuniorSecondCenter);
+      SeniorFirstBottom?.AddSuccessors(JuniorFirstTop, JuniorSecondTop, JuniorSecondBottom);
+      SeniorSecondTop?.AddSuccessors(JuniorFirstTop, JuniorFirstBottom, JuniorSecondBottom);
+      SeniorSecondCenter?.AddSuccessors(JuniorFirstCenter);
+      SeniorSecondBottom?.AddSuccessors(JuniorFirstTop, JuniorFirstBottom, JuniorSecondTop);
     }
   }
 }
