@@ -34,6 +34,7 @@ namespace Dravarix.Core.Arrangement.Steelwork.Regular
             // halves of the pair share one picture while the first brick keeps the data picture.
             var seconds = new AngleBrick(data, family, BrickType.Second, positioning, sidePositioning, Picturing.GenerateGetPicPair(data.DravarixId));
             var last = new AngleBrick(data, family, BrickType.Last, positioning, sidePositioning, seconds.GetPic);
+            seconds.AddSuccessors(last);
             
             // Only the second brick is marked as a pair, so it is the one that provides the pair
             // state; the first and last bricks carry no such state.
