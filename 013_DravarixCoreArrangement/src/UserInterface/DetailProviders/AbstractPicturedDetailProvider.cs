@@ -118,7 +118,7 @@ namespace Dravarix.Core.Arrangement.UserInterface.DetailProviders
             {
                 // The size is measured in Arial 10, which may differ from the font used to draw
                 // it.
-                sz1 = TextRenderer.MeasureText(tooltipString, new Font("Arial", 10));
+                using (var font = new Font("Arial", 10)) sz1 = TextRenderer.MeasureText(tooltipString, font);
             }
             var sz2 = new Size(0, 0);
             using (var image = GetPic(obj, TooltipHeight))
