@@ -175,7 +175,7 @@ namespace Dravarix.Core.Arrangement.UserInterface
                         var height = Math.Min(this.DropDownHeight, 2 + this.DetailProvider.GetItemSize().Height * Items.Count);
                         // If the list fits below the box, the tooltip lines up with it; otherwise
                         // it is moved up by the list height.
-                        if (this.PointToScreen(new Point(0, 0)).Y + this.Height + height <= Screen.GetBounds(new Point(0, 0)).Bottom)
+                        if (this.PointToScreen(new Point(0, 0)).Y + this.Height + height <= Screen.FromControl(this).Bounds.Bottom)
                         {
                             TooltipYOffset = 0;
                         }
