@@ -49,7 +49,7 @@ namespace Dravarix.Core.Arrangement.UserInterface
             this.DrawMode = DrawMode.OwnerDrawVariable;
             this.FormattingEnabled = true;
             this.IntegralHeight = false;
-            if (this.InDesignMode()) return;
+            if (this.InDesignMode()) { this.ResumeLayout(false); return; }
             this.DrawItem += new DrawItemEventHandler(DrawItemHandler);
             this.MeasureItem += new MeasureItemEventHandler(MeasureItemHandler);
             this.SelectedIndexChanged += new EventHandler(SelectedIndexChangedHandler);
