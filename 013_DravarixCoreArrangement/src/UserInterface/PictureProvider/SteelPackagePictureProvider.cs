@@ -96,7 +96,7 @@ namespace Dravarix.Core.Arrangement.UserInterface.PictureProvider
 					{
 						endConnector = brick;
 					}
-					else if (brick is ICentralBrick && central == null)
+					else if (brick is ICentralBrick && !(central is ICentralBrick))
 					{
 						central = brick;
 					}
