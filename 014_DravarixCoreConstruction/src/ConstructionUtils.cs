@@ -43,7 +43,7 @@ namespace Dravarix.Core.Construction
 
             IGirder baseGirder = basePoint.AttachedGirder;
             IGirder counterGirder = basePoint.OwningGirderOrNull;
-            if (counterGirder is null)
+            if (baseGirder is null || counterGirder is null)
             {
                 return null;
             }

@@ -171,7 +171,7 @@ namespace Dravarix.Base.Catalog.ConnectionPoint
             var baseGirder = basePoint.AttachedGirder;
             var counterGirder = basePoint.OwningGirderOrNull;
             
-            if (counterGirder == null) return null;
+            if (baseGirder == null || counterGirder == null) return null;
 
             var points = synchronizer
                 .GetObjectsOfType<IConnectionPoint>()
