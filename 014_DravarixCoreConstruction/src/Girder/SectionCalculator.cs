@@ -301,10 +301,10 @@ namespace Dravarix.Core.Construction.Girder
             if (masterUda == null)
                 return profile.GetDefaultBlueprint();
 
-            if (masterUda.ElementIdentifier.Equals(start.IdentificationElement))
+            if (start != null && masterUda.ElementIdentifier.Equals(start.IdentificationElement))
                 return start?.Data.RequiredAttachedSubProfile?.Blueprint ?? profile.GetDefaultBlueprint();
 
-            if (masterUda.ElementIdentifier.Equals(end.IdentificationElement))
+            if (end != null && masterUda.ElementIdentifier.Equals(end.IdentificationElement))
                 return end?.Data.RequiredAttachedSubProfile?.Blueprint ?? profile.GetDefaultBlueprint();
             foreach (var ip in interior)
                 if (masterUda.ElementIdentifier.Equals(ip.IdentificationElement))
