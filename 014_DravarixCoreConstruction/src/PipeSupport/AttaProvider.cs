@@ -39,6 +39,7 @@ namespace Dravarix.Core.Construction.PipeSupport
                 if (!(MasterAtta is IPipeAttaLike masterAtta))
                 {
                     DravarixLog.Error("Expected additional atta for non-pipe-atta");
+                    CurrentCount = Attas.Count;
                     return Attas[CurrentCount - 1];
                 }
                 Attas.Add(
