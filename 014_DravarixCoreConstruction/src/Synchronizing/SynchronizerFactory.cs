@@ -50,8 +50,8 @@ namespace Dravarix.Core.Construction.Synchronizing
 
             var sections =
                 supports.SelectMany(f => f.GetAllSections()).Where(s => ProfileProvider.ContainsProfileOf(s)).ToHashSet();
-            var joints = sections.Select(s => s.JointStart).Concat(sections.Select(s => s.JointEnd).Concat(supports.SelectMany(f=>f.GetAllJoints()))
-                .Where(j => j!= null && CutbackJointProvider.ContainsSpecOf(j, true))).ToHashSet();
+            var joints = sections.Select(s => s.JointStart).Concat(sections.Select(s => s.JointEnd)).Concat(supports.SelectMany(f=>f.GetAllJoints()))
+                .Where(j => j!= null && CutbackJointProvider.ContainsSpecOf(j, true)).ToHashSet();
 
             var attas = sections.GetAttaLikesOfSections();
 
@@ -67,8 +67,8 @@ namespace Dravarix.Core.Construction.Synchronizing
         {
             var sections = shape.GetAllSections().Where(s => ProfileProvider.ContainsProfileOf(s)).ToHashSet();
             
-            var joints = sections.Select(s => s.JointStart).Concat(sections.Select(s => s.JointEnd)
-                .Concat(shape.GetAllJoints()).Where(j => j != null && CutbackJointProvider.ContainsSpecOf(j, true))).ToHashSet();
+            var joints = sections.Select(s => s.JointStart).Concat(sections.Select(s => s.JointEnd))
+                .Concat(shape.GetAllJoints()).Where(j => j != null && CutbackJointProvider.ContainsSpecOf(j, true)).ToHashSet();
 
             var attas = sections.GetAttaLikesOfSections();
 
