@@ -189,7 +189,7 @@ namespace Dravarix.Core.Interop.Design
 
 		public override string ToString()
 		{
-			return string.Format(System.Globalization.CultureInfo.InvariantCulture, "Camera through {0} direction {1} radius {2}", Through, Direction, Radius);
+			return string.Format(System.Globalization.CultureInfo.InvariantCulture, "Camera through {0} direction {1} radius {2} parallel {3}", Through, Direction, Radius, IsParallel);
 		}
 
 		private IOrientation ToDefaultOrientation(IDirection z)

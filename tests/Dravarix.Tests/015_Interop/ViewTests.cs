@@ -56,6 +56,8 @@ namespace Dravarix.Tests.Interop
             copy.Assign(transform);
             Assert.Equal(transform, copy);
             Assert.True(transform == copy);
+            copy.IsParallel = false;
+            Assert.NotEqual(transform, copy);
         }
     }
 }
