@@ -62,6 +62,9 @@ namespace Dravarix.Core.Interop.EventDrivenGraphics
             Item = other.Item;
             Position = other.Position;
             PickLine = other.PickLine;
+            PLineName = other.PLineName;
+            PointNumber = other.PointNumber;
+            Type = other.Type;
         }
 
         /// <summary>Sets the picked item from a DB element name</summary>
