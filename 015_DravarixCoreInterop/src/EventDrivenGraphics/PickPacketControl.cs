@@ -183,7 +183,7 @@ namespace Dravarix.Core.Interop.EventDrivenGraphics
             yield return packetVariable + ".key = " + PmlCommands.EnquoteString(packet.Key);
             yield return packetVariable + ".remove = " + (packet.MultiPick ? "false" : "true");
             yield return $"{packetVariable}.priority = {packet.Priority}";
-            yield return $"{packetVariable}.initialisation = '!!{DravarixAddin.Shortcut}PickEventHandler().onInitialize(!this)'";
+            yield return $"{packetVariable}.initialisation = '!!{DravarixAddin.Shortcut}PickEventHandler().onInitialize(!this.key)'";
             yield return $"{packetVariable}.close = '!!{DravarixAddin.Shortcut}PickEventHandler().onClose(!this.key)'";
             yield return $"{GlobalPacketAddSuccessVariable} = !!edgCntrl.add({packetVariable})";
         }

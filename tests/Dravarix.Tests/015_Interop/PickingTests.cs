@@ -47,6 +47,8 @@ namespace Dravarix.Tests.Interop
                 handler.OnClose(PacketKey());
 
                 Assert.Contains("!packet.elementPick('Pick an element')", HostProject.Commands);
+                // The host starts the packet by calling the handler with the key the packet was added under.
+                Assert.Contains(HostProject.Commands, c => c.StartsWith("!packet.initialisation = ") && c.EndsWith("PickEventHandler().onInitialize(!this.key)'"));
                 Assert.Equal(new[] { "started", "picked /ZONE", "closed" }, events);
                 Assert.False(picker.IsActive);
             });
