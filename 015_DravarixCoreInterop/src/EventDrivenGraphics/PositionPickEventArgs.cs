@@ -31,6 +31,7 @@ namespace Dravarix.Core.Interop.EventDrivenGraphics
             Item = other.Item;
             Position = other.Position;
             PickLine = other.PickLine;
+            OriginalType = other.OriginalType;
         }
 
         [PmlNetCallable]
