@@ -122,10 +122,7 @@ namespace Dravarix.Core.Interop.GraphicalAid
 
             AddColorCodeInitializerCommand();
 
-            if (HaveColorAndStyle)
-            {
-                Commands.Add($"!arc.draw({AidNumber}, {(int)Style}, {ColorCodeVariable})");
-            }
+            Commands.Add($"!arc.draw({AidNumber}, {(int)Style}, {ColorCodeVariable})");
         }
 
         public void DrawArc(IPosition start, IPosition end, IPosition through)
