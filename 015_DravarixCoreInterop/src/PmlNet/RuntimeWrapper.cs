@@ -331,16 +331,16 @@ namespace Dravarix.Core.Interop.PmlNet
 				WrappedTypes.Add(baseType);
 			}
 
-			WrappedAssemblies[baseAssembly] = path;
-			
 			try
 			{
 				// results in unspecific IOException if cannot access path.
 				assemblyBuilder.Save(assemblyFileName);
 			}
-			catch (IOException)
+			catch (IOException) when (File.Exists(path))
 			{
 			}
+
+			WrappedAssemblies[baseAssembly] = path;
 
 			return path;
 		}
