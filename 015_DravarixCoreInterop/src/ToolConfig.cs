@@ -208,8 +208,8 @@ namespace Dravarix.Core.Interop
                 () => ((T)radios.First(c => c.Checked).Tag).ToString(),
                 t =>
                 {
-                    var value = radios.Select(r => r.Tag).OfType<T>().FirstOrDefault(s => s.ToString() == t);
-                    setAction(value);
+                    var value = radios.Select(r => r.Tag).OfType<T>().Cast<T?>().FirstOrDefault(s => s.ToString() == t);
+                    if (value.HasValue) { setAction(value.Value); }
                 });
         }
 
