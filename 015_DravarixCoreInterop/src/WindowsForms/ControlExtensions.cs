@@ -133,22 +133,28 @@ namespace Dravarix.Core.Interop.WindowsForms
             {
                 //start Suspensions
                 pmlForm.SuspendLayout();
-                //update logic in a synchronized way
                 try
                 {
-                    //pmlControl blocked while control logic is executed (only raw values are read)
-                    pmlForm.Blocked = true;
-                    body();
+                    //update logic in a synchronized way
+                    try
+                    {
+                        //pmlControl blocked while control logic is executed (only raw values are read)
+                        pmlForm.Blocked = true;
+                        body();
+                    }
+                    finally
+                    {
+                        //exit concurrent protection
+                        pmlForm.Blocked = false;
+                    }
+                    //Refresh Elements
+                    pmlForm.Refresh(true);
                 }
                 finally
                 {
-                    //exit concurrent protection
-                    pmlForm.Blocked = false;
+                    //End Suspensions
+                    pmlForm.ResumeLayout();
                 }
-                //Refresh Elements
-                pmlForm.Refresh(true);
-                //End Suspensions
-                pmlForm.ResumeLayout();
             });
         }
 
@@ -172,12 +178,18 @@ namespace Dravarix.Core.Interop.WindowsForms
             {
                 //start Suspensions
                 control.SuspendLayout();
-                //update logic in a synchronized way
-                body();
-                //Refresh Elements
-                (control as IPmlControl)?.Refresh(true);
-                //End Suspensions
-                control.ResumeLayout();
+                try
+                {
+                    //update logic in a synchronized way
+                    body();
+                    //Refresh Elements
+                    (control as IPmlControl)?.Refresh(true);
+                }
+                finally
+                {
+                    //End Suspensions
+                    control.ResumeLayout();
+                }
 
             });
         }
