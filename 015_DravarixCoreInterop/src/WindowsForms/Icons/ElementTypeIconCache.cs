@@ -63,9 +63,9 @@ namespace Dravarix.Core.Interop.WindowsForms.Icons
 
         protected override void Dispose(bool disposing)
         {
-            if (disposing && (components != null))
+            if (disposing)
             {
-                components.Dispose();
+                components?.Dispose();
                 foreach (Image image in Images.Values)
                     image?.Dispose();
 
