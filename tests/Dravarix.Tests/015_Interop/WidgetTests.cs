@@ -102,7 +102,8 @@ namespace Dravarix.Tests.Interop
                     box.Type("/NOWHERE", Keys.Escape);
 
                     Assert.Equal("/SITE", box.SelectedElement.Name);
-                    Assert.Equal(3, confirmed);
+                    Assert.Equal("/SITE", box.Text);
+                    Assert.Equal(4, confirmed);
                 }
             });
         }

@@ -283,12 +283,14 @@ namespace Dravarix.Core.Interop.WindowsForms.TextBoxes
           case Keys.Escape:
             e.Handled = true;
             e.SuppressKeyPress = true;
-            var isNewElement = !(this.Config.ElementOrNull?.Equals(this.Config.LastValidElementOrNull) ?? true);
+            var previousElementOrNull = this.Config.ElementOrNull;
             // Restores the last valid element and its caption, dropping the typed text.
             this.Config.Reset();
+            this.Refresh();
+            var isNewElement = !Equals(previousElementOrNull, this.Config.ElementOrNull);
             if (isNewElement)
             {
-              // No chance of erronous event triggering here as Reset does not set the valid thing to null
+              // Fires only when the reset changed the resolved element.
               this.TextChangeConfirmed?.Invoke(this, EventArgs.Empty);
             }
             break;
