@@ -265,6 +265,16 @@ namespace Dravarix.Core.Interop.WindowsForms.TextBoxes
       }
     }
 
+    protected override void OnKeyDown(KeyEventArgs e)
+    {
+      // Suppresses the beep before the key press reaches the control
+      if (e.KeyCode == Keys.Return || e.KeyCode == Keys.Escape)
+      {
+        e.SuppressKeyPress = true;
+      }
+      base.OnKeyDown(e);
+    }
+
     protected override void OnKeyUp(KeyEventArgs e)
     {
       base.OnKeyUp(e);

@@ -154,6 +154,16 @@ namespace Dravarix.Core.Interop.WindowsForms.TextBoxes
             TextChangeConfirmed?.Invoke(this, EventArgs.Empty);
         }
 
+        protected override void OnKeyDown(KeyEventArgs e)
+        {
+            // Supress the annoying beep before the key press reaches the control
+            if (e.KeyCode == Keys.Return || e.KeyCode == Keys.Escape)
+            {
+                e.SuppressKeyPress = true;
+            }
+            base.OnKeyDown(e);
+        }
+
         protected override void OnKeyUp(KeyEventArgs e)
         {
             base.OnKeyUp(e);
@@ -177,6 +187,7 @@ namespace Dravarix.Core.Interop.WindowsForms.TextBoxes
                         e.SuppressKeyPress = true;
                         // Reset text and Notify text change had been confirmed
                         Config.Reset();
+                        Refresh();
                         TextChangeConfirmed?.Invoke(this, EventArgs.Empty);
                         break;
                     
@@ -185,6 +196,7 @@ namespace Dravarix.Core.Interop.WindowsForms.TextBoxes
                         Config.SetText(Text, true);
                         if (Config.IsValid())
                         {
+                            Refresh();
                             // Notify text change has occurred
                             TextChangeConfirmed?.Invoke(this, EventArgs.Empty);
                         }
@@ -225,6 +237,7 @@ namespace Dravarix.Core.Interop.WindowsForms.TextBoxes
                 if ((drgevent.Effect & DragDropEffects.Copy) != 0 && TryGetValidDraggedElement(drgevent.Data, out var element))
                 {
                     Config.SetElement(element);
+                    Refresh();
                     TextChangeConfirmed?.Invoke(this, EventArgs.Empty);
                 }
             });
