@@ -189,7 +189,7 @@ namespace Dravarix.Base.Addin.UserInterface.TextBoxes
 			{
 				case Keys.Return:
 					ConfirmValue();
-					var _ = SelectNextControl((Control) sender, !e.Shift, true, true, true);
+					(FindForm() ?? Parent)?.SelectNextControl(this, !e.Shift, true, true, true);
 					break;
 				case Keys.Escape:
 					SetValue(Value);

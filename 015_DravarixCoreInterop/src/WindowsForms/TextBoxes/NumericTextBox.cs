@@ -73,7 +73,7 @@ namespace Dravarix.Core.Interop.WindowsForms.TextBoxes
         private string FormatValue()
         {
             string text = this.FormatValueFunc == null
-                ? this.Value.ToString(NumberFormatInfo.InvariantInfo)
+                ? this.Value.ToString(NumberFormatInfo.CurrentInfo)
                 : this.FormatValueFunc(this.Value);
 
             // Example: with DefaultValue 2 and Value 2.003, the box shows "2.003 (default)"
@@ -194,7 +194,7 @@ namespace Dravarix.Core.Interop.WindowsForms.TextBoxes
                         this.ConfirmValue();
                         // After confirming, moves focus to the next tab stop, or to the previous
                         // one when Shift is held, wrapping at the ends.
-                        this.SelectNextControl((Control)sender, !e.Shift, true, true, true);
+                        (this.FindForm() ?? this.Parent)?.SelectNextControl(this, !e.Shift, true, true, true);
                         break;
 
                     case Keys.Escape:
