@@ -261,6 +261,7 @@ namespace Dravarix.Habitus.Model.Primitives {
           throw new InvalidOperationException("Internal error: master prefers a different sub");
 
         Master.CurrentSub = null;
+        Disposed = true;
         // Merge may return null, and Master.Add then drops it without error.
         Master.Add(Merge());
       }
