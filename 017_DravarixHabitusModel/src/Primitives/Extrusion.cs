@@ -263,9 +263,8 @@ namespace Dravarix.Habitus.Model.Primitives
           }
         }
 
-        // The height is passed as an absolute value, so the negative-height case in ExtrusionData
-        // is not reached from here.
-        painter.AddExtrusion(new ExtrusionData(aPos, aDir, bDir, new Point3D(x, y, z), System.Math.Abs(height), vertices));
+        // The height is passed as evaluated, so ExtrusionData handles the negative-height case.
+        painter.AddExtrusion(new ExtrusionData(aPos, aDir, bDir, new Point3D(x, y, z), height, vertices));
       }
       else
       {

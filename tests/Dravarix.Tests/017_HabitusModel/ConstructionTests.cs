@@ -81,5 +81,23 @@ namespace Dravarix.Tests.HabitusModel
             Assert.Equal(part.DesignHeight, height);
             Assert.Equal(150.0, context.EvaluateDefaultDesignParameters()[1]);
         }
+
+        [Fact]
+        public void ExtrusionWithANegativeHeightIsPaintedBelowItsOrigin()
+        {
+            DataField<T> Field<T>(string text) => new DataField<T>(ExpressionFactory.Parse(text));
+            LoopVertex Corner(string x, string y) => new LoopVertex(Field<double>(x), Field<double>(y), Field<double>("0"));
+            var extrusion = new Extrusion(Field<Point3D>("(pos 0 0 0)"), Field<Vector3D>("(dir 1 0 0)"), Field<Vector3D>("(dir 0 1 0)"),
+                Field<double>("0"), Field<double>("0"), Field<double>("5"), Field<double>("-3"), new[] { Corner("0", "0"), Corner("2", "0"), Corner("2", "1") });
+            var painter = new ConstPrimitivePainter();
+
+            extrusion.Paint(new EvaluationContext(), painter);
+
+            var painted = Assert.IsType<Extrusion>(Assert.Single(painter.Primitives));
+            var constants = new EvaluationContext();
+            Assert.True(painted.Z.Evaluate(constants, out var z));
+            Assert.True(painted.Height.Evaluate(constants, out var height));
+            Assert.Equal(new[] { 2.0, 3.0 }, new[] { z, height });
+        }
     }
 }
