@@ -563,6 +563,7 @@ namespace Dravarix.Habitus.Primitives
                 this.ColorName = master.ColorName;
                 this.SurfaceMapName = master.SurfaceMapName;
                 this.CurrentConstructionName = master.CurrentConstructionName;
+                this.Logging = master.Logging;
             }
 
             protected override void BeforeModification()
