@@ -63,7 +63,7 @@ namespace Dravarix.Habitus.Primitives.Solids
             for (var i = 0; i <= numHeightSections; i++)
             {
                 var phi = i * dPhi / numHeightSections;
-                var theta = phi;
+                var theta = Math.Atan2(b * Math.Sin(phi), a * Math.Cos(phi));
                 points[i] = new Point2D(a * Math.Sin(phi), b * Math.Cos(phi));
                 normals[i] = new Vector2D(Math.Sin(theta), Math.Cos(theta));
             }
