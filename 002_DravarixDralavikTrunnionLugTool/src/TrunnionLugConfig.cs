@@ -32,7 +32,7 @@ namespace Dravarix.Dralavik.TrunnionLugTool
                     DesignParameters[0] = value!.Attachment!.LeavePoint.OutsideDiameter;
                 }
                 catch { }
-                if (TryGetTrunningLogPipeClamp(out var pipeClamp))
+                if (TryGetTrunnionLugPipeClamp(out var pipeClamp))
                 {
                     TLType = TrunnionLugData.TryGetType(pipeClamp!.CatSpec);
                     if (TLType != TLType.None)
@@ -107,7 +107,7 @@ namespace Dravarix.Dralavik.TrunnionLugTool
             pipeClamp.Orientation = pipeClamp.Orientation.Rotate(pipeClamp.Orientation.Y, Rotation);
         }
 
-        bool TryGetTrunningLogPipeClamp(out IPipeClamp? ret)
+        bool TryGetTrunnionLugPipeClamp(out IPipeClamp? ret)
         {
             ret = null;
             if (Package is null || Package.Restraint is null)
