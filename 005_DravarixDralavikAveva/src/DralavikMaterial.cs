@@ -55,14 +55,14 @@ namespace Dravarix.Dralavik.Aveva
 
         private static IMaterialText GetMaterial(IElement element)
         {
-            var element2 = (element as ICatalogueDefinedElement)?.CatSpec as ISpecificationComponent ?? element as ISpecificationComponent;
-            if (element2 == null)
+            var spco = (element as ICatalogueDefinedElement)?.CatSpec as ISpecificationComponent ?? element as ISpecificationComponent;
+            if (spco == null)
             {
                 return null;
             }
 
             var rest = element.GetOwnerWithType<IRestraint>();
-            var restrictedTextOrNull = rest == null ? element2.MaterialTextOrNull : GetMaterialTextOrNull(rest, element2);
+            var restrictedTextOrNull = rest == null ? spco.MaterialTextOrNull : GetMaterialTextOrNull(rest, spco);
 
             return restrictedTextOrNull ?? FallbackMaterialText;
         }
