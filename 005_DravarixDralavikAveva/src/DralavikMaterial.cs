@@ -168,7 +168,7 @@ namespace Dravarix.Dralavik.Aveva
             }
 
             var spcoName = spco?.Name ?? "";
-            if (!SpecialWeightRexexes.Any((s) => Regex.IsMatch(spcoName, s)))
+            if (!SpecialWeightRegexes.Any((s) => Regex.IsMatch(spcoName, s)))
             {
                 return spco.GetWeightOrZero();
             }
@@ -215,7 +215,7 @@ namespace Dravarix.Dralavik.Aveva
         private static string FallbackCode;
 
         private static readonly string[] AllowedCodes = new[] { "EUR", "UNC" };
-        private static readonly string[] SpecialWeightRexexes = new[] { "/79", "33....$", "20.91.$", "27.919$", "54....", "34P...", "58....", };
+        private static readonly string[] SpecialWeightRegexes = new[] { "/79", "33....$", "20.91.$", "27.919$", "54....", "34P...", "58....", };
 
         private const string XTextContent = ":lisXText";
         private const string YTextContent = ":lisYText";
