@@ -173,8 +173,7 @@ namespace Dravarix.Dralavik.Aveva
                 return spco.GetWeightOrZero();
             }
 
-            var p0 = DesignParametersFactory.GetDirectlyOrNull(designElement)?.GetByIndex(3);
-            var p = p0 ?? 0;
+            var p = DesignParametersFactory.GetDirectlyOrNull(designElement)?.GetByIndex(3) ?? 0;
 
             var w0 = spco.GetWeightOrZero(0);
             var w1 = spco.GetWeightOrZero(1);
