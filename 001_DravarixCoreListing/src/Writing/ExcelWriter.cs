@@ -254,14 +254,12 @@ namespace Dravarix.Core.Listing.Writing
                 .Select(cell => cell.Value?.ToString())
                 .ToArray();
 
-            object[] parameters = values;
-
             string startCell = GetCellName(1, CurrentRow);
             string endCell = GetCellName(cells.Count, CurrentRow);
 
             using (IComWrapper<Range> range = ComWrapper<Range>.Wrap(Sheet.Object.Range[startCell, endCell]))
             {
-                range.Object.Value = parameters;
+                range.Object.Value = values;
             }
 
             LastColumn = Math.Max(LastColumn, cells.Count);
