@@ -9,8 +9,7 @@ namespace Dravarix.Base.Catalog.Elements
 			string key,
 			double def)
 		{
-			double num;
-			return desParas.TryGetValue(key, out num) ? num : def;
+			return desParas.TryGetValue(key, out var value) ? value : def;
 		}
 
 		public static double GetOrZero(
@@ -31,8 +30,7 @@ namespace Dravarix.Base.Catalog.Elements
 			this IDictionary<string, double> desParas,
 			string key)
 		{
-			double num;
-			return desParas.TryGetValue(key, out num) ? new double?(num) : new double?();
+			return desParas.TryGetValue(key, out var value) ? value : null;
 		}
 	}
 }
