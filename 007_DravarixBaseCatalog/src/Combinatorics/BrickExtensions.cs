@@ -25,66 +25,66 @@ namespace Dravarix.Base.Catalog.Combinatorics
           this IEnumerable<TypedTuple<T>> brickArrays)
           where T : class, IPositionedSteelBrick
         {
-            return brickArrays.ToBricks().Where<T>((Func<T, bool>)(b => b.IsStartBrick())).OfType<IPositionedSteelBrick>().ToArray<IPositionedSteelBrick>();
+            return brickArrays.ToBricks().Where(b => b.IsStartBrick()).OfType<IPositionedSteelBrick>().ToArray();
         }
 
         public static IPositionedSteelBrick[] ToStartBrickArray<T>(
           this IEnumerable<T> bricks)
           where T : class, IPositionedSteelBrick
         {
-            return bricks.Where<T>((Func<T, bool>)(b => b.IsStartBrick())).OfType<IPositionedSteelBrick>().ToArray<IPositionedSteelBrick>();
+            return bricks.Where(b => b.IsStartBrick()).OfType<IPositionedSteelBrick>().ToArray();
         }
 
         public static IEnumerable<T> OnlyStartBricks<T>(
           this IEnumerable<TypedTuple<T>> brickArrays)
           where T : class, IPositionedSteelBrick
         {
-            return brickArrays.ToBricks<T>().Where<T>((Func<T, bool>)(b => b.IsStartBrick()));
+            return brickArrays.ToBricks<T>().Where(b => b.IsStartBrick());
         }
 
         public static IEnumerable<T> OnlyStartBricks<T>(
           this IEnumerable<T> bricks)
           where T : class, IPositionedSteelBrick
         {
-            return bricks.Where<T>((Func<T, bool>)(b => b.IsStartBrick()));
+            return bricks.Where(b => b.IsStartBrick());
         }
 
         public static IEnumerable<T> OnlyEndBricks<T>(
           this IEnumerable<TypedTuple<T>> brickArrays)
           where T : class, IPositionedSteelBrick
         {
-            return brickArrays.ToBricks<T>().Where<T>((Func<T, bool>)(b => b.IsEndBrick()));
+            return brickArrays.ToBricks<T>().Where(b => b.IsEndBrick());
         }
 
         public static IEnumerable<T> OnlyEndBricks<T>(
           this IEnumerable<T> bricks)
           where T : class, IPositionedSteelBrick
         {
-            return bricks.Where<T>((Func<T, bool>)(b => b.IsEndBrick()));
+            return bricks.Where(b => b.IsEndBrick());
         }
 
         public static IEnumerable<T> OnlySeniors<T>(
           this IEnumerable<TypedTuple<T>> brickArrays)
           where T : class, IPositionedSteelBrick
         {
-            return brickArrays.ToBricks<T>().Where<T>((Func<T, bool>)(b => b.IsSenior()));
+            return brickArrays.ToBricks<T>().Where(b => b.IsSenior());
         }
 
         public static IEnumerable<T> OnlySeniors<T>(this IEnumerable<T> bricks) where T : class, IPositionedSteelBrick
         {
-            return bricks.Where<T>((Func<T, bool>)(b => b.IsSenior()));
+            return bricks.Where(b => b.IsSenior());
         }
 
         public static IEnumerable<T> OnlyJuniors<T>(
           this IEnumerable<TypedTuple<T>> brickArrays)
           where T : class, IPositionedSteelBrick
         {
-            return brickArrays.ToBricks<T>().Where<T>((Func<T, bool>)(b => b.IsJunior()));
+            return brickArrays.ToBricks<T>().Where(b => b.IsJunior());
         }
 
         public static IEnumerable<T> OnlyJuniors<T>(this IEnumerable<T> bricks) where T : class, IPositionedSteelBrick
         {
-            return bricks.Where<T>((Func<T, bool>)(b => b.IsJunior()));
+            return bricks.Where(b => b.IsJunior());
         }
 
         public static void AddPredecessors(
@@ -119,7 +119,7 @@ namespace Dravarix.Base.Catalog.Combinatorics
           IBrick startConnector,
           params AddinProfile[] attachedProfiles)
         {
-            if (attachedProfiles.Any<AddinProfile>())
+            if (attachedProfiles.Any())
             {
                 foreach (AddinProfile attachedProfile in attachedProfiles)
                     brick.AddPredecessor(new DemandPredecessorBrick(startConnector, attachedProfile.AsAttached));
@@ -137,7 +137,7 @@ namespace Dravarix.Base.Catalog.Combinatorics
             IBrick matchingBrick = palette.GetMatchingBrick(brick, explicitPositioning);
             if (matchingBrick == null)
                 return;
-            if (attachedProfiles.Any<AddinProfile>())
+            if (attachedProfiles.Any())
             {
                 foreach (AddinProfile attachedProfile in attachedProfiles)
                     brick.AddPredecessor(new DemandPredecessorBrick(matchingBrick, attachedProfile.AsAttached));
@@ -228,7 +228,7 @@ namespace Dravarix.Base.Catalog.Combinatorics
             else if (brick.Positioning == Positioning.SecondSide)
                 brick.Demand(OneOfManyRequirement.CreateDirectOrOneOfMany(properties.Select<ProfileSideProperty, IPresentProperty>(p => p.OnAttachedAtSecondSide).ToArray<IPresentProperty>()));
             else
-                App.DravarixLog.Debug($"Cannot assign {string.Join(" or ", ((IEnumerable<ProfileSideProperty>)properties).Select<ProfileSideProperty, string>(p => p.ToString()).ToArray<string>())} to {brick.Caption} due to its positioning on {(object)brick.Positioning}");
+                App.DravarixLog.Debug($"Cannot assign {string.Join(" or ", properties.Select(p => p.ToString()))} to {brick.Caption} due to its positioning on {brick.Positioning}");
         }
 
         public static void DemandForAttachedSide<T>(
@@ -317,7 +317,7 @@ namespace Dravarix.Base.Catalog.Combinatorics
             IBrick matchingBrick = palette.GetMatchingBrick(brick, explicitPositioning);
             if (matchingBrick == null)
                 return;
-            if (owningProfiles.Any<AddinProfile>())
+            if (owningProfiles.Any())
             {
                 foreach (AddinProfile owningProfile in owningProfiles)
                     brick.AddSuccessor(new DemandSuccessorBrick(matchingBrick, owningProfile.AsOwning));
