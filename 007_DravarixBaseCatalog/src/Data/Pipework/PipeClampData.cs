@@ -11,7 +11,7 @@ namespace Dravarix.Base.Catalog.Data.Pipework
 {
 	public class PipeClampData : IPipeClampData
 	{
-		private static readonly IRegistry<string, IPipeClampData> ViaClampDravarixIdRegistry = new StringPropertyRegistry<IPipeClampData>((Func<IPipeClampData, string>)(clamp => clamp.ClampDravarixId));
+		private static readonly IRegistry<string, IPipeClampData> ViaClampDravarixIdRegistry = new StringPropertyRegistry<IPipeClampData>(clamp => clamp.ClampDravarixId);
 		private static readonly Mapper<string, IPipeClampData> ViaItemDravarixIdRegistry = new Mapper<string, IPipeClampData>();
 
 		private PipeClampData(
@@ -31,9 +31,9 @@ namespace Dravarix.Base.Catalog.Data.Pipework
 		  this.SupportedRodSizes = supportedRodSizes;
 		}
 
-		public static IReadonlyRegistry<string, IPipeClampData> ViaClampDravarixId => (IReadonlyRegistry<string, IPipeClampData>) PipeClampData.ViaClampDravarixIdRegistry;
+		public static IReadonlyRegistry<string, IPipeClampData> ViaClampDravarixId => ViaClampDravarixIdRegistry;
 
-		public static IReadonlyRegistry<string, IPipeClampData> ViaItemDravarixId => (IReadonlyRegistry<string, IPipeClampData>) PipeClampData.ViaItemDravarixIdRegistry;
+		public static IReadonlyRegistry<string, IPipeClampData> ViaItemDravarixId => ViaItemDravarixIdRegistry;
 
 		public string ClampDravarixId { get; }
 
@@ -58,8 +58,8 @@ namespace Dravarix.Base.Catalog.Data.Pipework
 			bool inlayPossible,
 			params RodSizeData[] supportedRodSizeData)
 		{
-			PipeClampData element = new PipeClampData(clampDravarixId, minClampingWidth, maxClampingWidth, bandWidth, additionalClearance, inlayPossible, (IEnumerable<RodSizeData>)supportedRodSizeData);
-			PipeClampData.ViaClampDravarixIdRegistry.Register((IPipeClampData)element);
+			PipeClampData element = new PipeClampData(clampDravarixId, minClampingWidth, maxClampingWidth, bandWidth, additionalClearance, inlayPossible, supportedRodSizeData);
+			ViaClampDravarixIdRegistry.Register(element);
 		}
 
 		public static void LinkToItem(string clampDravarixId, string itemDravarixId)

@@ -9,7 +9,7 @@ namespace Dravarix.Base.Catalog.Data.Pipework
 {
 	public class PipeLinkageData : IPipeLinkageData
 	{
-		private static readonly IRegistry<string, IPipeLinkageData> ViaLinkageDravarixIdRegistry = new StringPropertyRegistry<IPipeLinkageData>((Func<IPipeLinkageData, string>)(linkage => linkage.LinkageDravarixId));
+		private static readonly IRegistry<string, IPipeLinkageData> ViaLinkageDravarixIdRegistry = new StringPropertyRegistry<IPipeLinkageData>(linkage => linkage.LinkageDravarixId);
 
 		public PipeLinkageData(string linkageDravarixId, double baseHeight, RodSize supportedRodSize, double minimumRodLength, ConnectionType connectionType, IPresentProperty orientation, IPresentProperty fixation, object rodProvider, PipeEndBrick successor)
 		{
@@ -24,7 +24,7 @@ namespace Dravarix.Base.Catalog.Data.Pipework
 			this.Successor = successor;
 		}
 
-		public static IReadonlyRegistry<string, IPipeLinkageData> ViaLinkageDravarixId => (IReadonlyRegistry<string, IPipeLinkageData>) PipeLinkageData.ViaLinkageDravarixIdRegistry;
+		public static IReadonlyRegistry<string, IPipeLinkageData> ViaLinkageDravarixId => ViaLinkageDravarixIdRegistry;
 
 		public string LinkageDravarixId { get; }
 

@@ -8,7 +8,7 @@ namespace Dravarix.Base.Catalog.Data.Pipework
 {
 	public class PipeRaiserData : IPipeRaiserData
 	{
-		private static readonly IRegistry<string, IPipeRaiserData> ViaRaiserDravarixIdRegistry = new StringPropertyRegistry<IPipeRaiserData>((Func<IPipeRaiserData, string>)(raiser => raiser.RaiserDravarixId));
+		private static readonly IRegistry<string, IPipeRaiserData> ViaRaiserDravarixIdRegistry = new StringPropertyRegistry<IPipeRaiserData>(raiser => raiser.RaiserDravarixId);
 		private static readonly Mapper<string, IPipeRaiserData> ViaItemDravarixIdRegistry = new Mapper<string, IPipeRaiserData>();
 
 		private PipeRaiserData(string dravarixId, double minPipeClearance, double? maxPipeClearance, double? maxHangingPipeClearance, double shoePlateWidth, double? shoeDrillWidth, double shoePlateHeight, int shoeCount)
@@ -23,9 +23,9 @@ namespace Dravarix.Base.Catalog.Data.Pipework
 			this.ShoeCount = shoeCount;
 		}
 
-		public static IReadonlyRegistry<string, IPipeRaiserData> ViaRaiserDravarixId => (IReadonlyRegistry<string, IPipeRaiserData>) PipeRaiserData.ViaRaiserDravarixIdRegistry;
+		public static IReadonlyRegistry<string, IPipeRaiserData> ViaRaiserDravarixId => ViaRaiserDravarixIdRegistry;
 
-		public static IReadonlyRegistry<string, IPipeRaiserData> ViaItemDravarixId => (IReadonlyRegistry<string, IPipeRaiserData>) PipeRaiserData.ViaItemDravarixIdRegistry;
+		public static IReadonlyRegistry<string, IPipeRaiserData> ViaItemDravarixId => ViaItemDravarixIdRegistry;
 
 		public string RaiserDravarixId { get; }
 
