@@ -9,7 +9,7 @@ namespace Dravarix.Base.Catalog.Elements
 	{
 		public static IAddinWallElement AsWall(this IAddinElement element)
 		{
-			return (element as IAddinWallElement) ?? (IAddinWallElement) null;
+			return element as IAddinWallElement;
 		}
 
 		public static IWallFace FindProbablyPickedWallFace(
@@ -23,7 +23,7 @@ namespace Dravarix.Base.Catalog.Elements
 			this IAddinWallElement wall,
 			Geometry.IPosition position)
 		{
-			return Dravarix.Core.Utils.EnumerableExtensions.MaximumBy<IWallFace, double>(wall.Faces, (Func<IWallFace, double>) (f => ((Geometry.IPlane) f.Plane).DirectedDistance(position)));
+			return Dravarix.Core.Utils.EnumerableExtensions.MaximumBy<IWallFace, double>(wall.Faces, f => f.Plane.DirectedDistance(position));
 		}
 
 		public static IWallFace FindNearestFace(
@@ -31,7 +31,7 @@ namespace Dravarix.Base.Catalog.Elements
 			Geometry.IPosition pointOnFace)
 		{
 			if (pointOnFace == null) throw new ArgumentNullException("pointOnFace");
-			return Dravarix.Core.Utils.EnumerableExtensions.MinimumBy<IWallFace, double>(wall.Faces, (Func<IWallFace, double>) (face => face.GetNearestPointTo(pointOnFace).DistanceSquared(pointOnFace)));
+			return Dravarix.Core.Utils.EnumerableExtensions.MinimumBy<IWallFace, double>(wall.Faces, face => face.GetNearestPointTo(pointOnFace).DistanceSquared(pointOnFace));
 		}
 
 		public static IWallFace FindFaceWithNormalDirectionOrNull(
@@ -39,7 +39,7 @@ namespace Dravarix.Base.Catalog.Elements
 			Geometry.IDirection direction)
 		{
 			if (direction == null) throw new ArgumentNullException("direction");
-			return wall.Faces.FirstOrDefault<IWallFace>((Func<IWallFace, bool>) (f => ((Geometry.IPlane) f.Plane).NormalDirection.IsAlmostSame(direction, 0.5)));
+			return wall.Faces.FirstOrDefault(f => f.Plane.NormalDirection.IsAlmostSame(direction, 0.5));
 		}
 
 		public static IWallFace FindFaceWithSmallestAngleOfNormalDirection(
@@ -47,10 +47,10 @@ namespace Dravarix.Base.Catalog.Elements
 			Geometry.IDirection direction)
 		{
 			if (direction == null) throw new ArgumentNullException("direction");
-			return Dravarix.Core.Utils.EnumerableExtensions.MinimumBy<IWallFace, double>(wall.Faces, (Func<IWallFace, double>) (f => ((Geometry.IPlane) f.Plane).NormalDirection.Angle(direction, 1)), (Func<IWallFace>) (() =>
+			return Dravarix.Core.Utils.EnumerableExtensions.MinimumBy<IWallFace, double>(wall.Faces, f => f.Plane.NormalDirection.Angle(direction, 1), () =>
 			{
-				throw new InvalidOperationException(string.Format("Wall »{0}« has no wall faces.", (object)wall));
-			}));
+				throw new InvalidOperationException(string.Format("Wall »{0}« has no wall faces.", wall));
+			});
 		}
 	}
 }
