@@ -30,7 +30,7 @@ namespace Dravarix.Base.Catalog.Elements.Helper
 			if (!useAsDefault)
 				return;
 			if (DefaultCutbackBlueprint != null)
-				DravarixLog.Error((object) string.Format("Default Cutback Joint already set to {0}, but now to be replaced by {1}", (object) DefaultCutbackBlueprint, (object) jointBlueprint));
+				DravarixLog.Error(string.Format("Default Cutback Joint already set to {0}, but now to be replaced by {1}", DefaultCutbackBlueprint, jointBlueprint));
 			DefaultCutbackBlueprint = jointBlueprint;
 		}
 	}
