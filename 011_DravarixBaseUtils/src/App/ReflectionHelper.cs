@@ -82,13 +82,13 @@ namespace Dravarix.Base.Utils.App
         {
             type = null;
 
-            if (assembly != (Assembly)null)
+            if (assembly != null)
             {
                 string fullTypeName = typeNameIsAlreadyFull ? typeName : assembly.GetName().Name + "." + typeName;
                 type = assembly.GetType(fullTypeName);
             }
 
-            return type != (Type)null;
+            return type != null;
         }
 
         public static Type GetType(Assembly assembly, string typeName, bool typeNameIsAlreadyFull = false)
@@ -104,30 +104,30 @@ namespace Dravarix.Base.Utils.App
         private static bool TryGetInstanceFunc(Type type, string funcName, Type[] paramTypes, out MethodInfo func)
         {
             func = type.GetMethod(funcName, BindingFlags.Instance | BindingFlags.Public, null, paramTypes, null);
-            return func != (MethodInfo)null;
+            return func != null;
         }
 
         private static bool TryGetStaticFunc(Type type, string funcName, Type[] paramTypes, out MethodInfo func)
         {
             func = type.GetMethod(funcName, BindingFlags.Public | BindingFlags.Static, null, paramTypes, null);
-            return func != (MethodInfo)null;
+            return func != null;
         }
 
         private static bool TryCreateGenericFunc(MethodInfo funcInfo, Type[] genericTypes, out MethodInfo genericFuncInfo)
         {
             genericFuncInfo = funcInfo.MakeGenericMethod(genericTypes);
-            return genericFuncInfo != (MethodInfo)null;
+            return genericFuncInfo != null;
         }
 
         private static bool TryGetInstanceEventInfo(Type type, string eventName, out EventInfo eventInfo)
         {
             eventInfo = type.GetEvent(eventName, BindingFlags.Public | BindingFlags.Instance);
-            return eventInfo != (EventInfo)null;
+            return eventInfo != null;
         }
         private static bool TryGetStaticEventInfo(Type type, string eventName, out EventInfo eventInfo)
         {
             eventInfo = type.GetEvent(eventName, BindingFlags.Public | BindingFlags.Static);
-            return eventInfo != (EventInfo)null;
+            return eventInfo != null;
         }
     }
 }
