@@ -557,7 +557,7 @@ namespace Dravarix.Core.Attributes
                     return "DBOT";
                 default:
                     throw new ArgumentOutOfRangeException(nameof(value), value,
-                        "Unsupported Surface Justification: " + (object) value);
+                        "Unsupported Surface Justification: " + value);
             }
         }
     }

@@ -11,7 +11,7 @@ namespace Dravarix.Core.Elements.Design
         private static double[] PositionToDoubleArray(IPosition position) =>
         new double[] { position.X, position.Y, position.Z };
 
-        private static IPosition DoubleArrayToPosition(double[] arr) => (IPosition)new Position(arr[0], arr[1], arr[2]);
+        private static IPosition DoubleArrayToPosition(double[] arr) => new Position(arr[0], arr[1], arr[2]);
         #endregion // Static members
 
         #region Constructors

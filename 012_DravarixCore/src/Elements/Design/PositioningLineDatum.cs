@@ -48,7 +48,7 @@ internal class PositioningLineDatum : Element, IPositioningLineDatum
                 return ((IAddinSectionElement) this.Owner.Owner).PLines.NA;
             }
 
-            var plId = ((IPLineResolver) AvevaPLineResolver.Instance).GetPLineIdentifier(databasePLineId);
+            var plId = AvevaPLineResolver.Instance.GetPLineIdentifier(databasePLineId);
 
             return ((IAddinSectionElement) this.Owner.Owner).PLines[plId];
         }

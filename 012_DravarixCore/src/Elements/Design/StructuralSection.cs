@@ -36,7 +36,7 @@ namespace Dravarix.Core.Elements.Design
     {
       get
       {
-        var pLineId = ((IPLineResolver)AvevaPLineResolver.Instance).GetPLineIdentifier(DbElement.GetString(DbAttributeInstance.JLIN));
+        var pLineId = AvevaPLineResolver.Instance.GetPLineIdentifier(DbElement.GetString(DbAttributeInstance.JLIN));
         return PLines[pLineId];
       }
       set => DbElement.SetAttribute(DbAttributeInstance.JLIN, value.Identifier.PLineId);
@@ -106,7 +106,7 @@ namespace Dravarix.Core.Elements.Design
     {
       get
       {
-        var pLineId = ((IPLineResolver)AvevaPLineResolver.Instance).GetPLineIdentifier(DbElement.GetString(DbAttributeInstance.JUSL));
+        var pLineId = AvevaPLineResolver.Instance.GetPLineIdentifier(DbElement.GetString(DbAttributeInstance.JUSL));
         return PLines[pLineId];
       }
       set => DbElement.SetAttribute(DbAttributeInstance.JUSL, value.Identifier.PLineId);

@@ -33,16 +33,16 @@ namespace Dravarix.Core.Elements.Design
     public IPLines PLines => new SctnPLines(DbElement, this);
 
     public IPLine InsideBottomOfWall =>
-      PLines[((IPLineResolver)AvevaPLineResolver.Instance).GetPLineIdentifier("IBOW")];
+      PLines[AvevaPLineResolver.Instance.GetPLineIdentifier("IBOW")];
 
     public IPLine InsideTopOfWall =>
-      PLines[((IPLineResolver)AvevaPLineResolver.Instance).GetPLineIdentifier("ITOW")];
+      PLines[AvevaPLineResolver.Instance.GetPLineIdentifier("ITOW")];
 
     public IPLine OutsideBottomOfWall =>
-      PLines[((IPLineResolver)AvevaPLineResolver.Instance).GetPLineIdentifier("OBOW")];
+      PLines[AvevaPLineResolver.Instance.GetPLineIdentifier("OBOW")];
 
     public IPLine OutsideTopOfWall =>
-      PLines[((IPLineResolver)AvevaPLineResolver.Instance).GetPLineIdentifier("OTOW")];
+      PLines[AvevaPLineResolver.Instance.GetPLineIdentifier("OTOW")];
 
     public IEnumerable<IWallFace> Faces
     {

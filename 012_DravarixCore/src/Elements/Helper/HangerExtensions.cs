@@ -80,7 +80,7 @@ namespace Dravarix.Core.Elements.Helper
             hangerMember.ConnectOrientationTo(previousPoint, arrivePointNumber);
 
             hangerMember.Position = previousPoint.Position.Offset(
-                hangerMember.PPoints[(int)arrivePointNumber].Position,
+                hangerMember.PPoints[arrivePointNumber].Position,
                 hangerMember.PPoints[0].Position);
             
             hangerMember.FinishCreation();
