@@ -42,16 +42,16 @@ namespace Dravarix.Core.Elements.Design
             get
             {
                 var direction = Direction;
-                var tmp = Spine?.YDirection ?? Dravarix.Base.Geometry.Direction.Up;
+                var yDirection = Spine?.YDirection ?? Dravarix.Base.Geometry.Direction.Up;
 
-                tmp = tmp?.RotateAbout(direction, BetaAngle);
+                yDirection = yDirection?.RotateAbout(direction, BetaAngle);
 
-                if (direction.Dot(direction) == 0 || tmp.Dot(tmp) == 0 || direction.IsSameOrOpposite(tmp))
+                if (direction.Dot(direction) == 0 || yDirection.Dot(yDirection) == 0 || direction.IsSameOrOpposite(yDirection))
                 {
                     return OrientationFactory.CreateWithZY(Dravarix.Base.Geometry.Direction.East, Dravarix.Base.Geometry.Direction.Up);
                 }
 
-                return OrientationFactory.CreateWithZY(direction, tmp);
+                return OrientationFactory.CreateWithZY(direction, yDirection);
             }
             // ReSharper disable once ValueParameterNotUsed
             set => throw new NotSupportedException();
