@@ -219,7 +219,7 @@ namespace Dravarix.Core.Attributes
         /// Whether to draw the font in an emboldened style.
         /// </param>
         /// <param name="slant">
-        /// The desoantion of the font (whether or not it is oblique or
+        /// The slant of the font (whether or not it is oblique or
         /// italic).
         /// </param>
         /// <seealso cref="Index"/>
@@ -270,7 +270,7 @@ namespace Dravarix.Core.Attributes
         /// Whether a bold variation of the font is wanted.
         /// </param>
         /// <param name="slant">
-        /// The desoantion of the font (whether or not it is oblique or
+        /// The slant of the font (whether or not it is oblique or
         /// italic).
         /// </param>
         /// <seealso cref="Index"/>
