@@ -117,7 +117,7 @@ namespace Dravarix.Core.Interop.Design
 		{
 			get
 			{
-				if (CurrentViewTransform == (NetVolumeViewTransform)null)
+				if (CurrentViewTransform == null)
 				{
 					// This fallback matches the NetVolumeViewTransform default radius.
 					return 1000.0;
