@@ -84,7 +84,7 @@ namespace Dravarix.Core.Interop.Design
             {
                 this.Commands.Add($"var !colourName COLOUR AIDS");
                 this.Commands.Add($"!colourObject = object COLOUR(!colourName)");
-                this.Commands.Add($"!colourCode = !colourObject.code");
+                this.Commands.Add($"{ColorCodeVariable} = !colourObject.code");
             }
         }
 

@@ -90,7 +90,7 @@ namespace Dravarix.Core.Interop.GraphicalAid
                 {
                     Commands.Add("var !colourName COLOUR AIDS");
                     Commands.Add("!colourObject = object COLOUR(!colourName)");
-                    Commands.Add("!colourCode = !colourObject.code");
+                    Commands.Add($"{ColorCodeVariable} = !colourObject.code");
                 }
             }
         }
