@@ -56,11 +56,11 @@ namespace Dravarix.Core.Geometry
 
         internal static Aveva.Core.Geometry.Direction ToAvevaDirection(this IDirection direction)
         {
-            var direction1 = Aveva.Core.Geometry.Direction.Create();
-            direction1.East = direction.X;
-            direction1.North = direction.Y;
-            direction1.Up = direction.Z;
-            return direction1;
+            var result = Aveva.Core.Geometry.Direction.Create();
+            result.East = direction.X;
+            result.North = direction.Y;
+            result.Up = direction.Z;
+            return result;
         }
 
         internal static IDirection ToIDirection(this Aveva.Core.Geometry.Direction direction)
