@@ -47,8 +47,7 @@ namespace Dravarix.Core.Setup
                                 log.AddLine($"User: Creation of team »{teamName}« confirmed.");
 
                                 Dravarix.Base.Addin.Elements.Current.Element = AvevaAdmin.TeamWorld;
-                                var pmlCommand = $"NEW TEAM {teamName}";
-                                PmlCommands.Run(pmlCommand);
+                                PmlCommands.Run($"NEW TEAM {teamName}");
                                 teams.Add(teamName);
 
                                 log.AddLine($"Pass: Team »{teamName}« created.");
@@ -60,8 +59,7 @@ namespace Dravarix.Core.Setup
                             }
                         }
 
-                        var pmlCommand2 = "INCLUDE DB " + addinDatabase.FullDbName + " FROM PROJ " + Base.Utils.App.DravarixAddin.Shortcut.ToUpperInvariant() + " USER |SYSTEM|/XXXXXX";
-                        PmlCommands.Run(pmlCommand2);
+                        PmlCommands.Run("INCLUDE DB " + addinDatabase.FullDbName + " FROM PROJ " + Base.Utils.App.DravarixAddin.Shortcut.ToUpperInvariant() + " USER |SYSTEM|/XXXXXX");
                         log.AddBlock($"Pass: Database {addinDatabase.FullDbName} ({addinDatabase.Number}) included.", 0);
                     }
                 }
