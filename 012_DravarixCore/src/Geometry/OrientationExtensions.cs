@@ -88,8 +88,8 @@ namespace Dravarix.Core.Geometry
             y.Normalize();
             z.Normalize();
 
-            // Each axis fills a column, so the matrix maps local X, Y and Z onto these world
-            // directions and carries no translation.
+            // Each axis fills a column, so the matrix maps a world point (a row vector, as
+            // Matrix3D.Transform takes it) onto its local X, Y and Z and carries no translation.
             return new Matrix3D(
                                 x.X, y.X, z.X, 0,
                                 x.Y, y.Y, z.Y, 0,
