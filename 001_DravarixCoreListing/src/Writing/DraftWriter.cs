@@ -336,7 +336,7 @@ namespace Dravarix.Core.Listing.Writing
                     for (int j = 0; j < this.Columns.Count && j < row.Count; ++j)
                     {
                         var rowWidth = horizontalPositions[j + 1] - horizontalPositions[j];
-                        var rect = this.SketchRectangle(note, horizontalPositions[j].Create(verticalPositions[i]), rowWidth, rowHeight, RectangleShapeAnchor.BottomLeft);
+                        var rect = this.SketchRectangle(note, horizontalPositions[j].Create(verticalPositions[i]), rowWidth, rowHeight, RectangleShapeAnchor.TopLeft);
 
                         if (row[j] != null)
                         {

@@ -262,10 +262,10 @@ namespace Dravarix.Tests.Listing
             }, drawn.Skip(7).Take(6));
             Assert.Equal(new[]
             {
-                "BottomLeft 10 200 60 5.5", "BottomLeft 70 200 30 5.5", "BottomLeft 100 200 10 5.5",
-                "BottomLeft 110 200 30 5.5", "BottomLeft 140 200 40 5.5", "BottomLeft 180 200 30 5.5",
+                "TopLeft 10 200 60 5.5", "TopLeft 70 200 30 5.5", "TopLeft 100 200 10 5.5",
+                "TopLeft 110 200 30 5.5", "TopLeft 140 200 40 5.5", "TopLeft 180 200 30 5.5",
             }, drawn.Skip(19).Take(6));
-            Assert.Equal(new[] { "BottomLeft 10 194.5 60 5.5", "BottomLeft 10 189 60 5.5" }, new[] { drawn[25], drawn[31] });
+            Assert.Equal(new[] { "TopLeft 10 194.5 60 5.5", "TopLeft 10 189 60 5.5" }, new[] { drawn[25], drawn[31] });
             Assert.Equal(37, drawn.Length);
         }
     }
