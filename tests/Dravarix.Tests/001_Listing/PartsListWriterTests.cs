@@ -247,6 +247,7 @@ namespace Dravarix.Tests.Listing
                 return new[] { note.DefaultTextAlignment + " " + (current == Aveva.Core.Database.CurrentElement.Element) }
                     .Concat(members.OfType<IMultilineText>().Select(t => $"{t.Text.String}|{t.Position.X} {t.Position.Y}|{t.Justification} {t.Alignment}"))
                     .Concat(members.OfType<IRectangle>().Select(r => $"{r.OriginCode} {r.Position.X} {r.Position.Y} {r.Width} {r.Height}"))
+                    .Concat(members.OfType<IRectangle>().Take(1).Select(r => r.ToRectangle()).Select(r => $"{r.XMin} {r.YMin} {r.XMax} {r.YMax}"))
                     .ToArray();
             });
             Assert.Equal("BodyTop True", drawn[0]);
@@ -266,7 +267,9 @@ namespace Dravarix.Tests.Listing
                 "TopLeft 110 200 30 5.5", "TopLeft 140 200 40 5.5", "TopLeft 180 200 30 5.5",
             }, drawn.Skip(19).Take(6));
             Assert.Equal(new[] { "TopLeft 10 194.5 60 5.5", "TopLeft 10 189 60 5.5" }, new[] { drawn[25], drawn[31] });
-            Assert.Equal(37, drawn.Length);
+            // The first cell converted back spans its row, from the table's top edge down.
+            Assert.Equal("10 194.5 70 200", drawn[37]);
+            Assert.Equal(38, drawn.Length);
         }
     }
 }

@@ -32,12 +32,12 @@ namespace Dravarix.Core.Elements.Draft
                 case RectangleShapeAnchor.TopLeft:
                 case RectangleShapeAnchor.TopCenter:
                 case RectangleShapeAnchor.TopRight:
-                    position = position.Offset(x: 0, y: +0.5 * height);
+                    position = position.Offset(x: 0, y: -0.5 * height);
                     break;
                 case RectangleShapeAnchor.BottomLeft:
                 case RectangleShapeAnchor.BottomCenter:
                 case RectangleShapeAnchor.BottomRight:
-                    position = position.Offset(x: 0, y: -0.5 * height);
+                    position = position.Offset(x: 0, y: +0.5 * height);
                     break;
             }
 
