@@ -48,7 +48,7 @@ namespace Dravarix.Base.Addin.GraphicalAids
         /// <param name="ylen"> Box length on the Y-axis. </param>
         /// <param name="zlen"> Box length on the Z-axis. </param>
         /// <param name="fill"> Filled box if true, else output the graphics layer for the box. </param>
-        void DrawBox(IPosition center, IOrientation orientation, double xlen, double ylen, double zlen, bool fill = true);
+        void DrawBox(IPosition center, IOrientation orientation, double xlen, double ylen, double zlen, bool fill);
 
         /// <summary>
         ///     Draws a filled cylinder.

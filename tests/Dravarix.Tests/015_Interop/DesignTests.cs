@@ -44,6 +44,24 @@ namespace Dravarix.Tests.Interop
         }
 
         [Fact]
+        public void ABoxOfFiveArgumentsIsDrawnByItsTwelveEdges()
+        {
+            InteropHost.Run(() =>
+            {
+                InteropHost.Open();
+                var aids = AddinConfiguration.GraphicalAidsFunc("Test");
+                var before = HostProject.Commands.Count;
+
+                aids.DrawBox(Position.Origin, OrientationFactory.CreateWithZY(Dravarix.Base.Geometry.Direction.Up, Dravarix.Base.Geometry.Direction.North), 100, 200, 300);
+                aids.Flush();
+
+                var sent = CommandsSince(before);
+                Assert.Equal(12, sent.Count(c => c == "!line.draw(1, 1, 3)"));
+                Assert.DoesNotContain(sent, c => c.StartsWith("AID BOX"));
+            });
+        }
+
+        [Fact]
         public void TheHighlighterEnhancesOnlyWhatChanges()
         {
             InteropHost.Run(() =>
