@@ -159,7 +159,7 @@ namespace Dravarix.Base.Catalog.Pipework
 			return GeneralRequirement;
 		}
 
-		public double GetDiffFor(StateSet states) => GetRangeOrNullFor(states).GetDifference(states);
+		public double GetDiffFor(StateSet states) => GetRangeOrNullFor(states)?.GetDifference(states) ?? 0;
 
 		public override string ToString() => Caption;
 	}

@@ -72,6 +72,18 @@ namespace Dravarix.Tests.BaseCatalog
         }
 
         [Fact]
+        public void AHeightBoundOnlyForHangingSupportsIsNotMetByAStandingSupportAndMeasuresNoDifferenceThere()
+        {
+            var requirement = PipeSupportProperties.PipeClearance.Require(null, null, toHanging: 500);
+            var standing = new StateSet();
+            standing.Add(PipeSupportProperties.IsStanding);
+            standing.Add(PipeSupportProperties.PipeClearance.GetState(800));
+
+            Assert.False(requirement.IsFulfilledBy(standing));
+            Assert.Equal(0, requirement.GetDiffFor(standing));
+        }
+
+        [Fact]
         public void AFullblockFamilyAskedForSingleThenDoubleClampsGetsTheDoubleClampTheSecondTime()
         {
             PipeClampData.Add("PwShoeClamp", 57, 63, 30, 0, false, RodSizes.M10.WithBaseHeight(40));
