@@ -27,7 +27,7 @@ namespace Dravarix.Base.Catalog.Infrastructure
                              " will be overwritten with " + dravarixId);
             }
 
-            if (!BaseData.ViaCatalogId.TryGet(dravarixId, out var baseData))
+            if (!BaseData.ViaCatalogId.TryGet(CatalogConfiguration.GetBlueprint(dravarixId).CatalogId, out var baseData))
             {
                 DravarixLog.Debug("Cannot find " + dravarixId + " to migrate " + oldCatalogId);
                 return;

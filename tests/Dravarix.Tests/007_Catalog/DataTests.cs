@@ -1,9 +1,11 @@
 using System.Collections.Generic;
 using System.Linq;
 using Dravarix.Base.Catalog;
+using Dravarix.Base.Catalog.Data;
 using Dravarix.Base.Catalog.Data.Description.Common;
 using Dravarix.Base.Catalog.Data.Description.Item;
 using Dravarix.Base.Catalog.Data.Description.Part;
+using Dravarix.Base.Catalog.Infrastructure;
 using Xunit;
 
 namespace Dravarix.Tests.BaseCatalog
@@ -26,6 +28,24 @@ namespace Dravarix.Tests.BaseCatalog
 
         private static string[] Texts(IEnumerable<IPartDescription> descriptions) =>
             descriptions.Select(d => d.GetAddinItemNumber() + " " + d.GetDescriptionText(DravarixLanguage.English)).ToArray();
+
+        [Fact]
+        public void AnOldCatalogIdMigratesToTheDataOfTheItemNamedForIt()
+        {
+            var getBlueprint = CatalogConfiguration.GetBlueprint;
+            CatalogConfiguration.GetBlueprint = dravarixId => new BaseBlueprint(CatalogConfiguration.GetStringIdentifier(dravarixId));
+            try
+            {
+                var console = new SteelworkData("D-NEWCONSOLE");
+                MigrationData.Register("/DRAVARIX/D-OLDCONSOLE", "D-NEWCONSOLE");
+
+                Assert.Same(console, MigrationData.GetOrNull("/DRAVARIX/D-OLDCONSOLE"));
+            }
+            finally
+            {
+                CatalogConfiguration.GetBlueprint = getBlueprint;
+            }
+        }
 
         [Fact]
         public void AnItemIsDescribedByThePartsOfItsSetsAndItsVariantByItsOwn()
