@@ -35,7 +35,7 @@ namespace Dravarix.Core.Arrangement.Steelwork.Regular
 
         public static TypedTuple<ConsoleBrick> GetForFirstSide(IBaseData data, IProfileData profileData, IFamily family)
         {
-            return GetFor(data, profileData, family, Positioning.Side);
+            return GetFor(data, profileData, family, Positioning.FirstSide);
         }
 
         /// <summary>
