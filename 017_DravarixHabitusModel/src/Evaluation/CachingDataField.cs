@@ -42,8 +42,11 @@ namespace Dravarix.Habitus.Model.Evaluation
             if (this.CachedTimeStamp < context.CacheTimeStamp || this.CachedTimeStamp == -1 || this.IsRunning)
             {
                 bool result = base.Evaluate(context, source, out value);
-                this.CachedValue = value;
-                this.CachedTimeStamp = context.CacheTimeStamp;
+                if (result)
+                {
+                    this.CachedValue = value;
+                    this.CachedTimeStamp = context.CacheTimeStamp;
+                }
                 return result;
             }
             else

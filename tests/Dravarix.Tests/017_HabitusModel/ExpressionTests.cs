@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Windows.Media.Media3D;
 using Dravarix.Habitus.Model.Evaluation;
 using Dravarix.Habitus.Model.Expressions;
@@ -49,6 +50,17 @@ namespace Dravarix.Tests.HabitusModel
             var field = new DataField<double>(ExpressionFactory.Parse("(* 2 (get-desp-at 3))"));
 
             Assert.False(field.Evaluate(ContextWithDesignParameters(1), out _));
+        }
+
+        [Fact]
+        public void ADatasetFieldThatFailsFailsAgainWhenAskedAgain()
+        {
+            var context = ContextWithDesignParameters(1);
+            context.SetDataset(new Dictionary<string, DataField<double>> { ["A"] = new DataField<double>(ExpressionFactory.Parse("(* 2 (get-desp-at 3))")) });
+            var field = context.TryGetRealDataField("A");
+
+            Assert.False(field.Evaluate(context, out _));
+            Assert.False(field.Evaluate(context, out _));
         }
 
         [Theory]
