@@ -77,6 +77,23 @@ namespace Dravarix.Tests.Core
         }
 
         /// <summary>
+        ///     A subfitting lying along its fitting, which is turned on its panel to face north, faces north too.
+        /// </summary>
+        [Fact]
+        public void ASubfittingOnATurnedPanelFittingTakesTheFittingsOrientation()
+        {
+            var zone = CoreProject.OpenWithZone();
+            var frame = HostProject.Create(HostProject.Create(zone, DbElementTypeInstance.STRUCTURE, "/PTSt"), DbElementTypeInstance.FRMWORK, "/PTSt/F");
+            var panel = HostProject.Create(frame, DbElementTypeInstance.PANEL, "/PTa1");
+            var fitting = Assert.IsAssignableFrom<ICompoundFittingLike>(AvevaElementFactory.GetOrNull(HostProject.Create(panel, DbElementTypeInstance.CMFITTING, "/PTa1/F1",
+                (DbAttributeInstance.ORI, Aveva.Core.Geometry.Orientation.Create("X is N and Z is U")))));
+
+            var subfitting = fitting.AddSubfitting();
+
+            Assert.True(subfitting.Orientation.X.IsAlmostSame(Direction.North));
+        }
+
+        /// <summary>
         ///     A straight cable tray piece 100 past the first of two path points and 500 long leaves its path 600 past that point.
         /// </summary>
         [Fact]

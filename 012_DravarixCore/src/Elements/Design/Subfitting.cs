@@ -105,7 +105,7 @@ namespace Dravarix.Core.Elements.Design
       }
 
       var transformedOrientation =
-        WorldTransformations.OwnerToWorld(localOrientation, DbElement);
+        WorldTransformations.OwnerToWorld(DbElement.GetOrientation(DbAttributeInstance.ORI).ToIOrientation(), DbElement);
       return transformedOrientation;
     }
   }
