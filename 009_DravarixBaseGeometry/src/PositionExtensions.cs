@@ -16,7 +16,16 @@ namespace Dravarix.Base.Geometry
                 return true;
             }
 
-            IPlane plane = new Plane(positions[0], positions[1], positions[2]);
+            // Points on the line through the first two lie in every plane through it, so the first
+            // point off that line spans the plane.
+            var line = new UnboundedLine(positions[0], positions[1]);
+            int third = Array.FindIndex(positions, 2, p => !line.Contains(p));
+            if (third < 0)
+            {
+                return true;
+            }
+
+            IPlane plane = new Plane(positions[0], positions[1], positions[third]);
 
             for (int i = 3; i < positions.Length; ++i)
             {

@@ -69,14 +69,22 @@ namespace Dravarix.Core.Geometry
 
         /// <summary>
         /// Three or fewer points always lie in one plane. From four points on, a plane is built
-        /// from the first three and each later point is tested against it.
+        /// from the first two and the first point off their line, and each later point is tested
+        /// against it.
         /// </summary>
         public static bool AllInOnePlane(params IPosition[] positions)
         {
             if (positions.Length <= 3)
                 return true;
 
-            IPlane plane = new Plane(positions[0], positions[1], positions[2]);
+            // Points on the line through the first two lie in every plane through it, so the first
+            // point off that line spans the plane.
+            var line = new UnboundedLine(positions[0], positions[1]);
+            int third = Array.FindIndex(positions, 2, p => line.Distance(p) >= 0.0001);
+            if (third < 0)
+                return true;
+
+            IPlane plane = new Plane(positions[0], positions[1], positions[third]);
 
             for (int i = 3; i < positions.Length; i++)
             {

@@ -261,6 +261,9 @@ namespace Dravarix.Tests.Geometry
             PositionAndDirectionTests.Near(0, 0, 4, plane.Shift(3).AnchorPosition);
             Assert.True(PositionExtensions.AllInOnePlane(Origin, new Position(1, 0, 0), new Position(0, 1, 0), new Position(5, 5, 0)));
             Assert.False(PositionExtensions.AllInOnePlane(Origin, new Position(1, 0, 0), new Position(0, 1, 0), new Position(5, 5, 1)));
+            // the first three on one line: the plane runs through the first point off it
+            Assert.True(PositionExtensions.AllInOnePlane(Origin, new Position(1, 0, 0), new Position(2, 0, 0), new Position(0, 1, 0), new Position(5, 5, 0)));
+            Assert.False(PositionExtensions.AllInOnePlane(Origin, new Position(1, 0, 0), new Position(2, 0, 0), new Position(0, 1, 0), new Position(5, 5, 1)));
         }
 
         [Fact]
