@@ -92,17 +92,14 @@ public class UnboundedLine : IUnboundedLine
     {
         var normal = plane.NormalDirection.ToVector();
         var startPt = Start.ToPoint();
-        var offsetVector = startPt - plane.NearestPointTo(Start).ToPoint();
+        var offsetVector = startPt - plane.AnchorPosition.ToPoint();
         var dotProduct = Vector3D.DotProduct(normal, Direction.ToVector());
         // A direction lying in the plane never meets it, and this exact check returns null, even
         // when the line lies within the plane.
         if (dotProduct == 0) return null;
-        // s is the signed distance along the direction to the plane; the offset is the start's
-        // displacement from the plane.
+        // s is the signed distance along the direction to the plane, negative for a plane behind
+        // the start; the offset's part along the normal is the start's displacement from the plane.
         var s = -Vector3D.DotProduct(offsetVector, normal) / dotProduct;
-        // The line counts as a ray, so a plane behind the start is not intersected.
-        if (s < 0) // "behind" the line? 
-            return null;
         var point = Point3D.Add(startPt, Vector3D.Multiply(s, Direction.ToVector()));
         return point.ToIPosition();
     }
