@@ -54,6 +54,8 @@ namespace Dravarix.Tests.Structure
         // top of the flange, foot of the web
         [InlineData("1/2HEA200", 0, -47.5, 0)]
         [InlineData("1/2HEA200", 0, 47.5, 0)]
+        // a point of the web-flange fillet at 45 degrees
+        [InlineData("TR178x28.3", -7.971, -72.329, 0)]
         // outer and inner wall, rounded-off outer corner
         [InlineData("SHS100x100x5", 0, -50, 0)]
         [InlineData("SHS100x100x5", 0, -45, 0)]
