@@ -31,6 +31,7 @@ namespace Dravarix.Tests.Interop
 
                 aids.DrawLine(Position.Origin, new Position(1000, 0, 0));
                 aids.DrawFilledSphere(Position.Origin, 50);
+                aids.DrawBox(Position.Origin, OrientationFactory.CreateWithZY(Dravarix.Base.Geometry.Direction.Up, Dravarix.Base.Geometry.Direction.North), 100, 200, 300);
                 aids.Flush();
                 aids.Clear();
                 aids.Flush();
@@ -39,25 +40,10 @@ namespace Dravarix.Tests.Interop
                 Assert.Contains("!line.draw(1, 1, 3)", sent);
                 Assert.Contains(sent, c => c.StartsWith("AID SPHERE NUMBER 1 ") && c.EndsWith(" DIA 50mm"));
                 Assert.Contains("AID TRANSLUCENCY 20", sent);
-                Assert.Equal("!!aidNumbers.hide(1)", sent.Last());
-            });
-        }
-
-        [Fact]
-        public void ABoxOfFiveArgumentsIsDrawnByItsTwelveEdges()
-        {
-            InteropHost.Run(() =>
-            {
-                InteropHost.Open();
-                var aids = AddinConfiguration.GraphicalAidsFunc("Test");
-                var before = HostProject.Commands.Count;
-
-                aids.DrawBox(Position.Origin, OrientationFactory.CreateWithZY(Dravarix.Base.Geometry.Direction.Up, Dravarix.Base.Geometry.Direction.North), 100, 200, 300);
-                aids.Flush();
-
-                var sent = CommandsSince(before);
-                Assert.Equal(12, sent.Count(c => c == "!line.draw(1, 1, 3)"));
+                // A box of five arguments is drawn by its twelve edges, not as a filled box.
+                Assert.Equal(13, sent.Count(c => c == "!line.draw(1, 1, 3)"));
                 Assert.DoesNotContain(sent, c => c.StartsWith("AID BOX"));
+                Assert.Equal("!!aidNumbers.hide(1)", sent.Last());
             });
         }
 
