@@ -10,7 +10,7 @@ using System.Linq;
 
 namespace Dravarix.Core.Construction.PipeSupport
 {
-    class AttaProvider
+    public class AttaProvider
     {
         public AttaProvider(IPipePoint pipePoint)
         {
